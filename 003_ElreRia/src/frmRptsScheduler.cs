@@ -1,0 +1,231 @@
+namespace ElreRia
+{
+	#region	USING DIRECTIVES
+
+	using System;
+	using System.Drawing;
+	using System.Windows.Forms;
+
+	using System.ComponentModel;
+
+	#endregion
+
+	/// <summary>
+	/// Summary description for frmRptsScheduler.
+	/// </summary>
+	public class frmRptsScheduler : System.Windows.Forms.Form
+	{
+
+		#region MY APPLICATION MEMBER VARIABLES
+
+		int					_SelectedParentNode	=	0;
+		int 				_SelectedSubNode	=	0;
+
+		/// <summary>
+		/// The position of each name in these arrays, counted from 1, becomes its node Tag.
+		/// Reordering the names changes the numbers that selection reports.
+		/// </summary>
+		string[]			_SessionReports		=	new string[] {
+														"All Sesssions"
+													};
+
+		string[]			_ClassesReports		=	new string[] {
+														"All Classes"
+													};
+
+		string[]			_EventsReports		=	new string[] {
+														"All Events"
+													};
+
+		#endregion
+
+		private System.Windows.Forms.TreeView	treeReports;
+		private CSButton						btnRunReport;
+		private CSButton						btnDone;
+
+
+		/// <summary>
+		/// Required designer variable.
+		/// </summary>
+		private System.ComponentModel.IContainer components = null;
+
+		#region CONSTRUCTORS and DESTRUCTORS
+
+		public frmRptsScheduler()
+		{
+			InitializeComponent();
+			// The tree is filled first and the selection is then reset to 0, which stands for no
+			// sub report.
+			PopulateTree();
+
+			_SelectedParentNode				=	0;
+			_SelectedSubNode					=	0;
+
+
+		}
+
+
+		/// <summary>
+		/// Clean up any resources being used.
+		/// </summary>
+		protected override void Dispose( bool disposing )
+		{
+			if( disposing )
+			{
+				if(components != null)
+				{
+					components.Dispose();
+				}
+			}
+			base.Dispose( disposing );
+		}
+
+		#endregion
+
+
+		private void PopulateTree()
+		{
+			// *******************************************
+			// ******************************************* Populate the reports Tree.
+			// Populate Tree.
+
+			treeReports.BeginUpdate();
+
+			treeReports.Nodes.Clear();
+
+			TreeNode	treeSessions				=	new TreeNode();
+			// Top-level nodes carry Tag 0. treeReports_AfterSelect relies on that to tell a
+			// heading from a report.
+			treeSessions.Tag						=	0;
+			treeSessions.Text						=	"SESSIONS";
+
+			treeReports.Nodes.Add(treeSessions);
+
+			for(int x=0;x<_SessionReports.Length;)
+			{
+				TreeNode	node					=	new TreeNode();
+				// The post-increment runs before the Tag is set, so sub node tags start at 1. For
+				// example, "All Sesssions" gets Tag 1, which keeps it apart from the top-level 0.
+				node.Text							=	_SessionReports[x++];
+				node.Tag							=	x;
+				
+				treeSessions.Nodes.Add(node);
+			}
+
+			TreeNode	treeClasses					=	new TreeNode();
+			treeClasses.Tag							=	0;
+			treeClasses.Text						=	"Classes";
+			treeReports.Nodes.Add(treeClasses);
+
+			for(int x=0;x<_ClassesReports.Length;)
+			{
+				TreeNode	node					=	new TreeNode();
+
+				node.Text							=	_ClassesReports[x++];
+				node.Tag							=	x;
+
+				treeClasses.Nodes.Add(node);
+			}
+
+			TreeNode	treeEvents					=	new TreeNode();
+			treeEvents.Tag							=	0;
+			treeEvents.Text							=	"Events";
+			treeReports.Nodes.Add(treeEvents);
+
+			for(int x=0;x<_EventsReports.Length;)
+			{
+				TreeNode	node					=	new TreeNode();
+				node.Text							=	_EventsReports[x++];
+				node.Tag							=	x;
+
+				treeEvents.Nodes.Add(node);
+			}
+
+			treeReports.EndUpdate();
+
+			// *******************************************
+		}
+
+		private void btnRunReport_Click(object sender, System.EventArgs e)
+		{
+		}
+
+		private void treeReports_AfterSelect(object sender, System.Windows.Forms.TreeViewEventArgs e)
+		{
+			// A Tag of 0 means a heading was picked. Otherwise the parent's Tag is read, and every
+			// parent is created with Tag 0.
+			_SelectedSubNode			=	(int)e.Node.Tag;
+
+			if(_SelectedSubNode	==	0)
+			{
+				// Top Level node has been selected.
+				_SelectedParentNode		=	0;
+			}
+			else
+			{
+				// sub node has been selected, locate it's parent's tag.
+				_SelectedParentNode		=	(int)e.Node.Parent.Tag;
+			}
+
+		}
+
+		#region Windows Form Designer generated code
+		/// <summary>
+		/// This method is required for Windows Forms designer support.
+		/// Do not change the method contents inside the source code editor. The Forms designer might
+		/// not be able to load this method if it was changed manually.
+		/// </summary>
+		private void InitializeComponent()
+		{
+			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(frmRptsScheduler));
+			this.treeReports = new System.Windows.Forms.TreeView();
+			this.btnRunReport = new ElreRia.CSButton();
+			this.btnDone = new ElreRia.CSButton();
+			this.SuspendLayout();
+			// 
+			// treeReports
+			// 
+			this.treeReports.Location = new System.Drawing.Point(21, 12);
+			this.treeReports.Name = "treeReports";
+			this.treeReports.Size = new System.Drawing.Size(272, 303);
+			this.treeReports.TabIndex = 0;
+			this.treeReports.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.treeReports_AfterSelect);
+			// 
+			// btnRunReport
+			// 
+			this.btnRunReport.Location = new System.Drawing.Point(35, 321);
+			this.btnRunReport.Name = "btnRunReport";
+			this.btnRunReport.Size = new System.Drawing.Size(113, 58);
+			this.btnRunReport.TabIndex = 1;
+			this.btnRunReport.Text = "Run Selected Report";
+			this.btnRunReport.UseVisualStyleBackColor = true;
+			this.btnRunReport.Click += new System.EventHandler(this.btnRunReport_Click);
+			// 
+			// btnDone
+			// 
+			this.btnDone.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+			this.btnDone.Location = new System.Drawing.Point(167, 321);
+			this.btnDone.Name = "btnDone";
+			this.btnDone.Size = new System.Drawing.Size(113, 58);
+			this.btnDone.TabIndex = 2;
+			this.btnDone.Text = "DONE / EXIT";
+			this.btnDone.UseVisualStyleBackColor = true;
+			// 
+			// frmRptsScheduler
+			// 
+			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+			this.ClientSize = new System.Drawing.Size(305, 393);
+			this.Controls.Add(this.btnDone);
+			this.Controls.Add(this.btnRunReport);
+			this.Controls.Add(this.treeReports);
+			this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
+			this.Name = "frmRptsScheduler";
+			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
+			this.Text = "Scheduler Reports";
+			this.ResumeLayout(false);
+
+		}
+		#endregion
+	}
+}
