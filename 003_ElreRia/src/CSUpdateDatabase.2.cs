@@ -1,7 +1,6 @@
 #region
 
 using System.Windows.Forms;
-using ElreRia.Utility;
 using Applet            = System.Windows.Forms.Application;
 using OleDbConnection   = System.Data.OleDb.OleDbConnection;
 using OleDbDataAdapter  = System.Data.OleDb.OleDbDataAdapter;

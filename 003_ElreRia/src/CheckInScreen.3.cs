@@ -11,7 +11,6 @@ using System.Data.SqlClient;
 
 using System.Data.OleDb;
 using System.Text;
-using ElreRia.Controls;
 
 namespace ElreRia
 {

@@ -7,8 +7,6 @@ using System.Text;
 using System.Windows.Forms;
 using System.Drawing.Imaging;
 
-using TalroLix.LanveTia.Client;
-using TalroLix.LanveTia.Schema;
 using POSLink;
 
 namespace ElreRia

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Data;
 using System.Windows.Forms;
 using CrystalDecisions.CrystalReports.Engine;
-using AxTwainControlLib;
 using AForge.Video;
 using AForge.Video.DirectShow;
 using System.Drawing.Imaging;
@@ -11,9 +10,6 @@ using System.IO;
 using System.Text;
 using POSLink;
 using System.Drawing.Printing;
-using TalroLix.LanveTia.Client;
-using TalroLix.LanveTia.Schema;
-using DirectShowLib;
 
 
 namespace ElreRia

@@ -7,22 +7,13 @@ using System.Windows.Forms;
 using System.Threading;
 using System.Xml.Serialization;
 
-using InputSimulatorEx;
 
 using CrystalDecisions.CrystalReports.Engine;
 using CrystalDecisions.Shared;
 
-using TalroLix.LanveTia.Client;
-using TalroLix.LanveTia.Schema;
 
 using FlxMaskBox;
 using Microsoft.Office.Interop.Outlook;
-using POSLinkSemiIntegration;
-using POSLinkSemiIntegration.POSLinkCommon;
-using POSLinkAdmin;
-using POSLinkAdmin.POSLinkCommon;
-using POSLinkCommon;
-using POSLinkCommon.POSLinkCommon;
 using Microsoft.Win32;
 using Size = System.Drawing.Size;
 namespace ElreRia

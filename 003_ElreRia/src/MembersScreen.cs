@@ -9,9 +9,6 @@ using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
-using ElreRia.IDScanningComponents.Parsing;
-using ElreRia.LanveTiaIntegration.TokenizationManager;
-using global::ElreRia.Screens;
 
 namespace ElreRia
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using System.Data;
-using CSSQL = ElreRia.ElreRiaSQL;
 using Interop.QBFC6;
 
 namespace ElreRia

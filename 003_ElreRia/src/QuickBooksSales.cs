@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Text;
 using System.Data;
-using CSSQL = ElreRia.ElreRiaSQL;
 using Interop.QBFC6;
 
 namespace ElreRia

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Text;
 using System.Data.SqlClient;
 using System.Data;
-using ElreRia.ClubWSE;
 
 namespace ElreRia
 {

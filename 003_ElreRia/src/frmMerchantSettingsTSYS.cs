@@ -7,7 +7,6 @@ using System.Text;
 using System.Windows.Forms;
 using System.IO;
 
-using DataAccess_Net_2005;
 
 namespace ElreRia
 {

@@ -5,8 +5,6 @@ using System.Windows.Forms;
 using System.Data;
 using System.Data.SqlClient;
 using System.Text;
-using RalbeZoLib;
-using RalbeZoLib.DatabaseLib;
 
 
 namespace ElreRia

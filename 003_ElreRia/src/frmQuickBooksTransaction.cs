@@ -5,8 +5,6 @@ using System.Windows.Forms;
 using System.Data;
 using System.Data.SqlClient;
 using System.Text;
-using TalroLix.LanveTia.Client;
-using TalroLix.LanveTia.Schema;
 using System.Xml.Serialization;
 
 
