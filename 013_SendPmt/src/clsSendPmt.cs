@@ -18,6 +18,8 @@ namespace SendPmt
         private const string TEST_TRANSACTION_URL = "https://www.paymentsgateway.net/cgi-bin/posttest.pl";
         private const char POSTSTRING_DELIMINATOR = '\n';
         private const char EQUAL_SIGN = '=';
+        private static readonly string LiveUrl = GatewayUrl("SendPmt.LiveUrl", LIVE_TRANSACTION_URL);
+        private static readonly string TestUrl = GatewayUrl("SendPmt.TestUrl", TEST_TRANSACTION_URL);
 
         /// <summary>
         /// Consructor
@@ -61,6 +63,16 @@ namespace SendPmt
         }
 
         /// <summary>
+        /// The gateway address: the host program's setting of that name where it has one,
+        /// else the address written here.
+        /// </summary>
+        private static string GatewayUrl(string setting, string writtenUrl)
+        {
+            string url = System.Configuration.ConfigurationManager.AppSettings[setting];
+            return string.IsNullOrEmpty(url) ? writtenUrl : url;
+        }
+
+        /// <summary>
         /// Method to send the payment
         /// </summary>
         /// <param name="strPost">the payment to send</param>
@@ -79,11 +91,11 @@ namespace SendPmt
             {
                 // Mode is matched case-insensitively after trimming, so " LIVE " selects the live
                 // endpoint.
-                loHttp = (HttpWebRequest)WebRequest.Create(LIVE_TRANSACTION_URL);
+                loHttp = (HttpWebRequest)WebRequest.Create(LiveUrl);
             }
             else if (testRun.Trim().ToLower() == "test")
             {
-                loHttp = (HttpWebRequest)WebRequest.Create(TEST_TRANSACTION_URL);
+                loHttp = (HttpWebRequest)WebRequest.Create(TestUrl);
             }
             else
             {
