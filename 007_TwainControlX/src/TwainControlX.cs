@@ -133,6 +133,21 @@ namespace TwainControlX
         [DispId(3), MethodImpl(MethodImplOptions.InternalCall)]
         void OnFinish();
     }
+    /// <summary>
+    /// The coclass interface: code creates the control through this name and gets TwainClass.
+    /// </summary>
+    [ComImport, Guid("C46A890A-8107-11D8-8671-00C1261173F0"), CoClass(typeof(TwainClass))]
+    public interface Twain : ITwain, ITwainEvents_Event
+    {
+    }
+    /// <summary>
+    /// The control's event source as .NET sees it; the events themselves reach the wrapper through
+    /// ITwainEvents and a connection point (AxTwain), so no member is declared here.
+    /// </summary>
+    [ComVisible(false)]
+    public interface ITwainEvents_Event
+    {
+    }
     [ComVisible(false)]
     public delegate void ITwainEvents_OnAcquireEventHandler();
     [ComVisible(false)]
