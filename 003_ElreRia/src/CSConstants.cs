@@ -5,7 +5,7 @@ using System.Security.Cryptography ;
 
 
 
-namespace DriverLicenseImport
+namespace ElreRia
 {
 /// <summary>
 /// Summary description for CSConstants.
@@ -490,6 +490,175 @@ namespace DriverLicenseImport
                                                          "Membership"
         };
 		#endregion "INVENTORY SCREEN"
+
+		#region "NAMES ADDED FOR ELRERIA AND OBDAVEL CALLERS"
+		/// <summary>
+		/// DBMS codes, the same five numbers 001's copy documents: 1 Access over ODBC (DSN ElreRia),
+		/// 2 MySQL, 3 ODBC data source ElreRia_SQL, 4 SQL Server through SqlClient, 5 Access over
+		/// OLE DB. Each spelling below is one caller's name for those numbers.
+		/// </summary>
+		public const int MSSQL_SQL_CONNECTION = 4;
+		public const int MSACCESS_OLE_DB = 5;
+		public const int MY_SQL = 2;
+		public const int POSTGRE = 3;
+		public const int SQL_SERVER = 4;
+		public const int ACCESS = 5;
+		// the engines that return flag columns as bool
+		public const int DBMS_ODBC_ACCESS = 1;
+		public const int DBMS_ODBC_MYSQL = 3;
+		public const int DBMS_SQL_NATIVE = 4;
+		public const int DBMS_ADO_ACCESS = 5;
+		public enum DBMS { ODBC = 1, SQL_ODBC = 3, SQL = 4, MYSQL = 5 }
+		public enum DBMS_TYPE { MS_ACCESS_DATABASE = 1, ODBC_DATABASE = 3, SQL_DATABASE = 4, ODBC_CUSTOMERS_MAIN = 5 }
+		public enum DBMSTypes { MSSQL2005 = 1, MSSQL = 3, MSSQL2K = 4, OLEDB = 5 }
+		public enum DatabaseTypes { MYSQL = 2, MYSQLNEW = 3 }
+		public static class DBMS_ROOT_TYPE
+		{
+			public const int DBMS_ACCESS_ROOT = 1;
+			public const int DBMS_ACCESS_2K_ROOT = 3;
+			public const int DBMS_SQL_SERVER_ROOT = 4;
+			public const int DBMS_ACCESS_9X_ROOT = 5;
+		}
+
+		/// <summary>
+		/// CheckinStatus rows (CheckinResults.CheckinStatusID); the numbers the code also writes
+		/// as literals: 4 no membership, 5 expired, 9 message, 10 not started, 12 cancelled,
+		/// 16 no minutes left, 17 not at this time, 18 duplicate check-in.
+		/// </summary>
+		public const int CHECKIN_STATUS_NO_MEMBERSHIPS = 4;
+		public const int CHECKIN_STATUS_EXPIRED_MEMBERSHIP = 5;
+		public const int CHECKIN_STATUS_INVOICE_30_DAYS = 6;
+		public const int CHECKIN_STATUS_INVOICE_60_DAYS = 7;
+		public const int CHECKIN_STATUS_INVOICE_90_DAYS = 8;
+		public const int CHECKIN_STATUS_HAS_MESSAGE = 9;
+		public const int CHECKIN_STATUS_NOT_STARTED = 10;
+		public const int CHECKIN_STATUS_CANCELLED = 12;
+		public const int CHECKIN_STATUS_NO_VISITS_LEFT = 13;
+		public const int CHECKIN_STATUS_NOT_THIS_STATION = 14;
+		public const int CHECKIN_STATUS_SEE_MANAGER = 15;
+		public const int CHECKIN_STATUS_NO_TIME_LEFT = 16;
+		public const int CHECKIN_STATUS_NOT_AT_THIS_TIME = 17;
+		public const int CHECKIN_STATUS_ALREADY_CHECKED_IN = 18;
+		public const int CHECKIN_STATUS_FROZEN = 19;
+		public const int CHECKIN_STATUS_OPEN_INVOICE = 20;
+		public const int CHECKIN_STATUS_AGE_LIMIT_WARNING = 21;
+		public const int CHECKIN_STATUS_NO_SHOW = 22;
+
+		public static int BATCH_ACTION_PRINT_INVOICES { get { return 6; } }
+		public static int BATCH_ACTION_SEND_EMAIL { get { return 7; } }
+
+		public static long CUSTOMIZED_ALTEVAN = 27;
+		public static long CUSTOMIZED_BATTERS_BOX = 28;
+		public static long CUSTOMIZED_BRAVOZA = 29;
+		public static long CUSTOMIZED_BRIDERA = 30;
+		public static long CUSTOMIZED_CANNIBIS = 31;
+		public static long CUSTOMIZED_CRYSTAL_RECEIPT = 32;
+		public static long CUSTOMIZED_CYBETIA = 33;
+		public static long CUSTOMIZED_EVLATRO_FITNESS = 34;
+		public static long CUSTOMIZED_EVRADOR = 35;
+		public static long CUSTOMIZED_FENRATEC = 36;
+		public static long CUSTOMIZED_FENRONIA = 37;
+		public static long CUSTOMIZED_FENVITRA = 38;
+		public static long CUSTOMIZED_GALRANEX_NY = 39;
+		public static long CUSTOMIZED_LAP_IT_UP = 40;
+		public static long CUSTOMIZED_LORRIVIO = 41;
+		public static long CUSTOMIZED_PARADISE_LAKES = 42;
+		public static long CUSTOMIZED_PRIVITRO = 43;
+		public static long CUSTOMIZED_QUANEREN = 44;
+		public static long CUSTOMIZED_SOLMEVIA = 45;
+		public static long CUSTOMIZED_SOLNELIN = 46;
+		public static long CUSTOMIZED_TORNELIA_HEALTH = 47;
+		public static long CUSTOMIZED_VALVARIO = 48;
+		public static long CUSTOMIZED_VELRALIN = 49;
+		public static long CUSTOMIZED_VELVADEX = 50;
+		public static long CALLEVEX = 51;
+
+		// access control devices driven by open.bat / close.bat (CSGlobals.UsingAccessControl 7 and 8)
+		public static long CKS = 7;
+		public static long PERCO = 8;
+
+		/// <summary>
+		/// Processor and merchant codes stored as the first character and the rest of
+		/// MerchantInfo.ApplicationID ("11" Open Edge, "33" TSYS, "88" Paragon); the processor code
+		/// is also the index of cbxProcessor on the merchant screen.
+		/// </summary>
+		public static int PROCESSOR_OPEN_EDGE { get { return 1; } }
+		public static int PROCESSOR_TSYS { get { return 3; } }
+		public static int PROCESSOR_CAYAN { get { return 4; } }
+		public static int PROCESSOR_PARAGON { get { return 8; } }
+		public static int MERCHANT_TSYS { get { return 3; } }
+		public static int MERCHANT_PARAGON { get { return 8; } }
+
+		// MerchantInfo.EftType
+		public const int EFT_TYPE_ALL = 0;
+		public const int EFT_TYPE_CREDIT_CARD = 1;
+		public const int EFT_TYPE_BANK_TRANSFER = 2;
+		public const int EFT_TYPE_NACHA_FILE = 3;
+		// MerchantInfo.Region, the index of EFT_REGIONS
+		public const int EFT_REGION_NONE = 0;
+		public const int EFT_REGION_UNITED_STATES = 1;
+		public const int EFT_REGION_CANADA = 2;
+		public static string[] EFT_REGIONS = { "NONE", "UNITED STATES", "CANADA" };
+		// EftTableToLinkTo of invoice payments: 7 CreditCardInfo, 8 BankInformation
+		public enum EFT_LINKED_TABLE { EFT_LINK_INVOICES = 7, EFT_LINK_INVOICES_ACH = 8 }
+		public enum SIGNATURE_REQUIRED { DO_NOT_REQUIRE = 0 }
+		// CardTransaction.TransactionType of a debit sale
+		public const int EFTTYPE_DEBITCARD = 4;
+		// transaction types passed to ProcessPayment
+		public const int LOG_TRANSACTION_CHARGE = 1;
+		public const int LOG_TRANSACTION_CREDIT = 2;
+		public const int LOG_TRANSACTION_VOID = 3;
+		public const int LOG_TRANSACTION_AUTH = 4;
+		public const int LOG_TRANSACTION_DEBIT_CHARGE = 6;
+		public const int LOG_TRANSACTION_DEBIT_CREDIT = 7;
+		public const int LOG_TRANSACTION_CREDIT_AUTHENTICATE = 12;
+		public const int GIFT_CARD_PROVIDER_ELRERIA = 0;
+
+		// GeneralLedger.SalesTypeID / TypeOfSale, as numbered in SalesTransaction
+		public const int NORMAL = 4;
+		public const int REFUND = 8;
+		public const int TAXES = 14;
+		public const int VOID = 17;
+		public const int TAXES_REFUNDS = 18;
+		public const int CASH_BACK = 19;
+		// GeneralLedger.TableToLinkTo
+		public const int TABLESTOLINKTO_MEMBERSHIPS = 3;
+		public const int TABLESTOLINKTO_ITEMS = 5;
+		public enum QuickBooksTableTypes { Employees = 2, InventoryItem = 5, Fees = 6 }
+
+		// InventoryItems.ItemType (see INVENTORY_TYPE_*)
+		public const int USAGE_PACKAGE_DEPLETING = 1;
+		public const int PACKAGED_CHILD = 2;
+		public const int USAGE_PACKAGE = 4;
+		public const int CHILD_WITH_INVENTORY = 5;
+		public const int MEMBERSHIP_ITEM = 6;
+
+		// MembershipPlan.SpecialPlanType and MembershipPlanRestrictions.TypeOfRestriction (see SPECIAL_*)
+		public const int FAMILY = 2;
+		public const int INDIVIDUAL = 3;
+		public const int MEMBERSHIP_PLAN_FAMILY = 2;
+		public const int DAY_TIME_RESTRICTION = 5;
+		public const int LIMITED_USE_WITH_DURATION = 6;
+		public const int LIMITED_DURATION_USE = 7;
+		public const int LIMITED_USE_TIME_RESTRICTION = 8;
+		public const int LIMITED_AND_DAY_RESTRICTED = 9;
+		public const int LIMITED_USE_TIMED_RESTRICTION = 10;
+		public const int EMPLOYEE_FAMILY = 11;
+		public enum SpecialPlanTypes { FAMILY = 2 }
+		public enum RestrictionTypes { UNLIMITED = 0, FAMILY = 2, YEARLY = 8, MONTHLY = 9, WEEKLY = 10, DAILY = 11 }
+
+		// button styles of frmCSMessageBox
+		public const int POPUP_YES_NO = 1;
+		public const int POPUP_OK = 3;
+		public const int MESSAGEBOX_QUESTION = 1;
+		public const int MESSAGEBOX_INFORMATION = 3;
+		public enum MSGBOX_TYPE { YESNO = 1, OK = 3 }
+
+		public static string ProspectsScreenString { get { return "PROSPECTS"; } }
+
+		// fixed-width font of the printed report columns
+		public static System.Drawing.Font ReportFontSizeEight = new System.Drawing.Font("Courier New", 8);
+		#endregion "NAMES ADDED FOR ELRERIA AND OBDAVEL CALLERS"
 
     }
 }

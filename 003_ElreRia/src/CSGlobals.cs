@@ -545,5 +545,161 @@ namespace ElreRia
 
         private static string m_PicturesDir = "C:\\ElreRia\\pictures\\" ;
         private static string m_ImagesDir = "C:\\JaldaZo\\images\\";
+
+        #region members the ElreRia screens use
+        // ObdaVel's copy holds these two as well
+        public static int HowManyClubs { get { return m_HowManyClubs; } set { m_HowManyClubs = value; } }
+        public static bool IsMultiClub { get { return m_IsMultiClub; } set { m_IsMultiClub = value; } }
+        private static int m_HowManyClubs = 1;
+        private static bool m_IsMultiClub = false;
+
+        // the screens of the main form, set once frmMain has built them
+        public static CheckInScreen CheckInScreen;
+        public static System.Windows.Forms.ListView CheckInScreenListView;
+        public static MembersScreen MembersScreen;
+        public static Prospects ProspectsScreen;
+        public static AccountingScreen AccountingScreen;
+        public static MembershipsScreen MembershipsScreen;
+        public static InventoryScreen InventoryScreen;
+        public static InventoryControlScreen InventoryControlScreen;
+        public static LettersScreen LettersScreen;
+        public static ReportsScreen ReportsScreen;
+        public static EmployeesScreen EmployeesScreen;
+        public static SchedulerScreen SchedulerScreen;
+        public static SettingsScreen SettingsScreen;
+
+        public static System.Drawing.Color BUTTON_BACK_COLOR_ACTIVE = System.Drawing.SystemColors.Control;
+        public static System.Drawing.Color BUTTON_BACK_COLOR_INACTIVE = System.Drawing.Color.DarkGray;
+        // button styles of frmCSMessageBox
+        public const int MESSAGEBOX_QUESTION = 1;
+        public const int MESSAGEBOX_INFORMATION = 3;
+
+        /// <summary>DBMS codes, the same numbers as CSConstants' DBMS names (3 = ODBC data source ElreRia_SQL).</summary>
+        public static class DBMSType
+        {
+            public const int AccessODBC = 1;
+            public const int SQL2005 = 3;
+            public const int MySQL = 4;
+            public const int SQLNative = 5;
+        }
+        // the engines that return flag columns as bool
+        public const int DBMS_ACCESS = 1;
+        public const int DBMS_MYSQL = 3;
+        public const int DBMS_SQLSERVER = 4;
+        public const int DBMS_ORACLE = 5;
+
+        /// <summary>TableToLinkTo and TypeOfSale values of a membership sale (see SalesTransaction).</summary>
+        public enum QueryTableValues
+        {
+            SALE_ITEM_MEMBERSHIP_PLAN = 1,
+            SALE_ITEM_INITIATION_FEE = 2,
+            SALE_ITEM_GUEST_PASS = 3,
+            ITEM_MEMBERSHIP_PLAN = 3,
+            RECEIPT_DESTINATION_GUEST_PASS = 13,
+            SALE_ITEM_SALES_TAX = 14
+        }
+
+        public static int CurrentMemberID;
+        public static string NewFirstName;
+        public static string NewLastName;
+        public static bool CampaignsChangedMembers;
+        public static bool CampaignsChangedProspects;
+        public static bool IdTypeAddedMembers;
+        public static bool IdTypeAddedProspects;
+        public static bool HasMultipleWorkstations;
+        public static bool RunningBatch;
+        public static int ResellerID;
+        public static int EMailMethod;
+        public static int VideoCapture;
+        public static string DocsDir = "C:\\ElreRia\\Docs\\";
+        public static string SignatureDirectory = "C:\\ElreRia\\";
+        public static int MemberIDTypeID;
+        public static int EmployeeLogInBy = CSConstants.EMPLOYEE_LOGIN_NUMBER_AND_PASSWORD;
+        public static int EmployeeSignIn;
+        public static bool DenyCheckinWhenFrozen;
+        public static bool ShowAccountBalance;
+        public static int SellMembershipsFromSalesScreen;
+        public static double _HighestDiscountAllowed = 100;
+
+        // club address lines printed on receipts
+        public static string ClubAddressOne = string.Empty;
+        public static string ClubAddressTwo = string.Empty;
+        public static string ClubCity = string.Empty;
+        public static string ClubZip = string.Empty;
+        public static string ClubPhoneOne = string.Empty;
+
+        // receipt printer and cash drawer
+        public static int CashDrawer = CSConstants.CASH_DRAWER_NONE;
+        public static string OpenDrawerCode = "0";
+        public static int OpenCashDrawerOnChargedSale;
+        public static int UseFKeyToOpenCashDrawer;
+        public static int PrintReceiptForNoSale;
+        public static int WidthOfReceiptPaper = 42;
+        public static string ReceiptPrinterFontSize = "10";
+
+        // merchant account (MerchantInfo) of this station
+        public static string MerchantID = string.Empty;
+        public static string MerchantUserID = string.Empty;
+        public static string MerchantPassword = string.Empty;
+        public static string MerchantAccountToken = string.Empty;
+        public static string MERCHANT_OPEN_EDGE_WEB_ID = string.Empty;
+        public static string MERCHANT_OPEN_EDGE_WEB_TERMINAL_ID = string.Empty;
+        public static string MERCHANT_OPEN_EDGE_WEB_AUTH_KEY = string.Empty;
+        public static int ProcessorRegion = CSConstants.EFT_REGION_NONE;
+        public static bool AllowCashBack;
+        public static int MaxCashBack;
+        public static int SignatureRequired;
+        public static int DispalySignature;
+        public static int SignatureMinimum;
+        public static int DeclineDays;
+        public static int GiftCardProvider = CSConstants.GIFT_CARD_PROVIDER_ELRERIA;
+
+        // the same members as the kiosk's Globals (002_FenreTor)
+        public static string CutReceiptPaperCode { get { return _CutReceiptPaperCode; } set { _CutReceiptPaperCode = value; } }
+        public static int CheckinDevice { get { return _CheckinDevice; } set { _CheckinDevice = value; } }
+        public static bool UsingAutoFamilyCheckin { get { return _UsingAutoFamilyCheckin; } set { _UsingAutoFamilyCheckin = value; } }
+        public static bool AlwaysShowMembersPicture { get { return _AlwaysShowMembersPicture; } set { _AlwaysShowMembersPicture = value; } }
+        public static int PrintVisitVouchers = 0;
+        public static int MinimumCheckinAge = 0;
+        public static string _PlansAllowed;
+        static string _CutReceiptPaperCode = "0";
+        private static int _CheckinDevice;
+        private static bool _UsingAutoFamilyCheckin = false;
+        private static bool _AlwaysShowMembersPicture = false;
+
+        public static bool MoreThanOneWorkstation()
+        {
+            // Rows registered with the demo ID are not counted, so a demo entry does not make the
+            // install look multi-station.
+            string sqlString = "SELECT StationID FROM Settings WHERE RegistrationID <> 'DEMO-DEMO-DEMO-DEMO-DEMO'";
+            System.Data.DataSet stations = CSUtilities.GetDataSet("stations", sqlString);
+            return (stations != null && stations.Tables[0].Rows.Count > 1);
+        }
+
+        /// <summary>
+        /// Rebuilds _PlansAllowed as a comma-separated list of PlanIDs this station may use, for
+        /// example "3,7,12". The string stays empty when no rows match or when the query fails.
+        /// </summary>
+        public static void SetAllowedWorkstationPlans()
+        {
+            _PlansAllowed = string.Empty;
+            StringBuilder builder = new StringBuilder();
+            builder.Append("Select * from MembershipPlanEntry Where StationID = ");
+            builder.Append(StationID);
+            builder.Append(" AND Allowed <> 0");
+            System.Data.DataSet data = CSUtilities.GetDataSet("allowed plans", builder.ToString());
+            if (data != null && data.Tables[0].Rows.Count > 0)
+            {
+                for (int i = 0; i < data.Tables[0].Rows.Count; i++)
+                {
+                    if (i > 0)
+                    {
+                        _PlansAllowed += ",";
+                    }
+                    _PlansAllowed += data.Tables[0].Rows[i]["PlanID"].ToString();
+                }
+            }
+        }
+        #endregion
     }
 }

@@ -138,7 +138,7 @@ namespace ElreRia
 		/// is updated in its own try block, so the first field that fails stops the print and
 		/// appends its message to Error.
 		/// </summary>
-		public bool PrintIslandHouse(int memberID)
+		public bool PrintLorriVio(int memberID)
 		{
 			try
 			{
@@ -327,7 +327,7 @@ namespace ElreRia
 				string clublogoLocation = CSGlobals.PicturesDir + "clublogosmall.jpg";
 				string securityImage = CSGlobals.PicturesDir + "security.jpg";
 				 
-				// The .lwl template is tried first here, the reverse of PrintIslandHouse; the last
+				// The .lwl template is tried first here, the reverse of PrintLorriVio; the last
 				// fallback is the plain card template, not the member card.
 				if(File.Exists(_DymoMemberCard))
 				{
@@ -383,7 +383,7 @@ namespace ElreRia
 		
 		/// <summary>
 		/// Prints the full member card with club name, photo, plan, expiry, logo and security
-		/// image; unlike PrintIslandHouse, one shared try block covers every field update.
+		/// image; unlike PrintLorriVio, one shared try block covers every field update.
 		/// </summary>
 		public bool PrintMemberCard(int memberID)
 		{
