@@ -508,4 +508,138 @@ namespace Dymo
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(0x192)]
         int GetCurrentPaperTray();
     }
+
+    /// <summary>
+    /// Repeats every IDymoAddIn3 member in the same order, then the print-job calls and printer
+    /// queries (201 to 203, 206), as DymoAddInClass implements them. This copy of the interop
+    /// lacks the type library's own IID for it, so the Guid here is one assigned in its place.
+    /// </summary>
+    [ComImport, TypeLibType(TypeLibTypeFlags.FDual), Guid("D9156498-DB25-4A4A-9B5E-7A84DB71252B")]
+    public interface IDymoAddIn4 : IDymoAddIn3
+    {
+        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(1)]
+        bool Open([In, MarshalAs(UnmanagedType.BStr)] string FileName);
+        [DispId(2), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+        bool Save();
+        [DispId(3), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+        bool SaveAs([In, MarshalAs(UnmanagedType.BStr)] string FileName);
+        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(4)]
+        bool Print([In] int Copies, [In] bool bShowDialog);
+        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(5)]
+        void Hide();
+        [DispId(6), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+        void Show();
+        [DispId(7), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+        void SysTray([In] bool State);
+        [DispId(8), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+        void Quit();
+        [DispId(9)]
+        string FileName { [DispId(9), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] [return: MarshalAs(UnmanagedType.BStr)] get; }
+        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(10)]
+        bool SelectPrinter([In, MarshalAs(UnmanagedType.BStr)] string Printer);
+        [DispId(11)]
+        [return: MarshalAs(UnmanagedType.BStr)]
+        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+        string GetDymoPrinters();
+        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(0x12d)]
+        [return: MarshalAs(UnmanagedType.BStr)]
+        string GetMRULabelFiles();
+        [DispId(0x12e), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+        bool Open2([In, MarshalAs(UnmanagedType.BStr)] string FileName);
+        [DispId(0x12f), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+        int GetMRULabelFileCount();
+        [return: MarshalAs(UnmanagedType.BStr)]
+        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(0x130)]
+        string GetMRULabelFileName([In] int Index);
+        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(0x131)]
+        bool OpenMRULabelFile([In] int Index);
+        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(0x132)]
+        bool OpenMRULabelFileByName([MarshalAs(UnmanagedType.BStr), In] string FileName);
+        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(0x191)]
+        bool Print2([In] int Copies, [In] bool bShowDlg, [In] int Tray);
+        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(0x192)]
+        int GetCurrentPaperTray();
+        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(0xc9)]
+        void StartPrintJob();
+        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(0xca)]
+        void EndPrintJob();
+        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(0xcb)]
+        bool IsTwinTurboPrinter([In, MarshalAs(UnmanagedType.BStr)] string PrinterName);
+        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(0xce)]
+        [return: MarshalAs(UnmanagedType.BStr)]
+        string GetCurrentPrinterName();
+    }
+
+    /// <summary>
+    /// The add-in's default interface: the members DymoAddInClass declares publicly, in
+    /// IDymoAddIn4's order, then smart paste and the stream calls (601 to 606). FileName is not
+    /// repeated, as the class gives it only through the earlier interfaces. Guid assigned here,
+    /// as for IDymoAddIn4.
+    /// </summary>
+    [ComImport, TypeLibType(TypeLibTypeFlags.FDual), Guid("4BEB5C80-FAB5-450E-879B-9E09F552BE28")]
+    public interface IDymoAddIn5 : IDymoAddIn4
+    {
+        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(1)]
+        bool Open([In, MarshalAs(UnmanagedType.BStr)] string FileName);
+        [DispId(2), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+        bool Save();
+        [DispId(3), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+        bool SaveAs([In, MarshalAs(UnmanagedType.BStr)] string FileName);
+        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(4)]
+        bool Print([In] int Copies, [In] bool bShowDialog);
+        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(5)]
+        void Hide();
+        [DispId(6), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+        void Show();
+        [DispId(7), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+        void SysTray([In] bool State);
+        [DispId(8), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+        void Quit();
+        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(10)]
+        bool SelectPrinter([In, MarshalAs(UnmanagedType.BStr)] string Printer);
+        [DispId(11)]
+        [return: MarshalAs(UnmanagedType.BStr)]
+        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+        string GetDymoPrinters();
+        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(0x12d)]
+        [return: MarshalAs(UnmanagedType.BStr)]
+        string GetMRULabelFiles();
+        [DispId(0x12e), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+        bool Open2([In, MarshalAs(UnmanagedType.BStr)] string FileName);
+        [DispId(0x12f), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+        int GetMRULabelFileCount();
+        [return: MarshalAs(UnmanagedType.BStr)]
+        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(0x130)]
+        string GetMRULabelFileName([In] int Index);
+        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(0x131)]
+        bool OpenMRULabelFile([In] int Index);
+        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(0x132)]
+        bool OpenMRULabelFileByName([MarshalAs(UnmanagedType.BStr), In] string FileName);
+        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(0x191)]
+        bool Print2([In] int Copies, [In] bool bShowDlg, [In] int Tray);
+        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(0x192)]
+        int GetCurrentPaperTray();
+        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(0xc9)]
+        void StartPrintJob();
+        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(0xca)]
+        void EndPrintJob();
+        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(0xcb)]
+        bool IsTwinTurboPrinter([In, MarshalAs(UnmanagedType.BStr)] string PrinterName);
+        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(0xce)]
+        [return: MarshalAs(UnmanagedType.BStr)]
+        string GetCurrentPrinterName();
+        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(0x259)]
+        bool SmartPasteFromClipboard();
+        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(0x25a)]
+        bool SmartPasteFromFile([In, MarshalAs(UnmanagedType.BStr)] string FileName);
+        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(0x25b)]
+        bool SmartPasteFromString([In, MarshalAs(UnmanagedType.BStr)] string StrBuf);
+        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(0x25c)]
+        bool OpenURL([In, MarshalAs(UnmanagedType.BStr)] string URLFileName);
+        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(0x25d)]
+        bool OpenStream([In, MarshalAs(UnmanagedType.Struct)] object Buffer);
+        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(0x25e)]
+        [return: MarshalAs(UnmanagedType.Struct)]
+        object SaveStream();
+    }
 }

@@ -355,5 +355,17 @@ namespace Dymo
         void OnTabStopEvent([In] EnumDymoTabStopEventType EventType, [In] int TabIndex, [In] int TabPosition, [In] EnumDymoTabStopStyle TabStyle);
     }
 
+    /// <summary>
+    /// The plain notification sink that buttons, menus, spin and combo controls take for their
+    /// events. No code here implements or calls it, so no member is declared; its Guid is assigned
+    /// here, as this copy of the interop lacks the type library's.
+    /// </summary>
+    [ComImport]
+    [TypeLibType(TypeLibTypeFlags.FDual)]
+    [Guid("CC46E2FF-7ADE-4478-84BD-297A0D97CD3A")]
+    public interface IDymoNotifyEvent
+    {
+    }
+
     #endregion
 }

@@ -163,6 +163,13 @@ public enum WindowStyle : int
 
 #endregion
 #region Structure
+// gc_secuapi_fir_header: the header of a FIR in structure form. No code here reads its fields,
+// so none is declared.
+[Serializable]
+public struct gc_secuapi_fir_header
+{
+}
+
 // CFIRStructure
 [Serializable]
 public class CFIRStructure 
