@@ -134,7 +134,7 @@ namespace ElreRia
 				{
 					//Setup the connection String
 					strOleDbConnect = "Server=";
-					strOleDbConnect  = CSGlobals.DatabaseServer;
+					strOleDbConnect += CSGlobals.DatabaseServer;
 					strOleDbConnect += ";Database=";
 					strOleDbConnect += CSGlobals.DatabaseName;
 					strOleDbConnect += ";User ID=";

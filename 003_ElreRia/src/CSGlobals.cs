@@ -621,12 +621,24 @@ namespace ElreRia
         public static int SellMembershipsFromSalesScreen;
         public static double _HighestDiscountAllowed = 100;
 
-        // club address lines printed on receipts
-        public static string ClubAddressOne = string.Empty;
-        public static string ClubAddressTwo = string.Empty;
-        public static string ClubCity = string.Empty;
-        public static string ClubZip = string.Empty;
-        public static string ClubPhoneOne = string.Empty;
+        // club address lines printed on receipts, read from this club's ClubInformation row once
+        public static string ClubAddressOne { get { return ClubInformation("Address1"); } }
+        public static string ClubAddressTwo { get { return ClubInformation("Address2"); } }
+        public static string ClubCity { get { return ClubInformation("City"); } }
+        public static string ClubZip { get { return ClubInformation("Zip"); } }
+        public static string ClubPhoneOne { get { return ClubInformation("Phone1"); } }
+        private static System.Data.DataRow m_ClubInformation;
+        private static string ClubInformation(string column)
+        {
+            if (m_ClubInformation == null)
+            {
+                System.Data.DataSet ds = CSUtilities.GetDataSet("club information", "SELECT * FROM ClubInformation WHERE ClubID = ?", ClubID);
+                if (ds == null || ds.Tables[0].Rows.Count == 0)
+                    return string.Empty;
+                m_ClubInformation = ds.Tables[0].Rows[0];
+            }
+            return m_ClubInformation[column].ToString();
+        }
 
         // receipt printer and cash drawer
         public static int CashDrawer = CSConstants.CASH_DRAWER_NONE;

@@ -1813,7 +1813,7 @@ namespace ElreRia
                     {
                         continue;
                     }
-                    amountOfCheckins = (int)getSet.Tables[0].Rows[0][0];
+                    amountOfCheckins = Convert.ToInt32(getSet.Tables[0].Rows[0][0]);
 
                     int remainder = quantity - amountOfCheckins;
                     checkinCmd.Remove(0, checkinCmd.Length);

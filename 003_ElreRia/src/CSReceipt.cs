@@ -8,6 +8,8 @@ namespace ElreRia
     /// </summary>
     class CSReceipt
     {
+        // Receipt.LineType values (CSConstants.RECEIPT_*): 1 membership, 2 item, 3 tax, 16 note
+        public const int RECEIPT_MEMBERSHIP_SALE = CSConstants.RECEIPT_MEMBERSHIP, RECEIPT_GUEST_PASS_SALE = CSConstants.RECEIPT_MERCHANDISE, RECEIPT_TAX = CSConstants.RECEIPT_TAX, RECEIPT_PAYMENT_PLAN = CSConstants.RECEIPT_PAYMENTS;
         private int _MemberID;
         private int _TransactionID;
         private int _LineType;

@@ -618,6 +618,95 @@ namespace ElreRia
 			return nRowsUpdated;
 		}
 
+		/// <summary>
+		/// Builds a command on this program's connection for SQL whose values are passed as
+		/// parameters: one "?" in the SQL for each value, in order.
+		/// </summary>
+		private static IDbCommand MakeParameterCommand(string sql, object[] values)
+		{
+			IDbConnection connection;
+			if (CSGlobals.DBMS == CSConstants.SQL_SERVER)
+			{
+				if (_SQLConnection == null) MakeConnection();
+				connection = _SQLConnection;
+				// SqlClient takes named parameters, so each ? becomes @p0, @p1, ...
+				string[] parts = sql.Split('?');
+				sql = parts[0];
+				for (int i = 1; i < parts.Length; i++) sql += "@p" + (i - 1) + parts[i];
+			}
+			else if (CSGlobals.DBMS == CSConstants.ACCESS)
+			{
+				if (_OleDbConnection == null) MakeConnection();
+				connection = _OleDbConnection;
+			}
+			else
+			{
+				if (m_ODBCConnection == null) MakeConnection();
+				connection = m_ODBCConnection;
+			}
+			if (connection == null) return null;
+			if (connection.State == ConnectionState.Closed) connection.Open();
+			IDbCommand command = connection.CreateCommand();
+			command.CommandText = sql;
+			for (int i = 0; i < values.Length; i++)
+			{
+				IDbDataParameter parameter = command.CreateParameter();
+				parameter.ParameterName = "@p" + i;
+				parameter.Value = values[i] ?? DBNull.Value;
+				command.Parameters.Add(parameter);
+			}
+			return command;
+		}
+
+		/// <summary>GetDataSet for SQL with "?" placeholders, the values given in order.</summary>
+		public static DataSet GetDataSet(string DataSetName, string SQLQuery, params object[] values)
+		{
+			IDbCommand command = null;
+			try
+			{
+				command = MakeParameterCommand(SQLQuery, values);
+				if (command == null) return null;
+				System.Data.Common.DbDataAdapter adapter;
+				if (command is SqlCommand) adapter = new SqlDataAdapter((SqlCommand)command);
+				else if (command is OleDbCommand) adapter = new OleDbDataAdapter((OleDbCommand)command);
+				else adapter = new OdbcDataAdapter((OdbcCommand)command);
+				DataSet ds = new DataSet(DataSetName);
+				adapter.Fill(ds);
+				return ds;
+			}
+			catch (Exception ex)
+			{
+				if (DataSetName.CompareTo("test") != 0)
+					MessageBox.Show("Error running query " + DataSetName + "\n" + ex.Message);
+				return null;
+			}
+			finally
+			{
+				if (command != null) command.Dispose();
+			}
+		}
+
+		/// <summary>IssueNonQuery for SQL with "?" placeholders, the values given in order.</summary>
+		public static int IssueNonQuery(string NonQuery, params object[] values)
+		{
+			IDbCommand command = null;
+			try
+			{
+				command = MakeParameterCommand(NonQuery, values);
+				if (command == null) return -1;
+				return command.ExecuteNonQuery();
+			}
+			catch (Exception ex)
+			{
+				MessageBox.Show(ex.Message);
+				return -1;
+			}
+			finally
+			{
+				if (command != null) command.Dispose();
+			}
+		}
+
 		public static string GenerateDefaultCardNumber()
 		{
 			bool UsingCSlogic = false;
@@ -746,7 +835,7 @@ namespace ElreRia
 					return -1;
 				}
 			
-				retVal = (int) ds.Tables[0].Rows[0][0];
+				retVal = Convert.ToInt32(ds.Tables[0].Rows[0][0]);
 			}
 			catch
 			{

@@ -743,7 +743,7 @@ namespace ElreRia
 
 				wavLocation = imagesDir + greenWav;
 				if(!_UsingFrontDesk)
-					this.PlaySound(wavLocation, IntPtr.Zero, SoundFlags.SND_ASYNC | SoundFlags.SND_FILENAME);
+					PlaySound(wavLocation, IntPtr.Zero, SoundFlags.SND_ASYNC | SoundFlags.SND_FILENAME);
 
 				// Show picture
 				imagesDir += "enter.jpg";
@@ -804,7 +804,7 @@ namespace ElreRia
 				// backslash added at the top of the method.
 				wavLocation = m_ImagesDir + wavLocation;
 				if(!_UsingFrontDesk)
-					this.PlaySound(wavLocation, IntPtr.Zero, SoundFlags.SND_ASYNC | SoundFlags.SND_FILENAME);
+					PlaySound(wavLocation, IntPtr.Zero, SoundFlags.SND_ASYNC | SoundFlags.SND_FILENAME);
 
 
 				try

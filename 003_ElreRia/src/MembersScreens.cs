@@ -868,5 +868,684 @@ namespace ElreRia
 				}
 			}
 		}
+
+		#region Handlers and helpers wired by the designer and called by the other parts
+
+		/// <summary>
+		/// IComparer: list rows compare by their text, without regard to case.
+		/// </summary>
+		public int Compare(object x, object y)
+		{
+			ListViewItem a = x as ListViewItem;
+			ListViewItem b = y as ListViewItem;
+			if (a == null || b == null)
+				return 0;
+			return string.Compare(a.Text, b.Text, true);
+		}
+
+		/// <summary>
+		/// The tip shows the description, and under it the requirement when there is one.
+		/// </summary>
+		private void AssignToolTip(Control control, string description, string requirement)
+		{
+			if (requirement != null && requirement.Length > 0)
+				description += "\n" + requirement;
+			tipToolTip.SetToolTip(control, description);
+		}
+
+		/// <summary>
+		/// The usual gate: the right is given, or the user is in the admin group.
+		/// </summary>
+		private static bool Permitted(bool right)
+		{
+			if (right || CSCurrentUser.GetInstance().SecurityID == CSCurrentUser.GetInstance().ADMIN_GROUP)
+				return true;
+			MessageBox.Show(CSCurrentUser.GetInstance().NotPermittedToProceed);
+			return false;
+		}
+
+		/// <summary>
+		/// The member actions need a saved member on the form.
+		/// </summary>
+		private bool MemberSelected()
+		{
+			if (m_CurrentMemberID > 0 && !m_AddingNew)
+				return true;
+			MessageBox.Show(this, "You must select a member from the list", "Select Member", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+			return false;
+		}
+
+		private static void SetButton(Button button, bool enabled)
+		{
+			button.Enabled = enabled;
+			button.BackColor = enabled ? CSGlobals.BUTTON_BACK_COLOR_ACTIVE : CSGlobals.BUTTON_BACK_COLOR_INACTIVE;
+		}
+
+		/// <summary>
+		/// Reloads the selected member and the memberships, billing and notes tabs.
+		/// </summary>
+		private void RefreshCurrentMember()
+		{
+			lstMembers_SelectedIndexChanged(lstMembers, EventArgs.Empty);
+		}
+
+		/// <summary>
+		/// Selects the row holding this card number; false when no row holds it.
+		/// </summary>
+		private bool SelectMemberInList(string cardNumber)
+		{
+			foreach (ListViewItem item in lstMembers.Items)
+			{
+				if (item.SubItems.Count > 1 && item.SubItems[1].Text == cardNumber)
+				{
+					lstMembers.SelectedItems.Clear();
+					lstMembers.Select();
+					item.Selected = true;
+					item.EnsureVisible();
+					return true;
+				}
+			}
+			return false;
+		}
+
+		/// <summary>
+		/// Adds members to the list the way PopulateListBoxFromDB shows them. With addMultiple every
+		/// member whose ID is at least memberID is read; with checkIfListed a card number already in
+		/// the list is not added again.
+		/// </summary>
+		public void AddMemberToList(int memberID, bool addMultiple, bool checkIfListed)
+		{
+			string sql = "Select Members.MemberID, FirstName, LastName, Middle, CardNumber, ExpirationDate, DateCancelled from Members left join Memberships on Members.PrimaryMembership = Memberships.MembershipID where Members.Deleted = 0 and Members.MemberID ";
+			sql += addMultiple ? ">= ?" : "= ?";
+			DataSet ds = CSUtilities.GetDataSet("member list", sql, memberID);
+			if (ds == null)
+				return;
+			int today = CSUtilities.GetDate(DateTime.Now);
+			foreach (DataRow dr in ds.Tables[0].Rows)
+			{
+				string firstName = dr["FirstName"].ToString();
+				string lastName = dr["LastName"].ToString();
+				// the placeholder row of a member being added is never listed
+				if (firstName == (CSGlobals.NewFirstName ?? "") || lastName == (CSGlobals.NewLastName ?? ""))
+					continue;
+				string cardNumber = dr["CardNumber"].ToString();
+				bool listed = false;
+				foreach (ListViewItem old in lstMembers.Items)
+					listed |= old.SubItems.Count > 1 && old.SubItems[1].Text == cardNumber;
+				if (checkIfListed && listed)
+					continue;
+				string name = lastName + ", " + firstName;
+				if (CSGlobals.CustomCustomerID == CSConstants.CUSTOMIZED_FENVITRA && dr["Middle"].ToString().Trim().Length > 0)
+					name += "," + dr["Middle"].ToString().Trim();
+				if (CSGlobals.CustomCustomerID == CSConstants.CUSTOMIZED_QUANEREN)
+					name = "     ";
+				int cancelDate = 0, expDate = 0;
+				int.TryParse(dr["DateCancelled"].ToString(), out cancelDate);
+				int.TryParse(dr["ExpirationDate"].ToString(), out expDate);
+				bool expired = (cancelDate > 0 && cancelDate < today)
+					|| (dr["ExpirationDate"].ToString().Length == 8 && expDate < today);
+				ListViewItem item = new ListViewItem(name);
+				item.SubItems.Add(cardNumber);
+				item.ForeColor = expired ? System.Drawing.Color.Red : System.Drawing.Color.Black;
+				lstMembers.Items.Add(item);
+			}
+			if (lvwColumnSorter.Order == SortOrder.None)
+				lvwColumnSorter.Order = SortOrder.Ascending;
+			lstMembers.Sort();
+		}
+
+		/// <summary>
+		/// Removes the rows of this card number (second column) from the list.
+		/// </summary>
+		private void RemoveMemberFromListView(ListView list, string cardNumber)
+		{
+			for (int i = list.Items.Count - 1; i >= 0; i--)
+			{
+				if (list.Items[i].SubItems.Count > 1 && list.Items[i].SubItems[1].Text == cardNumber)
+					list.Items.RemoveAt(i);
+			}
+		}
+
+		/// <summary>
+		/// Clears the form and starts the screen again from the database: the first listed member
+		/// is shown, or with none the member buttons are switched off.
+		/// </summary>
+		private void ResetFormToFirstMemberInDB()
+		{
+			ResetForm();
+			m_CurrentMemberID = 0;
+			CSGlobals.CurrentMemberID = m_CurrentMemberID;
+			Initialize();
+		}
+
+		/// <summary>
+		/// Gives a member without one the MemberDetails row, with the same defaults as a quick add.
+		/// </summary>
+		private void InsertMembersDetails()
+		{
+			CSUtilities.IssueNonQuery("Insert into MemberDetails (MemberID,ResponsibleMemberID,Address1,Address2,City,State,Zip,ZipPlusFour,Male,DOB,Email,SSN,HomePhone,CellPhone,FaxNumber,WorkPhone,WorkExtension,LockerNumber,LockerExpires,DateJoined,ReferredByMemberID,ReferredByCampaign,IdentificationType,IdentificationID,MemberTypeID,BillingDOM,CreditLimit,InvoiceDelivery,ReferredByEmployeeID) " +
+				"VALUES(?,?,'','','',?,'','',1,0,'','','','','','','',0,0,?,0,0,0,'',0,1,0,'P',0)",
+				m_CurrentMemberID, m_CurrentMemberID, CSGlobals.ClubState ?? "", CSUtilities.GetDate(DateTime.Now));
+		}
+
+		/// <summary>
+		/// Copies the form's fields into a member record, so edits can be compared and saved.
+		/// </summary>
+		private void ReadFormFields(MemberInfo member)
+		{
+			member.ClearAllFields();
+			member.FirstName = txtFirstName.Text;
+			member.MiddleName = txtMiddleName.Text;
+			member.LastName = txtLastName.Text;
+			member.Address1 = txtAddress1.Text;
+			member.Address2 = txtAddress2.Text;
+			member.City = txtCity.Text;
+			member.State = cboState.Text;
+			member.StateIndex = cboState.SelectedIndex;
+			member.ZipCode = txtZipCode.Text;
+			member.ZipPlus4 = txtZipPlus4.Text;
+			member.HomePhone = txtHomePhone.Text;
+			member.WorkPhone = txtWorkPhone.Text;
+			member.Extension = txtExt.Text;
+			member.CellPhone = txtCellPhone.Text;
+			member.FaxNumber = txtFaxNumber.Text;
+			member.EmailAddress = txtEmailAddress.Text;
+			member.CardNumber = txtCardNumber.Text;
+			member.PrimaryMembership = cboPrimaryMembership.Text;
+			if (cboPrimaryMembership.SelectedItem is MembershipInfo)
+				member.PrimaryMembershipID = ((MembershipInfo)cboPrimaryMembership.SelectedItem).MembershipID;
+			member.PrimaryMembershipExp = CSUtilities.GetDate(dtPrimaryMembershipExp.Value);
+			member.LastVisit = dtLastVisit.Value.Date;
+			member.MemberSince = dtMemberSince.Value.Date;
+			member.DateOfBirth = dtDateOfBirth.Value.Date;
+			member.LockerNumber = txtLockerNumber.Text;
+			member.LockerExpires = dtLockerExpires.Value.Date;
+			member.LockerExpiresChecked = chkLockerExpires.Checked;
+			member.TypeOfID = cboTypeOfID.Text;
+			if (cboTypeOfID.SelectedItem is IDTypeInfo)
+				member.TypeOfIDID = ((IDTypeInfo)cboTypeOfID.SelectedItem).IDType;
+			member.IDNumber = txtIDNumber.Text;
+			member.Male = optMale.Checked;
+			member.Female = optFemale.Checked;
+			member.ReferredByString = txtReferredBy.Text;
+			member.ReferredByID = m_ReferredByMemberID;
+			member.Campaign = cboCampaign.Text;
+			if (cboCampaign.SelectedItem is CampaignInfo)
+				member.CampaignID = ((CampaignInfo)cboCampaign.SelectedItem).CampaignID;
+			if (cbxSalesExecutive.SelectedItem is SalesExecutive)
+			{
+				member.SalesExecName = cbxSalesExecutive.Text;
+				member.SalesExecID = ((SalesExecutive)cbxSalesExecutive.SelectedItem).EmployeeID;
+			}
+		}
+
+		/// <summary>
+		/// The expiry date and its label only show while the locker expires.
+		/// </summary>
+		private void AdjustLockerExpiresControls()
+		{
+			dtLockerExpires.Visible = chkLockerExpires.Checked;
+			lblLockerExpires.Visible = chkLockerExpires.Checked;
+		}
+
+		private void chkLockerExpires_CheckedChanged(object sender, System.EventArgs e)
+		{
+			AdjustLockerExpiresControls();
+		}
+
+		/// <summary>
+		/// Shows the member's notification method: e-mail when NotificationDeliveryMethod says
+		/// SMTP, otherwise print (the method letters fall back to without a row).
+		/// </summary>
+		private void SetNotifications()
+		{
+			DataSet ds = CSUtilities.GetDataSet("notification method", "Select TypeOfDelivery FROM NotificationDeliveryMethod WHERE MemberID = ?", m_CurrentMemberID);
+			bool email = ds != null && ds.Tables[0].Rows.Count > 0
+				&& ds.Tables[0].Rows[0][0].ToString() == CSConstants.INVOICE_DELIVERY_SMTP;
+			radioButtonEmailNotifications.Checked = email;
+			radioButtonPrintNotification.Checked = !email;
+			m_NotificationChanged = false;
+		}
+
+		private void radioButtonEmailNotifications_CheckedChanged(object sender, System.EventArgs e)
+		{
+			if (m_Editing || m_AddingNew)
+				m_NotificationChanged = true;
+		}
+
+		private void radioButtonPrintNotification_CheckedChanged(object sender, System.EventArgs e)
+		{
+			if (m_Editing || m_AddingNew)
+				m_NotificationChanged = true;
+		}
+
+		/// <summary>
+		/// The idle timer ticks once a minute while a member is added or edited; typing or
+		/// clicking a field starts the count again.
+		/// </summary>
+		private void StartTimer()
+		{
+			m_TimerEvents = 0;
+			tmrIdleTimer.Start();
+		}
+
+		private void StopIdleTimer()
+		{
+			tmrIdleTimer.Stop();
+			m_TimerEvents = 0;
+		}
+
+		private void tmrIdleTimer_Tick(object sender, System.EventArgs e)
+		{
+			m_TimerEvents++;
+			if (m_TimerEvents < m_IdleMinutesUntilWarning)
+				return;
+			StopIdleTimer();
+			MessageBox.Show(this, "This member has had unsaved changes for " + m_IdleMinutesUntilWarning +
+				" minutes.\nPlease save the changes or cancel them.", "Unsaved changes", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+			if (m_Editing || m_AddingNew)
+				StartTimer();
+		}
+
+		private void TextBox_TextChanged(object sender, System.EventArgs e)
+		{
+			if (m_Editing || m_AddingNew)
+				m_TimerEvents = 0;
+		}
+
+		private void ComboBox_Click(object sender, System.EventArgs e)
+		{
+			if (m_Editing || m_AddingNew)
+				m_TimerEvents = 0;
+		}
+
+		/// <summary>
+		/// The field with the focus is shown yellow, as the card number field is.
+		/// </summary>
+		private void TextBox_Enter(object sender, System.EventArgs e)
+		{
+			if (sender is FlxMaskBox.FlexMaskEditBox)
+				((FlxMaskBox.FlexMaskEditBox)sender).FocusBackColor = CSConstants.CSYELLOW;
+			else if (sender is TextBox)
+				((TextBox)sender).BackColor = CSConstants.CSYELLOW;
+		}
+
+		private void TextBox_Leave(object sender, System.EventArgs e)
+		{
+			if (sender is TextBox)
+				((TextBox)sender).BackColor = System.Drawing.Color.FromKnownColor(System.Drawing.KnownColor.Window);
+		}
+
+		/// <summary>
+		/// Shows the expiry of the membership chosen in the combo, and its cancel date when it has
+		/// one.
+		/// </summary>
+		private void cboPrimaryMembership_SelectedIndexChanged(object sender, System.EventArgs e)
+		{
+			if (!(cboPrimaryMembership.SelectedItem is MembershipInfo) || m_AddingNew)
+				return;
+			MembershipInfo info = (MembershipInfo)cboPrimaryMembership.SelectedItem;
+			dtPrimaryMembershipExp.Visible = lblPrimaryMembershipExp.Visible = true;
+			dtPrimaryMembershipExp.Value = CSUtilities.MakeDateFromInt(info.ExpirationDate);
+			dtpCancelled.Visible = lblCancelled.Visible = info.CancelationDate > 0;
+			if (info.CancelationDate > 0)
+				dtpCancelled.Value = CSUtilities.MakeDateFromInt(info.CancelationDate);
+		}
+
+		private void lstMembers_ColumnClick(object sender, System.Windows.Forms.ColumnClickEventArgs e)
+		{
+			// The same column again reverses the order; another column sorts ascending.
+			if (e.Column == lvwColumnSorter.SortColumn)
+				lvwColumnSorter.Order = lvwColumnSorter.Order == SortOrder.Ascending ? SortOrder.Descending : SortOrder.Ascending;
+			else
+			{
+				lvwColumnSorter.SortColumn = e.Column;
+				lvwColumnSorter.Order = SortOrder.Ascending;
+			}
+			lstMembers.Sort();
+		}
+
+		private void lstMembers_Resize(object sender, System.EventArgs e)
+		{
+			colMember.Width = lstMembers.ClientSize.Width / 10 * 6;
+			colCardNumber.Width = lstMembers.ClientSize.Width / 10 * 4;
+		}
+
+		/// <summary>
+		/// Coming back to the screen reloads the ID types and campaigns when the settings screen
+		/// changed them, and resumes the idle timer of an edit.
+		/// </summary>
+		private void MembersScreen_Enter(object sender, System.EventArgs e)
+		{
+			if (m_Editing || m_AddingNew)
+			{
+				StartTimer();
+				return;
+			}
+			bool reload = false;
+			if (CSGlobals.IdTypeAddedMembers)
+			{
+				CSGlobals.IdTypeAddedMembers = false;
+				PopulateIDTypeComboFromDB();
+				reload = true;
+			}
+			if (CSGlobals.CampaignsChangedMembers)
+			{
+				CSGlobals.CampaignsChangedMembers = false;
+				PopulateCampaignComboFromDB();
+				reload = true;
+			}
+			if (reload && lstMembers.SelectedItems.Count > 0)
+				RefreshCurrentMember();
+		}
+
+		private void MembersScreen_Leave(object sender, System.EventArgs e)
+		{
+			StopIdleTimer();
+		}
+
+		private void cmdSearch_Click(object sender, System.EventArgs e)
+		{
+			if (m_Editing || m_AddingNew)
+				return;
+			frmSearchDialog dlg = new frmSearchDialog();
+			if (dlg.ShowDialog(this) != DialogResult.OK || dlg.MemberID <= 0)
+				return;
+			if (!SelectMemberInList(dlg.CardNumber))
+			{
+				AddMemberToList(dlg.MemberID, false, true);
+				SelectMemberInList(dlg.CardNumber);
+			}
+		}
+
+		private void cmdChangeReferredBy_Click(object sender, System.EventArgs e)
+		{
+			frmSearchDialog dlg = new frmSearchDialog();
+			dlg.IsReferral = true;
+			if (dlg.ShowDialog(this) == DialogResult.OK && dlg.MemberID > 0)
+			{
+				m_ReferredByMemberID = dlg.MemberID;
+				txtReferredBy.Text = dlg.LastName + ", " + dlg.FirstName;
+			}
+		}
+
+		/// <summary>
+		/// Puts the shown member into edit mode; the Add button becomes Cancel (see
+		/// cmdAddNew_Click) and Save saves.
+		/// </summary>
+		private void cmdEdit_Click(object sender, System.EventArgs e)
+		{
+			if (!Permitted(CSSecurityMembers.GetInstance().AddEditMembers) || !MemberSelected())
+				return;
+			ReadFormFields(m_OriginalMember);
+			m_Editing = true;
+			m_AddingNew = false;
+			StartTimer();
+			SetEnabledState(true);
+			SetButton(btnScanLicense, true);
+			if (CSGlobals.ClubRegion == CSConstants.SPANISH)
+			{
+				cmdAddNew.Text = "Cancelar";
+				AssignToolTip(cmdAddNew, "Cancelar la edición de este miembro", "");
+			}
+			else
+			{
+				cmdAddNew.Text = "Cancel";
+				AssignToolTip(cmdAddNew, "Cancel editing this member", "");
+			}
+			lstMembers.Enabled = false;
+			foreach (Button b in new Button[] { cmdEdit, cmdDeleteMember, cmdSellMembership, cmdSellGuestUnits, cmdViewAllMemberships,
+				cmdTakePicture, cmdAddMessage, cmdViewAddNotes, cmdEmergencyContacts, cmdBillingInfo, btnGuestPasses })
+				SetButton(b, false);
+			SetButton(cmdSaveChanges, true);
+			SetButton(cmdChangeReferredBy, true);
+			txtFirstName.Focus();
+		}
+
+		/// <summary>
+		/// Writes the added or edited member to Members, MemberDetails and
+		/// NotificationDeliveryMethod, and leaves the add or edit mode.
+		/// </summary>
+		private void cmdSaveChanges_Click(object sender, System.EventArgs e)
+		{
+			if (!m_AddingNew && !m_Editing)
+				return;
+			MemberInfo f = m_FormControlsMember;
+			ReadFormFields(f);
+			f.ValidateFields();
+			string cardNumber = f.CardNumber.Trim();
+			// two members never share a card number (see AddDefaultMember)
+			int holder = CSUtilities.CardNumberExists(cardNumber);
+			if (holder != CSConstants.MEMBER_ID_DOES_NOT_EXIST && holder != m_CurrentMemberID)
+			{
+				MessageBox.Show(this, "Card Number " + cardNumber + " already assigned to a member", "Card number exists", MessageBoxButtons.OK, MessageBoxIcon.Information);
+				txtCardNumber.Focus();
+				return;
+			}
+			CSUtilities.IssueNonQuery("Update Members Set FirstName = ?, Middle = ?, LastName = ?, CardNumber = ? WHERE MemberID = ?",
+				f.FirstName, f.MiddleName, f.LastName, cardNumber, m_CurrentMemberID);
+			if (f.PrimaryMembershipID > 0 && f.PrimaryMembershipID != PrimaryPlanID)
+				CSUtilities.IssueNonQuery("Update Members Set PrimaryMembership = ? WHERE MemberID = ?", f.PrimaryMembershipID, m_CurrentMemberID);
+			if (m_Editing && f.LastVisit != m_OriginalMember.LastVisit)
+				CSUtilities.IssueNonQuery("Update Members Set LastVisit = ? WHERE MemberID = ?", CSUtilities.GetDate(f.LastVisit), m_CurrentMemberID);
+
+			DataSet details = CSUtilities.GetDataSet("member details", "Select MemberID from MemberDetails WHERE MemberID = ?", m_CurrentMemberID);
+			if (details != null && details.Tables[0].Rows.Count == 0)
+				InsertMembersDetails();
+			int salesExecutive = f.SalesExecID > 0 ? f.SalesExecID : 0;
+			CSUtilities.IssueNonQuery("Update MemberDetails Set Address1 = ?, Address2 = ?, City = ?, State = ?, Zip = ?, ZipPlusFour = ?, HomePhone = ?, WorkPhone = ?, WorkExtension = ?, CellPhone = ?, FaxNumber = ?, Email = ?, DOB = ?, Male = ?, DateJoined = ?, LockerNumber = ?, LockerExpires = ?, ReferredByMemberID = ?, ReferredByCampaign = ?, ReferredByEmployeeID = ? WHERE MemberID = ?",
+				f.Address1, f.Address2, f.City, f.State, f.ZipCode, f.ZipPlus4, f.HomePhone, f.WorkPhone, f.Extension, f.CellPhone, f.FaxNumber, f.EmailAddress,
+				CSUtilities.GetDate(f.DateOfBirth), f.Male ? 1 : 0, CSUtilities.GetDate(f.MemberSince), _HasLocker ? _LockerNumberID : 0,
+				f.LockerExpiresChecked ? CSUtilities.GetDate(f.LockerExpires) : 0, m_ReferredByMemberID, f.CampaignID, salesExecutive, m_CurrentMemberID);
+			if (m_NotificationChanged)
+			{
+				CSUtilities.IssueNonQuery("Delete From NotificationDeliveryMethod WHERE MemberID = ?", m_CurrentMemberID);
+				CSUtilities.IssueNonQuery("Insert Into NotificationDeliveryMethod (MemberID,TypeOfDelivery) VALUES(?,?)", m_CurrentMemberID,
+					radioButtonEmailNotifications.Checked ? CSConstants.INVOICE_DELIVERY_SMTP : CSConstants.INVOICE_DELIVERY_IN_PERSON);
+				m_NotificationChanged = false;
+			}
+
+			bool added = m_AddingNew;
+			if (added && _HasLocker)
+				CSUtilities.IssueNonQuery("Update LockerNumber Set Available = 0 WHERE LockerNumberID = ?", _LockerNumberID);
+			StopIdleTimer();
+			m_AddingNew = false;
+			m_Editing = false;
+			SetButton(btnScanLicense, false);
+			SetEnabledState(false);
+			ResetButtonsOnCancel();
+			txtIDNumber.ReadOnly = true;
+			// the row is put back with the saved name and card number
+			if (added)
+				CSGlobals.ProspectsScreen.AddProspectToList(m_CurrentMemberID, false);
+			else
+				RemoveMemberFromListView(lstMembers, m_OriginalMember.CardNumber);
+			AddMemberToList(m_CurrentMemberID, false, true);
+			if (!SelectMemberInList(cardNumber))
+				PopulateControlsFromCardNumber(cardNumber);
+		}
+
+		private void cmdDeleteMember_Click(object sender, System.EventArgs e)
+		{
+			if (!Permitted(CSSecurityMembers.GetInstance().AddEditMembers) || !MemberSelected())
+				return;
+			if (MessageBox.Show(this, "Are you sure you want to delete " + txtFirstName.Text + " " + txtLastName.Text + "?",
+				"Delete Member", MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
+				return;
+			if (CSUtilities.IssueNonQuery("Update Members Set Deleted = 1 WHERE MemberID = ?", m_CurrentMemberID) == -1)
+				return;
+			int index = lstMembers.SelectedItems.Count > 0 ? lstMembers.SelectedItems[0].Index : 0;
+			RemoveMemberFromListView(lstMembers, txtCardNumber.Text);
+			if (lstMembers.Items.Count == 0)
+			{
+				ResetFormToFirstMemberInDB();
+				return;
+			}
+			if (index >= lstMembers.Items.Count)
+				index = lstMembers.Items.Count - 1;
+			lstMembers.Select();
+			lstMembers.Items[index].Selected = true;
+		}
+
+		private void cmdSellMembership_Click(object sender, System.EventArgs e)
+		{
+			if (!Permitted(CSSecurityMembers.GetInstance().SellMemberships) || !MemberSelected())
+				return;
+			SalesTransaction transaction = SalesTransaction.GetInstance();
+			transaction.Init();
+			transaction.MemberID = m_CurrentMemberID;
+			CSSellMembership.InitVariables();
+			CSSellMembership.MemberID = m_CurrentMemberID;
+			CSGlobals.MembershipSold = false;
+			frmChooseMembership choose = new frmChooseMembership();
+			choose.ShowDialog(this);
+			// a sale makes the prospect a member
+			if (CSGlobals.MembershipSold)
+				CSGlobals.ProspectsScreen.RemoveProspectFromListView(txtCardNumber.Text);
+			RefreshCurrentMember();
+		}
+
+		private void cmdSellGuestUnits_Click(object sender, System.EventArgs e)
+		{
+			if (!Permitted(CSSecurityMembers.GetInstance().SellGuestPasses) || !MemberSelected())
+				return;
+			frmSellGuestUnits.MemberID = m_CurrentMemberID;
+			frmSellGuestUnits sell = new frmSellGuestUnits();
+			sell.ShowDialog(this);
+			PopulateBillingListView();
+		}
+
+		private void btnGuestPasses_Click(object sender, System.EventArgs e)
+		{
+			if (!MemberSelected())
+				return;
+			frmShowAvailableGuestPasses.MemberID = m_CurrentMemberID;
+			frmShowAvailableGuestPasses passes = new frmShowAvailableGuestPasses();
+			passes.ShowDialog(this);
+		}
+
+		private void cmdViewAddNotes_Click(object sender, System.EventArgs e)
+		{
+			if (!Permitted(CSSecurityMembers.GetInstance().AddViewNotes) || !MemberSelected())
+				return;
+			frmNotes notes = new frmNotes();
+			notes.LinkToTableID = CSConstants.MEMBERS_TABLE_LINK_ID;
+			notes.TableID = m_CurrentMemberID;
+			notes.FirstName = txtFirstName.Text;
+			notes.LastName = txtLastName.Text;
+			notes.Initialize();
+			notes.ShowDialog(this);
+			PopulateNotesListView();
+		}
+
+		private void cmdViewAllMemberships_Click(object sender, System.EventArgs e)
+		{
+			if (!Permitted(CSSecurityMembers.GetInstance().ViewMemberships) || !MemberSelected())
+				return;
+			frmViewMemberships memberships = new frmViewMemberships();
+			memberships.MemberID = m_CurrentMemberID;
+			memberships.ShowDialog(this);
+			RefreshCurrentMember();
+		}
+
+		private void cmdAddMessage_Click(object sender, System.EventArgs e)
+		{
+			if (!Permitted(CSSecurityMembers.GetInstance().AddMessages) || !MemberSelected())
+				return;
+			frmAddMessage message = new frmAddMessage(m_CurrentMemberID);
+			message.FirstName = txtFirstName.Text;
+			message.LastName = txtLastName.Text;
+			message.ShowDialog(this);
+		}
+
+		private void cmdEmergencyContacts_Click(object sender, System.EventArgs e)
+		{
+			if (!Permitted(CSSecurityMembers.GetInstance().ViewEmergencyContacts) || !MemberSelected())
+				return;
+			frmEmergencyContacts contacts = new frmEmergencyContacts();
+			contacts.LinkID = m_CurrentMemberID;
+			contacts.TableLinkID = CSConstants.MEMBERS_TABLE_LINK_ID;
+			contacts.InitializeScreen();
+			contacts.ShowDialog(this);
+		}
+
+		/// <summary>
+		/// The member's cards and bank accounts on file, each in its own dialog.
+		/// </summary>
+		private void cmdBillingInfo_Click(object sender, System.EventArgs e)
+		{
+			if (!Permitted(CSSecurityMembers.GetInstance().ViewBilling) || !MemberSelected())
+				return;
+			DialogResult which = MessageBox.Show(this, "Yes: credit cards on file\nNo: bank accounts on file",
+				"Billing Information", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
+			if (which == DialogResult.Yes)
+			{
+				frmCreditCardInfo.MemberID = m_CurrentMemberID;
+				new frmCreditCardInfo().ShowDialog(this);
+			}
+			else if (which == DialogResult.No)
+			{
+				frmBankInformation.MemberID = m_CurrentMemberID;
+				new frmBankInformation().ShowDialog(this);
+			}
+		}
+
+		/// <summary>
+		/// The classifications (detail groups and items), kept in their own dialog as on the
+		/// settings screen.
+		/// </summary>
+		private void cmdViewDetails_Click(object sender, System.EventArgs e)
+		{
+			if (!Permitted(CSSecurityMembers.GetInstance().AddEditMembers))
+				return;
+			frmExtraDetails details = new frmExtraDetails();
+			details.ShowDialog(this);
+		}
+
+		/// <summary>
+		/// SELECT picks a free locker (frmAddLockers); REMOVE gives the held one back. A shown or
+		/// edited member is written at once; a member being added takes the locker when saved.
+		/// </summary>
+		private void btnChooseLocker_Click(object sender, System.EventArgs e)
+		{
+			if (m_CurrentMemberID <= 0)
+				return;
+			if (_HasLocker)
+			{
+				if (MessageBox.Show(this, "Remove " + txtLockerNumber.Text + " from this member?", "Locker",
+					MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
+					return;
+				if (!m_AddingNew)
+				{
+					CSUtilities.IssueNonQuery("Update LockerNumber Set Available = 1 WHERE LockerNumberID = ?", _LockerNumberID);
+					CSUtilities.IssueNonQuery("Update MemberDetails Set LockerNumber = 0, LockerExpires = 0 WHERE MemberID = ?", m_CurrentMemberID);
+				}
+				_HasLocker = false;
+				_LockerNumberID = 0;
+				txtLockerNumber.Text = "NONE";
+				btnChooseLocker.Text = "SELECT";
+				chkLockerExpires.Checked = false;
+				return;
+			}
+			frmAddLockers.SelectOnlyAvailableLockers = true;
+			frmAddLockers lockers = new frmAddLockers();
+			lockers.ShowDialog(this);
+			if (lockers.SelectedLockerID == 0)
+				return;
+			DataSet ds = CSUtilities.GetDataSet("Locker number", "Select LockerNumber.LockerNumber, LockerType.Description from LockerNumber inner join LockerType on LockerNumber.LockerTypeID = LockerType.LockerTypeID WHERE LockerNumberID = ?", lockers.SelectedLockerID);
+			if (ds == null || ds.Tables[0].Rows.Count == 0)
+				return;
+			_LockerNumberID = lockers.SelectedLockerID;
+			_HasLocker = true;
+			if (!m_AddingNew)
+			{
+				CSUtilities.IssueNonQuery("Update LockerNumber Set Available = 0 WHERE LockerNumberID = ?", _LockerNumberID);
+				CSUtilities.IssueNonQuery("Update MemberDetails Set LockerNumber = ? WHERE MemberID = ?", _LockerNumberID, m_CurrentMemberID);
+			}
+			txtLockerNumber.Text = ds.Tables[0].Rows[0]["Description"].ToString() + " " + ds.Tables[0].Rows[0]["LockerNumber"].ToString();
+			btnChooseLocker.Text = "REMOVE";
+		}
+
+		#endregion
 	}
 }

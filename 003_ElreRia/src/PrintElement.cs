@@ -34,6 +34,11 @@ namespace ElreRia
 			m_PrintPrimitives = new ArrayList();
 		}
 
+		/// <summary>Creates the element the print engine fills from a printable object (null for a header or footer).</summary>
+		public PrintElement(IPrintable printObject) : this()
+		{
+		}
+
 		#endregion
 
 		#region Public Methods
@@ -143,6 +148,54 @@ namespace ElreRia
 			m_PrintPrimitives.Add(new PrintPrimitiveRule());
 		}
 
+		/// <summary>Adds a line of text to the print engine.</summary>
+		public void AddText(string text)
+		{
+			AddString(text);
+		}
+
+		/// <summary>Adds a horizontal rule to the print engine.</summary>
+		public void AddHorizontalRule()
+		{
+			AddRule();
+		}
+
+		/// <summary>The height of all primitives, one under the other.</summary>
+		public float CalculateHeight(PrintEngine engine, Graphics graphics)
+		{
+			return Layout(engine, 0, graphics, Rectangle.Empty, false);
+		}
+
+		/// <summary>Draws the primitives one under the other from yPos down.</summary>
+		public void Draw(PrintEngine engine, float yPos, Graphics graphics, Rectangle elementBounds)
+		{
+			Layout(engine, yPos, graphics, elementBounds, true);
+		}
+
+		/// <summary>
+		/// A style primitive with a font sets the engine font for the primitives after it; the
+		/// argument-less one puts the engine font back.
+		/// </summary>
+		private float Layout(PrintEngine engine, float yPos, Graphics graphics, Rectangle elementBounds, bool draw)
+		{
+			Font engineFont = engine.PrintFont;
+			float y = yPos;
+			foreach (object primitive in m_PrintPrimitives)
+			{
+				PrintPrimitiveStyle style = primitive as PrintPrimitiveStyle;
+				if (style != null)
+				{
+					engine.PrintFont = (style.Style != null && style.Style.Font != null) ? style.Style.Font : engineFont;
+					continue;
+				}
+				IPrintPrimitive item = (IPrintPrimitive)primitive;
+				if (draw) item.Draw(engine, y, graphics, elementBounds);
+				y += item.CalculateHeight(engine, graphics);
+			}
+			engine.PrintFont = engineFont;
+			return y - yPos;
+		}
+
 		#endregion
 	}
 
@@ -184,5 +237,83 @@ namespace ElreRia
 			graphics.DrawString(engine.ReplaceTokens(Text), engine.PrintFont, engine.PrintBrush, elementBounds.Left, yPos, new StringFormat());
 		}
 	}
+	#endregion
+	#region Style, line and blank line primitives
+
+	/// <summary>The font and horizontal alignment a styled add prints with.</summary>
+	public class PrintStyle
+	{
+		public Font Font;
+		public StringAlignment Alignment;
+
+		public PrintStyle(Font font, StringAlignment alignment)
+		{
+			Font = font;
+			Alignment = alignment;
+		}
+	}
+
+	/// <summary>Starts a style (with a PrintStyle) or ends one (without).</summary>
+	public class PrintPrimitiveStyle
+	{
+		public PrintStyle Style;
+
+		public PrintPrimitiveStyle() { }
+
+		public PrintPrimitiveStyle(PrintStyle style)
+		{
+			Style = style;
+		}
+	}
+
+	/// <summary>A caption at the left and its value on the same line, aligned as given.</summary>
+	public class PrintPrimitiveLine : IPrintPrimitive
+	{
+		private PrintPrimitiveText m_Caption;
+		private PrintPrimitiveText m_Data;
+		private StringAlignment m_Alignment;
+
+		public PrintPrimitiveLine(PrintPrimitiveText caption, PrintPrimitiveText data, StringAlignment alignment)
+		{
+			m_Caption = caption;
+			m_Data = data;
+			m_Alignment = alignment;
+		}
+
+		public float CalculateHeight(PrintEngine engine, Graphics graphics)
+		{
+			return engine.PrintFont.GetHeight(graphics);
+		}
+
+		public void Draw(PrintEngine engine, float yPos, Graphics graphics, Rectangle elementBounds)
+		{
+			m_Caption.Draw(engine, yPos, graphics, elementBounds);
+			StringFormat format = new StringFormat();
+			format.Alignment = m_Alignment;
+			RectangleF line = new RectangleF(elementBounds.Left, yPos, elementBounds.Width, CalculateHeight(engine, graphics));
+			graphics.DrawString(engine.ReplaceTokens(m_Data.Text), engine.PrintFont, engine.PrintBrush, line, format);
+		}
+	}
+
+	/// <summary>An empty line: one line of the engine font, or the height given.</summary>
+	public class PrintPrimitiveBlankLine : IPrintPrimitive
+	{
+		private float m_Height;
+
+		public PrintPrimitiveBlankLine(float height)
+		{
+			m_Height = height;
+		}
+
+		public float CalculateHeight(PrintEngine engine, Graphics graphics)
+		{
+			return m_Height > 0 ? m_Height : engine.PrintFont.GetHeight(graphics);
+		}
+
+		public void Draw(PrintEngine engine, float yPos, Graphics graphics, Rectangle elementBounds)
+		{
+		}
+	}
+
 	#endregion
 }

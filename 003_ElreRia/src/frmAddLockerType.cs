@@ -463,11 +463,9 @@ namespace ElreRia
 			else
 			{
 				decimal cost;
-				// RemoveFormatting is applied before parsing, and parsing uses the invariant
-				// culture with no thousands separators allowed. costText is written in the same
-				// culture, so the SQL always gets a '.' decimal point. For example, "12.50" is
-				// written as 12.50.
-				if(!decimal.TryParse(CSUtilities.RemoveFormatting(txtCost.Text),
+				// RemoveFormatting keeps the digits only, so the cost is parsed and written in
+				// cents. For example, "12.50" is written as 1250.
+				if(!decimal.TryParse(CSUtilities.RemoveFormatting(txtCost.Text).ToString(),
 					NumberStyles.AllowLeadingWhite | NumberStyles.AllowTrailingWhite | NumberStyles.AllowLeadingSign | NumberStyles.AllowDecimalPoint,
 					CultureInfo.InvariantCulture, out cost))
 				{

@@ -1190,7 +1190,7 @@ namespace ElreRia
 				int alreadyOn = 0;
 				if(dSet != null && dSet.Tables[0].Rows.Count > 0)
 				{
-					alreadyOn = (int)dSet.Tables[0].Rows[0][0];
+					alreadyOn = Convert.ToInt32(dSet.Tables[0].Rows[0][0]);
 				}
 				// _MaxAllowed is set only by the tiered branch of SetAddOnCosts. Otherwise it
 				// keeps its last value, starting at 999.

@@ -17,10 +17,12 @@ namespace GetRidOfDeletedMembers
         private static readonly string[] MemberTables = {
             "AccountsReceivable", "BankInformation", "CardTransaction", "Checkin", "CheckinInfo",
             "CheckinResults", "CreditCardInfo", "EFTTransactions", "EmergencyContacts", "FreezeDates",
-            "GuestCheckin", "GuestPasses", "InvoiceDetails", "Invoices", "LetterHolder", "MeasuresTaken",
-            "MemberDetails", "MemberIDTypes", "Memberships", "Messages", "MultiClubAlteredMembers",
-            "MultiClubAlteredMemberships", "MultiClubMembershipPurchase", "NotificationDelivery",
-            "NotificationDeliveryMethod", "SponsoredMembership", "TaxExempt", "Notes" };
+            "FrontDeskCheckin", "FrontDeskFamilyCheckin", "GeneralLedger", "GuestCheckin", "GuestPasses",
+            "InvoiceDetails", "Invoices", "LetterHolder", "MeasuresTaken", "MemberDetails", "MemberIDTypes",
+            "Memberships", "MemEDetails", "Messages", "MultiClubAlteredMembers", "MultiClubAlteredMemberships",
+            "MultiClubMembershipPurchase", "NotificationDelivery", "NotificationDeliveryMethod", "Receipt",
+            "Rental", "rptAccountsReceivable", "SavedGeneralLedger", "SavedReceipt", "SponsoredMembership",
+            "TaxExempt", "TempMemberIDs", "TransactionsDetails" };
 
         [STAThread]
         public static int Main(string[] args)

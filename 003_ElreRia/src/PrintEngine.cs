@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Drawing.Printing;
 using System.Collections;
 
-namespace ObdaVel
+namespace ElreRia
 {
 	/// <summary>
 	/// Lays out the added IPrintable objects on pages, with an optional header and footer, or as a

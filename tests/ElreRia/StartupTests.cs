@@ -1,0 +1,103 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using ElreRia;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// ElreRia against the database that 003_ElreRia/db/setup.sh starts and seeds (run before the
+    /// tests). The ODBC data sources are that script's files; MONO_IOMAP=all must be set for the
+    /// test run, as frmMain reads cs.ini through a backslash path.
+    /// </summary>
+    public class StartupTests
+    {
+        static readonly string Root = FindRoot();
+
+        static string FindRoot()
+        {
+            DirectoryInfo d = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+            while (!Directory.Exists(Path.Combine(d.FullName, "003_ElreRia")))
+                d = d.Parent;
+            return d.FullName;
+        }
+
+        static StartupTests()
+        {
+            // Before the first ODBC call, so unixODBC finds the data sources ElreRia_SQL and ElreRia.
+            string odbc = Path.Combine(Root, "003_ElreRia", "db", "odbc");
+            if (Environment.GetEnvironmentVariable("ODBCINI") == null)
+            {
+                Environment.SetEnvironmentVariable("ODBCSYSINI", odbc);
+                Environment.SetEnvironmentVariable("ODBCINI", Path.Combine(odbc, "odbc.ini"));
+            }
+        }
+
+        [Fact]
+        public void MainWindowStartsAgainstTheDatabaseWithItsTabs()
+        {
+            // frmMain reads cs.ini from the working folder and writes beside it: use a copy.
+            string work = Path.Combine(Path.GetTempPath(), "ElreRiaStartup" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(work);
+            File.Copy(Path.Combine(Root, "003_ElreRia", "cs.ini"), Path.Combine(work, "cs.ini"));
+            string before = Directory.GetCurrentDirectory();
+            Directory.SetCurrentDirectory(work);
+
+            // Answers startup's dialogs: the login with the seeded employee, OK to every other one.
+            List<string> dialogs = new List<string>();
+            Timer answer = new Timer { Interval = 250 };
+            answer.Tick += delegate
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (f is frmLogin)
+                    {
+                        f.Controls.Find("txtUserID", true)[0].Text = "admin";
+                        f.Controls.Find("txtPassword", true)[0].Text = "admin";
+                        ((Button)f.Controls.Find("btnOK", true)[0]).PerformClick();
+                    }
+                    else if (f.Modal)
+                    {
+                        dialogs.Add(f.GetType().Name + ": " + f.Text);
+                        f.DialogResult = DialogResult.OK;
+                    }
+                }
+            };
+            answer.Start();
+            frmMain main = null;
+            try
+            {
+                main = new frmMain();
+                TabControl tabs = main.Controls.OfType<TabControl>().FirstOrDefault();
+                Assert.True(tabs != null, "no tabs built; dialogs: " + string.Join("; ", dialogs));
+                Assert.Contains("Check In", tabs.TabPages.Cast<TabPage>().Select(p => p.Text.Trim()));
+                Assert.True(CSGlobals.WalkinMemberID > 0, "the walk-in member was not read from the database");
+            }
+            finally
+            {
+                answer.Stop();
+                if (main != null)
+                    main.Dispose();
+                Directory.SetCurrentDirectory(before);
+            }
+        }
+
+        [Fact]
+        public void LoginAcceptsTheSeededEmployeeAndRefusesAWrongPassword()
+        {
+            // cs.ini's values (frmMain.ReadIniFile turns "0" into sa and the built-in password).
+            CSGlobals.DBMS = 3;
+            CSGlobals.DatabaseUser = "sa";
+            CSGlobals.DatabasePwd = "CHANGE_ME";
+            CSGlobals.DatabaseName = "ElreRia";
+            CSGlobals.ClubID = 1;
+            CSGlobals.StationID = 1;
+
+            Assert.True(CSCurrentUser.GetInstance().Login("admin", "admin"));
+            Assert.False(CSCurrentUser.GetInstance().Login("admin", "wrong"));
+        }
+    }
+}
