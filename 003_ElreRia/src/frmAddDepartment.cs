@@ -5,10 +5,6 @@ using System.Data;
 using System.Windows.Forms;
 using SourceGrid2;
 using SourceGrid2.Cells.Real;
-using SourceGrid2.Cells.Views;
-using SourceGrid2.Cells.Virtual;
-using SourceGrid2.Cells.Editors;
-using SourceGrid2.ToolTipText;
 using System.Text;
 
 

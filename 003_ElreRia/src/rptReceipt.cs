@@ -9,6 +9,13 @@ namespace ElreRia
     /// </summary>
     internal class rptReceipt
     {
+        // Receipt.LineType values, as CSPrintReceipt reads the same rows.
+        private enum LineType
+        {
+            POSItem = 2, POSPriceAdj = 3, MemberAttachTotal = 4, MemberAttachChange = 5,
+            POSDiscountItem = 7, NEW_CashTransType = 9, NEW_Payment = 10, CreditCardSignage = 13, MemberMessage = 16
+        }
+
         //error handling
         private string _ErrorMessage;
 

@@ -11,7 +11,7 @@ using CrystalDecisions.Shared;
 
 namespace CrystalDecisions.CrystalReports.Engine
 {
-    public class ReportDocument
+    public class ReportDocument : IDisposable
     {
         private readonly Dictionary<string, ReportDocument> _Subreports = new Dictionary<string, ReportDocument>();
 
@@ -84,6 +84,9 @@ namespace CrystalDecisions.CrystalReports.Engine
             else
                 File.WriteAllLines(disk.DiskFileName, lines.ToArray());
         }
+
+        public void Close() { }
+        public void Dispose() { }
 
         private static byte[] OnePagePdf(List<string> lines)
         {

@@ -7,11 +7,11 @@ using Gigasoft.ProEssentials.Enums;
 
 namespace Gigasoft.ProEssentials.Enums
 {
-    public enum AllowZooming { None, HorzAndVert }
+    public enum AllowZooming { HorzAndVert }
     public enum DataPrecision { NoDecimals, OneDecimal, TwoDecimals }
     public enum FontSize { Medium, Small }
     public enum GraphPlottingMethod { Bar, VerticalBar }
-    public enum GraphPlusTable { Graph, Both }
+    public enum GraphPlusTable { Both }
     public enum GridLineControl { Both }
     public enum GridStyle { Dot }
     public enum LegendStyle { OneLine }
