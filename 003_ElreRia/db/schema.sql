@@ -1534,6 +1534,8 @@ WHERE NOT EXISTS (SELECT 1 FROM Settings WHERE ClubID = 1 AND StationID = 1);
 
 INSERT IGNORE INTO Departments (DepartmentID, ClubID, Description, Deleted) VALUES (1, 1, 'Front Desk', 0);
 INSERT IGNORE INTO Stations (StationID, Description, DepartmentID) VALUES (1, 'Station 1', 1);
+-- Card numbers for new members: CSUtilities.GenerateDefaultCardNumber reads the first row.
+INSERT IGNORE INTO NextAvailableNumber (nextID, NextAvailableNumber, UsingCSLogic) VALUES (1, 1, 0);
 
 -- Login (CSCurrentUser.Login compares UserID and PWD as stored): user admin, password admin, in the
 -- employee group whose SecurityID is the admin group (99).

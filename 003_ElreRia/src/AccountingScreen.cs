@@ -303,9 +303,9 @@ namespace ElreRia
 		{
 			methods = new ArrayList();
 			frmChooseSelectedMember choose = new frmChooseSelectedMember(SelectedMemberID());
-			choose.ShowDialog(this);
+			DialogResult result = choose.ShowDialog(this);
 			memberID = choose.MemberID;
-			if (memberID < 0)
+			if (result == DialogResult.Cancel || memberID < 0)
 				return false;
 			if (choose.DeliveryCreditCard) methods.Add(CSConstants.INVOICE_DELIVERY_CARD);
 			if (choose.DeliveryEMail) methods.Add(CSConstants.INVOICE_DELIVERY_SMTP);

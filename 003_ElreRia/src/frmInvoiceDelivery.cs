@@ -1902,6 +1902,27 @@ namespace ElreRia  {
 			_DeliveryCheckingSavings = frmMethod.DeliveryCheckingSavings; 
 			ProcessBySelectedDeliveryMethod();
 		}
+		/// <summary>
+		/// Delivers the invoices of the given methods without asking, as batch processing does.
+		/// </summary>
+		public void ProcessByDeliveryMethod(bool creditCard, bool eMail, bool postal, bool checkingSavings)
+		{
+			_DeliveryCreditCard = creditCard;
+			_DeliveryEMail = eMail;
+			_DeliveryPostal = postal;
+			_DeliveryPayInPerson = false;
+			_DeliveryCheckingSavings = checkingSavings;
+			ProcessBySelectedDeliveryMethod();
+		}
+
+		/// <summary>
+		/// Creates the NACHA file of the invoices due, as the EFT batch button does.
+		/// </summary>
+		public void CreateNachaFile()
+		{
+			buttonEFTbatch_Click(this, EventArgs.Empty);
+		}
+
 		private void ProcessBySelectedDeliveryMethod()
 		{
 			int saveSigReq = CSGlobals.SignatureRequired;

@@ -103,9 +103,8 @@ namespace ElreRia
 		{
 			if (_CurrentScreen < 0)
 				return;
-			for (int level = 0; level < SCREENS; level++)
-				if (chkLevels[level].Visible)
-					_Levels[_CurrentScreen, level] = chkLevels[level].Checked ? 1 : 0;
+			for (int level = 0; level < _Rights[_CurrentScreen].Length; level++)
+				_Levels[_CurrentScreen, level] = chkLevels[level].Checked ? 1 : 0;
 		}
 
 		private void lstScreens_SelectedIndexChanged(object sender, System.EventArgs e)
