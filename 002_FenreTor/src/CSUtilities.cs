@@ -1,4 +1,5 @@
 using System;
+using ElreRia;
 using System.Globalization;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;

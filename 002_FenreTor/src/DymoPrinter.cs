@@ -1,4 +1,5 @@
 using System;
+using ElreRia;
 using System.IO;
 using System.Data;
 using Dymo;

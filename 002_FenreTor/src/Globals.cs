@@ -1,4 +1,5 @@
 using System;
+using ElreRia;
 using System.Text;
 using System.Data;
 using System.Net;

@@ -15,36 +15,11 @@ namespace Tests
     /// </summary>
     public class StartupTests
     {
-        static readonly string Root = FindRoot();
-
-        static string FindRoot()
-        {
-            DirectoryInfo d = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
-            while (!Directory.Exists(Path.Combine(d.FullName, "003_ElreRia")))
-                d = d.Parent;
-            return d.FullName;
-        }
-
-        static StartupTests()
-        {
-            // Before the first ODBC call, so unixODBC finds the data sources ElreRia_SQL and ElreRia.
-            string odbc = Path.Combine(Root, "003_ElreRia", "db", "odbc");
-            if (Environment.GetEnvironmentVariable("ODBCINI") == null)
-            {
-                Environment.SetEnvironmentVariable("ODBCSYSINI", odbc);
-                Environment.SetEnvironmentVariable("ODBCINI", Path.Combine(odbc, "odbc.ini"));
-            }
-        }
-
         [Fact]
         public void MainWindowStartsAgainstTheDatabaseWithItsTabs()
         {
             // frmMain reads cs.ini from the working folder and writes beside it: use a copy.
-            string work = Path.Combine(Path.GetTempPath(), "ElreRiaStartup" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(work);
-            File.Copy(Path.Combine(Root, "003_ElreRia", "cs.ini"), Path.Combine(work, "cs.ini"));
-            string before = Directory.GetCurrentDirectory();
-            Directory.SetCurrentDirectory(work);
+            Database.EnterProgramFolder();
 
             // Answers startup's dialogs: the login with the seeded employee, OK to every other one.
             List<string> dialogs = new List<string>();
@@ -81,7 +56,6 @@ namespace Tests
                 answer.Stop();
                 if (main != null)
                     main.Dispose();
-                Directory.SetCurrentDirectory(before);
             }
         }
 

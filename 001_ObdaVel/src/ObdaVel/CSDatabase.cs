@@ -1,3 +1,4 @@
+using ElreRia;
 using System;
 using System.Data;
 using System.Data.Common;
@@ -77,7 +78,7 @@ namespace ObdaVel
                 if (CSGlobals.DBMS == CSConstants.DBMS_ROOT_TYPE.DBMS_SQL_SERVER_ROOT)
                 {
                     ConnectionString = "Server=";
-                    ConnectionString = CSGlobals.DatabaseServer;
+                    ConnectionString += CSGlobals.DatabaseServer;
                     ConnectionString += ";Database=";
                     ConnectionString += CSGlobals.DatabaseName;
                     ConnectionString += ";User ID=";

@@ -1,3 +1,4 @@
+using ElreRia;
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -18,31 +19,31 @@ namespace ObdaVel
         public static int DBMS
         {
             get { return m_DBMS; }
-            set { m_DBMS = value; }
+            set { m_DBMS = ElreRia.CSGlobals.DBMS = value; }
         }
 
         public static string DatabaseUser
         {
             get { return _DatabaseUser; }
-            set { _DatabaseUser = value; }
+            set { _DatabaseUser = ElreRia.CSGlobals.DatabaseUser = value; }
         }
 
         public static string DatabasePwd
         {
             get { return _DatabasePwd; }
-            set { _DatabasePwd = value; }
+            set { _DatabasePwd = ElreRia.CSGlobals.DatabasePwd = value; }
         }
 
         public static string DatabaseName
         {
             get { return _DatabaseName; }
-            set { _DatabaseName = value; }
+            set { _DatabaseName = ElreRia.CSGlobals.DatabaseName = value; }
         }
 
         public static string DatabaseServer
         {
             get { return _DatabaseServer; }
-            set { _DatabaseServer = value; }
+            set { _DatabaseServer = ElreRia.CSGlobals.DatabaseServer = value; }
         }
 
         public static int Merchant
@@ -299,7 +300,7 @@ namespace ObdaVel
 
             set
             {
-                m_HowManyClubs = value;
+                m_HowManyClubs = ElreRia.CSGlobals.HowManyClubs = value;
             }
         }
 
@@ -434,7 +435,7 @@ namespace ObdaVel
             {
                 if (!(value < 0))
                 {
-                    m_ClubID = value;
+                    m_ClubID = ElreRia.CSGlobals.ClubID = value;
                 }
 
             }
@@ -814,7 +815,7 @@ namespace ObdaVel
             {
                 if (!(value < 0))
                 {
-                    m_StationID = value;
+                    m_StationID = ElreRia.CSGlobals.StationID = value;
                 }
 
             }

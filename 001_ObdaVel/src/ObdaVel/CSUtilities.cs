@@ -1,3 +1,4 @@
+using ElreRia;
 using System;
 using System.Drawing;
 using System.Windows.Forms;

@@ -1,3 +1,5 @@
+using frmSelectClub = ElreRia.ChooseClub;
+using ElreRia;
 namespace ObdaVel
 {
     using System;

@@ -1,3 +1,4 @@
+using frmSelectClub = ElreRia.ChooseClub;
 using System;
 using System.Drawing;
 using System.ComponentModel;

@@ -1,3 +1,4 @@
+using frmSelectClub = ElreRia.ChooseClub;
 namespace ObdaVel
 {
 	using System;

@@ -1,3 +1,5 @@
+using frmSelectClub = ElreRia.ChooseClub;
+using ElreRia;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;

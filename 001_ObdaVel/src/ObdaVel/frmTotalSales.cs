@@ -1,3 +1,5 @@
+using frmSelectClub = ElreRia.ChooseClub;
+using ElreRia;
 using System;
 using System.Text;
 using System.Data;

@@ -1,3 +1,4 @@
+using ElreRia;
 namespace ObdaVel
 {
 	internal class prtAllTransactions : IPrintable
