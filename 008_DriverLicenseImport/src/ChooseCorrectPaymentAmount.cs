@@ -5,6 +5,7 @@ using System.Data;
 using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
+using ElreRia;
 
 namespace DriverLicenseImport
 {
@@ -77,6 +78,7 @@ namespace DriverLicenseImport
                 // construction, before the next pass overwrites them.
                 for (int rowNum = 0; rowNum < dsAmounts.Tables[0].Rows.Count; rowNum++)
                 {
+                    tempAmount = (int)dsAmounts.Tables[0].Rows[rowNum]["Amount"];
                     rowDetails[0] = planName;
                     rowDetails[1] = CSUtilities.FormatDate(dsAmounts.Tables[0].Rows[rowNum]["DueDate"].ToString());
                     rowDetails[2] = CSUtilities.FormatNumberToMoney(tempAmount, false);
@@ -85,7 +87,6 @@ namespace DriverLicenseImport
                     // (int).
                     lvi.Tag = tempAmount;
                     lstChooseAmount.Items.Add(lvi);
-                    tempAmount = (int)dsAmounts.Tables[0].Rows[rowNum]["Amount"];
                 }
             }
         }

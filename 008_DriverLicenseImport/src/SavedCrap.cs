@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using JR.Utils.GUI.Forms;
 using System.Drawing.Printing;
 using System.Data.SqlClient;
 using System.Security.Cryptography;

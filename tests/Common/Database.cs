@@ -45,6 +45,17 @@ namespace Tests
             return work;
         }
 
+        /// <summary>Gives ElreRia's data layer the connection settings that the shipped cs.ini gives frmMain.</summary>
+        public static void ConnectElreRia()
+        {
+            ElreRia.CSGlobals.DBMS = 3;
+            ElreRia.CSGlobals.DatabaseUser = "sa";
+            ElreRia.CSGlobals.DatabasePwd = "CHANGE_ME";
+            ElreRia.CSGlobals.DatabaseName = "ElreRia";
+            ElreRia.CSGlobals.ClubID = 1;
+            ElreRia.CSGlobals.StationID = 1;
+        }
+
         /// <summary>Runs a statement with ? parameters and returns its first value (or the rows changed).</summary>
         public static object Run(string sql, params object[] values)
         {

@@ -62,13 +62,7 @@ namespace Tests
         [Fact]
         public void LoginAcceptsTheSeededEmployeeAndRefusesAWrongPassword()
         {
-            // cs.ini's values (frmMain.ReadIniFile turns "0" into sa and the built-in password).
-            CSGlobals.DBMS = 3;
-            CSGlobals.DatabaseUser = "sa";
-            CSGlobals.DatabasePwd = "CHANGE_ME";
-            CSGlobals.DatabaseName = "ElreRia";
-            CSGlobals.ClubID = 1;
-            CSGlobals.StationID = 1;
+            Database.ConnectElreRia();
 
             Assert.True(CSCurrentUser.GetInstance().Login("admin", "admin"));
             Assert.False(CSCurrentUser.GetInstance().Login("admin", "wrong"));
