@@ -248,7 +248,7 @@ namespace ObdaVel
 				MessageBox.Show("End Date Must Be Greater Than Start Date");
 			}
 			else
-				this.Hide();
+				this.DialogResult = DialogResult.OK;
 		}
 
 		private void dtpStartDate_ValueChanged(object sender, System.EventArgs e)
