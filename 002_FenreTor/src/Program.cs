@@ -55,6 +55,10 @@ namespace FenreTor
                 Globals.DisplayTime = Convert.ToInt32(settings["CheckinDisplayTime"]);
                 Globals.CheckinDevice = Convert.ToInt32(settings["CheckinInputDevice"]);
             }
+            // the station's check-in settings, where it has them, hold the prompt's time
+            DataRow checkin = FirstRow("SELECT DisplaySeconds FROM CheckinSettings WHERE StationID = ?", Globals.StationID);
+            if (checkin != null)
+                Globals.DisplayTime = Convert.ToInt32(checkin["DisplaySeconds"]);
             CSUtilities._CheckinDevice = Globals.CheckinDevice;
             // the shared RawPrinterHelper cuts the paper with ElreRia's setting
             CSGlobals.CutReceiptPaperCode = Globals.CutReceiptPaperCode;

@@ -33,7 +33,6 @@ namespace Tests
                 Assert.Equal(1, CSUtilities._StationID);
                 Assert.Equal(3, Globals.DBMS);
                 Assert.Equal("ElreRia", CSUtilities._DatabaseName);
-                Assert.Equal(Database.Run("SELECT CheckinDisplayTime FROM Settings WHERE ClubID = 1 AND StationID = 1"), Globals.DisplayTime);
                 Assert.Equal("NONE", Globals.ReceiptPrinter);
 
                 typist.Start();

@@ -1,0 +1,10 @@
+#!/bin/bash
+# Stand-in for the receipt printer (a device): a CUPS queue named "Receipt" that takes the raw
+# receipt text RawPrinterHelper sends (lp -o raw) and prints it to a PDF through cups-pdf (the PDFs
+# land where cups-pdf puts them, /root/PDF for root). Point the station's receipt printer
+# (Settings.ReceiptPrinter) at "Receipt" to print receipts and visit passes there. Run as root.
+set -e
+HERE="$(cd "$(dirname "$0")" && pwd)"
+install -m 0700 "$HERE/receipt-pdf" /usr/lib/cups/backend/receipt-pdf
+lpstat -r >/dev/null 2>&1 || { cupsd; sleep 2; }
+lpstat -p Receipt >/dev/null 2>&1 || lpadmin -p Receipt -E -v receipt-pdf:/
