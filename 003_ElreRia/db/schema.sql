@@ -857,12 +857,10 @@ CREATE TABLE IF NOT EXISTS `Members` (
   `HasMessage` INT NOT NULL DEFAULT 0,
   `LastName` VARCHAR(255) NOT NULL DEFAULT '',
   `LastVisit` INT NOT NULL DEFAULT 0,
-  `LinkedTableID` INT NOT NULL DEFAULT 0,
   `MemberID` INT NOT NULL AUTO_INCREMENT,
   `Middle` VARCHAR(255) NOT NULL DEFAULT '',
   `PrimaryMembership` INT NOT NULL DEFAULT 0,
   `Prospect` BIT(1) NOT NULL DEFAULT b'0',
-  `TableToLinkTo` INT NOT NULL DEFAULT 0,
   PRIMARY KEY (`MemberID`)
 );
 
@@ -1528,7 +1526,7 @@ INSERT INTO Settings (ClubID, StationID, RegistrationID, MaxMembers, DefaultStar
 SELECT 1, 1, 'DEMO-DEMO-DEMO-DEMO-DEMO', 1000, 'CHECKIN', 'pictures', 'images',
   'Docs', 1, 10, 'NONE', 'NONE', 'NONE', '0',
   '0', 42, '10', 1, 0, 0,
-  1, 0, 0, 0, '(???)???-????', 1, 0,
+  1, 0, 0, 0, '(###)###-####', 1, 0,
   0, 0 FROM DUAL
 WHERE NOT EXISTS (SELECT 1 FROM Settings WHERE ClubID = 1 AND StationID = 1);
 

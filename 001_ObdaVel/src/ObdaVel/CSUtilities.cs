@@ -825,10 +825,13 @@ namespace ObdaVel
 			else
 			{
 				textSize = System.Windows.Forms.TextRenderer.MeasureText(text,font);
+				// Mono's MeasureText leaves trailing spaces out: the added spaces are measured in front.
+				string measured = text;
 				while(textSize.Width < length)
 				{
 					text = text + " ";
-					textSize = System.Windows.Forms.TextRenderer.MeasureText(text,font);
+					measured = " " + measured;
+					textSize = System.Windows.Forms.TextRenderer.MeasureText(measured,font);
 				}
 			}
 			return text;
