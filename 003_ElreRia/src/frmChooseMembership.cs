@@ -519,6 +519,7 @@ namespace ElreRia
             else
             {
                 CSGlobals.MembershipSold = false;
+                if (this.DialogResult == DialogResult.None) this.DialogResult = DialogResult.Cancel; // as Hide() answers a modal caller; Mono needs it said
                 this.Hide();
             }
         }

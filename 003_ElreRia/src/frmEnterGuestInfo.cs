@@ -675,6 +675,7 @@ namespace ElreRia
 				}
 			}
 			txtFirstName.Focus();
+			if (this.DialogResult == DialogResult.None) this.DialogResult = DialogResult.Cancel; // as Hide() answers a modal caller; Mono needs it said
 			this.Hide();
 		}
 		private void PopulateStatesComboBox()
@@ -860,6 +861,7 @@ namespace ElreRia
 		private void btnCancel_Click(object sender, System.EventArgs e)
 		{
 			_ProspectID = 0;
+			if (this.DialogResult == DialogResult.None) this.DialogResult = DialogResult.Cancel; // as Hide() answers a modal caller; Mono needs it said
 			this.Hide();
 		}
 	}

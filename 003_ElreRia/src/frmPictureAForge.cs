@@ -295,6 +295,7 @@ namespace ElreRia
                 FinalFrame.SignalToStop();
                 FinalFrame.WaitForStop();
             }
+            if (this.DialogResult == DialogResult.None) this.DialogResult = DialogResult.Cancel; // as Hide() answers a modal caller; Mono needs it said
             this.Hide();
         }
 
@@ -329,6 +330,7 @@ namespace ElreRia
                 if ((object)FinalFrame != null) FinalFrame.Start();
                 return;
             }
+            if (this.DialogResult == DialogResult.None) this.DialogResult = DialogResult.Cancel; // as Hide() answers a modal caller; Mono needs it said
             this.Hide();
         }
 

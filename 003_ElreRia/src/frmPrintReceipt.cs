@@ -404,6 +404,7 @@ namespace ElreRia
 				}
 				else
 				{
+					if (this.DialogResult == DialogResult.None) this.DialogResult = DialogResult.Cancel; // as Hide() answers a modal caller; Mono needs it said
 					this.Hide();
 					MessageBox.Show("Count not find a printer to print this receipt");
 				}

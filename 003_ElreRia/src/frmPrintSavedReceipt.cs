@@ -180,6 +180,7 @@ namespace ElreRia
 				else
 				{
 					// The form is hidden first so the message box is not covered by it.
+					if (this.DialogResult == DialogResult.None) this.DialogResult = DialogResult.Cancel; // as Hide() answers a modal caller; Mono needs it said
 					this.Hide();
 					MessageBox.Show("Count not find a printer to print this receipt");
 				}

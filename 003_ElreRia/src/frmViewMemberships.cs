@@ -626,6 +626,7 @@ namespace ElreRia
 				// The form is hidden so the caller can read MembershipID and PlanID.
 				// RemoveThisMembership then returns early because of the m_IsSelectingMembership
 				// check.
+				if (this.DialogResult == DialogResult.None) this.DialogResult = DialogResult.Cancel; // as Hide() answers a modal caller; Mono needs it said
 				this.Hide();
 			}
 			if(m_MembershipID == 0)
