@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Data.Odbc;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -71,7 +70,7 @@ namespace ElreRia
 		private void PopulateDates()
 		{
 			lstDates.Items.Clear();
-			DataSet ds = GetDataSet("SELECT EmployeeHasClass.EmployeeID, EmployeeHasClass.ClassDate, EmployeeHasClass.StartTime, EmployeeHasClass.EndTime," +
+			DataSet ds = CSUtilities.GetDataSet("class schedule", "SELECT EmployeeHasClass.EmployeeID, EmployeeHasClass.ClassDate, EmployeeHasClass.StartTime, EmployeeHasClass.EndTime," +
 				" Employee.FirstName, Employee.LastName FROM EmployeeHasClass LEFT JOIN Employee ON EmployeeHasClass.EmployeeID = Employee.EmployeeID" +
 				" WHERE EmployeeHasClass.ClassID = ? ORDER BY EmployeeHasClass.ClassDate, EmployeeHasClass.StartTime", _ClassID);
 			if (ds == null)
@@ -104,7 +103,7 @@ namespace ElreRia
 				MessageBox.Show("The end time must be greater than the start time");
 				return;
 			}
-			IssueNonQuery("INSERT INTO EmployeeHasClass (EmployeeID,ClassID,ClassDate,StartTime,EndTime) VALUES (?,?,?,?,?)",
+			CSUtilities.IssueNonQuery("INSERT INTO EmployeeHasClass (EmployeeID,ClassID,ClassDate,StartTime,EndTime) VALUES (?,?,?,?,?)",
 				((EmployeeEntry)cbxInstructors.SelectedItem).EmployeeID, _ClassID, CSUtilities.GetDate(dtpDate.Value), startTime, endTime);
 			PopulateDates();
 		}
@@ -117,47 +116,12 @@ namespace ElreRia
 				return;
 			}
 			int[] key = (int[])lstDates.SelectedItems[0].Tag;
-			IssueNonQuery("DELETE FROM EmployeeHasClass WHERE ClassID = ? AND EmployeeID = ? AND ClassDate = ? AND StartTime = ?",
+			CSUtilities.IssueNonQuery("DELETE FROM EmployeeHasClass WHERE ClassID = ? AND EmployeeID = ? AND ClassDate = ? AND StartTime = ?",
 				_ClassID, key[0], key[1], key[2]);
 			PopulateDates();
 		}
 
-		private static DataSet GetDataSet(string sql, params object[] values)
-		{
-			try
-			{
-				using (OdbcDataAdapter da = new OdbcDataAdapter(sql, CSDatabase.RetrieveConnection()))
-				{
-					foreach (object value in values)
-						da.SelectCommand.Parameters.AddWithValue("@p" + da.SelectCommand.Parameters.Count.ToString(), value);
-					DataSet ds = new DataSet();
-					da.Fill(ds);
-					return ds;
-				}
-			}
-			catch (Exception ex)
-			{
-				MessageBox.Show(ex.Message);
-				return null;
-			}
-		}
 
-		private static void IssueNonQuery(string sql, params object[] values)
-		{
-			try
-			{
-				using (OdbcCommand cmd = new OdbcCommand(sql, CSDatabase.RetrieveConnection()))
-				{
-					foreach (object value in values)
-						cmd.Parameters.AddWithValue("@p" + cmd.Parameters.Count.ToString(), value);
-					cmd.ExecuteNonQuery();
-				}
-			}
-			catch (Exception ex)
-			{
-				MessageBox.Show(ex.Message);
-			}
-		}
 
 		private void InitializeComponent()
 		{

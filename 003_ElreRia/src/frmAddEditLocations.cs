@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Data.Odbc;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -38,7 +37,7 @@ namespace ElreRia
 		private void PopulateLocations()
 		{
 			lstLocations.Items.Clear();
-			DataSet ds = GetDataSet("SELECT LocationID, Location FROM Locations WHERE ClubID = ?", CSGlobals.ClubID);
+			DataSet ds = CSUtilities.GetDataSet("locations", "SELECT LocationID, Location FROM Locations WHERE ClubID = ?", CSGlobals.ClubID);
 			if (ds != null && ds.Tables[0].Rows.Count > 0)
 			{
 				LocationEntry entry;
@@ -65,7 +64,7 @@ namespace ElreRia
 				MessageBox.Show("You must enter a location");
 				return;
 			}
-			IssueNonQuery("INSERT INTO Locations (Location,ClubID) VALUES (?,?)", location, CSGlobals.ClubID);
+			CSUtilities.IssueNonQuery("INSERT INTO Locations (Location,ClubID) VALUES (?,?)", location, CSGlobals.ClubID);
 			txtLocation.Text = "";
 			PopulateLocations();
 		}
@@ -78,46 +77,11 @@ namespace ElreRia
 				MessageBox.Show("You must select a location and enter its new name");
 				return;
 			}
-			IssueNonQuery("UPDATE Locations SET Location = ? WHERE LocationID = ?", location, ((LocationEntry)lstLocations.SelectedItem).LocationID);
+			CSUtilities.IssueNonQuery("UPDATE Locations SET Location = ? WHERE LocationID = ?", location, ((LocationEntry)lstLocations.SelectedItem).LocationID);
 			PopulateLocations();
 		}
 
-		private static DataSet GetDataSet(string sql, params object[] values)
-		{
-			try
-			{
-				using (OdbcDataAdapter da = new OdbcDataAdapter(sql, CSDatabase.RetrieveConnection()))
-				{
-					foreach (object value in values)
-						da.SelectCommand.Parameters.AddWithValue("@p" + da.SelectCommand.Parameters.Count.ToString(), value);
-					DataSet ds = new DataSet();
-					da.Fill(ds);
-					return ds;
-				}
-			}
-			catch (Exception ex)
-			{
-				MessageBox.Show(ex.Message);
-				return null;
-			}
-		}
 
-		private static void IssueNonQuery(string sql, params object[] values)
-		{
-			try
-			{
-				using (OdbcCommand cmd = new OdbcCommand(sql, CSDatabase.RetrieveConnection()))
-				{
-					foreach (object value in values)
-						cmd.Parameters.AddWithValue("@p" + cmd.Parameters.Count.ToString(), value);
-					cmd.ExecuteNonQuery();
-				}
-			}
-			catch (Exception ex)
-			{
-				MessageBox.Show(ex.Message);
-			}
-		}
 
 		private void InitializeComponent()
 		{

@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Data.Odbc;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -39,7 +38,7 @@ namespace ElreRia
 		private void PopulateExceptions()
 		{
 			lstExceptions.Items.Clear();
-			DataSet ds = GetDataSet("SELECT ExceptionDate, StartTime, EndTime, Description FROM SessionScheduleException" +
+			DataSet ds = CSUtilities.GetDataSet("schedule exceptions", "SELECT ExceptionDate, StartTime, EndTime, Description FROM SessionScheduleException" +
 				" WHERE SessionID = ? AND ExceptionDate <> 0 ORDER BY ExceptionDate, StartTime", _SessionID);
 			if (ds == null)
 				return;
@@ -69,7 +68,7 @@ namespace ElreRia
 			string description = txtDescription.Text.Trim();
 			if (description.Length == 0)
 				description = "Not Available";
-			IssueNonQuery("INSERT INTO SessionScheduleException (SessionID,ExceptionDate,DayOfWeek,StartTime,EndTime,Description) VALUES (?,?,?,?,?,?)",
+			CSUtilities.IssueNonQuery("INSERT INTO SessionScheduleException (SessionID,ExceptionDate,DayOfWeek,StartTime,EndTime,Description) VALUES (?,?,?,?,?,?)",
 				_SessionID, CSUtilities.GetDate(dtpDate.Value), (int)dtpDate.Value.DayOfWeek, startTime, endTime, description);
 			PopulateExceptions();
 		}
@@ -82,47 +81,12 @@ namespace ElreRia
 				return;
 			}
 			int[] key = (int[])lstExceptions.SelectedItems[0].Tag;
-			IssueNonQuery("DELETE FROM SessionScheduleException WHERE SessionID = ? AND ExceptionDate = ? AND StartTime = ? AND EndTime = ?",
+			CSUtilities.IssueNonQuery("DELETE FROM SessionScheduleException WHERE SessionID = ? AND ExceptionDate = ? AND StartTime = ? AND EndTime = ?",
 				_SessionID, key[0], key[1], key[2]);
 			PopulateExceptions();
 		}
 
-		private static DataSet GetDataSet(string sql, params object[] values)
-		{
-			try
-			{
-				using (OdbcDataAdapter da = new OdbcDataAdapter(sql, CSDatabase.RetrieveConnection()))
-				{
-					foreach (object value in values)
-						da.SelectCommand.Parameters.AddWithValue("@p" + da.SelectCommand.Parameters.Count.ToString(), value);
-					DataSet ds = new DataSet();
-					da.Fill(ds);
-					return ds;
-				}
-			}
-			catch (Exception ex)
-			{
-				MessageBox.Show(ex.Message);
-				return null;
-			}
-		}
 
-		private static void IssueNonQuery(string sql, params object[] values)
-		{
-			try
-			{
-				using (OdbcCommand cmd = new OdbcCommand(sql, CSDatabase.RetrieveConnection()))
-				{
-					foreach (object value in values)
-						cmd.Parameters.AddWithValue("@p" + cmd.Parameters.Count.ToString(), value);
-					cmd.ExecuteNonQuery();
-				}
-			}
-			catch (Exception ex)
-			{
-				MessageBox.Show(ex.Message);
-			}
-		}
 
 		private void InitializeComponent()
 		{

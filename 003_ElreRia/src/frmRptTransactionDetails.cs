@@ -98,27 +98,6 @@ namespace ElreRia
 			pe.Print();
 		}
 
-		/// <summary>One printed line of the report.</summary>
-		private class ReportLine : IPrintable
-		{
-			private string _Text;
-			private bool _IsHeader;
-
-			public ReportLine(string text, bool isHeader)
-			{
-				_Text = text;
-				_IsHeader = isHeader;
-			}
-
-			public void Print(PrintElement element)
-			{
-				if (_IsHeader)
-					element.AddHeader(_Text);
-				else
-					element.AddText(_Text);
-			}
-		}
-
 		private void InitializeComponent()
 		{
 			this.lblFrom = new Label();
