@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Data.Odbc;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -38,30 +37,18 @@ namespace ElreRia
 		private void btnRun_Click(object sender, EventArgs e)
 		{
 			lstGuests.Items.Clear();
-			DataSet ds = null;
-			try
-			{
-				using (OdbcDataAdapter da = new OdbcDataAdapter(
-					"SELECT GuestCheckin.DateIn, GuestCheckin.TimeIn, Guest.FirstName, Guest.LastName, Host.FirstName AS HostFirstName, Host.LastName AS HostLastName," +
-					" MembershipPlan.Name, MemberDetails.Address1, MemberDetails.City, MemberDetails.State, MemberDetails.Zip, MemberDetails.HomePhone, MemberDetails.Email" +
-					" FROM (((GuestCheckin INNER JOIN Members AS Guest ON GuestCheckin.ProspectID = Guest.MemberID)" +
-					" LEFT JOIN Members AS Host ON GuestCheckin.MemberID = Host.MemberID)" +
-					" LEFT JOIN MembershipPlan ON GuestCheckin.MembershipID = MembershipPlan.PlanID)" +
-					" LEFT JOIN MemberDetails ON GuestCheckin.ProspectID = MemberDetails.MemberID" +
-					" WHERE GuestCheckin.DateIn >= ? AND GuestCheckin.DateIn <= ?" +
-					" ORDER BY Guest.LastName, Guest.FirstName, GuestCheckin.DateIn", CSDatabase.RetrieveConnection()))
-				{
-					da.SelectCommand.Parameters.AddWithValue("@FromDate", CSUtilities.GetDate(dtpFrom.Value));
-					da.SelectCommand.Parameters.AddWithValue("@ToDate", CSUtilities.GetDate(dtpTo.Value));
-					ds = new DataSet();
-					da.Fill(ds);
-				}
-			}
-			catch (Exception ex)
-			{
-				MessageBox.Show(ex.Message);
+			DataSet ds = CSUtilities.GetDataSet("guest export",
+				"SELECT GuestCheckin.DateIn, GuestCheckin.TimeIn, Guest.FirstName, Guest.LastName, Host.FirstName AS HostFirstName, Host.LastName AS HostLastName," +
+				" MembershipPlan.Name, MemberDetails.Address1, MemberDetails.City, MemberDetails.State, MemberDetails.Zip, MemberDetails.HomePhone, MemberDetails.Email" +
+				" FROM (((GuestCheckin INNER JOIN Members AS Guest ON GuestCheckin.ProspectID = Guest.MemberID)" +
+				" LEFT JOIN Members AS Host ON GuestCheckin.MemberID = Host.MemberID)" +
+				" LEFT JOIN MembershipPlan ON GuestCheckin.MembershipID = MembershipPlan.PlanID)" +
+				" LEFT JOIN MemberDetails ON GuestCheckin.ProspectID = MemberDetails.MemberID" +
+				" WHERE GuestCheckin.DateIn >= ? AND GuestCheckin.DateIn <= ?" +
+				" ORDER BY Guest.LastName, Guest.FirstName, GuestCheckin.DateIn",
+				CSUtilities.GetDate(dtpFrom.Value), CSUtilities.GetDate(dtpTo.Value));
+			if (ds == null)
 				return;
-			}
 			foreach (DataRow row in ds.Tables[0].Rows)
 			{
 				string[] values = new string[11];

@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Data.Odbc;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -64,31 +63,20 @@ namespace ElreRia
 		{
 			lstMembers.Items.Clear();
 			int planID = ((PlanEntry)cbxPlans.SelectedItem).PaymentOptionsID;
-			DataSet ds = null;
-			try
-			{
-				string sql = "SELECT Members.LastName, Members.FirstName, Members.CardNumber, PaymentOptions.Description," +
-					" COUNT(AccountsReceivable.Amount) AS PaymentsLeft, SUM(AccountsReceivable.Amount) AS AmountLeft, MIN(AccountsReceivable.DueDate) AS NextDue" +
-					" FROM (AccountsReceivable INNER JOIN Members ON AccountsReceivable.MemberID = Members.MemberID)" +
-					" INNER JOIN PaymentOptions ON AccountsReceivable.PaymentOptionsID = PaymentOptions.PaymentOptionsID" +
-					" WHERE AccountsReceivable.PaymentMethodID = 0 AND Members.Deleted = 0";
-				if (planID > 0)
-					sql += " AND AccountsReceivable.PaymentOptionsID = ?";
-				sql += " GROUP BY Members.MemberID, Members.LastName, Members.FirstName, Members.CardNumber, PaymentOptions.Description" +
-					" ORDER BY PaymentOptions.Description, Members.LastName, Members.FirstName";
-				using (OdbcDataAdapter da = new OdbcDataAdapter(sql, CSDatabase.RetrieveConnection()))
-				{
-					if (planID > 0)
-						da.SelectCommand.Parameters.AddWithValue("@PaymentOptionsID", planID);
-					ds = new DataSet();
-					da.Fill(ds);
-				}
-			}
-			catch (Exception ex)
-			{
-				MessageBox.Show(ex.Message);
+			string sql = "SELECT Members.LastName, Members.FirstName, Members.CardNumber, PaymentOptions.Description," +
+				" COUNT(AccountsReceivable.Amount) AS PaymentsLeft, SUM(AccountsReceivable.Amount) AS AmountLeft, MIN(AccountsReceivable.DueDate) AS NextDue" +
+				" FROM (AccountsReceivable INNER JOIN Members ON AccountsReceivable.MemberID = Members.MemberID)" +
+				" INNER JOIN PaymentOptions ON AccountsReceivable.PaymentOptionsID = PaymentOptions.PaymentOptionsID" +
+				" WHERE AccountsReceivable.PaymentMethodID = 0 AND Members.Deleted = 0";
+			if (planID > 0)
+				sql += " AND AccountsReceivable.PaymentOptionsID = ?";
+			sql += " GROUP BY Members.MemberID, Members.LastName, Members.FirstName, Members.CardNumber, PaymentOptions.Description" +
+				" ORDER BY PaymentOptions.Description, Members.LastName, Members.FirstName";
+			DataSet ds = planID > 0
+				? CSUtilities.GetDataSet("members by payment plan", sql, planID)
+				: CSUtilities.GetDataSet("members by payment plan", sql);
+			if (ds == null)
 				return;
-			}
 			foreach (DataRow row in ds.Tables[0].Rows)
 			{
 				string[] values = new string[5];

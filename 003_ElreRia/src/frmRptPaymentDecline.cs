@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Data.Odbc;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -33,27 +32,15 @@ namespace ElreRia
 		{
 			lstDeclines.Items.Clear();
 			int total = 0;
-			DataSet ds = null;
-			try
-			{
-				using (OdbcDataAdapter da = new OdbcDataAdapter(
-					"SELECT EftRequest.CurDate, EftRequest.ResultMessage, EFTTransactions.Amount, Members.FirstName, Members.LastName, Members.CardNumber" +
-					" FROM (EftRequest INNER JOIN EFTTransactions ON EftRequest.EftID = EFTTransactions.EftID)" +
-					" INNER JOIN Members ON EFTTransactions.MemberID = Members.MemberID" +
-					" WHERE EftRequest.Status = ? OR EftRequest.Status = ?" +
-					" ORDER BY EftRequest.CurDate DESC, EftRequest.CurTime DESC", CSDatabase.RetrieveConnection()))
-				{
-					da.SelectCommand.Parameters.AddWithValue("@Rejected", CSConstants.EFT_STATUS_REJECTED);
-					da.SelectCommand.Parameters.AddWithValue("@Failed", CSConstants.EFT_STATUS_FAILED);
-					ds = new DataSet();
-					da.Fill(ds);
-				}
-			}
-			catch (Exception ex)
-			{
-				MessageBox.Show(ex.Message);
+			DataSet ds = CSUtilities.GetDataSet("payment declines",
+				"SELECT EftRequest.CurDate, EftRequest.ResultMessage, EFTTransactions.Amount, Members.FirstName, Members.LastName, Members.CardNumber" +
+				" FROM (EftRequest INNER JOIN EFTTransactions ON EftRequest.EftID = EFTTransactions.EftID)" +
+				" INNER JOIN Members ON EFTTransactions.MemberID = Members.MemberID" +
+				" WHERE EftRequest.Status = ? OR EftRequest.Status = ?" +
+				" ORDER BY EftRequest.CurDate DESC, EftRequest.CurTime DESC",
+				CSConstants.EFT_STATUS_REJECTED, CSConstants.EFT_STATUS_FAILED);
+			if (ds == null)
 				return;
-			}
 			foreach (DataRow row in ds.Tables[0].Rows)
 			{
 				int amount = Convert.ToInt32(row["Amount"]);

@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Data.Odbc;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -40,28 +39,16 @@ namespace ElreRia
 		{
 			lstTransactions.Items.Clear();
 			int total = 0;
-			DataSet ds = null;
-			try
-			{
-				using (OdbcDataAdapter da = new OdbcDataAdapter(
-					"SELECT TransactionsDetails.TransactionID, TransactionsDetails.DateOfTransaction, TransactionsDetails.TimeOfTransaction," +
-					" Members.FirstName, Members.LastName, Transactions.Description, Transactions.Quantity, Transactions.Amount, Transactions.TotalAmount" +
-					" FROM (TransactionsDetails INNER JOIN Transactions ON TransactionsDetails.TransactionID = Transactions.TransactionID)" +
-					" LEFT JOIN Members ON TransactionsDetails.MemberID = Members.MemberID" +
-					" WHERE TransactionsDetails.DateOfTransaction >= ? AND TransactionsDetails.DateOfTransaction <= ?" +
-					" ORDER BY TransactionsDetails.TransactionID", CSDatabase.RetrieveConnection()))
-				{
-					da.SelectCommand.Parameters.AddWithValue("@FromDate", CSUtilities.GetDate(dtpFrom.Value));
-					da.SelectCommand.Parameters.AddWithValue("@ToDate", CSUtilities.GetDate(dtpTo.Value));
-					ds = new DataSet();
-					da.Fill(ds);
-				}
-			}
-			catch (Exception ex)
-			{
-				MessageBox.Show(ex.Message);
+			DataSet ds = CSUtilities.GetDataSet("transaction details",
+				"SELECT TransactionsDetails.TransactionID, TransactionsDetails.DateOfTransaction, TransactionsDetails.TimeOfTransaction," +
+				" Members.FirstName, Members.LastName, Transactions.Description, Transactions.Quantity, Transactions.Amount, Transactions.TotalAmount" +
+				" FROM (TransactionsDetails INNER JOIN Transactions ON TransactionsDetails.TransactionID = Transactions.TransactionID)" +
+				" LEFT JOIN Members ON TransactionsDetails.MemberID = Members.MemberID" +
+				" WHERE TransactionsDetails.DateOfTransaction >= ? AND TransactionsDetails.DateOfTransaction <= ?" +
+				" ORDER BY TransactionsDetails.TransactionID",
+				CSUtilities.GetDate(dtpFrom.Value), CSUtilities.GetDate(dtpTo.Value));
+			if (ds == null)
 				return;
-			}
 			foreach (DataRow row in ds.Tables[0].Rows)
 			{
 				int lineTotal = Convert.ToInt32(row["TotalAmount"]);
