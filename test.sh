@@ -1,9 +1,11 @@
 #!/bin/bash
-# Builds the suite and runs its tests: starts the database (003_ElreRia/db/setup.sh), points ODBC
+# Builds the suite and runs its tests: starts the database (003_ElreRia/db/setup.sh) and the
+# receipt printer stand-in (print previews need a printer), points ODBC
 # at the suite's data sources, then runs the tests under Xvfb.
 set -e
 ROOT="$(cd "$(dirname "$0")" && pwd)"
 "$ROOT/003_ElreRia/db/setup.sh" </dev/null
+"$ROOT/stubs/ReceiptPrinter/setup.sh" </dev/null
 export ODBCSYSINI="$ROOT/003_ElreRia/db/odbc"
 export ODBCINI="$ODBCSYSINI/odbc.ini"
 export MONO_IOMAP=all
