@@ -772,6 +772,7 @@ namespace ElreRia
 						else
 						{
 							tmpInteger = 3;
+							myGiftCard.SetGiftCardID(frm.GiftCardNumber);
 							myGiftCard.AddFundsToCard(_Amount);
 						}
 						myGiftCard.SetGiftCardID(frm.GiftCardNumber);
