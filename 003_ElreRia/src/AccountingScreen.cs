@@ -169,12 +169,12 @@ namespace ElreRia
 			this.grpActions.Size = new System.Drawing.Size(192, 390);
 			this.grpActions.TabStop = false;
 			this.grpActions.Text = "ACTIONS";
-			SetUpButton(this.btnPostPayments, "Post Payments", 0, new System.EventHandler(this.btnPostPayments_Click));
-			SetUpButton(this.btnCreateInvoices, "Create Invoices", 1, new System.EventHandler(this.btnCreateInvoices_Click));
-			SetUpButton(this.btnDeliverInvoices, "Deliver Invoices", 2, new System.EventHandler(this.btnDeliverInvoices_Click));
-			SetUpButton(this.btnFindInvoices, "Find Invoices", 3, new System.EventHandler(this.btnFindInvoices_Click));
-			SetUpButton(this.btnBillingDOM, "Billing Day Of Month", 4, new System.EventHandler(this.btnBillingDOM_Click));
-			SetUpButton(this.btnBillingSettings, "Billing Settings", 5, new System.EventHandler(this.btnBillingSettings_Click));
+			this.btnPostPayments.SetUpActionButton("Post Payments", 0, new System.EventHandler(this.btnPostPayments_Click));
+			this.btnCreateInvoices.SetUpActionButton("Create Invoices", 1, new System.EventHandler(this.btnCreateInvoices_Click));
+			this.btnDeliverInvoices.SetUpActionButton("Deliver Invoices", 2, new System.EventHandler(this.btnDeliverInvoices_Click));
+			this.btnFindInvoices.SetUpActionButton("Find Invoices", 3, new System.EventHandler(this.btnFindInvoices_Click));
+			this.btnBillingDOM.SetUpActionButton("Billing Day Of Month", 4, new System.EventHandler(this.btnBillingDOM_Click));
+			this.btnBillingSettings.SetUpActionButton("Billing Settings", 5, new System.EventHandler(this.btnBillingSettings_Click));
 			// 
 			// AccountingScreen
 			// 
@@ -188,16 +188,6 @@ namespace ElreRia
 			this.panelInvoices.ResumeLayout(false);
 			this.grpActions.ResumeLayout(false);
 			this.ResumeLayout(false);
-		}
-
-		private static void SetUpButton(Button button, string text, int row, EventHandler click)
-		{
-			button.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-			button.Location = new System.Drawing.Point(16, 24 + row * 60);
-			button.Size = new System.Drawing.Size(160, 50);
-			button.TabIndex = row;
-			button.Text = text;
-			button.Click += click;
 		}
 
 		private void AccountingScreen_Load(object sender, System.EventArgs e)

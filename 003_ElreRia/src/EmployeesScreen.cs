@@ -147,9 +147,9 @@ namespace ElreRia
 			this.grpActions.Size = new System.Drawing.Size(192, 210);
 			this.grpActions.TabStop = false;
 			this.grpActions.Text = "ACTIONS";
-			SetUpButton(this.btnAddClockTime, "Add Clock Time", 0, new System.EventHandler(this.btnAddClockTime_Click));
-			SetUpButton(this.btnEditClockTime, "Edit Clock Time", 1, new System.EventHandler(this.btnEditClockTime_Click));
-			SetUpButton(this.btnCommissions, "Commissions", 2, new System.EventHandler(this.btnCommissions_Click));
+			this.btnAddClockTime.SetUpActionButton("Add Clock Time", 0, new System.EventHandler(this.btnAddClockTime_Click));
+			this.btnEditClockTime.SetUpActionButton("Edit Clock Time", 1, new System.EventHandler(this.btnEditClockTime_Click));
+			this.btnCommissions.SetUpActionButton("Commissions", 2, new System.EventHandler(this.btnCommissions_Click));
 			// 
 			// EmployeesScreen
 			// 
@@ -162,16 +162,6 @@ namespace ElreRia
 			this.panelClockTimes.ResumeLayout(false);
 			this.grpActions.ResumeLayout(false);
 			this.ResumeLayout(false);
-		}
-
-		private static void SetUpButton(Button button, string text, int row, EventHandler click)
-		{
-			button.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-			button.Location = new System.Drawing.Point(16, 24 + row * 60);
-			button.Size = new System.Drawing.Size(160, 50);
-			button.TabIndex = row;
-			button.Text = text;
-			button.Click += click;
 		}
 
 		/// <summary>

@@ -97,11 +97,11 @@ namespace ElreRia
 			this.grpActions.Size = new System.Drawing.Size(192, 330);
 			this.grpActions.TabStop = false;
 			this.grpActions.Text = "ACTIONS";
-			SetUpButton(this.btnVendors, "Vendors", 0, new System.EventHandler(this.btnVendors_Click));
-			SetUpButton(this.btnSizes, "Sizes", 1, new System.EventHandler(this.btnSizes_Click));
-			SetUpButton(this.btnColors, "Colors", 2, new System.EventHandler(this.btnColors_Click));
-			SetUpButton(this.btnDetailGroups, "Detail Groups", 3, new System.EventHandler(this.btnDetailGroups_Click));
-			SetUpButton(this.btnDetailItems, "Detail Items", 4, new System.EventHandler(this.btnDetailItems_Click));
+			this.btnVendors.SetUpActionButton("Vendors", 0, new System.EventHandler(this.btnVendors_Click));
+			this.btnSizes.SetUpActionButton("Sizes", 1, new System.EventHandler(this.btnSizes_Click));
+			this.btnColors.SetUpActionButton("Colors", 2, new System.EventHandler(this.btnColors_Click));
+			this.btnDetailGroups.SetUpActionButton("Detail Groups", 3, new System.EventHandler(this.btnDetailGroups_Click));
+			this.btnDetailItems.SetUpActionButton("Detail Items", 4, new System.EventHandler(this.btnDetailItems_Click));
 			// 
 			// InventoryControlScreen
 			// 
@@ -113,16 +113,6 @@ namespace ElreRia
 			this.Load += new System.EventHandler(this.InventoryControlScreen_Load);
 			this.grpActions.ResumeLayout(false);
 			this.ResumeLayout(false);
-		}
-
-		private static void SetUpButton(Button button, string text, int row, EventHandler click)
-		{
-			button.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-			button.Location = new System.Drawing.Point(16, 24 + row * 60);
-			button.Size = new System.Drawing.Size(160, 50);
-			button.TabIndex = row;
-			button.Text = text;
-			button.Click += click;
 		}
 
 		/// <summary>

@@ -141,11 +141,11 @@ namespace ElreRia
 			this.grpActions.Size = new System.Drawing.Size(192, 330);
 			this.grpActions.TabStop = false;
 			this.grpActions.Text = "ACTIONS";
-			SetUpButton(this.btnAddProspect, "Add Prospect", 0, new System.EventHandler(this.btnAddProspect_Click));
-			SetUpButton(this.btnSearch, "Search", 1, new System.EventHandler(this.btnSearch_Click));
-			SetUpButton(this.btnNotes, "View/Add Notes", 2, new System.EventHandler(this.btnNotes_Click));
-			SetUpButton(this.btnSellMembership, "Sell Membership", 3, new System.EventHandler(this.btnSellMembership_Click));
-			SetUpButton(this.btnDelete, "Delete This Prospect", 4, new System.EventHandler(this.btnDelete_Click));
+			this.btnAddProspect.SetUpActionButton("Add Prospect", 0, new System.EventHandler(this.btnAddProspect_Click));
+			this.btnSearch.SetUpActionButton("Search", 1, new System.EventHandler(this.btnSearch_Click));
+			this.btnNotes.SetUpActionButton("View/Add Notes", 2, new System.EventHandler(this.btnNotes_Click));
+			this.btnSellMembership.SetUpActionButton("Sell Membership", 3, new System.EventHandler(this.btnSellMembership_Click));
+			this.btnDelete.SetUpActionButton("Delete This Prospect", 4, new System.EventHandler(this.btnDelete_Click));
 			// 
 			// Prospects
 			// 
@@ -159,19 +159,6 @@ namespace ElreRia
 			this.panelButtons.ResumeLayout(false);
 			this.grpActions.ResumeLayout(false);
 			this.ResumeLayout(false);
-		}
-
-		/// <summary>
-		/// The action buttons stand one under the other in the group box.
-		/// </summary>
-		private static void SetUpButton(Button button, string text, int row, EventHandler click)
-		{
-			button.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-			button.Location = new System.Drawing.Point(16, 24 + row * 60);
-			button.Size = new System.Drawing.Size(160, 50);
-			button.TabIndex = row;
-			button.Text = text;
-			button.Click += click;
 		}
 
 		/// <summary>

@@ -98,10 +98,10 @@ namespace ElreRia
 			this.grpActions.Size = new System.Drawing.Size(192, 270);
 			this.grpActions.TabStop = false;
 			this.grpActions.Text = "ACTIONS";
-			SetUpButton(this.btnAddClass, "Add Class", 0, new System.EventHandler(this.btnAddClass_Click));
-			SetUpButton(this.btnAddAppointment, "Add Appointment", 1, new System.EventHandler(this.btnAddAppointment_Click));
-			SetUpButton(this.btnEdit, "Edit Selected", 2, new System.EventHandler(this.btnEdit_Click));
-			SetUpButton(this.btnReports, "Scheduler Reports", 3, new System.EventHandler(this.btnReports_Click));
+			this.btnAddClass.SetUpActionButton("Add Class", 0, new System.EventHandler(this.btnAddClass_Click));
+			this.btnAddAppointment.SetUpActionButton("Add Appointment", 1, new System.EventHandler(this.btnAddAppointment_Click));
+			this.btnEdit.SetUpActionButton("Edit Selected", 2, new System.EventHandler(this.btnEdit_Click));
+			this.btnReports.SetUpActionButton("Scheduler Reports", 3, new System.EventHandler(this.btnReports_Click));
 			// 
 			// SchedulerScreen
 			// 
@@ -112,16 +112,6 @@ namespace ElreRia
 			this.Load += new System.EventHandler(this.SchedulerScreen_Load);
 			this.grpActions.ResumeLayout(false);
 			this.ResumeLayout(false);
-		}
-
-		private static void SetUpButton(Button button, string text, int row, EventHandler click)
-		{
-			button.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-			button.Location = new System.Drawing.Point(16, 24 + row * 60);
-			button.Size = new System.Drawing.Size(160, 50);
-			button.TabIndex = row;
-			button.Text = text;
-			button.Click += click;
 		}
 
 		private void SchedulerScreen_Load(object sender, System.EventArgs e)
