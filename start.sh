@@ -21,6 +21,26 @@ BIN="$ROOT/$DIR/bin/Debug"
 [ -f "$BIN/cs.ini" ] || cp "$ROOT/003_ElreRia/cs.ini" "$BIN/cs.ini"
 
 "$ROOT/003_ElreRia/db/setup.sh"
+# ElreRia's card processors reach their stand-ins on this machine (stubs/, README): the settings in
+# ElreRia.exe.config name them, and each is started (logging to $BIN/standins/) unless it runs
+if [ "$NAME" = ElreRia ]; then
+    mkdir -p "$BIN/standins" "$BIN/Trans"
+    if ! grep -q OpenEdge.RcmUrl "$BIN/ElreRia.exe.config"; then
+        grep -q '<appSettings>' "$BIN/ElreRia.exe.config" || sed -i 's#</configuration>#  <appSettings>\n  </appSettings>\n&#' "$BIN/ElreRia.exe.config"
+        sed -i 's#<appSettings>#&\n    <add key="OpenEdge.RcmUrl" value="http://127.0.0.1:21113/RcmService.svc/" />\n    <add key="TSYS.Url" value="http://127.0.0.1:8095/servlets/TransNox_API_Server/" />\n    <add key="XCharge.TransFolder" value="'"$BIN/Trans/"'" />#' "$BIN/ElreRia.exe.config"
+    fi
+    standin() {   # stubs folder, exe name, arguments
+        local exe="$ROOT/stubs/$1/bin/Debug/$2.exe" pid="$BIN/standins/$2.pid"
+        [ -f "$exe" ] || dotnet build "$ROOT/stubs/$1/$1.csproj" </dev/null
+        [ -f "$pid" ] && kill -0 "$(cat "$pid")" 2>/dev/null && return
+        nohup mono "$exe" "${@:3}" >"$BIN/standins/$2.log" 2>&1 </dev/null &
+        echo $! >"$pid"
+    }
+    standin OpenEdgeGateway OpenEdgeGateway
+    standin TsysGateway TsysGateway
+    standin XChargeServer XChargeServer "$BIN/Trans/"
+    standin TalroLixServer TalroLix.LanveTia.Server
+fi
 export ODBCSYSINI="$ROOT/003_ElreRia/db/odbc"
 export ODBCINI="$ODBCSYSINI/odbc.ini"
 export MONO_IOMAP=all

@@ -52,7 +52,7 @@ namespace ElreRia
         public static string SAVINGS_ACCOUNT = "S";
         public static string CHECKING_ACCOUNT = "C";
         public static string BUSINESS_CHECKING = "B";
-        const string RCMURL = "https://localsystem.paygateway.com:21113/RcmService.svc/";
+        static readonly string RCMURL = Setting("OpenEdge.RcmUrl", "https://localsystem.paygateway.com:21113/RcmService.svc/");
         const string RCMMETHOD = "Initialize";
         const string QUERYSTRING = "?xl2Parameters=";
         int m_LinkedTableID;
@@ -209,6 +209,16 @@ namespace ElreRia
         public string AquirerReference { get { return m_AquirerReference; } }
         #endregion
 	
+        /// <summary>
+        /// A processor's address or folder: the program's setting of that name (appSettings of its
+        /// .config, as SendPmt reads SendPmt.LiveUrl), else the written value.
+        /// </summary>
+        public static string Setting(string name, string writtenValue)
+        {
+            string value = System.Configuration.ConfigurationManager.AppSettings[name];
+            return string.IsNullOrEmpty(value) ? writtenValue : value;
+        }
+
         /// <summary>
         /// Constructor
         /// </summary>

@@ -65,7 +65,7 @@ namespace ElreRia
 		public CSProcessSmartPaymentSolutions()
 		{
             _ResponseString = "";
-			_RequestString.Append("https://secure.smartpaymentgateway.com/api/transact.php?");
+			_RequestString.Append(CSEft.Setting("SmartPaymentSolutions.Url", "https://secure.smartpaymentgateway.com/api/transact.php?"));
 		}
 
 		/// <summary>

@@ -38,6 +38,7 @@ namespace ElreRia
 		private bool m_FileWasPickedUp;
 		private bool _BatchRequest;
 		private string _TransFolder;
+		private static readonly string DefaultTransFolder = CSEft.Setting("XCharge.TransFolder", @"C:\ElreRia\Trans\");
 		public string BankAccountNumber
 		{
 			set { _BankAccountNumber = value;}
@@ -203,17 +204,17 @@ namespace ElreRia
 		public CSProcessXCharge()
 		{
 			m_ResponseString = "";
-			// Default folder. Every method except the two debit methods falls back to this when
-			// TransFolder is empty, and adds a trailing backslash.
-			_TransFolder = @"C:\ElreRia\Trans\";
+			// Default folder (setting XCharge.TransFolder). Every method except the two debit methods
+			// falls back to this when TransFolder is empty, and adds a trailing separator.
+			_TransFolder = DefaultTransFolder;
 			_BatchRequest = false;
 		}
 		public void ProcessCreditCardCharge()
 		{
-			if(_TransFolder == null || _TransFolder.Length <1) _TransFolder = @"C:\ElreRia\Trans\";
-			// The file name is built by plain string joining, so without the trailing backslash
+			if(_TransFolder == null || _TransFolder.Length <1) _TransFolder = DefaultTransFolder;
+			// The file name is built by plain string joining, so without the trailing separator
 			// the date would be glued onto the folder name.
-			if(_TransFolder.EndsWith(@"\") == false) _TransFolder += @"\";
+			if(_TransFolder.EndsWith(Path.DirectorySeparatorChar.ToString()) == false) _TransFolder += Path.DirectorySeparatorChar;
 			string prefix = _TransFolder;
 			// The name is date, time, "_0", then the station ID. Two requests from the same
 			// station within the same time value get the same name.
@@ -352,8 +353,8 @@ namespace ElreRia
 		/// </summary>
 		public void ProcessCreditCardCredit()
 		{
-			if(_TransFolder == null || _TransFolder.Length <1) _TransFolder = @"C:\ElreRia\Trans\";
-			if(_TransFolder.EndsWith(@"\") == false) _TransFolder += @"\";
+			if(_TransFolder == null || _TransFolder.Length <1) _TransFolder = DefaultTransFolder;
+			if(_TransFolder.EndsWith(Path.DirectorySeparatorChar.ToString()) == false) _TransFolder += Path.DirectorySeparatorChar;
 			string prefix = _TransFolder;
 			prefix += CSUtilities.GetDate(System.DateTime.Now).ToString();
 			prefix += CSUtilities.GetTime(System.DateTime.Now).ToString();
@@ -603,8 +604,8 @@ namespace ElreRia
 		/// </summary>
 		public void ProcessACH(bool charge)
 		{
-			if(_TransFolder == null || _TransFolder.Length <1) _TransFolder = @"C:\ElreRia\Trans\";
-			if(_TransFolder.EndsWith(@"\") == false) _TransFolder += @"\";
+			if(_TransFolder == null || _TransFolder.Length <1) _TransFolder = DefaultTransFolder;
+			if(_TransFolder.EndsWith(Path.DirectorySeparatorChar.ToString()) == false) _TransFolder += Path.DirectorySeparatorChar;
 			string prefix = _TransFolder;
 			prefix += CSUtilities.GetDate(System.DateTime.Now).ToString();
 			prefix += CSUtilities.GetTime(System.DateTime.Now).ToString();

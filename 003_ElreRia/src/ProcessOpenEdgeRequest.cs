@@ -13,7 +13,7 @@ namespace ElreRia
     class ProcessOpenEdgeRequest
     {
         private ParseResponse _ParseResponse;
-        private const string RCMURL = "https://localsystem.paygateway.com:21113/RcmService.svc/";
+        private static readonly string RCMURL = CSEft.Setting("OpenEdge.RcmUrl", "https://localsystem.paygateway.com:21113/RcmService.svc/");
         private const string RCMMETHOD = "Initialize";
         private const string QUERYSTRING = "?xl2Parameters=";
         public string ResultMsg { get { return _ResultMsg; } }

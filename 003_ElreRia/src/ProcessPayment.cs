@@ -37,7 +37,7 @@ namespace ElreRia
 	    private int _TransactionType;
 		string _Address = string.Empty;
 		string _ZipCode = string.Empty;
-		const string RCMURL = "https://localsystem.paygateway.com:21113/RcmService.svc/";
+		static readonly string RCMURL = CSEft.Setting("OpenEdge.RcmUrl", "https://localsystem.paygateway.com:21113/RcmService.svc/");
 		const string RCMMETHOD = "Initialize";
 		const string QUERYSTRING = "?xl2Parameters=";
 		string _Status;

@@ -17,7 +17,7 @@ namespace ElreRia
         private string _MerchantID = string.Empty;
         private string _UserID = string.Empty;
         private string _Password = string.Empty;
-        private string endPoint = "https://gateway.transit-pass.com/servlets/TransNox_API_Server/";
+        private string endPoint = CSEft.Setting("TSYS.Url", "https://gateway.transit-pass.com/servlets/TransNox_API_Server/");
         private string _RoutingNumber;
         private string _AccountNumber;
         private string _AccountType;

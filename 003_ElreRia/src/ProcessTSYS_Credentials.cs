@@ -14,7 +14,7 @@ namespace ElreRia
     {
         public string TransactionKey { get; set; }
         public string ErrorMessage { get; set; }
-        private string credentialsURL = "https://gateway.transit-pass.com/servlets/TransNox_API_Server/";
+        private string credentialsURL = CSEft.Setting("TSYS.Url", "https://gateway.transit-pass.com/servlets/TransNox_API_Server/");
 
 
         private string _UserName = string.Empty;

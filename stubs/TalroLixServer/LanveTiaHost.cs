@@ -1,6 +1,7 @@
 // Stand-in for the processor's gateway web service that RemoteConnection posts to (SOAP operation
 // SendXmlTransaction). It listens on this machine only, at the prefix it is given, and answers
-// through LanveTiaServer, so every request comes back declined.
+// through LanveTiaServer, so every request comes back declined. Run on its own (start.sh starts it),
+// it serves the address that ElreRia's LanveTia.config names.
 using System;
 using System.IO;
 using System.Net;
@@ -49,6 +50,7 @@ namespace TalroLix.Server
                 XmlDocument request = new XmlDocument();
                 request.Load(context.Request.InputStream);
                 LastPackage = request.GetElementsByTagName("xml", ServiceNs)[0].InnerText;
+                Console.WriteLine("TalroLix request: " + LastPackage);
                 string answer = server.SendXmlTransaction(LastPackage);
 
                 MemoryStream body = new MemoryStream();
@@ -68,6 +70,13 @@ namespace TalroLix.Server
                 context.Response.OutputStream.Write(bytes, 0, bytes.Length);
                 context.Response.Close();
             }
+        }
+
+        /// <summary>Runs the stand-in until the process is stopped. usage: TalroLix.LanveTia.Server [prefix]</summary>
+        public static void Main(string[] args)
+        {
+            new LanveTiaHost(args.Length > 0 ? args[0] : "http://127.0.0.1:8093/").Start();
+            Thread.Sleep(Timeout.Infinite);
         }
     }
 }
