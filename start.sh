@@ -23,6 +23,6 @@ BIN="$ROOT/$DIR/bin/Debug"
 "$ROOT/003_ElreRia/db/setup.sh"
 export ODBCSYSINI="$ROOT/003_ElreRia/db/odbc"
 export ODBCINI="$ODBCSYSINI/odbc.ini"
-export MONO_IOMAP=all
+export LC_ALL=en_US.UTF-8
 cd "$BIN"
 exec mono "$NAME.exe" "$@"

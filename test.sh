@@ -8,5 +8,5 @@ ROOT="$(cd "$(dirname "$0")" && pwd)"
 "$ROOT/stubs/ReceiptPrinter/setup.sh" </dev/null
 export ODBCSYSINI="$ROOT/003_ElreRia/db/odbc"
 export ODBCINI="$ODBCSYSINI/odbc.ini"
-export MONO_IOMAP=all
+export LC_ALL=en_US.UTF-8
 xvfb-run -a dotnet test "$ROOT/ClubSuite.sln" "$@" </dev/null

@@ -71,28 +71,28 @@ namespace FenreTor
             _PrimaryMembershipID = "0";
 
             // Make sure the install dir ends with a separator
-            if (!Globals.InstallDir.EndsWith("\\"))
+            if (!Globals.InstallDir.EndsWith("/"))
             {
-                Globals.InstallDir = Globals.InstallDir + "\\";
+                Globals.InstallDir = Globals.InstallDir + "/";
             }
             // Each print method prefers the .label template and falls back to the .lwl one when it
             // is absent.
-            _DymoCard = Globals.InstallDir + "reports\\dymoCard.lwl";
-            _NewDymoCard = Globals.InstallDir + "reports\\dymoCard.label";
+            _DymoCard = Globals.InstallDir + "reports/dymoCard.lwl";
+            _NewDymoCard = Globals.InstallDir + "reports/dymoCard.label";
 
-            _DymoMemberCard = Globals.InstallDir + "reports\\dymoMemberCard.lwl";
-            _NewDymoMemberCard = Globals.InstallDir + "reports\\dymoMemberCard.label";
+            _DymoMemberCard = Globals.InstallDir + "reports/dymoMemberCard.lwl";
+            _NewDymoMemberCard = Globals.InstallDir + "reports/dymoMemberCard.label";
 
-            _DymoEmployeeCard = Globals.InstallDir + "reports\\dymoEmployeeCard.lwl";
-            _NewDymoEmployeeCard = Globals.InstallDir + "reports\\dymoEmployeeCard.label";
+            _DymoEmployeeCard = Globals.InstallDir + "reports/dymoEmployeeCard.lwl";
+            _NewDymoEmployeeCard = Globals.InstallDir + "reports/dymoEmployeeCard.label";
 
-            _PriceTag = Globals.InstallDir + "reports\\dymoPriceTag.lwl";
-            _NewPriceTag = Globals.InstallDir + "reports\\dymoPriceTag.label";
+            _PriceTag = Globals.InstallDir + "reports/dymoPriceTag.lwl";
+            _NewPriceTag = Globals.InstallDir + "reports/dymoPriceTag.label";
 
-            _BarCode = Globals.InstallDir + "reports\\dymoBarCode.lwl";
-            _NewBarCode = Globals.InstallDir + "reports\\dymoBarCode.label";
+            _BarCode = Globals.InstallDir + "reports/dymoBarCode.lwl";
+            _NewBarCode = Globals.InstallDir + "reports/dymoBarCode.label";
 
-            _MemberEntryTicket = Globals.InstallDir + "reports\\dymoEntryTicket.label";
+            _MemberEntryTicket = Globals.InstallDir + "reports/dymoEntryTicket.label";
         }
 
         /// <summary>

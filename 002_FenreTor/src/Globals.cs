@@ -72,16 +72,16 @@ namespace FenreTor
             set { m_Processor = value; }
         }
         /// <summary>
-        /// The getter adds a trailing backslash to the stored value on first read, so callers can
+        /// The getter adds a trailing slash to the stored value on first read, so callers can
         /// append a file name directly. Assigning a null value makes this getter throw.
         /// </summary>
         public static string TransFolder
         {
             get
             {
-                if (!m_TransFolder.EndsWith("\\"))
+                if (!m_TransFolder.EndsWith("/"))
                 {
-                    m_TransFolder += "\\";
+                    m_TransFolder += "/";
                 }
                 return m_TransFolder;
             }
@@ -365,15 +365,15 @@ namespace FenreTor
             set { _AlwaysShowMembersPicture = value; }
         }
         /// <summary>
-        /// Same trailing-backslash rule as TransFolder.
+        /// Same trailing-slash rule as TransFolder.
         /// </summary>
         public static string PicturesDir
         {
             get
             {
-                if (!m_PicturesDir.EndsWith("\\"))
+                if (!m_PicturesDir.EndsWith("/"))
                 {
-                    m_PicturesDir += "\\";
+                    m_PicturesDir += "/";
                 }
                 return m_PicturesDir;
             }

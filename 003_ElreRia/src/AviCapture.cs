@@ -134,9 +134,9 @@ namespace ElreRia
 
                 string picturesDir = CSGlobals.PicturesDir;
 
-                // The trailing backslash is added so the card number joins as a file name. For
-                // example, a folder of C:\Pics and card 1234 gives C:\Pics\1234.jpg.
-                if (!picturesDir.EndsWith("\\")) picturesDir += "\\";
+                // The trailing slash is added so the card number joins as a file name. For
+                // example, a folder of C:\Pics and card 1234 gives C:/Pics/1234.jpg.
+                if (!picturesDir.EndsWith("/")) picturesDir += "/";
                 if (!Directory.Exists(picturesDir))
                 {
                     frmCSMessageBox pMsg = new frmCSMessageBox("Picture directory  [ " + picturesDir + " ]  DOES NOT EXIST.", 

@@ -30,7 +30,7 @@ namespace ElreRia
 				{
 					// constuct the path with filename
 					string filename = System.IO.Directory.GetCurrentDirectory();
-					if (filename.EndsWith("\\") == false) filename = filename + "\\";
+					if (filename.EndsWith("/") == false) filename = filename + "/";
 					filename = filename + "CSErrorLog";
 					// append date and time to the filename
 					filename = filename + CSUtilities.GetDate(DateTime.Now) + ".txt";

@@ -42,9 +42,9 @@ namespace ElreRia
         public static string TransFolder
         {
             get {
-                if (m_TransFolder.EndsWith("\\") == false)
+                if (m_TransFolder.EndsWith("/") == false)
                 {
-                    m_TransFolder = (m_TransFolder + "\\");
+                    m_TransFolder = (m_TransFolder + "/");
                 }
                 return m_TransFolder;
             }
@@ -490,9 +490,9 @@ namespace ElreRia
         public static string PicturesDir
         {
             get {
-                if (m_PicturesDir.EndsWith("\\") == false)
+                if (m_PicturesDir.EndsWith("/") == false)
                 {
-                    m_PicturesDir = (m_PicturesDir + "\\");
+                    m_PicturesDir = (m_PicturesDir + "/");
                 }
                 return m_PicturesDir;
             }

@@ -119,8 +119,8 @@ namespace ElreRia
 					// The file name embeds date, time and modifier, so two runs in the same minute
 					// with the same modifier overwrite the same file.
 					string fileName = CSGlobals.InstallDir;
-					if (!(fileName.EndsWith("\\")))
-						fileName += "\\";
+					if (!(fileName.EndsWith("/")))
+						fileName += "/";
 					fileName += "Nacha";
 					fileName += _FileCreationDate;
 					fileName += _FileCreationTime;

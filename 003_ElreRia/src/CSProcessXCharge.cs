@@ -204,16 +204,16 @@ namespace ElreRia
 		{
 			m_ResponseString = "";
 			// Default folder. Every method except the two debit methods falls back to this when
-			// TransFolder is empty, and adds a trailing backslash.
+			// TransFolder is empty, and adds a trailing slash.
 			_TransFolder = @"C:\ElreRia\Trans\";
 			_BatchRequest = false;
 		}
 		public void ProcessCreditCardCharge()
 		{
 			if(_TransFolder == null || _TransFolder.Length <1) _TransFolder = @"C:\ElreRia\Trans\";
-			// The file name is built by plain string joining, so without the trailing backslash
+			// The file name is built by plain string joining, so without the trailing slash
 			// the date would be glued onto the folder name.
-			if(_TransFolder.EndsWith(@"\") == false) _TransFolder += @"\";
+			if(_TransFolder.EndsWith("/") == false) _TransFolder += "/";
 			string prefix = _TransFolder;
 			// The name is date, time, "_0", then the station ID. Two requests from the same
 			// station within the same time value get the same name.
@@ -353,7 +353,7 @@ namespace ElreRia
 		public void ProcessCreditCardCredit()
 		{
 			if(_TransFolder == null || _TransFolder.Length <1) _TransFolder = @"C:\ElreRia\Trans\";
-			if(_TransFolder.EndsWith(@"\") == false) _TransFolder += @"\";
+			if(_TransFolder.EndsWith("/") == false) _TransFolder += "/";
 			string prefix = _TransFolder;
 			prefix += CSUtilities.GetDate(System.DateTime.Now).ToString();
 			prefix += CSUtilities.GetTime(System.DateTime.Now).ToString();
@@ -432,7 +432,7 @@ namespace ElreRia
 		public void ProcessDebitCardCharge()
 		{
 			// The debit methods build the path from CSGlobals.TransFolder directly. Neither the
-			// TransFolder property nor the backslash check applies here.
+			// TransFolder property nor the slash check applies here.
 			string tracks = CSGlobals.TransFolder;
 			tracks += CSUtilities.GetDate(System.DateTime.Now).ToString();
 			tracks += CSUtilities.GetTime(System.DateTime.Now).ToString();
@@ -604,7 +604,7 @@ namespace ElreRia
 		public void ProcessACH(bool charge)
 		{
 			if(_TransFolder == null || _TransFolder.Length <1) _TransFolder = @"C:\ElreRia\Trans\";
-			if(_TransFolder.EndsWith(@"\") == false) _TransFolder += @"\";
+			if(_TransFolder.EndsWith("/") == false) _TransFolder += "/";
 			string prefix = _TransFolder;
 			prefix += CSUtilities.GetDate(System.DateTime.Now).ToString();
 			prefix += CSUtilities.GetTime(System.DateTime.Now).ToString();

@@ -1512,9 +1512,9 @@ namespace ElreRia
 				string dsstring = CSGlobals.DatabaseName;
 
 				string backupPath = CSGlobals.InstallDir;
-				if (!(backupPath.EndsWith ("\\")))
-					backupPath += "\\";
-				backupPath += "database\\backup";
+				if (!(backupPath.EndsWith ("/")))
+					backupPath += "/";
+				backupPath += "database/backup";
 
 				string backupName = "elreria.mdb";
 				int date = CSUtilities.GetDate(DateTime.Now);
@@ -1526,7 +1526,7 @@ namespace ElreRia
 					Directory.CreateDirectory(backupPath);
 				}
 
-				File.Copy(dsstring, backupPath + "\\" + backupName, true);
+				File.Copy(dsstring, backupPath + "/" + backupName, true);
 			}
 			catch(Exception ex)
 			{
@@ -1547,10 +1547,10 @@ namespace ElreRia
 		{
 			CloseDB();
 
-			if (!(CSGlobals.InstallDir.EndsWith ("\\")))
-				CSGlobals.InstallDir += "\\";
+			if (!(CSGlobals.InstallDir.EndsWith ("/")))
+				CSGlobals.InstallDir += "/";
 
-			String databasePath = CSGlobals.InstallDir + "database\\";
+			String databasePath = CSGlobals.InstallDir + "database/";
 			String src = databasePath + "ElreRia.mdb";
 			String dst = "backup.mdb";
 

@@ -275,7 +275,7 @@ namespace ElreRia
 				}
 
 				m_PictureDir = CSGlobals.PicturesDir;
-				if (!m_PictureDir.EndsWith(@"\")) m_PictureDir += @"\";
+				if (!m_PictureDir.EndsWith("/")) m_PictureDir += "/";
 				m_DefaultPicture = m_PictureDir + "ClubLogo.jpg";
 
                 // Member pictures are stored as the card number plus ".jpg" in the pictures
@@ -302,7 +302,7 @@ namespace ElreRia
 					}
 
                     _TempMemberPicture = CSGlobals.InstallDir;
-					if (!_TempMemberPicture.EndsWith(@"\")) _TempMemberPicture += @"\";
+					if (!_TempMemberPicture.EndsWith("/")) _TempMemberPicture += "/";
 
 					_TempMemberPicture += "MemberPictureCheckIn.jpg";
                         
@@ -321,7 +321,7 @@ namespace ElreRia
                         try
 						{
                             string newTarget = CSGlobals.InstallDir;
-							if (!newTarget.EndsWith(@"\")) newTarget += @"\";
+							if (!newTarget.EndsWith("/")) newTarget += "/";
 							// If the old copy is locked and cannot be deleted, it is moved aside
 							// under a name built from today's date so the copy below can still be
 							// written.

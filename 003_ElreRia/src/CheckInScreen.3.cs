@@ -27,15 +27,15 @@ namespace ElreRia
 			// Show Picture and play sound
 			m_ImagesDir = CSGlobals.ImagesDir;
 			string imagesDir;
-			// The directory is normalised to end with a backslash so that image and sound file
+			// The directory is normalised to end with a slash so that image and sound file
 			// names can be appended directly.
-			if(m_ImagesDir.EndsWith("\\"))
+			if(m_ImagesDir.EndsWith("/"))
 			{
 				imagesDir = m_ImagesDir;
 			}
 			else
 			{
-				imagesDir = m_ImagesDir + "\\";
+				imagesDir = m_ImagesDir + "/";
 			}
 			m_ImagesDir = imagesDir;
 		
@@ -801,7 +801,7 @@ namespace ElreRia
 					InsertIntoCheckinTable(0);
 				}
 				// The sound is looked up in the images directory, using the same trailing
-				// backslash added at the top of the method.
+				// slash added at the top of the method.
 				wavLocation = m_ImagesDir + wavLocation;
 				if(!_UsingFrontDesk)
 					PlaySound(wavLocation, IntPtr.Zero, SoundFlags.SND_ASYNC | SoundFlags.SND_FILENAME);

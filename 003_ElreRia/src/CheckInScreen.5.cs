@@ -45,13 +45,13 @@ namespace ElreRia
 				m_PictureDir = CSGlobals.PicturesDir;
 				// The logo path must have exactly one separator whether or not PicturesDir ends
 				// with one.
-				if(m_PictureDir.EndsWith("\\"))
+				if(m_PictureDir.EndsWith("/"))
 				{
 					m_DefaultPicture = m_PictureDir + "ClubLogo.jpg";
 				}
 				else
 				{
-					m_DefaultPicture = m_PictureDir + "\\ClubLogo.jpg";
+					m_DefaultPicture = m_PictureDir + "/ClubLogo.jpg";
 				}
 			}
 		}
@@ -235,9 +235,9 @@ namespace ElreRia
 					txtMessages.Text = "CARD NUMBER NOT FOUND";
 				}
 				m_ImagesDir = CSGlobals.ImagesDir;
-				if(!m_ImagesDir.EndsWith("\\"))
+				if(!m_ImagesDir.EndsWith("/"))
 				{
-					m_ImagesDir += "\\";
+					m_ImagesDir += "/";
 				}
 				string fullPath = m_ImagesDir;
 				fullPath += "NoMembership.jpg";
@@ -436,13 +436,13 @@ namespace ElreRia
 					m_ImagesDir = CSGlobals.ImagesDir;
 						
 					string soundPath;
-					if(m_ImagesDir.EndsWith("\\"))
+					if(m_ImagesDir.EndsWith("/"))
 					{
 						soundPath = m_ImagesDir;
 					}
 					else
 					{
-						soundPath = m_ImagesDir + "\\";
+						soundPath = m_ImagesDir + "/";
 					}
 					m_ImagesDir = soundPath;
 					// Status "0" records that the last result shown was a successful guest entry.
@@ -548,13 +548,13 @@ namespace ElreRia
 							m_ImagesDir = CSGlobals.ImagesDir;
 						
 							string fullPath;
-							if(m_ImagesDir.EndsWith("\\"))
+							if(m_ImagesDir.EndsWith("/"))
 							{
 								fullPath = m_ImagesDir;
 							}
 							else
 							{
-								fullPath = m_ImagesDir + "\\";
+								fullPath = m_ImagesDir + "/";
 							}
 							m_CheckinStatusID = ds.Tables[0].Rows[0]["StatusID"].ToString();
 

@@ -262,10 +262,10 @@ namespace ElreRia
 				// does nothing.
 				if(CSGlobals.UsingAccessControl < 3)
 				{
-					// InstallDir is changed globally so that it ends in a backslash, which keeps
+					// InstallDir is changed globally so that it ends in a slash, which keeps
 					// "open.bat" from being glued onto the folder name.
-					if(!CSGlobals.InstallDir.EndsWith("\\"))
-						CSGlobals.InstallDir += "\\";
+					if(!CSGlobals.InstallDir.EndsWith("/"))
+						CSGlobals.InstallDir += "/";
 
 					string execStr = CSGlobals.InstallDir;
 					execStr += "open.bat";
@@ -319,8 +319,8 @@ namespace ElreRia
 				}
 				else if(CSGlobals.UsingAccessControl == 7 || CSGlobals.UsingAccessControl == 8)
 				{
-					if(!CSGlobals.InstallDir.EndsWith("\\"))
-						CSGlobals.InstallDir += "\\";
+					if(!CSGlobals.InstallDir.EndsWith("/"))
+						CSGlobals.InstallDir += "/";
 
 					string execStr = CSGlobals.InstallDir;
 					execStr += "open.bat";
@@ -350,8 +350,8 @@ namespace ElreRia
 				// timer fires.
 				if(CSGlobals.UsingAccessControl < 3 || ((CSGlobals.UsingAccessControl == 7) || (CSGlobals.UsingAccessControl == 8)))
 				{
-					if(!CSGlobals.InstallDir.EndsWith("\\"))
-						CSGlobals.InstallDir += "\\";
+					if(!CSGlobals.InstallDir.EndsWith("/"))
+						CSGlobals.InstallDir += "/";
 
 					string execStr = CSGlobals.InstallDir;
 					execStr += "close.bat";
@@ -897,14 +897,14 @@ namespace ElreRia
 
 					m_ImagesDir = CSGlobals.ImagesDir;
 					StringBuilder imagePath = new StringBuilder();
-					if(m_ImagesDir.EndsWith("\\"))
+					if(m_ImagesDir.EndsWith("/"))
 					{
 						imagePath.Append(m_ImagesDir);
 					}
 					else
 					{
 						imagePath.Append(m_ImagesDir);
-						imagePath.Append("\\");
+						imagePath.Append("/");
 					}
 					imagePath.Append(dsCheckin.Tables[0].Rows[0]["Jpeg"].ToString());
 					try

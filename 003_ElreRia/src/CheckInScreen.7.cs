@@ -694,21 +694,21 @@ namespace ElreRia
 				reportDirectoryName = "NONE";
 
 				// InstallDir is normalised in place, so later users of this global also see the
-				// trailing backslash.
-				if (!CSGlobals.InstallDir.EndsWith("\\"))
-					CSGlobals.InstallDir += "\\";
+				// trailing slash.
+				if (!CSGlobals.InstallDir.EndsWith("/"))
+					CSGlobals.InstallDir += "/";
 				if (CSGlobals.DBMS == (int)CSConstants.DBMS.SQL_ODBC ||
 				    CSGlobals.DBMS == (int)CSConstants.DBMS.ODBC)
 				{
-					reportDirectoryName = CSGlobals.InstallDir + "ReportsODBC\\";
+					reportDirectoryName = CSGlobals.InstallDir + "ReportsODBC/";
 				}
 				else if (CSGlobals.DBMS == (int)CSConstants.DBMS.SQL)
 				{
-					reportDirectoryName = CSGlobals.InstallDir + "ReportsSQL\\";
+					reportDirectoryName = CSGlobals.InstallDir + "ReportsSQL/";
 				}
 				else
 				{
-					reportDirectoryName = CSGlobals.InstallDir + "Reports\\";
+					reportDirectoryName = CSGlobals.InstallDir + "Reports/";
 				}
 
 				// Both branches load the same report file.

@@ -486,13 +486,13 @@ namespace ElreRia
 			m_PictureDir = CSGlobals.PicturesDir;
 			// This check avoids a doubled or missing separator between the folder and the file
 			// name. The same pattern is used for the check-in image below.
-			if(m_PictureDir.EndsWith("\\"))
+			if(m_PictureDir.EndsWith("/"))
 			{
 				m_DefaultPicture = m_PictureDir + "ClubLogo.jpg";
 			}
 			else
 			{
-				m_DefaultPicture = m_PictureDir + "\\ClubLogo.jpg";
+				m_DefaultPicture = m_PictureDir + "/ClubLogo.jpg";
 			}
 			// If the club logo is missing or unreadable, the error is swallowed and the member
 			// picture stays empty. The screen still opens.
@@ -527,13 +527,13 @@ namespace ElreRia
 			// blank without an error.
 			if (CSGlobals.ClubRegion==CSConstants.SPANISH)
 			{
-				if(m_ImagesDir.EndsWith("\\"))
+				if(m_ImagesDir.EndsWith("/"))
 				{
 					defaultImage = m_ImagesDir + "sp_checkin.jpg";
 				}
 				else
 				{
-					defaultImage = m_ImagesDir + "\\sp_checkin.jpg";
+					defaultImage = m_ImagesDir + "/sp_checkin.jpg";
 				}
 				try
 				{
@@ -546,13 +546,13 @@ namespace ElreRia
 			}
 			else
 			{
-				if(m_ImagesDir.EndsWith("\\"))
+				if(m_ImagesDir.EndsWith("/"))
 				{
 					defaultImage = m_ImagesDir + "checkin.jpg";
 				}
 				else
 				{
-					defaultImage = m_ImagesDir + "\\checkin.jpg";
+					defaultImage = m_ImagesDir + "/checkin.jpg";
 				}
 				try
 				{

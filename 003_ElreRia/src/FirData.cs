@@ -47,7 +47,7 @@ namespace ElreRia
 		private FirData()
 		{
 			_FirDataFile = CSGlobals.PicturesDir;
-			if (!_FirDataFile.EndsWith("\\")) _FirDataFile += "\\";
+			if (!_FirDataFile.EndsWith("/")) _FirDataFile += "/";
 			_FirDataFile += "FirData.txt";
 			LoadFile();
 

@@ -233,13 +233,13 @@ namespace ElreRia
             txtItemNumber.SelectAll();
             string PicturesDir = CSGlobals.PicturesDir;
             string fileName = PicturesDir;
-            if (PicturesDir.EndsWith("\\"))
+            if (PicturesDir.EndsWith("/"))
             {
                 fileName = PicturesDir + "ClubLogo.jpg";
             }
             else
             {
-                fileName = PicturesDir + "\\ClubLogo.jpg";
+                fileName = PicturesDir + "/ClubLogo.jpg";
             }
             try
             {
@@ -250,15 +250,15 @@ namespace ElreRia
             {
             }
             _ImagesDirectory = CSGlobals.ImagesDir;
-            if (_ImagesDirectory.EndsWith("\\"))
+            if (_ImagesDirectory.EndsWith("/"))
             {
                 _ScanSuccess = _ImagesDirectory + "Scanned.wav";
                 _ScanNotFound = _ImagesDirectory + "ScanNotFound.wav";
             }
             else
             {
-                _ScanSuccess = _ImagesDirectory + "\\" + "Scanned.wav";
-                _ScanNotFound = _ImagesDirectory + "\\" + "ScanNotFound.wav";
+                _ScanSuccess = _ImagesDirectory + "/" + "Scanned.wav";
+                _ScanNotFound = _ImagesDirectory + "/" + "ScanNotFound.wav";
             }
 
             _MembershipSelected = false;
@@ -2100,13 +2100,13 @@ namespace ElreRia
             txtMembership.Text = "";            
             string PicturesDir = CSGlobals.PicturesDir;
             string fileName = PicturesDir;
-            if (PicturesDir.EndsWith("\\"))
+            if (PicturesDir.EndsWith("/"))
             {
                 fileName = PicturesDir + "ClubLogo.jpg";
             }
             else
             {
-                fileName = PicturesDir + "\\ClubLogo.jpg";
+                fileName = PicturesDir + "/ClubLogo.jpg";
             }
             try
             {
@@ -2613,14 +2613,14 @@ namespace ElreRia
             Cursor = Cursors.WaitCursor;
             string PicturesDir = CSGlobals.PicturesDir;
             string fileName = PicturesDir;
-            if (PicturesDir.EndsWith("\\"))
+            if (PicturesDir.EndsWith("/"))
             {
                 // The member photo file is named after the card number.
                 fileName = PicturesDir + txtCardNumber.Text + ".jpg";
             }
             else
             {
-                fileName = PicturesDir + "\\" + txtCardNumber.Text + ".jpg";
+                fileName = PicturesDir + "/" + txtCardNumber.Text + ".jpg";
             }
             try
             {

@@ -306,15 +306,15 @@ namespace ElreRia
         {
             this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
             
-            string installDir = CSGlobals.InstallDir + "\\Reports\\";
+            string installDir = CSGlobals.InstallDir + "/Reports/";
             
             
             // DBMS 1 and 3 load their reports from the ReportsODBC folder; every other value uses
             // Reports.
             if(CSGlobals.DBMS == 3 || CSGlobals.DBMS == 1)
-                installDir = CSGlobals.InstallDir + "\\ReportsODBC\\";
+                installDir = CSGlobals.InstallDir + "/ReportsODBC/";
             else
-                installDir = CSGlobals.InstallDir + "\\Reports\\";
+                installDir = CSGlobals.InstallDir + "/Reports/";
             
             string reportPath = "NONE";
 

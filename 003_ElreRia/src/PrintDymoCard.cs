@@ -82,32 +82,32 @@ namespace ElreRia
 			// it with the member's PrimaryMembership value.
 			_PrimaryMembershipID = "0";
 			
-			// The trailing backslash is appended to the shared CSGlobals.InstallDir itself, so
+			// The trailing slash is appended to the shared CSGlobals.InstallDir itself, so
 			// every later path built from it anywhere in the program also gets the separator.
-			if (!CSGlobals.InstallDir.EndsWith("\\"))
-				CSGlobals.InstallDir += "\\" ;
+			if (!CSGlobals.InstallDir.EndsWith("/"))
+				CSGlobals.InstallDir += "/" ;
 			
 			// Each label has three template formats; the print methods choose among them by which
 			// file exists on disk, each in its own order.
-			_DymoCard = CSGlobals.InstallDir + @"reports\dymoCard.lwl";
-			_NewDymoCard = CSGlobals.InstallDir + @"reports\dymoCard.label";
-			_NewestDymoCard = CSGlobals.InstallDir + "reports\\dymocard.dymo";
+			_DymoCard = CSGlobals.InstallDir + "reports/dymoCard.lwl";
+			_NewDymoCard = CSGlobals.InstallDir + "reports/dymoCard.label";
+			_NewestDymoCard = CSGlobals.InstallDir + "reports/dymocard.dymo";
 			
-			_DymoMemberCard = CSGlobals.InstallDir + @"reports\dymoMemberCard.lwl";
-			_NewDymoMemberCard = CSGlobals.InstallDir + @"reports\dymoMemberCard.label";
-			_NewestDymoMemberCard = CSGlobals.ImagesDir + "reports\\dymoMemberCard.dymo";
+			_DymoMemberCard = CSGlobals.InstallDir + "reports/dymoMemberCard.lwl";
+			_NewDymoMemberCard = CSGlobals.InstallDir + "reports/dymoMemberCard.label";
+			_NewestDymoMemberCard = CSGlobals.ImagesDir + "reports/dymoMemberCard.dymo";
 			
-			_DymoEmployeeCard = CSGlobals.InstallDir + @"reports\dymoEmployeeCard.lwl";
-			_NewDymoEmployeeCard = CSGlobals.InstallDir + @"reports\dymoEmployeeCard.label";
-			_NewestDymoEmployeeCard = CSGlobals.InstallDir + "rerpots\\dymoEmployeeCard.dymo";
+			_DymoEmployeeCard = CSGlobals.InstallDir + "reports/dymoEmployeeCard.lwl";
+			_NewDymoEmployeeCard = CSGlobals.InstallDir + "reports/dymoEmployeeCard.label";
+			_NewestDymoEmployeeCard = CSGlobals.InstallDir + "rerpots/dymoEmployeeCard.dymo";
 			
-			_PriceTag = CSGlobals.InstallDir + @"reports\dymoPriceTag.lwl";
-			_NewPriceTag = CSGlobals.InstallDir + @"reports\dymoPriceTag.label";
-			_NewestPriceTag = CSGlobals.InstallDir + "reports\\dymoPriceTag.dymo";
+			_PriceTag = CSGlobals.InstallDir + "reports/dymoPriceTag.lwl";
+			_NewPriceTag = CSGlobals.InstallDir + "reports/dymoPriceTag.label";
+			_NewestPriceTag = CSGlobals.InstallDir + "reports/dymoPriceTag.dymo";
 			
-			_BarCode = CSGlobals.InstallDir + @"reports\dymoBarCode.lwl";
-			_NewBarCode = CSGlobals.InstallDir + @"reports\dymoBarCode.label";
-			_NewestBardCode = CSGlobals.InstallDir + "reports\\dymoBarCode.dymo";
+			_BarCode = CSGlobals.InstallDir + "reports/dymoBarCode.lwl";
+			_NewBarCode = CSGlobals.InstallDir + "reports/dymoBarCode.label";
+			_NewestBardCode = CSGlobals.InstallDir + "reports/dymoBarCode.dymo";
 			
 			
 			} catch(System.Reflection.ReflectionTypeLoadException reflectionException) {

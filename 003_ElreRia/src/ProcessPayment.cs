@@ -510,7 +510,7 @@ namespace ElreRia
                 if (_SignatureFileName != null && _SignatureFileName.Length > 0)
                 {
                     string fileNameToSave = CSGlobals.SignatureDirectory;
-                    if (!fileNameToSave.EndsWith("\\")) fileNameToSave += "\\";
+                    if (!fileNameToSave.EndsWith("/")) fileNameToSave += "/";
                     fileNameToSave = fileNameToSave + "Signature_" + _TableID.ToString() + Path.GetExtension(_SignatureFileName);
                     File.Copy(_SignatureFileName, fileNameToSave, true);
                 }

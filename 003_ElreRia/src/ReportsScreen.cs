@@ -35,7 +35,7 @@ namespace ElreRia
 		/// This is only a starting value. The constructor and every report selection recompute it
 		/// from CSGlobals.DBMS.
 		/// </summary>
-		private string m_ReportPath = CSGlobals.InstallDir + @"\Reports\";
+		private string m_ReportPath = CSGlobals.InstallDir + "/Reports/";
 		private string m_PicturesPath = CSGlobals.PicturesDir;
 		/// <summary>
 		/// The list box shows ToString, so only Name appears on screen. ModuleID picks the
@@ -64,7 +64,7 @@ namespace ElreRia
 		private System.ComponentModel.Container components = null;
 
 		/// <summary>
-		/// This appends a trailing backslash to the shared CSGlobals.InstallDir, so every later
+		/// This appends a trailing slash to the shared CSGlobals.InstallDir, so every later
 		/// path built by simple concatenation has a separator.
 		/// </summary>
 		public ReportsScreen()
@@ -72,17 +72,17 @@ namespace ElreRia
 			// This call is required by the Windows.Forms Designer.
 			InitializeComponent();
 			//
-			if(!CSGlobals.InstallDir.EndsWith(@"\"))
-				CSGlobals.InstallDir += @"\";
+			if(!CSGlobals.InstallDir.EndsWith("/"))
+				CSGlobals.InstallDir += "/";
 			// DBMS 1 and 3 share the ReportsODBC folder, DBMS 4 uses ReportsSQL, and any other
 			// value uses Reports. The same mapping is repeated on selection and both copies must
 			// be kept in step.
 			if(CSGlobals.DBMS == 3 || CSGlobals.DBMS == 1)
-				m_ReportPath = CSGlobals.InstallDir + @"ReportsODBC\";
+				m_ReportPath = CSGlobals.InstallDir + "ReportsODBC/";
 			else if (CSGlobals.DBMS == 4)
-				m_ReportPath = CSGlobals.InstallDir + @"ReportsSQL\";
+				m_ReportPath = CSGlobals.InstallDir + "ReportsSQL/";
 			else 
-				m_ReportPath = CSGlobals.InstallDir + @"Reports\";
+				m_ReportPath = CSGlobals.InstallDir + "Reports/";
 		}
 
 
@@ -315,20 +315,20 @@ namespace ElreRia
 
 			// The paths are recomputed here because CSGlobals.InstallDir or DBMS may have changed
 			// since the constructor ran.
-			if(!CSGlobals.InstallDir.EndsWith(@"\"))
-				CSGlobals.InstallDir += @"\";
+			if(!CSGlobals.InstallDir.EndsWith("/"))
+				CSGlobals.InstallDir += "/";
 
 			if(CSGlobals.DBMS == 1 || CSGlobals.DBMS == 3)
-				m_ReportPath = CSGlobals.InstallDir + @"ReportsODBC\";
+				m_ReportPath = CSGlobals.InstallDir + "ReportsODBC/";
 			else if (CSGlobals.DBMS == 4)
-				m_ReportPath = CSGlobals.InstallDir + @"ReportsSQL\";
+				m_ReportPath = CSGlobals.InstallDir + "ReportsSQL/";
 			else 
-				m_ReportPath = CSGlobals.InstallDir + @"Reports\";
+				m_ReportPath = CSGlobals.InstallDir + "Reports/";
 
 			m_PicturesPath = CSGlobals.PicturesDir;
-			if (!m_PicturesPath.EndsWith(@"\"))
+			if (!m_PicturesPath.EndsWith("/"))
 			{
-				m_PicturesPath += @"\";
+				m_PicturesPath += "/";
 			}
 			// ModuleName is used as the file name under the report folder for the generic viewer
 			// path.

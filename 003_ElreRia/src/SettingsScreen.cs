@@ -1482,12 +1482,12 @@ namespace ElreRia
 				this.txtPicturesDirectory.Text = CSGlobals.PicturesDir;
 			}//end if
 
-			//Ensure that we have the back slash at the end of the names:
-			if (!this.txtPicturesDirectory.Text.EndsWith("\\"))
+			//Ensure that we have the slash at the end of the names:
+			if (!this.txtPicturesDirectory.Text.EndsWith("/"))
 			{
 				// Paths are stored with a trailing separator, for example "C:\Pics" becomes
-				// "C:\Pics\". Code that appends file names relies on this.
-				this.txtPicturesDirectory.Text = this.txtPicturesDirectory.Text + "\\";
+				// "C:\Pics/". Code that appends file names relies on this.
+				this.txtPicturesDirectory.Text = this.txtPicturesDirectory.Text + "/";
 			}
 
 			//Check to see if the images and pictures directories are blank:
@@ -1496,15 +1496,15 @@ namespace ElreRia
 				this.txtImagesDirectory.Text = CSGlobals.ImagesDir;
 			}//end if
 
-			//Ensure that we have the back slash at the end of the names:
-			if (!this.txtImagesDirectory.Text.EndsWith("\\"))
+			//Ensure that we have the slash at the end of the names:
+			if (!this.txtImagesDirectory.Text.EndsWith("/"))
 			{
-				this.txtImagesDirectory.Text = this.txtImagesDirectory.Text + "\\";
+				this.txtImagesDirectory.Text = this.txtImagesDirectory.Text + "/";
             }
 
             if (this.txtDocumentsDirectory.Text.Length == 0) this.txtDocumentsDirectory.Text = CSGlobals.DocsDir;
             // Same default-then-separator rule for the documents folder.
-            if (!this.txtDocumentsDirectory.Text.EndsWith("\\")) this.txtDocumentsDirectory.Text += "\\";
+            if (!this.txtDocumentsDirectory.Text.EndsWith("/")) this.txtDocumentsDirectory.Text += "/";
 
 
 			//Now update the settings:

@@ -118,14 +118,14 @@ namespace ElreRia
 
                 msg.Remove(0, msg.Length);
                 // This changes the shared global, so later destinations and other code see the
-                // defaulted or backslash-terminated folder. The default assumes InstallDir already
-                // ends in a backslash.
+                // defaulted or slash-terminated folder. The default assumes InstallDir already
+                // ends in a slash.
                 if (CSGlobals.DocsDir.CompareTo(CSConstants.NONE_STRING) == 0)
-                    CSGlobals.DocsDir = CSGlobals.InstallDir + "Docs\\";
+                    CSGlobals.DocsDir = CSGlobals.InstallDir + "Docs/";
                 else
                 {
-                    if (!CSGlobals.DocsDir.EndsWith("\\"))
-                        CSGlobals.DocsDir += "\\";
+                    if (!CSGlobals.DocsDir.EndsWith("/"))
+                        CSGlobals.DocsDir += "/";
                 }
                 // /S also copies subfolders, but not empty ones.
                 msg.Append("/c start /i XCopy /C /D /Y /s \"");
@@ -196,11 +196,11 @@ namespace ElreRia
 
                 msg.Remove(0, msg.Length);
                 if (CSGlobals.DocsDir.CompareTo(CSConstants.NONE_STRING) == 0)
-                    CSGlobals.DocsDir = CSGlobals.InstallDir + "Docs\\";
+                    CSGlobals.DocsDir = CSGlobals.InstallDir + "Docs/";
                 else
                 {
-                    if (!CSGlobals.DocsDir.EndsWith("\\"))
-                        CSGlobals.DocsDir += "\\";
+                    if (!CSGlobals.DocsDir.EndsWith("/"))
+                        CSGlobals.DocsDir += "/";
                 }
                 msg.Append("/c start /i XCopy /C /D /Y /s \"");
                 msg.Append(CSGlobals.DocsDir);
@@ -270,11 +270,11 @@ namespace ElreRia
 
                 msg.Remove(0, msg.Length);
                 if (CSGlobals.DocsDir.CompareTo(CSConstants.NONE_STRING) == 0)
-                    CSGlobals.DocsDir = CSGlobals.InstallDir + "Docs\\";
+                    CSGlobals.DocsDir = CSGlobals.InstallDir + "Docs/";
                 else
                 {
-                    if (!CSGlobals.DocsDir.EndsWith("\\"))
-                        CSGlobals.DocsDir += "\\";
+                    if (!CSGlobals.DocsDir.EndsWith("/"))
+                        CSGlobals.DocsDir += "/";
                 }
                 // These are the same switches as the other document copies in a different order
                 // and case; XCopy treats both forms the same.

@@ -24,7 +24,7 @@ namespace ElreRia
 		{
 			InitializeComponent();
 			string docs = CSGlobals.DocsDir;
-			if (!docs.EndsWith(@"\")) docs += @"\";
+			if (!docs.EndsWith("/")) docs += "/";
 			_Folder = docs + cardNumber;
 			lblDocuments.Text = "Documents for " + CSUtilities.GetMembersName(memberID);
 			PopulateList();
@@ -117,7 +117,7 @@ namespace ElreRia
 				MessageBox.Show(this, "You must select a document first", "Select a document", MessageBoxButtons.OK, MessageBoxIcon.Information);
 				return null;
 			}
-			return _Folder + @"\" + lstDocuments.SelectedItem.ToString();
+			return _Folder + "/" + lstDocuments.SelectedItem.ToString();
 		}
 
 		private void btnAdd_Click(object sender, System.EventArgs e)
@@ -128,7 +128,7 @@ namespace ElreRia
 			try
 			{
 				Directory.CreateDirectory(_Folder);
-				File.Copy(dlg.FileName, _Folder + @"\" + Path.GetFileName(dlg.FileName), true);
+				File.Copy(dlg.FileName, _Folder + "/" + Path.GetFileName(dlg.FileName), true);
 			}
 			catch (Exception ex)
 			{

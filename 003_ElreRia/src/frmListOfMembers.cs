@@ -324,8 +324,8 @@ namespace ElreRia
 
 			// This adds a separator only when one is missing, so "Reports" always becomes a
 			// subfolder of the install folder.
-			if(!directory.EndsWith("\\"))
-				directory += "\\";
+			if(!directory.EndsWith("/"))
+				directory += "/";
 			directory += "Reports";
 
 			saveFileDialog.InitialDirectory = directory;

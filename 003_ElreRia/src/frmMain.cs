@@ -176,13 +176,13 @@ namespace ElreRia
 			KeyDown += new KeyEventHandler(frmMain_KeyDown);
 
 			// All folders are derived from the current working directory, not from the
-			// executable's folder. For example, "C:\App" gives "C:\App\images" and
-			// "C:\App\pictures". The database settings row can override these later.
+			// executable's folder. For example, "C:\App" gives "C:\App/images" and
+			// "C:\App/pictures". The database settings row can override these later.
 			string cppAccessPath = System.IO.Directory.GetCurrentDirectory();
 			CSGlobals.InstallDir = cppAccessPath.ToString();
-			CSGlobals.ImagesDir = cppAccessPath.ToString() + "\\images";
-			CSGlobals.PicturesDir = cppAccessPath.ToString() + "\\pictures";
-			CSGlobals.DocsDir = cppAccessPath.ToString() + "\\Docs";
+			CSGlobals.ImagesDir = cppAccessPath.ToString() + "/images";
+			CSGlobals.PicturesDir = cppAccessPath.ToString() + "/pictures";
+			CSGlobals.DocsDir = cppAccessPath.ToString() + "/Docs";
 
 			// Defaults in case cs.ini is missing or lacks a key. DBMS 5 is the local database file
 			// that CreateCashDrawerReport connects to by file name.
@@ -197,19 +197,19 @@ namespace ElreRia
 
 			// The separator is added before "Signatures" is appended, and again after the folder
 			// is created, so callers can append a file name directly. For example, "C:\App"
-			// becomes "C:\App\Signatures\".
-			if (!CSGlobals.SignatureDirectory.EndsWith("\\"))
-				CSGlobals.SignatureDirectory += "\\";
+			// becomes "C:\App/Signatures/".
+			if (!CSGlobals.SignatureDirectory.EndsWith("/"))
+				CSGlobals.SignatureDirectory += "/";
 			
 			CSGlobals.SignatureDirectory += "Signatures";
 			if (!System.IO.Directory.Exists(CSGlobals.SignatureDirectory))
 			{
 				System.IO.Directory.CreateDirectory(CSGlobals.SignatureDirectory);
 			}
-			if (!CSGlobals.SignatureDirectory.EndsWith("\\"))
-				CSGlobals.SignatureDirectory += "\\";
+			if (!CSGlobals.SignatureDirectory.EndsWith("/"))
+				CSGlobals.SignatureDirectory += "/";
 
-			string iniPath = cppAccessPath.ToString() + "\\cs.ini";
+			string iniPath = cppAccessPath.ToString() + "/cs.ini";
 
 			string temp;
 
@@ -359,9 +359,9 @@ namespace ElreRia
 									else
 									{
 										string cppDBAccessPath = System.IO.Directory.GetCurrentDirectory();
-										if (!cppDBAccessPath.EndsWith("\\"))
-											cppDBAccessPath += "\\";
-										cppDBAccessPath += "Database\\ElreRia.mdb";
+										if (!cppDBAccessPath.EndsWith("/"))
+											cppDBAccessPath += "/";
+										cppDBAccessPath += "Database/ElreRia.mdb";
 										CSGlobals.DatabaseName = cppDBAccessPath;
 									}
 								}
@@ -948,8 +948,8 @@ namespace ElreRia
 						MessageBox.Show("ElreRia Needs to Install Additional Files");
 						
 						string installCR = System.IO.Directory.GetCurrentDirectory();
-						if (!installCR.EndsWith("\\"))
-							installCR += "\\";
+						if (!installCR.EndsWith("/"))
+							installCR += "/";
 						installCR += "CRRuntime_32bit_13_0_18.msi";
 						if (System.IO.File.Exists(installCR))
 						{
@@ -3283,12 +3283,12 @@ namespace ElreRia
 		{
 			// Help is tried in this order: the .docx manual, then the .pdf, then the .chm. Only a
 			// failure on the .chm reaches the error message.
-			if (!CSGlobals.InstallDir.EndsWith("\\"))
-				CSGlobals.InstallDir += "\\";
+			if (!CSGlobals.InstallDir.EndsWith("/"))
+				CSGlobals.InstallDir += "/";
 
-			string localFile = CSGlobals.InstallDir + "help\\Manual.mchelp";
-			string localDocx = CSGlobals.InstallDir + "help\\ElreRiaManual.docx";
-			string localPdf = CSGlobals.InstallDir + "help\\ElreRiaManual.pdf";
+			string localFile = CSGlobals.InstallDir + "help/Manual.mchelp";
+			string localDocx = CSGlobals.InstallDir + "help/ElreRiaManual.docx";
+			string localPdf = CSGlobals.InstallDir + "help/ElreRiaManual.pdf";
 			bool viewerFound = false;
 			try
 			{
@@ -3318,7 +3318,7 @@ namespace ElreRia
 
 				if (!viewerFound)
 				{
-					localFile = CSGlobals.InstallDir + "help\\ElreRia Help Files.chm";
+					localFile = CSGlobals.InstallDir + "help/ElreRia Help Files.chm";
 					System.Diagnostics.Process.Start(localFile);
 				}
 			}
@@ -4186,16 +4186,16 @@ namespace ElreRia
 		{
 			this.Cursor = Cursors.WaitCursor;
 			string myPath = "NONE";
-			if (!CSGlobals.InstallDir.EndsWith("\\"))
-				CSGlobals.InstallDir += "\\";
+			if (!CSGlobals.InstallDir.EndsWith("/"))
+				CSGlobals.InstallDir += "/";
 
 			if (CSGlobals.DBMS == 3 ||
 				CSGlobals.DBMS == 1)
-				myPath = CSGlobals.InstallDir + "ReportsODBC\\";
+				myPath = CSGlobals.InstallDir + "ReportsODBC/";
 			else if (CSGlobals.DBMS == 4)
-				myPath = CSGlobals.InstallDir + "ReportsSQL\\";
+				myPath = CSGlobals.InstallDir + "ReportsSQL/";
 			else
-				myPath = CSGlobals.InstallDir + "Reports\\";
+				myPath = CSGlobals.InstallDir + "Reports/";
 
 			myPath += "CashDrawerReconciliation.rpt";
 

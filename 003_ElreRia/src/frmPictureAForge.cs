@@ -87,7 +87,7 @@ namespace ElreRia
             // The snapshot goes to the working directory, not the pictures folder, so cancelling
             // leaves the member's picture untouched.
             TempPicture = Directory.GetCurrentDirectory();
-            if (!TempPicture.EndsWith(@"\")) TempPicture += @"\";
+            if (!TempPicture.EndsWith("/")) TempPicture += "/";
             TempPicture += "tempPicture.jpg";
 
         }

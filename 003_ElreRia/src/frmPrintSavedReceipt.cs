@@ -64,18 +64,18 @@ namespace ElreRia
 			string receiptFileName = "NONE";
 
 			// InstallDir is changed in place, so every later use of it sees the trailing
-			// backslash.
-			if(!CSGlobals.InstallDir.EndsWith("\\"))
-				CSGlobals.InstallDir +="\\";
+			// slash.
+			if(!CSGlobals.InstallDir.EndsWith("/"))
+				CSGlobals.InstallDir +="/";
 
 			// DBMS values 1 and 3 use the ODBC reports, 4 uses the SQL reports, and any other
 			// value uses the plain Reports folder.
 			if(CSGlobals.DBMS == 1 || CSGlobals.DBMS == 3)
-				receiptFileName = CSGlobals.InstallDir + "ReportsODBC\\";
+				receiptFileName = CSGlobals.InstallDir + "ReportsODBC/";
 			else if(CSGlobals.DBMS == 4)
-				receiptFileName = CSGlobals.InstallDir + "ReportsSQL\\";
+				receiptFileName = CSGlobals.InstallDir + "ReportsSQL/";
 			else
-				receiptFileName = CSGlobals.InstallDir + "Reports\\";
+				receiptFileName = CSGlobals.InstallDir + "Reports/";
 
 			// Only a configured receipt printer selects the receipt printer layout; the report
 			// printer or the default printer gets the normal layout.

@@ -346,7 +346,7 @@ namespace ElreRia
             //Build the path to the reports folder
             StringBuilder dPath = new StringBuilder();
             dPath.Append(CSGlobals.InstallDir);
-            if (!CSGlobals.InstallDir.EndsWith("\\")) dPath.Append("\\");
+            if (!CSGlobals.InstallDir.EndsWith("/")) dPath.Append("/");
             dPath.Append("Reports");
 
             saveFileDialog.InitialDirectory = dPath.ToString();

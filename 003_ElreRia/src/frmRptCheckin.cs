@@ -369,8 +369,8 @@ namespace ElreRia
             saveFileDialog.DefaultExt = ".csv";
             saveFileDialog.Filter = "Comma Separated Value(.csv)|*.csv";
             string path = CSGlobals.InstallDir;
-            if (!path.EndsWith("\\"))
-                path += "\\";
+            if (!path.EndsWith("/"))
+                path += "/";
             path += "Reports";
             saveFileDialog.InitialDirectory = path;
             saveFileDialog.ShowDialog();

@@ -568,8 +568,8 @@ using System.IO;
             saveFileDialog.Filter = "Comma Separated Value(.csv)|*.csv";
             string installPath = CSGlobals.InstallDir;
             // Ensures exactly one separator before "Reports".
-            if (installPath.EndsWith(@"\") == false)
-                installPath += @"\";
+            if (installPath.EndsWith("/") == false)
+                installPath += "/";
             installPath += @"Reports";
             saveFileDialog.InitialDirectory = installPath;
             saveFileDialog.ShowDialog();

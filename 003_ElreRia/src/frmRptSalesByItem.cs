@@ -647,7 +647,7 @@ namespace ElreRia
             string dir = CSGlobals.InstallDir;
             // A trailing separator is added first so that Reports becomes a subfolder of the
             // install folder and is not glued onto its name.
-            if (!dir.EndsWith("\\")) dir += "\\";
+            if (!dir.EndsWith("/")) dir += "/";
             dir += "Reports";
             saveFileDialog.InitialDirectory = dir;
             saveFileDialog.ShowDialog();

@@ -10,8 +10,7 @@ namespace Tests
 {
     /// <summary>
     /// ElreRia against the database that 003_ElreRia/db/setup.sh starts and seeds (run before the
-    /// tests). The ODBC data sources are that script's files; MONO_IOMAP=all must be set for the
-    /// test run, as frmMain reads cs.ini through a backslash path.
+    /// tests). The ODBC data sources are that script's files.
     /// </summary>
     public class StartupTests
     {

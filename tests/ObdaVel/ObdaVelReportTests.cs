@@ -8,7 +8,7 @@ namespace Tests
 {
     /// <summary>
     /// ObdaVel's reports against the database that 003_ElreRia/db/setup.sh starts and seeds (test.sh
-    /// runs it first; MONO_IOMAP=all, as frmMain reads cs.ini through a backslash path).
+    /// runs it first).
     /// </summary>
     public class ObdaVelReportTests
     {

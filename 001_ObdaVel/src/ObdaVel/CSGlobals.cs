@@ -62,9 +62,9 @@ namespace ObdaVel
         {
             get
             {
-                if (!m_TransFolder.EndsWith("\\"))
+                if (!m_TransFolder.EndsWith("/"))
                 {
-                    m_TransFolder += "\\";
+                    m_TransFolder += "/";
                 }
                 return (m_TransFolder);
             }
@@ -917,9 +917,9 @@ namespace ObdaVel
         {
             get
             {
-                if (!m_PicturesDir.EndsWith("\\"))
+                if (!m_PicturesDir.EndsWith("/"))
                 {
-                    m_PicturesDir += "\\";
+                    m_PicturesDir += "/";
                 }
                 return (m_PicturesDir);
             }

@@ -562,13 +562,13 @@ namespace ObdaVel
 			{
 				string installDir = Directory.GetCurrentDirectory();
 				CSGlobals.InstallDir= installDir.ToString();
-				CSGlobals.ImagesDir = installDir.ToString() + "\\images";
-				CSGlobals.PicturesDir = installDir.ToString() + "\\pictures";
+				CSGlobals.ImagesDir = installDir.ToString() + "/images";
+				CSGlobals.PicturesDir = installDir.ToString() + "/pictures";
 				CSGlobals.ClubID = 1;
 				CSGlobals.CustomCustomerID = 0;
 				CSGlobals.CustomMemberCard = 0;
 				CSGlobals.DBMS = 1;
-				string ff = installDir.ToString()+"\\cs.ini";
+				string ff = installDir.ToString()+"/cs.ini";
 				using(StreamReader sr = new StreamReader(ff.ToString()))
 				{
 					bool club_def, station_def, region_def,dbms_def, custom_def, 
@@ -629,10 +629,10 @@ namespace ObdaVel
 								else
 								{
 									string path = installDir;
-									if(!path.EndsWith("\\"))
-										path = path + @"\";
+									if(!path.EndsWith("/"))
+										path = path + "/";
 
-									path = path + @"Database\ElreRia.mdb";
+									path = path + "Database/ElreRia.mdb";
 									CSGlobals.DatabaseName = path;
 								}
 							}
