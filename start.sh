@@ -43,6 +43,6 @@ if [ "$NAME" = ElreRia ]; then
 fi
 export ODBCSYSINI="$ROOT/003_ElreRia/db/odbc"
 export ODBCINI="$ODBCSYSINI/odbc.ini"
-export MONO_IOMAP=all
+export LC_ALL=en_US.UTF-8
 cd "$BIN"
 exec mono "$NAME.exe" "$@"

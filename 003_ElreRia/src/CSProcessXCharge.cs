@@ -204,17 +204,17 @@ namespace ElreRia
 		public CSProcessXCharge()
 		{
 			m_ResponseString = "";
-			// Default folder (setting XCharge.TransFolder). Every method except the two debit methods
-			// falls back to this when TransFolder is empty, and adds a trailing separator.
+			// Default folder (setting XCharge.TransFolder). Every method except the two debit methods falls back to this when
+			// TransFolder is empty, and adds a trailing slash.
 			_TransFolder = DefaultTransFolder;
 			_BatchRequest = false;
 		}
 		public void ProcessCreditCardCharge()
 		{
 			if(_TransFolder == null || _TransFolder.Length <1) _TransFolder = DefaultTransFolder;
-			// The file name is built by plain string joining, so without the trailing separator
+			// The file name is built by plain string joining, so without the trailing slash
 			// the date would be glued onto the folder name.
-			if(_TransFolder.EndsWith(Path.DirectorySeparatorChar.ToString()) == false) _TransFolder += Path.DirectorySeparatorChar;
+			if(_TransFolder.EndsWith("/") == false) _TransFolder += "/";
 			string prefix = _TransFolder;
 			// The name is date, time, "_0", then the station ID. Two requests from the same
 			// station within the same time value get the same name.
@@ -354,7 +354,7 @@ namespace ElreRia
 		public void ProcessCreditCardCredit()
 		{
 			if(_TransFolder == null || _TransFolder.Length <1) _TransFolder = DefaultTransFolder;
-			if(_TransFolder.EndsWith(Path.DirectorySeparatorChar.ToString()) == false) _TransFolder += Path.DirectorySeparatorChar;
+			if(_TransFolder.EndsWith("/") == false) _TransFolder += "/";
 			string prefix = _TransFolder;
 			prefix += CSUtilities.GetDate(System.DateTime.Now).ToString();
 			prefix += CSUtilities.GetTime(System.DateTime.Now).ToString();
@@ -433,7 +433,7 @@ namespace ElreRia
 		public void ProcessDebitCardCharge()
 		{
 			// The debit methods build the path from CSGlobals.TransFolder directly. Neither the
-			// TransFolder property nor the backslash check applies here.
+			// TransFolder property nor the slash check applies here.
 			string tracks = CSGlobals.TransFolder;
 			tracks += CSUtilities.GetDate(System.DateTime.Now).ToString();
 			tracks += CSUtilities.GetTime(System.DateTime.Now).ToString();
@@ -605,7 +605,7 @@ namespace ElreRia
 		public void ProcessACH(bool charge)
 		{
 			if(_TransFolder == null || _TransFolder.Length <1) _TransFolder = DefaultTransFolder;
-			if(_TransFolder.EndsWith(Path.DirectorySeparatorChar.ToString()) == false) _TransFolder += Path.DirectorySeparatorChar;
+			if(_TransFolder.EndsWith("/") == false) _TransFolder += "/";
 			string prefix = _TransFolder;
 			prefix += CSUtilities.GetDate(System.DateTime.Now).ToString();
 			prefix += CSUtilities.GetTime(System.DateTime.Now).ToString();
