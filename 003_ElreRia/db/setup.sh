@@ -19,6 +19,9 @@ CNF="$BASE/my.cnf"
 mkdir -p "$BASE"
 # lower_case_table_names: the code spells one table in several cases. IGNORE_SPACE: the given SQL
 # writes "MAX (x)". No strict mode: the given SQL puts '' and quoted numbers into number columns.
+# NO_BACKSLASH_ESCAPES: the given SQL doubles only quotes, so a backslash (folder paths ending in
+# "\", printer names, letter bodies) is a plain character, as on the server it was written for
+# (also set below on a server already running).
 cat > "$CNF" <<EOF
 [mysqld]
 datadir=$BASE/data
@@ -30,7 +33,7 @@ bind-address=127.0.0.1
 lower_case_table_names=1
 character-set-server=utf8mb4
 collation-server=utf8mb4_general_ci
-sql_mode=IGNORE_SPACE,NO_ENGINE_SUBSTITUTION
+sql_mode=IGNORE_SPACE,NO_ENGINE_SUBSTITUTION,NO_BACKSLASH_ESCAPES
 log_bin_trust_function_creators=1
 EOF
 chown -R mysql:mysql "$BASE"
@@ -56,6 +59,7 @@ for p in "${DBPWDS[@]}"; do
     AUTH="$AUTH${AUTH:+ OR }mysql_native_password USING PASSWORD('$p')"
 done
 client <<EOF
+SET GLOBAL sql_mode = 'IGNORE_SPACE,NO_ENGINE_SUBSTITUTION,NO_BACKSLASH_ESCAPES';
 CREATE OR REPLACE USER '$DBUSER'@'localhost' IDENTIFIED VIA $AUTH;
 CREATE OR REPLACE USER '$DBUSER'@'127.0.0.1' IDENTIFIED VIA $AUTH;
 GRANT ALL PRIVILEGES ON \`$DB\`.* TO '$DBUSER'@'localhost';
