@@ -187,10 +187,11 @@ CREATE TABLE IF NOT EXISTS `CheckinInfo` (
   `VisitsThisMonth` INT NOT NULL DEFAULT 0
 );
 
+-- Column order: CSMaintenance inserts a birthday as VALUES(MemberID, 1, 1).
 CREATE TABLE IF NOT EXISTS `CheckinResults` (
-  `Active` INT NOT NULL DEFAULT 0,
+  `MemberID` INT NOT NULL DEFAULT 0,
   `CheckinStatusID` INT NOT NULL DEFAULT 0,
-  `MemberID` INT NOT NULL DEFAULT 0
+  `Active` INT NOT NULL DEFAULT 0
 );
 
 CREATE TABLE IF NOT EXISTS `CheckinSettings` (
@@ -217,6 +218,34 @@ CREATE TABLE IF NOT EXISTS `CheckinStatus` (
   `StatusID` INT NOT NULL DEFAULT 0,
   PRIMARY KEY (`CheckinStatusID`)
 );
+
+-- The check-in results the code reads by number (CSConstants.CHECKIN_STATUS_*, Set Warnings' 1-10
+-- and 23); CheckinStatusID = StatusID. Severity 1 information, 2 warning, 3 denied: a row whose
+-- CheckinSound is red.wav refuses the check-in (CheckInScreen.ShowCheckinResults).
+INSERT IGNORE INTO CheckinStatus (CheckinStatusID, StatusID, CheckinMessage, Severity, IsActive, CheckinImage, CheckinSound) VALUES
+  (1, 1, 'Happy Birthday', 1, 1, 'enter.jpg', 'green.wav'),
+  (2, 2, 'Membership expires in less than 30 days', 2, 1, 'warning.jpg', 'yellow.wav'),
+  (3, 3, 'Membership expires in less than 60 days', 2, 1, 'warning.jpg', 'yellow.wav'),
+  (4, 4, 'No memberships found', 3, 1, 'NoMembership.jpg', 'red.wav'),
+  (5, 5, 'Membership has expired', 3, 1, 'denied.jpg', 'red.wav'),
+  (6, 6, 'Invoice 30 days past due', 2, 1, 'warning.jpg', 'yellow.wav'),
+  (7, 7, 'Invoice 60 days past due', 2, 1, 'warning.jpg', 'yellow.wav'),
+  (8, 8, 'Invoice 90 days past due', 3, 1, 'denied.jpg', 'red.wav'),
+  (9, 9, 'You have messages', 1, 1, 'enter.jpg', 'green.wav'),
+  (10, 10, 'Membership not started yet', 3, 1, 'denied.jpg', 'red.wav'),
+  (11, 11, 'Guest of a member', 1, 1, 'enter.jpg', 'green.wav'),
+  (12, 12, 'Membership has been cancelled', 3, 1, 'denied.jpg', 'red.wav'),
+  (13, 13, 'No visits remaining', 3, 1, 'denied.jpg', 'red.wav'),
+  (14, 14, 'Membership is not allowed at this station', 3, 1, 'denied.jpg', 'red.wav'),
+  (15, 15, 'Please see the manager', 3, 1, 'denied.jpg', 'red.wav'),
+  (16, 16, 'No minutes remaining', 3, 1, 'denied.jpg', 'red.wav'),
+  (17, 17, 'You cannot check in at this time', 3, 1, 'denied.jpg', 'red.wav'),
+  (18, 18, 'Already checked in', 3, 1, 'denied.jpg', 'red.wav'),
+  (19, 19, 'Membership is frozen', 3, 1, 'denied.jpg', 'red.wav'),
+  (20, 20, 'Open invoice', 2, 1, 'warning.jpg', 'yellow.wav'),
+  (21, 21, 'Member is under the minimum check in age', 2, 1, 'warning.jpg', 'yellow.wav'),
+  (22, 22, 'No show', 1, 1, 'enter.jpg', 'green.wav'),
+  (23, 23, 'Unpaid Invoice', 2, 1, 'warning.jpg', 'yellow.wav');
 
 CREATE TABLE IF NOT EXISTS `Class` (
   `ClassID` INT NOT NULL AUTO_INCREMENT,
@@ -352,11 +381,9 @@ CREATE TABLE IF NOT EXISTS `EDetailCategory` (
 );
 
 CREATE TABLE IF NOT EXISTS `EDetailName` (
-  `EDetailCategory` VARCHAR(255) NOT NULL DEFAULT '',
-  `EDetailCategoryID` INT NOT NULL AUTO_INCREMENT,
   `EDetailName` VARCHAR(255) NOT NULL DEFAULT '',
-  `EDetailNameID` INT NOT NULL DEFAULT 0,
-  PRIMARY KEY (`EDetailCategoryID`)
+  `EDetailNameID` INT NOT NULL AUTO_INCREMENT,
+  PRIMARY KEY (`EDetailNameID`)
 );
 
 CREATE TABLE IF NOT EXISTS `EftRequest` (
@@ -642,9 +669,10 @@ CREATE TABLE IF NOT EXISTS `GuestPassSettings` (
 );
 
 CREATE TABLE IF NOT EXISTS `IDTypes` (
-  `Active` INT NOT NULL DEFAULT 0,
+  `Active` INT NOT NULL DEFAULT 1,
   `Description` VARCHAR(255) NOT NULL DEFAULT '',
-  `IDType` INT NOT NULL DEFAULT 0
+  `IDType` INT NOT NULL AUTO_INCREMENT,
+  PRIMARY KEY (`IDType`)
 );
 
 CREATE TABLE IF NOT EXISTS `InformationMessages` (
@@ -740,6 +768,10 @@ CREATE TABLE IF NOT EXISTS `InvoiceTerms` (
   `NetDays` INT NOT NULL DEFAULT 0,
   `ReturnedCheckFeeID` INT NOT NULL DEFAULT 0
 );
+
+-- The club's terms row, which Billing Settings > Edit Terms updates and invoicing and late fees
+-- read (net and grace days 0 until the club sets them).
+INSERT INTO InvoiceTerms (ClubID) SELECT 1 FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM InvoiceTerms WHERE ClubID = 1);
 
 CREATE TABLE IF NOT EXISTS `LetterHolder` (
   `Body` TEXT NOT NULL DEFAULT '',
@@ -1231,6 +1263,79 @@ CREATE TABLE IF NOT EXISTS `Reports` (
   `ReportID` INT NOT NULL AUTO_INCREMENT,
   PRIMARY KEY (`ReportID`)
 );
+
+-- The Reports tab's list (ReportsScreen): a row for each report it opens. ModuleID picks the
+-- permission group and the handler (Crystal.ReportModuleIDs, or ReportsScreen's own dialogs);
+-- ModuleName is the report file in the report folder, or the name ReportsScreen opens a dialog for.
+INSERT IGNORE INTO Reports (ReportID, ModuleID, Name, ModuleName) VALUES
+  (1, 1, 'Mailing Labels (Avery 5351)', 'MailingLabels5351.rpt'),
+  (2, 4, 'Mailing Labels (Avery 8160)', 'MailingLabels8160.rpt'),
+  (3, 2, 'Members by Join Date', 'JoinDate.rpt'),
+  (4, 25, 'Members by Join Month', 'JoinMonth.rpt'),
+  (5, 3, 'Members Without Pictures', 'MembersWithoutPictures.rpt'),
+  (6, 10, 'Check Ins by Member', 'CheckinByMember.rpt'),
+  (7, 11, 'Check Ins by Program', 'CheckinByProgram.rpt'),
+  (8, 15, 'Check Ins by Date', 'CheckinByDate.rpt'),
+  (9, 16, 'Check Ins by Day of Week', 'CheckinByDayOfWeek.rpt'),
+  (10, 17, 'Check Ins by Hour of Day', 'CheckinByHourOfDay.rpt'),
+  (11, 18, 'Notes', 'Notes.rpt'),
+  (12, 19, 'Check Ins by Month of Year', 'CheckinByMonthOfYear.rpt'),
+  (13, 20, 'Guest Check Ins', 'GuestCheckin.rpt'),
+  (14, 21, 'Members by Age', 'MembersByAge.rpt'),
+  (15, 22, 'Birthdays by Month', 'BirthdaysBymonth.rpt'),
+  (16, 23, 'Guest Pass Usage', 'GuestPassUsage.rpt'),
+  (17, 27, 'Prospects', 'Prospects.rpt'),
+  (18, 29, 'Emergency Contacts', 'EmergencyContacts.rpt'),
+  (19, 30, 'Expiring Memberships', 'ExpiringMemberships.rpt'),
+  (20, 32, 'Demographics', 'Demographics.rpt'),
+  (21, 34, 'Campaigns', 'Campaigns.rpt'),
+  (22, 35, 'Cancelled Memberships', 'CancelledMemberships.rpt'),
+  (23, 36, 'Expired Memberships', 'ExpiredMemberships.rpt'),
+  (24, 37, 'Employee Logins', 'EmployeeLogin.rpt'),
+  (25, 41, 'Remaining Limits', 'RemainingLimits.rpt'),
+  (26, 42, 'Weights and Measures', 'WeightsAndMeasures.rpt'),
+  (27, 43, 'Next Measure Date', 'NextMeasureDate.rpt'),
+  (28, 45, 'No Sales', 'NoSale.rpt'),
+  (29, 46, 'Frozen Members', 'FrozenMembers.rpt'),
+  (30, 48, 'Inventory History', 'InventoryHistory.rpt'),
+  (31, 49, 'Member Application', 'MemberApplication.rpt'),
+  (32, 50, 'Membership Renewal Form', 'MembershipRenewalForm.rpt'),
+  (33, 101, 'Membership Sales (Cash)', 'MembershipSalesCash.rpt'),
+  (34, 102, 'Membership Sales (Accrual)', 'MembershipSalesAccrual.rpt'),
+  (35, 103, 'Daily Sales', 'DailySales.rpt'),
+  (36, 104, 'Member Card', 'MemberCardAndPicture.rpt'),
+  (37, 105, 'Sales Tax', 'SalesTax.rpt'),
+  (38, 107, 'Inventory', 'InventoryReport.rpt'),
+  (39, 108, 'Daily Sales Details', 'DailySalesDetails.rpt'),
+  (40, 110, 'Member Referrals', 'MemberReferral.rpt'),
+  (41, 112, 'Time Clock', 'TimeClock.rpt'),
+  (42, 116, 'Sales by Hour', 'SalesByHour.rpt'),
+  (43, 150, 'Assigned Lockers', 'AssignedLockers.rpt'),
+  (44, 151, 'Available Lockers', 'AvailableLockers.rpt'),
+  (45, 201, 'Invoice', 'invoice.rpt'),
+  (46, 204, 'Past Invoice', 'past_invoice.rpt'),
+  (47, 205, 'Members by Billing Day of Month', 'BillingDOM.rpt'),
+  (48, 206, 'EFT Invoices', 'EFTinvoice.rpt'),
+  (49, 207, 'EFT Current', 'EFTcurrent.rpt'),
+  (50, 208, 'Current Amount Due', 'CurrentAmountDue.rpt'),
+  (51, 301, 'Expiring Credit Cards', 'ExpiringCreditCards.rpt'),
+  (52, 9, 'Check In Report', ''),
+  (53, 12, 'Active Memberships', ''),
+  (54, 14, 'Active Members', ''),
+  (55, 33, 'Member Export', ''),
+  (56, 47, 'Guest Export', ''),
+  (57, 106, 'Duplicate Receipt', ''),
+  (58, 109, 'Cash Drawer Reconciliation', ''),
+  (59, 118, 'Members by Payment Plan', ''),
+  (60, 202, 'Accounts Receivable', ''),
+  (61, 203, 'Account History', ''),
+  (62, 209, 'Current Accounts Receivable', ''),
+  (63, 210, 'Transaction Details', ''),
+  (64, 211, 'Payment Declines', ''),
+  (65, 24, 'Occupancy by Hour', 'OccupancyByHour.rpt'),
+  (66, 111, 'Sales by Item', 'SalesByItem.rpt'),
+  (67, 113, 'Sales by Employee', 'SalesByEmployee.rpt'),
+  (68, 210, 'Sales by Member', 'SalesByMember.rpt');
 
 CREATE TABLE IF NOT EXISTS `rptAccountsReceivable` (
   `CardNumber` VARCHAR(255) NOT NULL DEFAULT '',
