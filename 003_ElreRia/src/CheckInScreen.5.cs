@@ -982,7 +982,7 @@ namespace ElreRia
 			_TotalMembersCheckedIn = 0;
 			_TotalGuestsCheckedIn = 0;
 			lstCheckedIn.Items.Clear();
-			StringBuilder sb = new StringBuilder("Select DISTINCT (MemberID), * from Checkin WHERE DateIn = ",200);
+			StringBuilder sb = new StringBuilder("Select DISTINCT (MemberID), Checkin.* from Checkin WHERE DateIn = ",200);
 			sb.Append(CSUtilities.GetDate(DateTime.Now));
 			sb.Append(" AND Display <> 0 AND ClubID = ");
 			sb.Append(CSGlobals.ClubID);
