@@ -711,6 +711,14 @@ namespace ElreRia
                     _PlansAllowed += data.Tables[0].Rows[i]["PlanID"].ToString();
                 }
             }
+            // frmStationMembershipCheckin's rule: a plan with no entry for this station (a new plan,
+            // or every plan at a station never configured) is allowed.
+            data = CSUtilities.GetDataSet("unconfigured plans", "Select PlanID from MembershipPlan Where PlanID NOT IN (Select PlanID From MembershipPlanEntry Where StationID = ?)", StationID);
+            if (data != null)
+            {
+                foreach (System.Data.DataRow row in data.Tables[0].Rows)
+                    _PlansAllowed += (_PlansAllowed.Length > 0 ? "," : "") + row["PlanID"].ToString();
+            }
         }
         #endregion
     }

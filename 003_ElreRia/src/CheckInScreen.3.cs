@@ -24,6 +24,10 @@ namespace ElreRia
 		/// </summary>
 		private void ShowCheckinResults()
 		{
+			// The station's allowed plans are read again, so a plan made since the screen was
+			// built checks in as the station's rule says.
+			CSGlobals.SetAllowedWorkstationPlans();
+
 			// Show Picture and play sound
 			m_ImagesDir = CSGlobals.ImagesDir;
 			string imagesDir;

@@ -25,6 +25,7 @@ namespace ElreRia
 		private System.Windows.Forms.CheckBox chkShowPicture;
 		private System.Windows.Forms.CheckBox chkShowBalance;
 		private System.Windows.Forms.CheckBox chkDenyFrozen;
+		private CSButton btnStationPlans;
 		private CSButton btnSave;
 		private CSButton btnCancel;
 
@@ -83,6 +84,15 @@ namespace ElreRia
 			DialogResult = DialogResult.OK;
 		}
 
+		/// <summary>
+		/// Opens the plans each station lets check in (MembershipPlanEntry).
+		/// </summary>
+		private void btnStationPlans_Click(object sender, System.EventArgs e)
+		{
+			frmStationMembershipCheckin frm = new frmStationMembershipCheckin();
+			frm.ShowDialog();
+		}
+
 		private System.Windows.Forms.CheckBox NewCheckBox(string name, string text, int row)
 		{
 			System.Windows.Forms.CheckBox box = new System.Windows.Forms.CheckBox();
@@ -99,6 +109,7 @@ namespace ElreRia
 		{
 			this.lblDisplaySeconds = new System.Windows.Forms.Label();
 			this.nudDisplaySeconds = new System.Windows.Forms.NumericUpDown();
+			this.btnStationPlans = new CSButton();
 			this.btnSave = new CSButton();
 			this.btnCancel = new CSButton();
 			((System.ComponentModel.ISupportInitialize)(this.nudDisplaySeconds)).BeginInit();
@@ -132,30 +143,40 @@ namespace ElreRia
 			this.chkShowBalance = NewCheckBox("chkShowBalance", "Show the member's account balance", 7);
 			this.chkDenyFrozen = NewCheckBox("chkDenyFrozen", "Deny check in when the membership is frozen", 8);
 			// 
+			// btnStationPlans
+			// 
+			this.btnStationPlans.Location = new System.Drawing.Point(24, 308);
+			this.btnStationPlans.Name = "btnStationPlans";
+			this.btnStationPlans.Size = new System.Drawing.Size(352, 36);
+			this.btnStationPlans.TabIndex = 10;
+			this.btnStationPlans.Text = "Plans Allowed at Each Station";
+			this.btnStationPlans.Click += new System.EventHandler(this.btnStationPlans_Click);
+			// 
 			// btnSave
 			// 
-			this.btnSave.Location = new System.Drawing.Point(90, 308);
+			this.btnSave.Location = new System.Drawing.Point(90, 356);
 			this.btnSave.Name = "btnSave";
 			this.btnSave.Size = new System.Drawing.Size(100, 36);
-			this.btnSave.TabIndex = 10;
+			this.btnSave.TabIndex = 11;
 			this.btnSave.Text = "Save";
 			this.btnSave.Click += new System.EventHandler(this.btnSave_Click);
 			// 
 			// btnCancel
 			// 
 			this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-			this.btnCancel.Location = new System.Drawing.Point(210, 308);
+			this.btnCancel.Location = new System.Drawing.Point(210, 356);
 			this.btnCancel.Name = "btnCancel";
 			this.btnCancel.Size = new System.Drawing.Size(100, 36);
-			this.btnCancel.TabIndex = 11;
+			this.btnCancel.TabIndex = 12;
 			this.btnCancel.Text = "Cancel";
 			// 
 			// frmCheckinSettings
 			// 
 			this.CancelButton = this.btnCancel;
-			this.ClientSize = new System.Drawing.Size(400, 360);
+			this.ClientSize = new System.Drawing.Size(400, 408);
 			this.Controls.Add(this.lblDisplaySeconds);
 			this.Controls.Add(this.nudDisplaySeconds);
+			this.Controls.Add(this.btnStationPlans);
 			this.Controls.Add(this.btnSave);
 			this.Controls.Add(this.btnCancel);
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
