@@ -43,7 +43,11 @@ namespace ElreRia
                     notUpdated += (notUpdated.Length > 0 ? ", " : "") + layouts[i, 0];
             }
             if (notUpdated.Length == 0)
+            {
+                // The database answers at this version's layout: that is its version (Help > About).
+                CSGlobals.DatabaseVersion = CSConstants.VERSION_ID;
                 return 0;
+            }
             _Message = "The database is not at this version's layout (" + notUpdated + "). Load db/schema.sql into it.";
             return 1;
         }
