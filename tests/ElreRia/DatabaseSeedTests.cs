@@ -149,6 +149,26 @@ namespace Tests
         }
 
         [Fact]
+        public void BirthdayIsRecordedAsTheMembersCheckinResult()
+        {
+            Database.ConnectElreRia();
+            int member = Database.AddMember("Bday", "Resulttest", false);
+            Database.Run("INSERT INTO MemberDetails (MemberID, DOB) VALUES (?, ?)", member, 19900000 + DateTime.Now.Month * 100 + DateTime.Now.Day);
+            try
+            {
+                new CSMaintenance().DoCheckinStatusUpdate(member);
+
+                Assert.Equal(1, Convert.ToInt32(Database.Run("SELECT COUNT(*) FROM CheckinResults WHERE MemberID = ? AND CheckinStatusID = 1 AND Active = 1", member)));
+            }
+            finally
+            {
+                Database.Run("DELETE FROM CheckinResults WHERE MemberID = ?", member);
+                Database.Run("DELETE FROM MemberDetails WHERE MemberID = ?", member);
+                Database.Run("DELETE FROM Members WHERE MemberID = ?", member);
+            }
+        }
+
+        [Fact]
         public void EditTermsSavesAndAnInvoiceGetsItsDueDate()
         {
             Database.ConnectElreRia();
