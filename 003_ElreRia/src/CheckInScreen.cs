@@ -693,8 +693,8 @@ namespace ElreRia
 				this.btnTakePicture.Enabled = false;
 			}
 
-			// Allowed plans for this workstation are loaded once when the screen is built. A
-			// change made afterwards is not seen until the screen is created again.
+			// Allowed plans for this workstation are loaded when the screen is built, and read
+			// again at each check-in (ShowCheckinResults).
 			CSGlobals.SetAllowedWorkstationPlans();
 
 			this.btnAddMessage.BackColor = CSGlobals.BUTTON_BACK_COLOR_ACTIVE;
