@@ -58,7 +58,7 @@ namespace ElreRia
         private static string _DatabaseServer = ".\\SQLEXPRESS";
         private static int m_Merchant = CSConstants.MERCHANT_NONE;
         private static int m_Processor = CSConstants.PROCESSOR_NONE;
-        private static string m_TransFolder = "C:\\ElreRia\\Trans\\";
+        private static string m_TransFolder = CSEft.Setting("XCharge.TransFolder", "C:\\ElreRia\\Trans\\");
 
         public static int SystemEmployeeID { get { return _SystemEmployeeID; } set { _SystemEmployeeID = value; } }
 
