@@ -1375,8 +1375,8 @@ namespace ElreRia
                     int subTotal = CSUtilities.RemoveFormatting(txtSubTotal.Text);
                     int salesTax = CSUtilities.RemoveFormatting(txtSalesTax.Text);
 
-                    // Totals are displayed already negated during a return, so negating again here
-                    // passes positive figures to the checkout dialog.
+                    // RemoveFormatting drops the minus sign of a return's totals, so they reach the
+                    // checkout dialog negated; frmCheckout.IsReturn shows them as the refund.
                     if (m_IsReturn)
                     {
                         salesTotal *= (-1);

@@ -48,15 +48,32 @@ namespace ElreRia
 		private int _GiftCardApplied = 0;
 
 		public int MemberID { set { _MemberID = value; } }
-		public bool IsReturn { set { _IsReturn = value; } }
+		/// <summary>
+		/// The Sales tab hands a return's totals over negated (InventoryScreen.btnCheckOut_Click):
+		/// the refund is shown and taken as the amounts given back.
+		/// </summary>
+		public bool IsReturn
+		{
+			set
+			{
+				_IsReturn = value;
+				if (_IsReturn && TotalDue < 0)
+				{
+					TotalDue = -TotalDue;
+					SubTotal = -SubTotal;
+					TaxDue = -TaxDue;
+					lblCheckout.Text = "Refund";
+					ShowTotals();
+					ShowRemaining();
+				}
+			}
+		}
 		public int OnAccountAmount { get { return _OnAccountAmount; } }
 
 		public frmCheckout()
 		{
 			InitializeComponent();
-			lblTotals.Text = "Sub Total " + CSUtilities.FormatNumberToMoney(SubTotal, true) +
-				"     Tax " + CSUtilities.FormatNumberToMoney(TaxDue, true) +
-				"     TOTAL " + CSUtilities.FormatNumberToMoney(TotalDue, true);
+			ShowTotals();
 			foreach (TextBox t in new TextBox[] { txtCash, txtCheck, txtCreditCard, txtDebitCard, txtGiftCertificate, txtCoupon, txtOnAccount })
 			{
 				t.Text = "0.00";
@@ -135,6 +152,7 @@ namespace ElreRia
 			Label[] labels = { lblCash, lblCheck, lblCreditCard, lblDebitCard, lblGiftCertificate, lblCoupon, lblOnAccount };
 			TextBox[] boxes = { txtCash, txtCheck, txtCreditCard, txtDebitCard, txtGiftCertificate, txtCoupon, txtOnAccount };
 			string[] captions = { "Cash", "Check", "Credit Card", "Debit Card", "Gift Card", "Coupon", "On Account" };
+			string[] names = { "txtCash", "txtCheck", "txtCreditCard", "txtDebitCard", "txtGiftCertificate", "txtCoupon", "txtOnAccount" };
 			for (int i = 0; i < labels.Length; i++)
 			{
 				labels[i].Location = new System.Drawing.Point(16, 96 + i * 30);
@@ -143,6 +161,7 @@ namespace ElreRia
 				labels[i].Text = captions[i];
 				labels[i].TextAlign = System.Drawing.ContentAlignment.MiddleRight;
 				boxes[i].Location = new System.Drawing.Point(144, 96 + i * 30);
+				boxes[i].Name = names[i];
 				boxes[i].Size = new System.Drawing.Size(96, 20);
 				boxes[i].TabIndex = 4 + i * 2;
 				boxes[i].TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
@@ -258,6 +277,13 @@ namespace ElreRia
 				_CreditCardApproved + _DebitCardApproved + _GiftCardApplied;
 		}
 
+		private void ShowTotals()
+		{
+			lblTotals.Text = "Sub Total " + CSUtilities.FormatNumberToMoney(SubTotal, true) +
+				"     Tax " + CSUtilities.FormatNumberToMoney(TaxDue, true) +
+				"     TOTAL " + CSUtilities.FormatNumberToMoney(TotalDue, true);
+		}
+
 		private void ShowRemaining()
 		{
 			int remaining = TotalDue - AmountReceived();
@@ -285,7 +311,6 @@ namespace ElreRia
 			approved = 0;
 			if (amount == 0)
 				return true;
-			SalesTransaction st = SalesTransaction.GetInstance();
 			string card = debit ? "debit card" : "credit card";
 			bool processor = CSGlobals.Processor == CSConstants.PROCESSOR_OPEN_EDGE || CSGlobals.Processor == CSConstants.PROCESSOR_TSYS
 				|| CSGlobals.Processor == CSConstants.PROCESSOR_PARAGON;
@@ -297,19 +322,24 @@ namespace ElreRia
 				approved = amount;
 				return true;
 			}
-			if (!processor)
-			{
-				frmEnterCreditCardInfo d = new frmEnterCreditCardInfo();
-				d.CreditCardAmount = amount;
-				d.MemberID = _MemberID;
-				d.CardLabel = "Credit Card Number";
-				if (d.ShowDialog() == DialogResult.Cancel)
-					return false;
-				approved = amount;
-				return true;
-			}
+			return ChargeCard(debit, amount, out approved);
+		}
+
+		/// <summary>
+		/// Sends a card amount to the station's processor through CSEft, as frmPayMembership does,
+		/// and takes the status, approval and approved amount from its answer. The processors that
+		/// are handed the card number (TalroLix, X-Charge) get the member's card on file.
+		/// </summary>
+		internal bool ChargeCard(bool debit, int amount, out int approved)
+		{
+			approved = 0;
+			SalesTransaction st = SalesTransaction.GetInstance();
+			bool processor = CSGlobals.Processor == CSConstants.PROCESSOR_OPEN_EDGE || CSGlobals.Processor == CSConstants.PROCESSOR_TSYS
+				|| CSGlobals.Processor == CSConstants.PROCESSOR_PARAGON;
 			CSGlobals.CurrentMemberID = _MemberID;
 			CSEft o = new CSEft();
+			if (!processor && _MemberID != 0)
+				o.GetMembersCreditCardInfo(_MemberID);
 			bool ok;
 			if (debit)
 			{

@@ -196,6 +196,8 @@ namespace ElreRia
 				receipt.Quantity = units;
 				receipt.TotalAmount = total;
 				receipt.InsertIntoReceiptsTable();
+				// The payment covers all the passes, not one pass's cost.
+				sale.AmountToPost = total;
 				sale.PostPaymentMethods();
 				frmPrintReceipt print = new frmPrintReceipt();
 				print.TransactionID = sale.TransactionID;
