@@ -148,12 +148,14 @@ namespace ElreRia
 			this.Name = "InventoryControlScreen";
 			this.Size = new System.Drawing.Size(792, 535);
 			this.Load += new System.EventHandler(this.InventoryControlScreen_Load);
+			this.VisibleChanged += new System.EventHandler(this.InventoryControlScreen_Load);
 			this.grpActions.ResumeLayout(false);
 			this.ResumeLayout(false);
 		}
 
 		/// <summary>
-		/// Lists the items with their price and count on hand.
+		/// Lists the items with their price and count on hand, again each time the tab is shown,
+		/// since sales change the counts.
 		/// </summary>
 		private void InventoryControlScreen_Load(object sender, System.EventArgs e)
 		{

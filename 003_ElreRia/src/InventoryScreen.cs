@@ -982,8 +982,8 @@ namespace ElreRia
                         }
                     }
                 }
-                treeViewInventory.EndUpdate();
             }
+            treeViewInventory.EndUpdate();
         }
         private void InitializeGrid()
         {

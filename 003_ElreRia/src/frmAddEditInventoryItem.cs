@@ -33,6 +33,7 @@ namespace ElreRia
 		private CSButton btnCancel;
 		private System.ComponentModel.Container components = null;
 		private int _ItemID;
+		private bool _PriceOnly = false;
 		private List<int> _DepartmentIDs = new List<int>();
 		private List<int> _TaxRateIDs = new List<int>();
 
@@ -84,6 +85,7 @@ namespace ElreRia
 		/// </summary>
 		public void PriceOnly()
 		{
+			_PriceOnly = true;
 			lblTitle.Text = this.Text = "Change Price";
 			foreach (Control c in new Control[] { txtDescription, txtSKU, cmbDepartment, cmbTaxRate, txtOnHand, txtMinOnHand, chbxActive })
 				c.Enabled = false;
@@ -226,7 +228,9 @@ namespace ElreRia
 			int departmentID = _DepartmentIDs[cmbDepartment.SelectedIndex];
 			int taxRateID = _TaxRateIDs[Math.Max(0, cmbTaxRate.SelectedIndex)];
 			int active = chbxActive.Checked ? 1 : 0;
-			if (_ItemID == 0)
+			if (_PriceOnly)
+				CSUtilities.IssueNonQuery("UPDATE InventoryItems SET Price = ? WHERE ItemID = ?", price, _ItemID);
+			else if (_ItemID == 0)
 				CSUtilities.IssueNonQuery("INSERT INTO InventoryItems (ClubID, Deleted, Active, Description, SKU, DepartmentID, Price, TaxRateID, OnHand, MinOnHand, ItemType, ParentID) VALUES (?, 0, ?, ?, ?, ?, ?, ?, ?, ?, '0', 0)",
 					CSGlobals.ClubID, active, txtDescription.Text.Trim(), txtSKU.Text.Trim(), departmentID, price, taxRateID, onHand, minOnHand);
 			else

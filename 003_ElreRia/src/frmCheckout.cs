@@ -288,7 +288,7 @@ namespace ElreRia
 		{
 			int remaining = TotalDue - AmountReceived();
 			if (remaining > 0)
-				lblRemaining.Text = "Remaining to pay: " + CSUtilities.FormatNumberToMoney(remaining, true);
+				lblRemaining.Text = (_IsReturn ? "Remaining to refund: " : "Remaining to pay: ") + CSUtilities.FormatNumberToMoney(remaining, true);
 			else
 				lblRemaining.Text = "Change due: " + CSUtilities.FormatNumberToMoney(-remaining, true);
 			if (_CreditCardApproved + _DebitCardApproved + _GiftCardApplied > 0)

@@ -135,7 +135,7 @@ namespace Tests
                 checkout.Show();
                 Assert.EndsWith("15.52", Find(checkout, "lblTotals").Text);
                 Assert.DoesNotContain("-", Find(checkout, "lblTotals").Text);
-                Assert.StartsWith("Remaining to pay", Find(checkout, "lblRemaining").Text);
+                Assert.StartsWith("Remaining to refund", Find(checkout, "lblRemaining").Text);
                 Assert.EndsWith("15.52", Find(checkout, "lblRemaining").Text);
 
                 Find(checkout, "txtCash").Text = "15.52";
