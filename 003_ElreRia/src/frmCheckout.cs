@@ -328,7 +328,8 @@ namespace ElreRia
 		/// <summary>
 		/// Sends a card amount to the station's processor through CSEft, as frmPayMembership does,
 		/// and takes the status, approval and approved amount from its answer. The processors that
-		/// are handed the card number (TalroLix, X-Charge) get the member's card on file.
+		/// are handed the card number (TalroLix, X-Charge) get the member's card on file once the
+		/// operator agrees to use it.
 		/// </summary>
 		internal bool ChargeCard(bool debit, int amount, out int approved)
 		{
@@ -338,8 +339,12 @@ namespace ElreRia
 				|| CSGlobals.Processor == CSConstants.PROCESSOR_PARAGON;
 			CSGlobals.CurrentMemberID = _MemberID;
 			CSEft o = new CSEft();
-			if (!processor && _MemberID != 0)
-				o.GetMembersCreditCardInfo(_MemberID);
+			if (!processor && _MemberID != 0 && o.GetMembersCreditCardInfo(_MemberID))
+			{
+				DialogResult useCard = new frmCSMessageBox("This member has a " + o.CreditCardType + " card on file, would you like to use this card?", CSConstants.POPUP_YES_NO).ShowDialog();
+				if (useCard != DialogResult.OK && useCard != DialogResult.Yes)
+					return false;
+			}
 			bool ok;
 			if (debit)
 			{
