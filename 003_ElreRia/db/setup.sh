@@ -1,7 +1,7 @@
 #!/bin/bash
 # Database for ElreRia (and the parts sharing its database): starts a MariaDB of its own if it is
 # not running, creates the account that cs.ini's "0" defaults name, creates and loads the database
-# if it is absent, and writes the ODBC files (data sources ElreRia_SQL and ElreRia) into db/odbc.
+# if it is absent or was loaded from another schema.sql, and writes the ODBC files (data sources ElreRia_SQL and ElreRia) into db/odbc.
 # Idempotent; run as root. Use the data sources with
 #   export ODBCSYSINI=<this folder>/odbc ODBCINI=<this folder>/odbc/odbc.ini
 set -e
@@ -66,9 +66,12 @@ GRANT ALL PRIVILEGES ON \`$DB\`.* TO '$DBUSER'@'localhost';
 GRANT ALL PRIVILEGES ON \`$DB\`.* TO '$DBUSER'@'127.0.0.1';
 EOF
 
-if [ -z "$(client -N -e "SHOW DATABASES LIKE '$(echo $DB | tr A-Z a-z)'")" ]; then
-    client -e "CREATE DATABASE \`$DB\`"
+# A database loaded from another schema.sql than the shipped one is loaded anew.
+SUM="$(sha1sum < "$HERE/schema.sql")"
+if [ -z "$(client -N -e "SHOW DATABASES LIKE '$(echo $DB | tr A-Z a-z)'")" ] || [ "$(cat "$BASE/schema.sum" 2>/dev/null)" != "$SUM" ]; then
+    client -e "DROP DATABASE IF EXISTS \`$DB\`; CREATE DATABASE \`$DB\`"
     client "$DB" < "$HERE/schema.sql"
+    echo "$SUM" > "$BASE/schema.sum"
 fi
 
 # ODBC: the driver registered by odbc-mariadb, found at run time.
