@@ -24,5 +24,7 @@ BIN="$ROOT/$DIR/bin/Debug"
 export ODBCSYSINI="$ROOT/003_ElreRia/db/odbc"
 export ODBCINI="$ODBCSYSINI/odbc.ini"
 export MONO_IOMAP=all
+# the Windows command interpreter's stand-in (cmd.exe), which ElreRia's backup starts
+export PATH="$ROOT/stubs/cmd:$PATH"
 cd "$BIN"
 exec mono "$NAME.exe" "$@"

@@ -9,4 +9,6 @@ ROOT="$(cd "$(dirname "$0")" && pwd)"
 export ODBCSYSINI="$ROOT/003_ElreRia/db/odbc"
 export ODBCINI="$ODBCSYSINI/odbc.ini"
 export MONO_IOMAP=all
+# the Windows command interpreter's stand-in (cmd.exe), which ElreRia's backup starts
+export PATH="$ROOT/stubs/cmd:$PATH"
 xvfb-run -a dotnet test "$ROOT/ClubSuite.sln" "$@" </dev/null

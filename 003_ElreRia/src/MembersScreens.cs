@@ -1314,6 +1314,12 @@ namespace ElreRia
 			ReadFormFields(f);
 			f.ValidateFields();
 			string cardNumber = f.CardNumber.Trim();
+			if (cardNumber.Length < 1)
+			{
+				MessageBox.Show(this, "Card number is a required field", "Card Number", MessageBoxButtons.OK, MessageBoxIcon.Information);
+				txtCardNumber.Focus();
+				return;
+			}
 			// two members never share a card number (see AddDefaultMember)
 			int holder = CSUtilities.CardNumberExists(cardNumber);
 			if (holder != CSConstants.MEMBER_ID_DOES_NOT_EXIST && holder != m_CurrentMemberID)
@@ -1374,6 +1380,9 @@ namespace ElreRia
 				return;
 			if (CSUtilities.IssueNonQuery("Update Members Set Deleted = 1 WHERE MemberID = ?", m_CurrentMemberID) == -1)
 				return;
+			// the Deleted Members report reads this row
+			CSUtilities.IssueNonQuery("Insert Into DeletedMembers (DateDeleted, DeletedMemberID, Description, SalesPersonID) VALUES(?,?,?,?)",
+				CSUtilities.GetDate(DateTime.Now), m_CurrentMemberID, "Member deleted", CSCurrentUser.GetInstance().EmployeeID);
 			int index = lstMembers.SelectedItems.Count > 0 ? lstMembers.SelectedItems[0].Index : 0;
 			RemoveMemberFromListView(lstMembers, txtCardNumber.Text);
 			if (lstMembers.Items.Count == 0)

@@ -193,7 +193,7 @@ namespace ElreRia
 
 		private void AddRows(string condition, int id)
 		{
-			string sql = "Select Members.MemberID, FirstName, LastName, CardNumber, HomePhone, DateJoined, Campaigns.Description " +
+			string sql = "Select Members.MemberID, FirstName, LastName, CardNumber, HomePhone, DateJoined, LastVisit, Campaigns.Description " +
 				"FROM (Members LEFT JOIN MemberDetails ON Members.MemberID = MemberDetails.MemberID) " +
 				"LEFT JOIN Campaigns ON MemberDetails.ReferredByCampaign = Campaigns.CampaignID " +
 				"WHERE Members.Deleted = 0 AND Members.Prospect = 1 AND FirstName <> ? AND LastName <> ? AND " + condition +
@@ -209,6 +209,9 @@ namespace ElreRia
 				if (FindRow(cardNumber) != null)
 					continue;
 				string since = row["DateJoined"].ToString();
+				// a guest entered at the desk (frmEnterGuestInfo) has its day recorded as LastVisit only
+				if (since.Length != 8)
+					since = row["LastVisit"].ToString();
 				ListViewItem item = new ListViewItem(new string[] {
 					row["LastName"].ToString() + ", " + row["FirstName"].ToString(),
 					cardNumber,
@@ -357,8 +360,12 @@ namespace ElreRia
 			if (MessageBox.Show(this, "Are you sure you want to delete " + item.Text + "?", "Delete Prospect",
 				MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
 				return;
-			if (CSUtilities.IssueNonQuery("Update Members Set Deleted = 1 WHERE MemberID = ?", (int)item.Tag) != -1)
-				lstProspects.Items.Remove(item);
+			if (CSUtilities.IssueNonQuery("Update Members Set Deleted = 1 WHERE MemberID = ?", (int)item.Tag) == -1)
+				return;
+			// the Deleted Members report reads this row
+			CSUtilities.IssueNonQuery("Insert Into DeletedMembers (DateDeleted, DeletedMemberID, Description, SalesPersonID) VALUES(?,?,?,?)",
+				CSUtilities.GetDate(DateTime.Now), (int)item.Tag, "Prospect deleted", CSCurrentUser.GetInstance().EmployeeID);
+			lstProspects.Items.Remove(item);
 		}
 	}
 }

@@ -45,16 +45,17 @@ namespace ElreRia
             destination1 = destination1.Trim();
             destination2 = destination2.Trim();
             destination3 = destination3.Trim();
-            // A trailing backslash makes XCopy treat the destination as a folder instead of asking
-            // whether it is a file or a directory. Values ending in "bat" are left alone because
-            // they are run as batch files. The check is case-sensitive, so ".BAT" gets a backslash
+            // A trailing slash makes XCopy treat the destination as a folder instead of asking
+            // whether it is a file or a directory (a trailing backslash would escape the closing
+            // quote of the argument under Mono). Values ending in "bat" are left alone because
+            // they are run as batch files. The check is case-sensitive, so ".BAT" gets a slash
             // and is handled as a folder.
-            if ((destination1.CompareTo(CSConstants.NONE_STRING) != 0) && (!destination1.EndsWith("\\")) && (!destination1.EndsWith("bat")))
-                destination1 += "\\";
-            if ((destination2.CompareTo(CSConstants.NONE_STRING) != 0) && (!destination2.EndsWith("\\")) && (!destination2.EndsWith("bat")))
-                destination2 += "\\";
-            if ((destination3.CompareTo(CSConstants.NONE_STRING) != 0) && (!destination3.EndsWith("\\")) && (!destination3.EndsWith("bat")))
-                destination3 += "\\";
+            if ((destination1.CompareTo(CSConstants.NONE_STRING) != 0) && (!destination1.EndsWith("/")) && (!destination1.EndsWith("bat")))
+                destination1 += "/";
+            if ((destination2.CompareTo(CSConstants.NONE_STRING) != 0) && (!destination2.EndsWith("/")) && (!destination2.EndsWith("bat")))
+                destination2 += "/";
+            if ((destination3.CompareTo(CSConstants.NONE_STRING) != 0) && (!destination3.EndsWith("/")) && (!destination3.EndsWith("bat")))
+                destination3 += "/";
 
             System.Text.StringBuilder msg = new StringBuilder();
             // One Process object is reused for every step. FileName and Arguments are set again
@@ -70,12 +71,12 @@ namespace ElreRia
                 msg.Append("\" \"");
                 msg.Append(destination1);
                 // For a batch destination, the XCopy text built in msg is ignored and the batch
-                // file runs with no arguments. This happens once for each of the three steps, so
+                // file runs through the command interpreter with no arguments. This happens once for each of the three steps, so
                 // the batch runs three times per destination.
                 if (destination1.EndsWith("bat"))
                 {
-                    myProc.StartInfo.Arguments = "";
-                    myProc.StartInfo.FileName = destination1;
+                    myProc.StartInfo.Arguments = "/c \"" + destination1 + "\"";
+                    myProc.StartInfo.FileName = "cmd.exe";
                 }
                 else
                 {
@@ -102,13 +103,13 @@ namespace ElreRia
                 msg.Append(destination1);
                 if (destination1.EndsWith("bat"))
                 {
-                    myProc.StartInfo.Arguments = "";
-                    myProc.StartInfo.FileName = destination1;
+                    myProc.StartInfo.Arguments = "/c \"" + destination1 + "\"";
+                    myProc.StartInfo.FileName = "cmd.exe";
                 }
                 else
                 {
                     msg.Append("\"");
-                    myProc.StartInfo.FileName = "cmd.exe ";
+                    myProc.StartInfo.FileName = "cmd.exe";
                     myProc.StartInfo.Arguments = msg.ToString();
                 }
                 myProc.StartInfo.WindowStyle = ProcessWindowStyle.Minimized;
@@ -134,13 +135,13 @@ namespace ElreRia
                 msg.Append(destination1);
                 if (destination1.EndsWith("bat"))
                 {
-                    myProc.StartInfo.Arguments = "";
-                    myProc.StartInfo.FileName = destination1;
+                    myProc.StartInfo.Arguments = "/c \"" + destination1 + "\"";
+                    myProc.StartInfo.FileName = "cmd.exe";
                 }
                 else
                 {
                     msg.Append("\"");
-                    myProc.StartInfo.FileName = "cmd.exe ";
+                    myProc.StartInfo.FileName = "cmd.exe";
                     myProc.StartInfo.Arguments = msg.ToString();
                 }
                 myProc.StartInfo.WindowStyle = ProcessWindowStyle.Minimized;
@@ -159,13 +160,13 @@ namespace ElreRia
                 msg.Append(destination2);
                 if (destination2.EndsWith("bat"))
                 {
-                    myProc.StartInfo.Arguments = "";
-                    myProc.StartInfo.FileName = destination2;
+                    myProc.StartInfo.Arguments = "/c \"" + destination2 + "\"";
+                    myProc.StartInfo.FileName = "cmd.exe";
                 }
                 else
                 {
                     msg.Append("\"");
-                    myProc.StartInfo.FileName = "cmd.exe ";
+                    myProc.StartInfo.FileName = "cmd.exe";
                     myProc.StartInfo.Arguments = msg.ToString();
                 }
                 myProc.StartInfo.WindowStyle = ProcessWindowStyle.Minimized;
@@ -180,13 +181,13 @@ namespace ElreRia
                 msg.Append(destination2);
                 if (destination2.EndsWith("bat"))
                 {
-                    myProc.StartInfo.Arguments = "";
-                    myProc.StartInfo.FileName = destination2;
+                    myProc.StartInfo.Arguments = "/c \"" + destination2 + "\"";
+                    myProc.StartInfo.FileName = "cmd.exe";
                 }
                 else
                 {
                     msg.Append("\"");
-                    myProc.StartInfo.FileName = "cmd.exe ";
+                    myProc.StartInfo.FileName = "cmd.exe";
                     myProc.StartInfo.Arguments = msg.ToString();
                 }
                 myProc.StartInfo.WindowStyle = ProcessWindowStyle.Minimized;
@@ -208,13 +209,13 @@ namespace ElreRia
                 msg.Append(destination2);
                 if (destination2.EndsWith("bat"))
                 {
-                    myProc.StartInfo.Arguments = "";
-                    myProc.StartInfo.FileName = destination2;
+                    myProc.StartInfo.Arguments = "/c \"" + destination2 + "\"";
+                    myProc.StartInfo.FileName = "cmd.exe";
                 }
                 else
                 {
                     msg.Append("\"");
-                    myProc.StartInfo.FileName = "cmd.exe ";
+                    myProc.StartInfo.FileName = "cmd.exe";
                     myProc.StartInfo.Arguments = msg.ToString();
                 }
                 myProc.StartInfo.WindowStyle = ProcessWindowStyle.Minimized;
@@ -233,13 +234,13 @@ namespace ElreRia
                 msg.Append(destination3);
                 if (destination3.EndsWith("bat"))
                 {
-                    myProc.StartInfo.Arguments = "";
-                    myProc.StartInfo.FileName = destination3;
+                    myProc.StartInfo.Arguments = "/c \"" + destination3 + "\"";
+                    myProc.StartInfo.FileName = "cmd.exe";
                 }
                 else
                 {
                     msg.Append("\"");
-                    myProc.StartInfo.FileName = "cmd.exe ";
+                    myProc.StartInfo.FileName = "cmd.exe";
                     myProc.StartInfo.Arguments = msg.ToString();
                 }
                 myProc.StartInfo.WindowStyle = ProcessWindowStyle.Minimized;
@@ -254,13 +255,13 @@ namespace ElreRia
                 msg.Append(destination3);
                 if (destination3.EndsWith("bat"))
                 {
-                    myProc.StartInfo.Arguments = "";
-                    myProc.StartInfo.FileName = destination3;
+                    myProc.StartInfo.Arguments = "/c \"" + destination3 + "\"";
+                    myProc.StartInfo.FileName = "cmd.exe";
                 }
                 else
                 {
                     msg.Append("\"");
-                    myProc.StartInfo.FileName = "cmd.exe ";
+                    myProc.StartInfo.FileName = "cmd.exe";
                     myProc.StartInfo.Arguments = msg.ToString();
                 }
                 myProc.StartInfo.WindowStyle = ProcessWindowStyle.Minimized;
@@ -284,13 +285,13 @@ namespace ElreRia
                 msg.Append(destination3);
                 if (destination3.EndsWith("bat"))
                 {
-                    myProc.StartInfo.Arguments = "";
-                    myProc.StartInfo.FileName = destination3;
+                    myProc.StartInfo.Arguments = "/c \"" + destination3 + "\"";
+                    myProc.StartInfo.FileName = "cmd.exe";
                 }
                 else
                 {
                     msg.Append("\"");
-                    myProc.StartInfo.FileName = "cmd.exe ";
+                    myProc.StartInfo.FileName = "cmd.exe";
                     myProc.StartInfo.Arguments = msg.ToString();
                 }
                 myProc.StartInfo.WindowStyle = ProcessWindowStyle.Minimized;

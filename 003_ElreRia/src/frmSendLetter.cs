@@ -549,6 +549,7 @@ namespace ElreRia
 		private void GetMembers()
 		{
 			m_LetterCount = 0;
+			_LettersDelivered = 0;
 			// DBMS 1 and 3 use the ODBC reports, DBMS 4 uses the SQL reports, and any other value
 			// uses the default Reports folder.
 			if (CSGlobals.DBMS == 1 || CSGlobals.DBMS == 3)
@@ -1091,8 +1092,6 @@ namespace ElreRia
 						InsertIntoTempMemberIDs();
 						InsertIntoNotificationDelivery();
 					}
-					// _LettersDelivered is never reset on this form, so the count includes
-					// deliveries from earlier button presses.
 					msg = "There were ";
 					msg += _LettersDelivered.ToString();
 					msg += " out of ";
@@ -1591,7 +1590,7 @@ namespace ElreRia
 
 		/// <summary>
 		/// Adds m_MemberID at most once. The member needs an uncancelled membership, or the Select
-		/// A Member criteria, or, as a sub-member, an uncancelled membership held by its
+		/// A Member or All Prospects criteria, or, as a sub-member, an uncancelled membership held by its
 		/// responsible member.
 		/// </summary>
 		private void InsertIntoTempMemberIDs()
@@ -1601,7 +1600,7 @@ namespace ElreRia
 			if (ds != null && ds.Tables[0].Rows.Count <= 0)
 			{
 				DataSet ds2 = CSUtilities.GetDataSet ("cancelled member","Select MemberID From Memberships Where Cancelled = 0 AND MemberID = " + strMemberID);
-				if ( (ds2 != null && ds2.Tables[0].Rows.Count > 0) ||  m_SelectedIndex == SELECT_A_MEMBER )
+				if ( (ds2 != null && ds2.Tables[0].Rows.Count > 0) ||  m_SelectedIndex == SELECT_A_MEMBER || m_SelectedIndex == ALL_PROSPECTS )
 				{
 					string insertStatement = "INSERT INTO TempMemberIDs (MemberID) VALUES(";
 					insertStatement += m_MemberID.ToString();
@@ -2159,10 +2158,6 @@ namespace ElreRia
 							m_ReportDocument.PrintToPrinter(1, false, 0, 0);
 							InsertIntoTempMemberIDs();
 						}
-						// This explicit increment and the one inside
-						// InsertIntoNotificationDelivery both run, so each member adds 2 to the
-						// count.
-						_LettersDelivered++;
 						InsertIntoNotificationDelivery();
 						
 					}

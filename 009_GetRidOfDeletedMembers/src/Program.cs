@@ -11,7 +11,8 @@ namespace GetRidOfDeletedMembers
     /// </summary>
     public class Program
     {
-        private const string DELETED_MEMBERS = "SELECT MemberID FROM Members WHERE Deleted = 1";
+        // The WALK-IN member (CardNumber 'WALKIN') is ElreRia's placeholder, kept with Deleted = 1.
+        private const string DELETED_MEMBERS = "SELECT MemberID FROM Members WHERE Deleted = 1 AND CardNumber <> 'WALKIN'";
 
         // Tables whose rows belong to one member through their MemberID column.
         private static readonly string[] MemberTables = {
@@ -64,7 +65,7 @@ namespace GetRidOfDeletedMembers
             foreach (string table in MemberTables)
                 CSUtilities.IssueNonQuery("DELETE FROM " + table + " WHERE MemberID IN (" + DELETED_MEMBERS + ")");
             CSUtilities.IssueNonQuery("DELETE FROM DeletedMembers WHERE DeletedMemberID IN (" + DELETED_MEMBERS + ")");
-            int removed = CSUtilities.IssueNonQuery("DELETE FROM Members WHERE Deleted = 1");
+            int removed = CSUtilities.IssueNonQuery("DELETE FROM Members WHERE Deleted = 1 AND CardNumber <> 'WALKIN'");
 
             Console.WriteLine(Math.Max(removed, 0) + " deleted member(s) removed");
             return removed < 0 ? 1 : 0;

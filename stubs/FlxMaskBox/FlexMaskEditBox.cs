@@ -1,6 +1,7 @@
 // Stand-in for the FlxMaskBox masked edit control (FlexMaskEditBox), built on the framework's
 // MaskedTextBox. Its masks use '#' for a digit and take every other character literally, e.g.
-// "(###) ###-####"; Text gives what was typed with the literals, or "" when nothing was typed.
+// "(###) ###-####"; Text gives only what was typed, without the literals (the digits its callers
+// compare and store, e.g. "2175550404"), or "" when nothing was typed.
 using System;
 using System.Drawing;
 using System.Text;
@@ -21,7 +22,7 @@ namespace FlxMaskBox
 
         public FlexMaskEditBox()
         {
-            TextMaskFormat = MaskFormat.IncludeLiterals;
+            TextMaskFormat = MaskFormat.ExcludePromptAndLiterals;
             CutCopyMaskFormat = MaskFormat.IncludeLiterals;
             FocusBackColor = Color.Empty;
         }
@@ -41,6 +42,8 @@ namespace FlxMaskBox
                     else mask.Append(c);
                 }
                 base.Mask = mask.ToString();
+                // Mono's MaskedTextBox puts the format back when its mask changes
+                TextMaskFormat = MaskFormat.ExcludePromptAndLiterals;
             }
         }
 

@@ -62,4 +62,31 @@ namespace Tests
             }
         }
     }
+
+    public class GetRidOfDeletedMembersWalkInTests
+    {
+        [Fact]
+        public void PurgeLeavesTheWalkInMemberAndItsSales()
+        {
+            Database.EnterProgramFolder();
+            // ElreRia's placeholder for walk-in sales, as frmMain.cs creates it (Deleted = 1)
+            object existing = Database.Run("SELECT MemberID FROM Members WHERE CardNumber = 'WALKIN'");
+            if (existing == null)
+                Database.Run("INSERT INTO Members (FirstName, LastName, CardNumber, Deleted, Prospect) VALUES ('MEMBER', 'WALK-IN', 'WALKIN', 1, 0)");
+            int walkin = Convert.ToInt32(Database.Run("SELECT MemberID FROM Members WHERE CardNumber = 'WALKIN'"));
+            Database.Run("INSERT INTO GeneralLedger (MemberID, TransactionID) VALUES (?, 990007)", walkin);
+            try
+            {
+                Assert.Equal(0, GetRidOfDeletedMembers.Program.Main(new[] { "admin", "admin" }));
+                Assert.Equal(1L, Convert.ToInt64(Database.Run("SELECT COUNT(*) FROM Members WHERE MemberID = ?", walkin)));
+                Assert.Equal(1L, Convert.ToInt64(Database.Run("SELECT COUNT(*) FROM GeneralLedger WHERE TransactionID = 990007")));
+            }
+            finally
+            {
+                Database.Run("DELETE FROM GeneralLedger WHERE TransactionID = 990007");
+                if (existing == null)
+                    Database.Run("DELETE FROM Members WHERE MemberID = ?", walkin);
+            }
+        }
+    }
 }
