@@ -215,7 +215,7 @@ namespace ElreRia
 				ListViewItem item = new ListViewItem(new string[] {
 					row["LastName"].ToString() + ", " + row["FirstName"].ToString(),
 					cardNumber,
-					row["HomePhone"].ToString(),
+					CSUtilities.FormatPhoneNumber(row["HomePhone"].ToString()),
 					row["Description"] == DBNull.Value ? "NONE" : row["Description"].ToString(),
 					since.Length == 8 ? CSUtilities.FormatDate(since) : "" });
 				item.Tag = (int)row["MemberID"];
