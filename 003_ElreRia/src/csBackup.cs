@@ -71,8 +71,8 @@ namespace ElreRia
                 msg.Append("\" \"");
                 msg.Append(destination1);
                 // For a batch destination, the XCopy text built in msg is ignored and the batch
-                // file runs through the command interpreter with no arguments. This happens once for each of the three steps, so
-                // the batch runs three times per destination.
+                // file runs through the command interpreter with no arguments. This happens once for
+                // each of the three steps, so the batch runs three times per destination.
                 if (destination1.EndsWith("bat"))
                 {
                     myProc.StartInfo.Arguments = "/c \"" + destination1 + "\"";
