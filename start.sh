@@ -44,5 +44,7 @@ fi
 export ODBCSYSINI="$ROOT/003_ElreRia/db/odbc"
 export ODBCINI="$ODBCSYSINI/odbc.ini"
 export LC_ALL=en_US.UTF-8
+# the Windows command interpreter's stand-in (cmd.exe), which ElreRia's backup starts
+export PATH="$ROOT/stubs/cmd:$PATH"
 cd "$BIN"
 exec mono "$NAME.exe" "$@"
