@@ -57,7 +57,7 @@ namespace ElreRia {
         SolidBrush printBrush = new SolidBrush(Color.Black);
 
         string path = System.IO.Directory.GetCurrentDirectory();
-        if(!path.EndsWith(@"\")) path = path + @"\";
+        if(!path.EndsWith("/")) path = path + "/";
         if(!System.IO.Directory.Exists(path)) System.IO.Directory.CreateDirectory(path);
         path = path + "receipt.txt";
         // The receipt text is written to a file in the current directory and read back line by
@@ -96,7 +96,7 @@ namespace ElreRia {
         //Print Last Number as barcode img
         string endWithBarCode = "*"+_TransactionID.ToString()+"*";
         string pathBarCode = CSGlobals.ImagesDir;
-        if(!pathBarCode.EndsWith(@"\")) pathBarCode = pathBarCode + @"\";
+        if(!pathBarCode.EndsWith("/")) pathBarCode = pathBarCode + "/";
         pathBarCode = pathBarCode + "transactionID.txt";
         System.IO.File.WriteAllText(pathBarCode,endWithBarCode);
         barCodeReader = new System.IO.StreamReader(pathBarCode);
@@ -710,8 +710,8 @@ namespace ElreRia {
       try {
         CrystalDecisions.CrystalReports.Engine.ReportDocument rptDoc = new CrystalDecisions.CrystalReports.Engine.ReportDocument();
         string path = System.IO.Directory.GetCurrentDirectory();        
-        if(!path.EndsWith(@"\")) path = path + @"\";
-        path = path + @"reports\PrintReceipt_ReceiptPrinter.rpt";
+        if(!path.EndsWith("/")) path = path + "/";
+        path = path + "reports/PrintReceipt_ReceiptPrinter.rpt";
         rptDoc.Load(path);
 
         CrystalDecisions.Shared.ConnectionInfo connectInfo = new CrystalDecisions.Shared.ConnectionInfo();

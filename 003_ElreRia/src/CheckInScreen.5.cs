@@ -815,17 +815,17 @@ namespace ElreRia
 					else
 					{					
 						reportsDir = CSGlobals.InstallDir;
-						if(!CSGlobals.InstallDir.EndsWith("\\"))
-							CSGlobals.InstallDir += "\\";
+						if(!CSGlobals.InstallDir.EndsWith("/"))
+							CSGlobals.InstallDir += "/";
 
 						// DBMS 1 and 3 use the ODBC reports, 4 uses the SQL reports, and any other
 						// value uses the default folder.
 						if((CSGlobals.DBMS == 3) || (CSGlobals.DBMS == 1))
-							reportsDir = CSGlobals.InstallDir + "ReportsODBC\\";
+							reportsDir = CSGlobals.InstallDir + "ReportsODBC/";
 						else if(CSGlobals.DBMS == 4)
-							reportsDir = CSGlobals.InstallDir + "ReportsSQL\\";
+							reportsDir = CSGlobals.InstallDir + "ReportsSQL/";
 						else
-							reportsDir = CSGlobals.InstallDir + "Reports\\";
+							reportsDir = CSGlobals.InstallDir + "Reports/";
 
 						//------------------------ PRINT MEMBER CARD-----------------------------
 						picturesDir = CSGlobals.PicturesDir;

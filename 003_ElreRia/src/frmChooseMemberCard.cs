@@ -44,9 +44,9 @@ namespace ElreRia
         private void GetCards()
         {
             string ReportsDir;
-            // Makes sure the install directory ends with a backslash so the reports folder name
+            // Makes sure the install directory ends with a "/" so the reports folder name
             // can be appended directly. This changes the shared global for every later caller.
-            if (!CSGlobals.InstallDir.EndsWith(@"\")) CSGlobals.InstallDir += @"\";
+            if (!CSGlobals.InstallDir.EndsWith("/")) CSGlobals.InstallDir += "/";
             ReportsDir = CSGlobals.InstallDir;
             // ODBC-style connections use their own report folder, and every other DBMS type uses
             // the plain Reports folder.
@@ -68,7 +68,7 @@ namespace ElreRia
                 {
                     // Removes the directory part so the prefix test below only looks at the file
                     // name.
-                    d = cardFiles[i].LastIndexOf(@"\");
+                    d = cardFiles[i].LastIndexOf("/");
                     d++;
                     string tmp = cardFiles[i].Substring(d, cardFiles[i].Length - d);
                     // Any file matched by the wildcard begins with "MemberCardAndPicture" (20
@@ -106,7 +106,7 @@ namespace ElreRia
             if (_CurrentCard >= _MemberCardFiles.Length)
                 _CurrentCard = 0;
 
-            int j = _MemberCardFiles[_CurrentCard].LastIndexOf(@"\");
+            int j = _MemberCardFiles[_CurrentCard].LastIndexOf("/");
             j++;
             string tmp = _MemberCardFiles[_CurrentCard].Substring(j, _MemberCardFiles[_CurrentCard].Length - j);
             txtCard1.Text = tmp;
@@ -203,7 +203,7 @@ namespace ElreRia
         /// </summary>
         private void btnSelectThisCard_Click(object sender, System.EventArgs e)
         {
-            int j = _MemberCardFiles[_CurrentCard].LastIndexOf(@"\");
+            int j = _MemberCardFiles[_CurrentCard].LastIndexOf("/");
             j++;
             string tmp = _MemberCardFiles[_CurrentCard].Substring(j, _MemberCardFiles[_CurrentCard].Length - j);
             long planID;

@@ -144,15 +144,15 @@ namespace ElreRia  {
 				buttonEFTbatch.Enabled = false;
 			}
 			SizeColumns();
-			// InstallDir gets a trailing backslash so the report folder names can be appended
+			// InstallDir gets a trailing "/" so the report folder names can be appended
 			// directly.
-			if(!CSGlobals.InstallDir.EndsWith(@"\")) CSGlobals.InstallDir += @"\";
+			if(!CSGlobals.InstallDir.EndsWith("/")) CSGlobals.InstallDir += "/";
 			if(CSGlobals.DBMS == (int)CSConstants.DBMS_TYPE.ODBC_DATABASE || CSGlobals.DBMS == (int)CSConstants.DBMS_TYPE.MS_ACCESS_DATABASE)
-				m_ReportPath = CSGlobals.InstallDir + @"ReportsODBC\";
+				m_ReportPath = CSGlobals.InstallDir + "ReportsODBC/";
 			else if(CSGlobals.DBMS == (int)CSConstants.DBMS_TYPE.SQL_DATABASE)
-				m_ReportPath = CSGlobals.InstallDir + @"ReportsSQL\";
+				m_ReportPath = CSGlobals.InstallDir + "ReportsSQL/";
 			else
-				m_ReportPath = CSGlobals.InstallDir + @"Reports\";
+				m_ReportPath = CSGlobals.InstallDir + "Reports/";
 			_AttemptedNachaFileAndNotSetupForNacha = false;
 			CheckForSumAllInvoices();
 		}
@@ -944,13 +944,13 @@ namespace ElreRia  {
 			}
 			// The report folder is worked out again on every call because InstallDir and DBMS are
 			// globals read at call time.
-			if(!CSGlobals.InstallDir.EndsWith(@"\")) CSGlobals.InstallDir += @"\";
+			if(!CSGlobals.InstallDir.EndsWith("/")) CSGlobals.InstallDir += "/";
 			if(CSGlobals.DBMS == (int)CSConstants.DBMS_TYPE.ODBC_DATABASE || CSGlobals.DBMS == (int)CSConstants.DBMS_TYPE.MS_ACCESS_DATABASE)
-				m_ReportPath = CSGlobals.InstallDir + @"ReportsODBC\";
+				m_ReportPath = CSGlobals.InstallDir + "ReportsODBC/";
 			else if(CSGlobals.DBMS == (int)CSConstants.DBMS_TYPE.SQL_DATABASE)
-				m_ReportPath = CSGlobals.InstallDir + @"ReportsSQL\";
+				m_ReportPath = CSGlobals.InstallDir + "ReportsSQL/";
 			else
-				m_ReportPath = CSGlobals.InstallDir + @"Reports\";
+				m_ReportPath = CSGlobals.InstallDir + "Reports/";
 			string rptPath = m_ReportPath + "invoice.rpt";
 			//Check to see if this is the current invoice or not
 			StringBuilder sbInvoice = new StringBuilder();
@@ -1780,13 +1780,13 @@ namespace ElreRia  {
 		private void buttonViewAll_Click(object sender, System.EventArgs e)
 		{
 			this.Cursor = Cursors.WaitCursor;
-			if(!CSGlobals.InstallDir.EndsWith(@"\")) CSGlobals.InstallDir += @"\";
+			if(!CSGlobals.InstallDir.EndsWith("/")) CSGlobals.InstallDir += "/";
 			if(CSGlobals.DBMS == (int)CSConstants.DBMS_TYPE.ODBC_DATABASE || CSGlobals.DBMS == (int)CSConstants.DBMS_TYPE.MS_ACCESS_DATABASE)
-				m_ReportPath = CSGlobals.InstallDir + @"ReportsODBC\";
+				m_ReportPath = CSGlobals.InstallDir + "ReportsODBC/";
 			else if(CSGlobals.DBMS == (int)CSConstants.DBMS_TYPE.SQL_DATABASE)
-				m_ReportPath = CSGlobals.InstallDir + @"ReportsSQL\";
+				m_ReportPath = CSGlobals.InstallDir + "ReportsSQL/";
 			else
-				m_ReportPath = CSGlobals.InstallDir + @"Reports\";
+				m_ReportPath = CSGlobals.InstallDir + "Reports/";
 			string rptPath = m_ReportPath + "invoice.rpt";
 			ReportDocument ourReport = new ReportDocument ();
 			ourReport.Load(rptPath);

@@ -89,7 +89,7 @@ namespace ElreRia
 		/// This default is replaced in GetMembers, which picks the report folder by DBMS and by
 		/// IsCustomMemberRenewal.
 		/// </summary>
-		private string m_ReportFile = CSGlobals.InstallDir + "\\Reports\\Letter.rpt";
+		private string m_ReportFile = CSGlobals.InstallDir + "/Reports/Letter.rpt";
 		private CSButton btnViewResults;
 		private System.Windows.Forms.DateTimePicker dtpSentSince;
 		private System.Windows.Forms.CheckBox chbxReceivedSince;
@@ -128,9 +128,9 @@ namespace ElreRia
 			m_LetterCount = 0;
 			_LettersDelivered = 0;
 			// The later report paths are built by appending folder names directly, so the trailing
-			// backslash must be present.
-			if(!CSGlobals.InstallDir.EndsWith("\\"))
-				CSGlobals.InstallDir += "\\";
+			// "/" must be present.
+			if(!CSGlobals.InstallDir.EndsWith("/"))
+				CSGlobals.InstallDir += "/";
 			IsCustomMemberRenewal = false;
 			splashScreen = new SplashScreen();
 		}
@@ -554,23 +554,23 @@ namespace ElreRia
 			if (CSGlobals.DBMS == 1 || CSGlobals.DBMS == 3)
 			{
 				if (IsCustomMemberRenewal)
-					m_ReportFile = CSGlobals.InstallDir + "ReportsODBC\\CustomMemberRenewal.rpt";
+					m_ReportFile = CSGlobals.InstallDir + "ReportsODBC/CustomMemberRenewal.rpt";
 				else
-					m_ReportFile = CSGlobals.InstallDir + "ReportsODBC\\Letter.rpt";
+					m_ReportFile = CSGlobals.InstallDir + "ReportsODBC/Letter.rpt";
 			}
 			else if (CSGlobals.DBMS == 4)
 			{
 				if (IsCustomMemberRenewal)
-					m_ReportFile = CSGlobals.InstallDir + "ReportsSQL\\CustomMemberRenewal.rpt";
+					m_ReportFile = CSGlobals.InstallDir + "ReportsSQL/CustomMemberRenewal.rpt";
 				else
-					m_ReportFile = CSGlobals.InstallDir + "ReportsSQL\\Letter.rpt";
+					m_ReportFile = CSGlobals.InstallDir + "ReportsSQL/Letter.rpt";
 			}
 			else 
 			{
 				if (IsCustomMemberRenewal)
-					m_ReportFile = CSGlobals.InstallDir + "Reports\\CustomMemberRenewal.rpt";
+					m_ReportFile = CSGlobals.InstallDir + "Reports/CustomMemberRenewal.rpt";
 				else
-					m_ReportFile = CSGlobals.InstallDir + "Reports\\Letter.rpt";
+					m_ReportFile = CSGlobals.InstallDir + "Reports/Letter.rpt";
 			}
 
 			if (IsCustomMemberRenewal)
@@ -1835,15 +1835,15 @@ namespace ElreRia
 			else
 			{
 				this.Cursor = Cursors.WaitCursor;
-				if (!CSGlobals.InstallDir.EndsWith("\\"))
-					CSGlobals.InstallDir += "\\";
+				if (!CSGlobals.InstallDir.EndsWith("/"))
+					CSGlobals.InstallDir += "/";
 				string rptName = CSGlobals.InstallDir;
 				if (CSGlobals.DBMS == 1 || CSGlobals.DBMS == 3)
-					rptName = rptName + "ReportsODBC\\"+choose.AveryTemplate;
+					rptName = rptName + "ReportsODBC/"+choose.AveryTemplate;
 				else if (CSGlobals.DBMS == 4)
-					rptName = rptName + "ReportsSQL\\"+choose.AveryTemplate;
+					rptName = rptName + "ReportsSQL/"+choose.AveryTemplate;
 				else
-					rptName = rptName + "Reports\\"+choose.AveryTemplate;
+					rptName = rptName + "Reports/"+choose.AveryTemplate;
 				try 
 				{
 					CrystalDecisions.CrystalReports.Engine.ReportDocument rptDocument = new CrystalDecisions.CrystalReports.Engine.ReportDocument();

@@ -1,10 +1,12 @@
 // Stand-in for the report renderer's CrystalDecisions.CrystalReports.Engine assembly. Nothing is
 // rendered: Load keeps the report file, the selection formula and parameter values are kept,
 // Export writes the file it is told to (a one-page PDF, or text, naming the report, selection and
-// parameters), and PrintToPrinter returns without printing.
+// parameters), and PrintToPrinter prints that same page to the printer PrintOptions names.
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Printing;
 using System.IO;
 using System.Text;
 using CrystalDecisions.Shared;
@@ -61,9 +63,30 @@ namespace CrystalDecisions.CrystalReports.Engine
             field.ApplyCurrentValues(values);
         }
 
-        /// <summary>No printer is driven; the call returns.</summary>
+        /// <summary>Prints the page Export writes to PrintOptions.PrinterName, or to the default printer.</summary>
         public void PrintToPrinter(int nCopies, bool collated, int startPageN, int endPageN)
         {
+            List<string> lines = PageLines();
+            using (PrintDocument doc = new PrintDocument())
+            using (Font font = new Font(FontFamily.GenericSansSerif, 11))
+            {
+                if (!string.IsNullOrEmpty(PrintOptions.PrinterName))
+                    doc.PrinterSettings.PrinterName = PrintOptions.PrinterName;
+                doc.PrinterSettings.Copies = (short)nCopies;
+                doc.PrinterSettings.Collate = collated;
+                doc.DocumentName = Path.GetFileName(FileName);
+                doc.PrintController = new StandardPrintController();
+                doc.PrintPage += delegate (object sender, PrintPageEventArgs e)
+                {
+                    float y = e.MarginBounds.Top;
+                    foreach (string line in lines)
+                    {
+                        e.Graphics.DrawString(line, font, Brushes.Black, e.MarginBounds.Left, y);
+                        y += font.GetHeight(e.Graphics);
+                    }
+                };
+                doc.Print();
+            }
         }
 
         /// <summary>Writes the file named by ExportOptions.DestinationOptions.</summary>
@@ -72,6 +95,16 @@ namespace CrystalDecisions.CrystalReports.Engine
             DiskFileDestinationOptions disk = ExportOptions.DestinationOptions as DiskFileDestinationOptions;
             if (ExportOptions.ExportDestinationType != ExportDestinationType.DiskFile || disk == null || string.IsNullOrEmpty(disk.DiskFileName))
                 throw new InvalidOperationException("Missing export destination.");
+            List<string> lines = PageLines();
+            if (ExportOptions.ExportFormatType == ExportFormatType.PortableDocFormat)
+                File.WriteAllBytes(disk.DiskFileName, OnePagePdf(lines));
+            else
+                File.WriteAllLines(disk.DiskFileName, lines.ToArray());
+        }
+
+        /// <summary>The one page of the report: its file, title, selection and parameter values.</summary>
+        private List<string> PageLines()
+        {
             List<string> lines = new List<string>();
             lines.Add("Report: " + Path.GetFileName(FileName));
             if (!string.IsNullOrEmpty(SummaryInfo.ReportTitle)) lines.Add("Title: " + SummaryInfo.ReportTitle);
@@ -79,10 +112,7 @@ namespace CrystalDecisions.CrystalReports.Engine
             foreach (ParameterFieldDefinition p in DataDefinition.ParameterFields)
                 foreach (ParameterValue v in p.CurrentValues)
                     lines.Add(p.Name + " = " + ((ParameterDiscreteValue)v).Value);
-            if (ExportOptions.ExportFormatType == ExportFormatType.PortableDocFormat)
-                File.WriteAllBytes(disk.DiskFileName, OnePagePdf(lines));
-            else
-                File.WriteAllLines(disk.DiskFileName, lines.ToArray());
+            return lines;
         }
 
         public void Close() { }
