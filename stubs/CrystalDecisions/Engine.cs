@@ -81,8 +81,13 @@ namespace CrystalDecisions.CrystalReports.Engine
                     float y = e.MarginBounds.Top;
                     foreach (string line in lines)
                     {
-                        e.Graphics.DrawString(line, font, Brushes.Black, e.MarginBounds.Left, y);
-                        y += font.GetHeight(e.Graphics);
+                        // A long line (a selection formula) is broken at spaces, 50 characters a row.
+                        for (string rest = line; rest.Length > 0; y += font.GetHeight(e.Graphics))
+                        {
+                            int cut = rest.Length <= 50 ? rest.Length : rest.LastIndexOf(' ', 50) > 0 ? rest.LastIndexOf(' ', 50) : 50;
+                            e.Graphics.DrawString(rest.Substring(0, cut), font, Brushes.Black, e.MarginBounds.Left, y);
+                            rest = rest.Substring(cut).TrimStart();
+                        }
                     }
                 };
                 doc.Print();
