@@ -1,0 +1,289 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using ElreRia;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// The Members tab's jobs through the screen's own button handlers against the suite's
+    /// database; a timer answers the dialogs they open as a user would (message boxes Yes, other
+    /// dialogs as the test says, else OK). The test members are named "Memtest".
+    /// </summary>
+    public class MembersTests : IDisposable
+    {
+        readonly Form host = new Form();
+        readonly MembersScreen screen;
+        readonly List<string> seen = new List<string>();
+        readonly Timer timer = new Timer { Interval = 150 };
+        readonly object next = Database.Run("SELECT NextAvailableNumber FROM NextAvailableNumber");
+        Func<Form, bool> answers = f => false;
+
+        public MembersTests()
+        {
+            Database.ConnectElreRia();
+            CSCurrentUser.GetInstance().Login("admin", "admin");
+            HashSet<Form> answered = new HashSet<Form>();
+            timer.Tick += delegate
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
+                {
+                    if (!f.Modal || answered.Contains(f))
+                        continue;
+                    answered.Add(f);
+                    FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                    seen.Add(f.GetType().Name + ": " + (text != null ? text.GetValue(f) : f.Text));
+                    if (!answers(f))
+                        f.DialogResult = text != null ? DialogResult.Yes : DialogResult.OK;
+                }
+            };
+            timer.Start();
+            CSGlobals.ProspectsScreen = new Prospects();
+            screen = new MembersScreen();
+            CSGlobals.MembersScreen = screen;
+            host.Controls.Add(screen);
+            host.Show();
+        }
+
+        public void Dispose()
+        {
+            timer.Stop();
+            host.Dispose();
+            const string ids = "(SELECT MemberID FROM Members WHERE LastName = 'Memtest' OR FirstName = '')";
+            foreach (string table in new[] { "MemberDetails", "MemberIDTypes", "FreezeDates", "EmergencyContacts", "GuestPasses", "GuestCheckin", "Memberships" })
+                Database.Run("DELETE FROM " + table + " WHERE MemberID IN " + ids);
+            Database.Run("DELETE FROM Notes WHERE LinkID IN " + ids);
+            Database.Run("DELETE FROM Members WHERE LastName = 'Memtest' OR FirstName = ''");
+            Database.Run("DELETE FROM LockerNumber WHERE LockerNumber = 'M1'");
+            Database.Run("DELETE FROM LockerType WHERE Description = 'Memtest lockers'");
+            Database.Run("UPDATE NextAvailableNumber SET NextAvailableNumber = ?", next);
+        }
+
+        static void Click(object form, string handler)
+        {
+            form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { form, EventArgs.Empty });
+        }
+
+        /// <summary>Clicks in a dialog once the timer's tick is over (the click may open a dialog of its own), then closes it.</summary>
+        static void ClickThenClose(Form dialog, string handler)
+        {
+            dialog.BeginInvoke((Action)delegate
+            {
+                Click(dialog, handler);
+                dialog.DialogResult = DialogResult.Cancel;
+            });
+        }
+
+        T Find<T>(Control owner, string name) where T : Control
+        {
+            return (T)owner.Controls.Find(name, true)[0];
+        }
+
+        static int Member(string firstName, string card)
+        {
+            Database.Run("INSERT INTO Members (FirstName, LastName, CardNumber, ClubID, Deleted, Prospect) VALUES (?, 'Memtest', ?, 1, 0, 0)", firstName, card);
+            int id = Convert.ToInt32(Database.Run("SELECT MemberID FROM Members WHERE CardNumber = ?", card));
+            Database.Run("INSERT INTO MemberDetails (MemberID, ResponsibleMemberID) VALUES (?, ?)", id, id);
+            return id;
+        }
+
+        /// <summary>Opens the tab and clicks the member's row in its list.</summary>
+        void Show(string card)
+        {
+            screen.Initialize();
+            ListView list = Find<ListView>(screen, "lstMembers");
+            list.SelectedItems.Clear();
+            list.Items.Cast<ListViewItem>().First(i => i.SubItems[1].Text == card).Selected = true;
+        }
+
+        [Fact]
+        public void AddNewWritesTheMemberAndItsDetails()
+        {
+            screen.Initialize();
+            Click(screen, "cmdAddNew_Click");
+            string card = Find<TextBox>(screen, "txtCardNumber").Text;
+            Find<TextBox>(screen, "txtFirstName").Text = "Ada";
+            Find<TextBox>(screen, "txtLastName").Text = "Memtest";
+            Find<TextBox>(screen, "txtCity").Text = "Springfield";
+            Find<TextBox>(screen, "txtEmailAddress").Text = "ada@example.org";
+            Click(screen, "cmdSaveChanges_Click");
+
+            Assert.Empty(seen);
+            Assert.Equal(card, Database.Run("SELECT CardNumber FROM Members WHERE FirstName = 'Ada' AND LastName = 'Memtest'"));
+            Assert.Equal("Springfield ada@example.org", Database.Run("SELECT CONCAT(City, ' ', Email) FROM MemberDetails WHERE MemberID = (SELECT MemberID FROM Members WHERE FirstName = 'Ada')"));
+        }
+
+        [Fact]
+        public void EditAndSaveWritesTheChangedFields()
+        {
+            int id = Member("Bea", "M9101");
+            Show("M9101");
+            Click(screen, "cmdEdit_Click");
+            Find<TextBox>(screen, "txtFirstName").Text = "Beatrix";
+            Find<TextBox>(screen, "txtAddress1").Text = "1 Elm St";
+            Click(screen, "cmdSaveChanges_Click");
+
+            Assert.Equal("Beatrix", Database.Run("SELECT FirstName FROM Members WHERE MemberID = ?", id));
+            Assert.Equal("1 Elm St", Database.Run("SELECT Address1 FROM MemberDetails WHERE MemberID = ?", id));
+        }
+
+        [Fact]
+        public void SavingAnotherMembersCardNumberIsRefused()
+        {
+            Member("Cy", "M9102");
+            int id = Member("Di", "M9103");
+            Show("M9103");
+            Click(screen, "cmdEdit_Click");
+            Find<TextBox>(screen, "txtCardNumber").Text = "M9102";
+            Find<TextBox>(screen, "txtFirstName").Text = "Dido";
+            Click(screen, "cmdSaveChanges_Click");
+
+            Assert.Contains("MessageBoxForm: Card Number M9102 already assigned to a member", seen);
+            Assert.Equal("Di M9103", Database.Run("SELECT CONCAT(FirstName, ' ', CardNumber) FROM Members WHERE MemberID = ?", id));
+        }
+
+        [Fact]
+        public void NoteIsAddedForTheMember()
+        {
+            int id = Member("Ed", "M9104");
+            Show("M9104");
+            answers = f =>
+            {
+                if (f is frmNotes)
+                    ClickThenClose(f, "cmdNew_Click");
+                else if (f is frmAddNewNote)
+                {
+                    Find<TextBox>(f, "txtNote").Text = "Prefers mornings";
+                    f.DialogResult = DialogResult.OK;
+                }
+                return f is frmNotes || f is frmAddNewNote;
+            };
+            Click(screen, "cmdViewAddNotes_Click");
+
+            Assert.Equal("Prefers mornings", Database.Run("SELECT Body FROM Notes WHERE LinkID = ? AND LinkedToTable = ? AND Deleted = 0", id, CSConstants.MEMBERS_TABLE_LINK_ID));
+        }
+
+        [Fact]
+        public void EmergencyContactIsAddedForTheMember()
+        {
+            int id = Member("Flo", "M9105");
+            Show("M9105");
+            answers = f =>
+            {
+                if (f is frmEmergencyContacts)
+                    ClickThenClose(f, "cmdAddNew_Click");
+                else if (f is frmAddNewEmergencyContact)
+                {
+                    frmAddNewEmergencyContact contact = (frmAddNewEmergencyContact)f;
+                    contact.FirstName = "Gus";
+                    contact.LastName = "Kin";
+                    contact.CellPhone = "5550000";
+                    contact.Relationship = "Brother";
+                    f.DialogResult = DialogResult.OK;
+                }
+                return f is frmEmergencyContacts || f is frmAddNewEmergencyContact;
+            };
+            Click(screen, "cmdEmergencyContacts_Click");
+
+            Assert.Equal("Gus Kin 5550000 Brother 1", Database.Run("SELECT CONCAT_WS(' ', FirstName, LastName, CellPhone, Relationship, Priority) FROM EmergencyContacts WHERE MemberID = ? AND LinkTableID = ?", id, CSConstants.MEMBERS_TABLE_LINK_ID));
+        }
+
+        [Fact]
+        public void FreezeThenUnfreezePushesTheExpiryOutByTheDaysFrozen()
+        {
+            int id = Member("Hal", "M9106");
+            DateTime expires = DateTime.Today.AddDays(30);
+            Database.Run("INSERT INTO Memberships (MemberID, PlanID, JoinDate, ExpirationDate) VALUES (?, 0, ?, ?)", id, CSUtilities.GetDate(DateTime.Today), CSUtilities.GetDate(expires));
+            Show("M9106");
+            answers = f =>
+            {
+                if (f is frmChooseDate)
+                    Find<MonthCalendar>(f, "calDate").SetDate(DateTime.Today.AddDays(-10));
+                return false;
+            };
+            Click(screen, "btnFreeze_Click");
+            Assert.Equal(CSUtilities.GetDate(DateTime.Today.AddDays(-10)), Convert.ToInt32(Database.Run("SELECT FromDate FROM FreezeDates WHERE MemberID = ? AND ToDate = 0", id)));
+
+            Click(screen, "btnFreeze_Click");
+
+            Assert.Equal(CSUtilities.GetDate(DateTime.Today), Convert.ToInt32(Database.Run("SELECT ToDate FROM FreezeDates WHERE MemberID = ?", id)));
+            Assert.Equal(CSUtilities.GetDate(expires.AddDays(10)), Convert.ToInt32(Database.Run("SELECT ExpirationDate FROM Memberships WHERE MemberID = ?", id)));
+        }
+
+        [Fact]
+        public void LockerIsTakenThenGivenBack()
+        {
+            int id = Member("Ivy", "M9107");
+            Database.Run("INSERT INTO LockerType (Description) VALUES ('Memtest lockers')");
+            Database.Run("INSERT INTO LockerNumber (LockerNumber, LockerTypeID, Available) VALUES ('M1', (SELECT LockerTypeID FROM LockerType WHERE Description = 'Memtest lockers'), 1)");
+            int locker = Convert.ToInt32(Database.Run("SELECT LockerNumberID FROM LockerNumber WHERE LockerNumber = 'M1'"));
+            Show("M9107");
+            answers = f =>
+            {
+                if (!(f is frmAddLockers))
+                    return false;
+                ComboBox types = Find<ComboBox>(f, "cbxLockerTypes");
+                types.SelectedIndex = types.Items.Cast<object>().ToList().FindIndex(t => t.ToString() == "Memtest lockers");
+                Find<ListBox>(f, "lstLockers").SelectedIndex = 0;
+                Click(f, "btnSelectThisLocker_Click");
+                return true;
+            };
+            Click(screen, "btnChooseLocker_Click");
+            Assert.Equal(locker, Convert.ToInt32(Database.Run("SELECT LockerNumber FROM MemberDetails WHERE MemberID = ?", id)));
+            Assert.Equal(0, Convert.ToInt32(Database.Run("SELECT Available FROM LockerNumber WHERE LockerNumberID = ?", locker)));
+
+            Click(screen, "btnChooseLocker_Click");
+
+            Assert.Equal(0, Convert.ToInt32(Database.Run("SELECT LockerNumber FROM MemberDetails WHERE MemberID = ?", id)));
+            Assert.Equal(1, Convert.ToInt32(Database.Run("SELECT Available FROM LockerNumber WHERE LockerNumberID = ?", locker)));
+        }
+
+        [Fact]
+        public void ComplimentaryGuestPassesAreAddedThenRemoved()
+        {
+            int id = Member("Jo", "M9108");
+            Database.Run("INSERT INTO GuestPassSettings (Duration, Multiplier, UnitCost) VALUES ('M', 1, 500)");
+            Show("M9108");
+            int step = 0;
+            answers = f =>
+            {
+                if (f is frmShowAvailableGuestPasses)
+                    f.BeginInvoke((Action)delegate
+                    {
+                        Click(f, "buttonEditQuantity_Click");
+                        Find<ListView>(f, "listBoxGuestPasses").Items[0].Selected = true;
+                        Click(f, "btnRemoveGuestPasses_Click");
+                        f.DialogResult = DialogResult.Cancel;
+                    });
+                else if (f is frmSellGuestUnits)
+                {
+                    Find<NumericUpDown>(f, "nudUnits").Value = 3;
+                    Click(f, "btnSell_Click");
+                }
+                else if (f is frmSelectNumber)
+                {
+                    step++;
+                    Find<NumericUpDown>(f, "nudNumber").Value = 2;
+                    f.DialogResult = DialogResult.OK;
+                }
+                return f is frmShowAvailableGuestPasses || f is frmSellGuestUnits || f is frmSelectNumber;
+            };
+            try
+            {
+                Click(screen, "btnGuestPasses_Click");
+
+                Assert.Equal(1, step);
+                Assert.Equal("3 1", Database.Run("SELECT CONCAT_WS(' ', OrigQtyUnits, UnitsRemaining) FROM GuestPasses WHERE MemberID = ?", id));
+                Assert.Equal(CSUtilities.GetDate(DateTime.Today.AddMonths(1)), Convert.ToInt32(Database.Run("SELECT ExpirationDate FROM GuestPasses WHERE MemberID = ?", id)));
+                Assert.Equal(2, Convert.ToInt32(Database.Run("SELECT GuestPassesUsed FROM GuestCheckin WHERE MemberID = ?", id)));
+            }
+            finally
+            {
+                Database.Run("DELETE FROM GuestPassSettings WHERE UnitCost = 500");
+            }
+        }
+    }
+}
