@@ -35,7 +35,7 @@ namespace Tests
                         continue;
                     answered.Add(f);
                     FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-                    seen.Add(f.GetType().Name + ": " + (text != null ? text.GetValue(f) : f.Text));
+                    seen.Add(f.GetType().Name + ": " + (text != null ? text.GetValue(f) : f is frmCSMessageBox ? Find<Label>(f, "lblMessage").Text : f.Text));
                     if (!answers(f))
                         f.DialogResult = text != null ? DialogResult.Yes : DialogResult.OK;
                 }
@@ -56,6 +56,9 @@ namespace Tests
             foreach (string table in new[] { "MemberDetails", "MemberIDTypes", "FreezeDates", "EmergencyContacts", "GuestPasses", "GuestCheckin", "Memberships" })
                 Database.Run("DELETE FROM " + table + " WHERE MemberID IN " + ids);
             Database.Run("DELETE FROM Notes WHERE LinkID IN " + ids);
+            foreach (string table in new[] { "GeneralLedger", "TransactionPayments", "Transactions", "Sales", "AmountTendered", "TransactionID", "Receipt" })
+                Database.Run("DELETE FROM " + table + " WHERE TransactionID IN (SELECT TransactionID FROM TransactionsDetails WHERE MemberID IN " + ids + ")");
+            Database.Run("DELETE FROM TransactionsDetails WHERE MemberID IN " + ids);
             Database.Run("DELETE FROM Members WHERE LastName = 'Memtest' OR FirstName = ''");
             Database.Run("DELETE FROM LockerNumber WHERE LockerNumber = 'M1'");
             Database.Run("DELETE FROM LockerType WHERE Description = 'Memtest lockers'");
@@ -77,23 +80,24 @@ namespace Tests
             });
         }
 
-        T Find<T>(Control owner, string name) where T : Control
+        static T Find<T>(Control owner, string name) where T : Control
         {
             return (T)owner.Controls.Find(name, true)[0];
         }
 
-        static int Member(string firstName, string card)
+        static int Member(string firstName, string card, bool prospect = false)
         {
-            Database.Run("INSERT INTO Members (FirstName, LastName, CardNumber, ClubID, Deleted, Prospect) VALUES (?, 'Memtest', ?, 1, 0, 0)", firstName, card);
+            Database.Run("INSERT INTO Members (FirstName, LastName, CardNumber, ClubID, Deleted, Prospect) VALUES (?, 'Memtest', ?, 1, 0, ?)", firstName, card, prospect ? 1 : 0);
             int id = Convert.ToInt32(Database.Run("SELECT MemberID FROM Members WHERE CardNumber = ?", card));
             Database.Run("INSERT INTO MemberDetails (MemberID, ResponsibleMemberID) VALUES (?, ?)", id, id);
             return id;
         }
 
-        /// <summary>Opens the tab and clicks the member's row in its list.</summary>
+        /// <summary>Opens the tab and clicks the member's row in its list (where a prospect is once added).</summary>
         void Show(string card)
         {
             screen.Initialize();
+            screen.AddMemberToList(Convert.ToInt32(Database.Run("SELECT MemberID FROM Members WHERE CardNumber = ?", card)), false, true);
             ListView list = Find<ListView>(screen, "lstMembers");
             list.SelectedItems.Clear();
             list.Items.Cast<ListViewItem>().First(i => i.SubItems[1].Text == card).Selected = true;
@@ -239,6 +243,53 @@ namespace Tests
 
             Assert.Equal(0, Convert.ToInt32(Database.Run("SELECT LockerNumber FROM MemberDetails WHERE MemberID = ?", id)));
             Assert.Equal(1, Convert.ToInt32(Database.Run("SELECT Available FROM LockerNumber WHERE LockerNumberID = ?", locker)));
+        }
+
+        [Fact]
+        public void MembershipSoldForCashWritesTheMembershipPaymentAndChange()
+        {
+            int id = Member("Kim", "M9109", true);
+            Database.Run("INSERT INTO MembershipPlan (Name, ClubID, IsForSale, Deleted, Duration, Multiplier, InitiationFee) VALUES ('Memtest plan', 1, 1, 0, 'M', 1, 2500)");
+            CSGlobals.CheckInScreen = new CheckInScreen();
+            Show("M9109");
+            string change = null;
+            answers = f =>
+            {
+                if (f is frmChooseMembership)
+                {
+                    Find<ListView>(f, "lstMemberships").Items.Cast<ListViewItem>().First(i => i.Text == "Memtest plan").Selected = true;
+                    f.BeginInvoke((Action)delegate
+                    {
+                        Click(f, "cmdSelect_Click");
+                        if (f.Visible)
+                            f.DialogResult = DialogResult.Cancel;
+                    });
+                }
+                else if (f is frmPayMembership)
+                {
+                    Find<TextBox>(f, "txtCash").Text = "30.00";
+                    Click(f, "txtCash_LostFocus");
+                    change = Find<TextBox>(f, "txtChangeDue").Text;
+                    f.BeginInvoke((Action)delegate { Click(f, "btnContinue_Click"); });
+                }
+                return f is frmChooseMembership || f is frmPayMembership;
+            };
+            try
+            {
+                Click(screen, "cmdSellMembership_Click");
+
+                Assert.EndsWith("5.00", change);
+                int plan = Convert.ToInt32(Database.Run("SELECT PlanID FROM MembershipPlan WHERE Name = 'Memtest plan'"));
+                Assert.Equal(plan + " " + CSUtilities.GetDate(DateTime.Today.AddMonths(1)), Database.Run("SELECT CONCAT_WS(' ', PlanID, ExpirationDate) FROM Memberships WHERE MemberID = ?", id));
+                Assert.Equal("0 1", Database.Run("SELECT CONCAT_WS(' ', Prospect + 0, PrimaryMembership = (SELECT MembershipID FROM Memberships WHERE MemberID = ?)) FROM Members WHERE MemberID = ?", id, id));
+                const string paid = " WHERE TransactionID IN (SELECT TransactionID FROM TransactionsDetails WHERE MemberID = ?)";
+                Assert.Equal("1:2500", Database.Run("SELECT GROUP_CONCAT(PaymentMethodID, ':', PaymentAmount) FROM TransactionPayments" + paid, id));
+                Assert.Equal("1:3000,12:500", Database.Run("SELECT GROUP_CONCAT(PaymentMethodID, ':', PaymentAmount ORDER BY PaymentMethodID) FROM AmountTendered" + paid, id));
+            }
+            finally
+            {
+                Database.Run("DELETE FROM MembershipPlan WHERE Name = 'Memtest plan'");
+            }
         }
 
         [Fact]
