@@ -10,37 +10,80 @@ namespace Tests
 {
     /// <summary>
     /// The Members tab's jobs through the screen's own button handlers against the suite's
-    /// database; a timer answers the dialogs they open as a user would (message boxes Yes, other
-    /// dialogs as the test says, else OK). The test members are named "Memtest".
+    /// database, the dialogs they open answered as a user would. The test members are named
+    /// "Memtest".
     /// </summary>
     public class MembersTests : IDisposable
     {
+        /// <summary>
+        /// Logs in as the seeded administrator and answers each modal dialog once from a timer, as a
+        /// user would: the test's Answers first, else message boxes Yes and other dialogs OK. Seen
+        /// lists every dialog with its message. Disposing removes the login rows it made.
+        /// </summary>
+        internal sealed class Dialogs : IDisposable
+        {
+            readonly Timer timer = new Timer { Interval = 150 };
+            readonly int day = CSUtilities.GetDate(DateTime.Now), time = Convert.ToInt32(DateTime.Now.ToString("HHmmss"));
+            public readonly List<string> Seen = new List<string>();
+            public Func<Form, bool> Answers = f => false;
+
+            public Dialogs()
+            {
+                Database.ConnectElreRia();
+                CSCurrentUser.GetInstance().Login("admin", "admin");
+                HashSet<Form> answered = new HashSet<Form>();
+                timer.Tick += delegate
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
+                    {
+                        if (!f.Modal || answered.Contains(f))
+                            continue;
+                        answered.Add(f);
+                        FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                        Seen.Add(f.GetType().Name + ": " + (text != null ? text.GetValue(f) : f is frmCSMessageBox ? Find<Label>(f, "lblMessage").Text : f.Text));
+                        if (!Answers(f))
+                            f.DialogResult = text != null ? DialogResult.Yes : DialogResult.OK;
+                    }
+                };
+                timer.Start();
+            }
+
+            public void Dispose()
+            {
+                timer.Stop();
+                Database.Run("DELETE FROM EmployeeLogin WHERE DateIn = ? AND TimeIn >= ?", day, time);
+            }
+
+            public static void Click(object form, string handler)
+            {
+                form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { form, EventArgs.Empty });
+            }
+
+            /// <summary>Clicks in a dialog once the timer's tick is over (the click may open a dialog of its own), then closes it.</summary>
+            public static void ClickThenClose(Form dialog, string handler)
+            {
+                dialog.BeginInvoke((Action)delegate
+                {
+                    Click(dialog, handler);
+                    dialog.DialogResult = DialogResult.Cancel;
+                });
+            }
+
+            /// <summary>The control of this name; a form whose designer names none is read by its field.</summary>
+            public static T Find<T>(Control owner, string name) where T : Control
+            {
+                Control[] found = owner.Controls.Find(name, true);
+                return (T)(found.Length > 0 ? found[0] : owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner));
+            }
+        }
+
+        readonly Dialogs dialogs = new Dialogs();
         readonly Form host = new Form();
         readonly MembersScreen screen;
-        readonly List<string> seen = new List<string>();
-        readonly Timer timer = new Timer { Interval = 150 };
         readonly object next = Database.Run("SELECT NextAvailableNumber FROM NextAvailableNumber");
-        Func<Form, bool> answers = f => false;
 
         public MembersTests()
         {
-            Database.ConnectElreRia();
-            CSCurrentUser.GetInstance().Login("admin", "admin");
-            HashSet<Form> answered = new HashSet<Form>();
-            timer.Tick += delegate
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
-                {
-                    if (!f.Modal || answered.Contains(f))
-                        continue;
-                    answered.Add(f);
-                    FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-                    seen.Add(f.GetType().Name + ": " + (text != null ? text.GetValue(f) : f is frmCSMessageBox ? Find<Label>(f, "lblMessage").Text : f.Text));
-                    if (!answers(f))
-                        f.DialogResult = text != null ? DialogResult.Yes : DialogResult.OK;
-                }
-            };
-            timer.Start();
             CSGlobals.ProspectsScreen = new Prospects();
             screen = new MembersScreen();
             CSGlobals.MembersScreen = screen;
@@ -50,7 +93,7 @@ namespace Tests
 
         public void Dispose()
         {
-            timer.Stop();
+            dialogs.Dispose();
             host.Dispose();
             const string ids = "(SELECT MemberID FROM Members WHERE LastName = 'Memtest' OR FirstName = '')";
             foreach (string table in new[] { "MemberDetails", "MemberIDTypes", "FreezeDates", "EmergencyContacts", "GuestPasses", "GuestCheckin", "Memberships" })
@@ -67,22 +110,12 @@ namespace Tests
 
         static void Click(object form, string handler)
         {
-            form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { form, EventArgs.Empty });
-        }
-
-        /// <summary>Clicks in a dialog once the timer's tick is over (the click may open a dialog of its own), then closes it.</summary>
-        static void ClickThenClose(Form dialog, string handler)
-        {
-            dialog.BeginInvoke((Action)delegate
-            {
-                Click(dialog, handler);
-                dialog.DialogResult = DialogResult.Cancel;
-            });
+            Dialogs.Click(form, handler);
         }
 
         static T Find<T>(Control owner, string name) where T : Control
         {
-            return (T)owner.Controls.Find(name, true)[0];
+            return Dialogs.Find<T>(owner, name);
         }
 
         static int Member(string firstName, string card, bool prospect = false)
@@ -115,7 +148,7 @@ namespace Tests
             Find<TextBox>(screen, "txtEmailAddress").Text = "ada@example.org";
             Click(screen, "cmdSaveChanges_Click");
 
-            Assert.Empty(seen);
+            Assert.Empty(dialogs.Seen);
             Assert.Equal(card, Database.Run("SELECT CardNumber FROM Members WHERE FirstName = 'Ada' AND LastName = 'Memtest'"));
             Assert.Equal("Springfield ada@example.org", Database.Run("SELECT CONCAT(City, ' ', Email) FROM MemberDetails WHERE MemberID = (SELECT MemberID FROM Members WHERE FirstName = 'Ada')"));
         }
@@ -145,7 +178,7 @@ namespace Tests
             Find<TextBox>(screen, "txtFirstName").Text = "Dido";
             Click(screen, "cmdSaveChanges_Click");
 
-            Assert.Contains("MessageBoxForm: Card Number M9102 already assigned to a member", seen);
+            Assert.Contains("MessageBoxForm: Card Number M9102 already assigned to a member", dialogs.Seen);
             Assert.Equal("Di M9103", Database.Run("SELECT CONCAT(FirstName, ' ', CardNumber) FROM Members WHERE MemberID = ?", id));
         }
 
@@ -154,10 +187,10 @@ namespace Tests
         {
             int id = Member("Ed", "M9104");
             Show("M9104");
-            answers = f =>
+            dialogs.Answers = f =>
             {
                 if (f is frmNotes)
-                    ClickThenClose(f, "cmdNew_Click");
+                    Dialogs.ClickThenClose(f, "cmdNew_Click");
                 else if (f is frmAddNewNote)
                 {
                     Find<TextBox>(f, "txtNote").Text = "Prefers mornings";
@@ -175,10 +208,10 @@ namespace Tests
         {
             int id = Member("Flo", "M9105");
             Show("M9105");
-            answers = f =>
+            dialogs.Answers = f =>
             {
                 if (f is frmEmergencyContacts)
-                    ClickThenClose(f, "cmdAddNew_Click");
+                    Dialogs.ClickThenClose(f, "cmdAddNew_Click");
                 else if (f is frmAddNewEmergencyContact)
                 {
                     frmAddNewEmergencyContact contact = (frmAddNewEmergencyContact)f;
@@ -202,7 +235,7 @@ namespace Tests
             DateTime expires = DateTime.Today.AddDays(30);
             Database.Run("INSERT INTO Memberships (MemberID, PlanID, JoinDate, ExpirationDate) VALUES (?, 0, ?, ?)", id, CSUtilities.GetDate(DateTime.Today), CSUtilities.GetDate(expires));
             Show("M9106");
-            answers = f =>
+            dialogs.Answers = f =>
             {
                 if (f is frmChooseDate)
                     Find<MonthCalendar>(f, "calDate").SetDate(DateTime.Today.AddDays(-10));
@@ -225,7 +258,7 @@ namespace Tests
             Database.Run("INSERT INTO LockerNumber (LockerNumber, LockerTypeID, Available) VALUES ('M1', (SELECT LockerTypeID FROM LockerType WHERE Description = 'Memtest lockers'), 1)");
             int locker = Convert.ToInt32(Database.Run("SELECT LockerNumberID FROM LockerNumber WHERE LockerNumber = 'M1'"));
             Show("M9107");
-            answers = f =>
+            dialogs.Answers = f =>
             {
                 if (!(f is frmAddLockers))
                     return false;
@@ -253,7 +286,7 @@ namespace Tests
             CSGlobals.CheckInScreen = new CheckInScreen();
             Show("M9109");
             string change = null;
-            answers = f =>
+            dialogs.Answers = f =>
             {
                 if (f is frmChooseMembership)
                 {
@@ -299,7 +332,7 @@ namespace Tests
             Database.Run("INSERT INTO GuestPassSettings (Duration, Multiplier, UnitCost) VALUES ('M', 1, 500)");
             Show("M9108");
             int step = 0;
-            answers = f =>
+            dialogs.Answers = f =>
             {
                 if (f is frmShowAvailableGuestPasses)
                     f.BeginInvoke((Action)delegate
