@@ -81,6 +81,8 @@ namespace Tests
         readonly Form host = new Form();
         readonly MembersScreen screen;
         readonly object next = Database.Run("SELECT NextAvailableNumber FROM NextAvailableNumber");
+        readonly object lastTransaction = Database.Run("SELECT COALESCE(MAX(TransactionID), 0) FROM TransactionID");
+        readonly object lastIDType = Database.Run("SELECT COALESCE(MAX(MemberIDTypes), 0) FROM MemberIDTypes");
 
         public MembersTests()
         {
@@ -96,16 +98,19 @@ namespace Tests
             dialogs.Dispose();
             host.Dispose();
             const string ids = "(SELECT MemberID FROM Members WHERE LastName = 'Memtest' OR FirstName = '')";
-            foreach (string table in new[] { "MemberDetails", "MemberIDTypes", "FreezeDates", "EmergencyContacts", "GuestPasses", "GuestCheckin", "Memberships" })
+            foreach (string table in new[] { "MemberDetails", "MemberIDTypes", "FreezeDates", "EmergencyContacts", "GuestPasses", "GuestCheckin", "Memberships", "Receipt" })
                 Database.Run("DELETE FROM " + table + " WHERE MemberID IN " + ids);
             Database.Run("DELETE FROM Notes WHERE LinkID IN " + ids);
             foreach (string table in new[] { "GeneralLedger", "TransactionPayments", "Transactions", "Sales", "AmountTendered", "TransactionID", "Receipt" })
                 Database.Run("DELETE FROM " + table + " WHERE TransactionID IN (SELECT TransactionID FROM TransactionsDetails WHERE MemberID IN " + ids + ")");
             Database.Run("DELETE FROM TransactionsDetails WHERE MemberID IN " + ids);
             Database.Run("DELETE FROM Members WHERE LastName = 'Memtest' OR FirstName = ''");
-            Database.Run("DELETE FROM LockerNumber WHERE LockerNumber = 'M1'");
+            Database.Run("DELETE FROM LockerNumber WHERE LockerNumber IN ('M1', 'M2')");
+            Database.Run("DELETE FROM MembershipPlan WHERE Name = 'Memtest plan'");
             Database.Run("DELETE FROM LockerType WHERE Description = 'Memtest lockers'");
             Database.Run("UPDATE NextAvailableNumber SET NextAvailableNumber = ?", next);
+            Database.Run("DELETE FROM TransactionID WHERE TransactionID > ?", lastTransaction);
+            Database.Run("DELETE FROM MemberIDTypes WHERE MemberIDTypes > ?", lastIDType);
         }
 
         static void Click(object form, string handler)
@@ -233,7 +238,8 @@ namespace Tests
         {
             int id = Member("Hal", "M9106");
             DateTime expires = DateTime.Today.AddDays(30);
-            Database.Run("INSERT INTO Memberships (MemberID, PlanID, JoinDate, ExpirationDate) VALUES (?, 0, ?, ?)", id, CSUtilities.GetDate(DateTime.Today), CSUtilities.GetDate(expires));
+            Database.Run("INSERT INTO Memberships (MemberID, PlanID, JoinDate, ExpirationDate) VALUES (?, 0, ?, ?), (?, 1, ?, ?)", id, CSUtilities.GetDate(DateTime.Today), CSUtilities.GetDate(expires),
+                id, CSUtilities.GetDate(DateTime.Today), CSConstants.LIFE_TIME_EXPIRATION);
             Show("M9106");
             dialogs.Answers = f =>
             {
@@ -247,7 +253,9 @@ namespace Tests
             Click(screen, "btnFreeze_Click");
 
             Assert.Equal(CSUtilities.GetDate(DateTime.Today), Convert.ToInt32(Database.Run("SELECT ToDate FROM FreezeDates WHERE MemberID = ?", id)));
-            Assert.Equal(CSUtilities.GetDate(expires.AddDays(10)), Convert.ToInt32(Database.Run("SELECT ExpirationDate FROM Memberships WHERE MemberID = ?", id)));
+            Assert.Equal(CSUtilities.GetDate(expires.AddDays(10)), Convert.ToInt32(Database.Run("SELECT ExpirationDate FROM Memberships WHERE MemberID = ? AND PlanID = 0", id)));
+            // a lifetime membership is left as it is
+            Assert.Equal(CSConstants.LIFE_TIME_EXPIRATION, Convert.ToInt32(Database.Run("SELECT ExpirationDate FROM Memberships WHERE MemberID = ? AND PlanID = 1", id)));
         }
 
         [Fact]
@@ -256,19 +264,24 @@ namespace Tests
             int id = Member("Ivy", "M9107");
             Database.Run("INSERT INTO LockerType (Description) VALUES ('Memtest lockers')");
             Database.Run("INSERT INTO LockerNumber (LockerNumber, LockerTypeID, Available) VALUES ('M1', (SELECT LockerTypeID FROM LockerType WHERE Description = 'Memtest lockers'), 1)");
+            Database.Run("INSERT INTO LockerNumber (LockerNumber, LockerTypeID, Available) SELECT 'M2', LockerTypeID, 0 FROM LockerNumber WHERE LockerNumber = 'M1'");
             int locker = Convert.ToInt32(Database.Run("SELECT LockerNumberID FROM LockerNumber WHERE LockerNumber = 'M1'"));
             Show("M9107");
+            string offered = null;
             dialogs.Answers = f =>
             {
                 if (!(f is frmAddLockers))
                     return false;
                 ComboBox types = Find<ComboBox>(f, "cbxLockerTypes");
                 types.SelectedIndex = types.Items.Cast<object>().ToList().FindIndex(t => t.ToString() == "Memtest lockers");
-                Find<ListBox>(f, "lstLockers").SelectedIndex = 0;
+                ListBox lockers = Find<ListBox>(f, "lstLockers");
+                offered = string.Join(" ", lockers.Items.Cast<object>());
+                lockers.SelectedIndex = 0;
                 Click(f, "btnSelectThisLocker_Click");
                 return true;
             };
             Click(screen, "btnChooseLocker_Click");
+            Assert.Equal("M1", offered);
             Assert.Equal(locker, Convert.ToInt32(Database.Run("SELECT LockerNumber FROM MemberDetails WHERE MemberID = ?", id)));
             Assert.Equal(0, Convert.ToInt32(Database.Run("SELECT Available FROM LockerNumber WHERE LockerNumberID = ?", locker)));
 
@@ -278,14 +291,15 @@ namespace Tests
             Assert.Equal(1, Convert.ToInt32(Database.Run("SELECT Available FROM LockerNumber WHERE LockerNumberID = ?", locker)));
         }
 
-        [Fact]
-        public void MembershipSoldForCashWritesTheMembershipPaymentAndChange()
+        /// <summary>
+        /// Sells the member the plan "Memtest plan" ($25.00 initiation fee, one month) from the
+        /// tab, the payment dialog answered by pay.
+        /// </summary>
+        void Sell(string card, Action<Form> pay)
         {
-            int id = Member("Kim", "M9109", true);
             Database.Run("INSERT INTO MembershipPlan (Name, ClubID, IsForSale, Deleted, Duration, Multiplier, InitiationFee) VALUES ('Memtest plan', 1, 1, 0, 'M', 1, 2500)");
             CSGlobals.CheckInScreen = new CheckInScreen();
-            Show("M9109");
-            string change = null;
+            Show(card);
             dialogs.Answers = f =>
             {
                 if (f is frmChooseMembership)
@@ -299,30 +313,124 @@ namespace Tests
                     });
                 }
                 else if (f is frmPayMembership)
-                {
-                    Find<TextBox>(f, "txtCash").Text = "30.00";
-                    Click(f, "txtCash_LostFocus");
-                    change = Find<TextBox>(f, "txtChangeDue").Text;
-                    f.BeginInvoke((Action)delegate { Click(f, "btnContinue_Click"); });
-                }
+                    pay(f);
                 return f is frmChooseMembership || f is frmPayMembership;
             };
-            try
-            {
-                Click(screen, "cmdSellMembership_Click");
+            Click(screen, "cmdSellMembership_Click");
+        }
 
-                Assert.EndsWith("5.00", change);
-                int plan = Convert.ToInt32(Database.Run("SELECT PlanID FROM MembershipPlan WHERE Name = 'Memtest plan'"));
-                Assert.Equal(plan + " " + CSUtilities.GetDate(DateTime.Today.AddMonths(1)), Database.Run("SELECT CONCAT_WS(' ', PlanID, ExpirationDate) FROM Memberships WHERE MemberID = ?", id));
-                Assert.Equal("0 1", Database.Run("SELECT CONCAT_WS(' ', Prospect + 0, PrimaryMembership = (SELECT MembershipID FROM Memberships WHERE MemberID = ?)) FROM Members WHERE MemberID = ?", id, id));
-                const string paid = " WHERE TransactionID IN (SELECT TransactionID FROM TransactionsDetails WHERE MemberID = ?)";
-                Assert.Equal("1:2500", Database.Run("SELECT GROUP_CONCAT(PaymentMethodID, ':', PaymentAmount) FROM TransactionPayments" + paid, id));
-                Assert.Equal("1:3000,12:500", Database.Run("SELECT GROUP_CONCAT(PaymentMethodID, ':', PaymentAmount ORDER BY PaymentMethodID) FROM AmountTendered" + paid, id));
-            }
-            finally
+        [Fact]
+        public void MembershipSoldForCashWritesTheMembershipPaymentAndChange()
+        {
+            int id = Member("Kim", "M9109", true);
+            string change = null;
+            Sell("M9109", f =>
             {
-                Database.Run("DELETE FROM MembershipPlan WHERE Name = 'Memtest plan'");
-            }
+                Find<TextBox>(f, "txtCash").Text = "30.00";
+                Click(f, "txtCash_LostFocus");
+                change = Find<TextBox>(f, "txtChangeDue").Text;
+                f.BeginInvoke((Action)delegate { Click(f, "btnContinue_Click"); });
+            });
+
+            Assert.EndsWith("5.00", change);
+            int plan = Convert.ToInt32(Database.Run("SELECT PlanID FROM MembershipPlan WHERE Name = 'Memtest plan'"));
+            Assert.Equal(plan + " " + CSUtilities.GetDate(DateTime.Today.AddMonths(1)), Database.Run("SELECT CONCAT_WS(' ', PlanID, ExpirationDate) FROM Memberships WHERE MemberID = ?", id));
+            Assert.Equal("0 1", Database.Run("SELECT CONCAT_WS(' ', Prospect + 0, PrimaryMembership = (SELECT MembershipID FROM Memberships WHERE MemberID = ?)) FROM Members WHERE MemberID = ?", id, id));
+            Assert.Equal("1:2500", Database.Run("SELECT GROUP_CONCAT(PaymentMethodID, ':', PaymentAmount) FROM TransactionPayments" + Paid, id));
+            Assert.Equal("1:3000,12:500", Database.Run("SELECT GROUP_CONCAT(PaymentMethodID, ':', PaymentAmount ORDER BY PaymentMethodID) FROM AmountTendered" + Paid, id));
+        }
+
+        const string Paid = " WHERE TransactionID IN (SELECT TransactionID FROM TransactionsDetails WHERE MemberID = ?)";
+
+        [Fact]
+        public void SaleCancelledAtPaymentLeavesNoMembershipOrReceipt()
+        {
+            int id = Member("Lu", "M9110", true);
+            Sell("M9110", f => f.DialogResult = DialogResult.Cancel);
+
+            Assert.Contains("MessageBoxForm: Sale Has Been Cancelled", dialogs.Seen);
+            Assert.Equal(0, Convert.ToInt32(Database.Run("SELECT COUNT(*) FROM Memberships WHERE MemberID = ?", id)));
+            Assert.Equal(0, Convert.ToInt32(Database.Run("SELECT COUNT(*) FROM Receipt WHERE MemberID = ?", id)));
+            Assert.Equal(1, Convert.ToInt32(Database.Run("SELECT Prospect + 0 FROM Members WHERE MemberID = ?", id)));
+        }
+
+        [Fact]
+        public void InitiationFeeIsWaivedForAMemberWhoIsNoLongerAProspect()
+        {
+            int id = Member("Max", "M9111");
+            Sell("M9111", f => f.DialogResult = DialogResult.Cancel);
+
+            Assert.Contains(dialogs.Seen, d => d.StartsWith("frmCSMessageBox: No payment is due for"));
+            Assert.DoesNotContain(dialogs.Seen, d => d.StartsWith("frmPayMembership"));
+            Assert.Equal(1, Convert.ToInt32(Database.Run("SELECT COUNT(*) FROM Memberships WHERE MemberID = ?", id)));
+            Assert.Equal(0, Convert.ToInt32(Database.Run("SELECT SUM(PaymentAmount) FROM TransactionPayments" + Paid, id)));
+        }
+
+        [Fact]
+        public void CancellingAnAddRemovesThePlaceholderAndGivesItsCardNumberBack()
+        {
+            screen.Initialize();
+            Click(screen, "cmdAddNew_Click");
+            string card = Find<TextBox>(screen, "txtCardNumber").Text;
+            Assert.Equal(1, Convert.ToInt32(Database.Run("SELECT COUNT(*) FROM Members WHERE CardNumber = ?", card)));
+            Click(screen, "cmdAddNew_Click");
+
+            Assert.Contains("MessageBoxForm: Changes will be lost, Are you sure?", dialogs.Seen);
+            Assert.Equal(0, Convert.ToInt32(Database.Run("SELECT COUNT(*) FROM Members WHERE CardNumber = ?", card)));
+            Assert.Equal(card, Database.Run("SELECT NextAvailableNumber FROM NextAvailableNumber").ToString());
+        }
+
+        [Fact]
+        public void CancellingAnEditPutsTheSavedFieldsBack()
+        {
+            int id = Member("Ned", "M9112");
+            Show("M9112");
+            Click(screen, "cmdEdit_Click");
+            Find<TextBox>(screen, "txtFirstName").Text = "Edward";
+            Click(screen, "cmdAddNew_Click");
+
+            Assert.Contains("MessageBoxForm: Changes will be lost, Are you sure?", dialogs.Seen);
+            Assert.Equal("Ned", Find<TextBox>(screen, "txtFirstName").Text);
+            Assert.Equal("Ned", Database.Run("SELECT FirstName FROM Members WHERE MemberID = ?", id));
+        }
+
+        [Fact]
+        public void FreezeWithoutAStartDateIsCancelled()
+        {
+            int id = Member("Olga", "M9113");
+            Show("M9113");
+            dialogs.Answers = f =>
+            {
+                if (f is frmChooseDate)
+                    f.DialogResult = DialogResult.Cancel;
+                return f is frmChooseDate;
+            };
+            Click(screen, "btnFreeze_Click");
+
+            Assert.Contains("frmCSMessageBox: FREEZE HAS BEEN CANCELLED", dialogs.Seen);
+            Assert.Equal(0, Convert.ToInt32(Database.Run("SELECT COUNT(*) FROM FreezeDates WHERE MemberID = ?", id)));
+        }
+
+        [Fact]
+        public void NoteOver250CharactersIsRefused()
+        {
+            int id = Member("Pia", "M9114");
+            Show("M9114");
+            dialogs.Answers = f =>
+            {
+                if (f is frmNotes)
+                    Dialogs.ClickThenClose(f, "cmdNew_Click");
+                else if (f is frmAddNewNote)
+                {
+                    Find<TextBox>(f, "txtNote").Text = new string('x', 251);
+                    f.DialogResult = DialogResult.OK;
+                }
+                return f is frmNotes || f is frmAddNewNote;
+            };
+            Click(screen, "cmdViewAddNotes_Click");
+
+            Assert.Contains("MessageBoxForm: Notes can not exceed 250 characters", dialogs.Seen);
+            Assert.Equal(0, Convert.ToInt32(Database.Run("SELECT COUNT(*) FROM Notes WHERE LinkID = ?", id)));
         }
 
         [Fact]
