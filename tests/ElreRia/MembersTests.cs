@@ -41,8 +41,17 @@ namespace Tests
                         answered.Add(f);
                         FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
                         Seen.Add(f.GetType().Name + ": " + (text != null ? text.GetValue(f) : f is frmCSMessageBox ? Find<Label>(f, "lblMessage").Text : f.Text));
-                        if (!Answers(f))
-                            f.DialogResult = text != null ? DialogResult.Yes : DialogResult.OK;
+                        try
+                        {
+                            if (!Answers(f))
+                                f.DialogResult = text != null ? DialogResult.Yes : DialogResult.OK;
+                        }
+                        catch (Exception e)
+                        {
+                            // a failing answer closes the dialog rather than leave the test waiting on it
+                            Seen.Add("answer failed: " + e);
+                            f.DialogResult = DialogResult.Cancel;
+                        }
                     }
                 };
                 timer.Start();

@@ -130,5 +130,54 @@ namespace Tests
             Assert.Equal("5000 2500 1000 12 36000 M", Database.Run("SELECT CONCAT_WS(' ', FirstPaymentAmount, PaymentsAmount, LastPaymentAmount, NumberOfPayments, TotalCost, RecurringFrequency) FROM PaymentOptions WHERE LinkedToTable = 3 AND LinkedTableID = (SELECT PlanID FROM MembershipPlan WHERE Name = 'Mshiptest Annual')"));
             Assert.Equal("360.00", Find<ListView>(screen, "lstPaymentPlans").Items[0].SubItems[5].Text);
         }
+
+        [Fact]
+        public void MembershipTypeOver64CharactersIsRefused()
+        {
+            Open(null);
+            dialogs.Answers = f =>
+            {
+                if (!(f is frmAddMemberType))
+                    return false;
+                Find<TextBox>(f, "txtNewMemberType").Text = "Mshiptest " + new string('x', 55);
+                MembersTests.Dialogs.ClickThenClose(f, "buttonAdd_Click");
+                return true;
+            };
+            Click(screen, "cmdAddMembershipType_Click");
+
+            Assert.Contains("MessageBoxForm: Member type must be 64 characters or less", dialogs.Seen);
+            Assert.Equal(0, Convert.ToInt32(Database.Run("SELECT COUNT(*) FROM MemberType WHERE Description LIKE 'Mshiptest%'")));
+        }
+
+        [Fact]
+        public void PaymentPlanIsRefusedWhenItsRecurringAmountCountAndFrequencyDisagree()
+        {
+            Database.Run("INSERT INTO MembershipPlan (Name, ClubID, IsForSale, Deleted, Duration, Multiplier) VALUES ('Mshiptest Annual', 1, 1, 0, 'Y', 1)");
+            Open("Mshiptest Annual");
+            dialogs.Answers = f =>
+            {
+                if (!(f is frmAddPaymentOption))
+                    return false;
+                f.BeginInvoke((Action)delegate
+                {
+                    // recurring amount, number of payments, frequency (3 is monthly)
+                    foreach (string[] plan in new[] { new[] { "25.00", "12", "0" }, new[] { "25.00", "0", "3" }, new[] { "0.00", "12", "3" } })
+                    {
+                        Find<TextBox>(f, "txtRecurringPayments").Text = plan[0];
+                        Click(f, "txtRecurringPayments_LostFocus");
+                        Find<TextBox>(f, "txtHowManyPayments").Text = plan[1];
+                        Find<ComboBox>(f, "comboBoxFrequency").SelectedIndex = int.Parse(plan[2]);
+                        Click(f, "saveButton_Click");
+                    }
+                    f.DialogResult = DialogResult.Cancel;
+                });
+                return true;
+            };
+            Click(screen, "cmdAddPaymentPlan_Click");
+
+            Assert.Equal(new[] { "You must select a recurring frequency for the payments", "You must enter how many recurring payments are to be made", "You must enter an amount for the recurring payments" },
+                dialogs.Seen.Where(d => d.StartsWith("MessageBoxForm: ")).Select(d => d.Substring(16)));
+            Assert.Equal(0, Convert.ToInt32(Database.Run("SELECT COUNT(*) FROM PaymentOptions WHERE LinkedTableID = (SELECT PlanID FROM MembershipPlan WHERE Name = 'Mshiptest Annual')")));
+        }
     }
 }
