@@ -106,14 +106,14 @@ namespace Tests
         {
             dialogs.Dispose();
             host.Dispose();
-            const string ids = "(SELECT MemberID FROM Members WHERE LastName = 'Memtest' OR FirstName = '')";
+            const string ids = "(SELECT MemberID FROM Members WHERE LastName = 'Memtest' OR CONCAT(FirstName, LastName) = '')";
             foreach (string table in new[] { "MemberDetails", "MemberIDTypes", "FreezeDates", "EmergencyContacts", "GuestPasses", "GuestCheckin", "Memberships", "Receipt" })
                 Database.Run("DELETE FROM " + table + " WHERE MemberID IN " + ids);
             Database.Run("DELETE FROM Notes WHERE LinkID IN " + ids);
             foreach (string table in new[] { "GeneralLedger", "TransactionPayments", "Transactions", "Sales", "AmountTendered", "TransactionID", "Receipt" })
                 Database.Run("DELETE FROM " + table + " WHERE TransactionID IN (SELECT TransactionID FROM TransactionsDetails WHERE MemberID IN " + ids + ")");
             Database.Run("DELETE FROM TransactionsDetails WHERE MemberID IN " + ids);
-            Database.Run("DELETE FROM Members WHERE LastName = 'Memtest' OR FirstName = ''");
+            Database.Run("DELETE FROM Members WHERE LastName = 'Memtest' OR CONCAT(FirstName, LastName) = ''");
             Database.Run("DELETE FROM LockerNumber WHERE LockerNumber IN ('M1', 'M2')");
             Database.Run("DELETE FROM MembershipPlan WHERE Name = 'Memtest plan'");
             Database.Run("DELETE FROM LockerType WHERE Description = 'Memtest lockers'");
