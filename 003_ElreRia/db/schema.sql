@@ -667,6 +667,9 @@ CREATE TABLE IF NOT EXISTS `GuestPassSettings` (
   `Multiplier` INT NOT NULL DEFAULT 0,
   `UnitCost` INT NOT NULL DEFAULT 0
 );
+-- The row frmSetGuestPassUnitCost makes for a club that has none (units expire after a year);
+-- CSUtilities.PostGuestPasses reads it when passes are added.
+INSERT INTO GuestPassSettings (UnitCost, Multiplier, Duration) SELECT 0, 1, 'Y' FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM GuestPassSettings);
 
 CREATE TABLE IF NOT EXISTS `IDTypes` (
   `Active` INT NOT NULL DEFAULT 1,

@@ -446,7 +446,6 @@ namespace Tests
         public void ComplimentaryGuestPassesAreAddedThenRemoved()
         {
             int id = Member("Jo", "M9108");
-            Database.Run("INSERT INTO GuestPassSettings (Duration, Multiplier, UnitCost) VALUES ('M', 1, 500)");
             Show("M9108");
             int step = 0;
             dialogs.Answers = f =>
@@ -472,19 +471,12 @@ namespace Tests
                 }
                 return f is frmShowAvailableGuestPasses || f is frmSellGuestUnits || f is frmSelectNumber;
             };
-            try
-            {
-                Click(screen, "btnGuestPasses_Click");
+            Click(screen, "btnGuestPasses_Click");
 
-                Assert.Equal(1, step);
-                Assert.Equal("3 1", Database.Run("SELECT CONCAT_WS(' ', OrigQtyUnits, UnitsRemaining) FROM GuestPasses WHERE MemberID = ?", id));
-                Assert.Equal(CSUtilities.GetDate(DateTime.Today.AddMonths(1)), Convert.ToInt32(Database.Run("SELECT ExpirationDate FROM GuestPasses WHERE MemberID = ?", id)));
-                Assert.Equal(2, Convert.ToInt32(Database.Run("SELECT GuestPassesUsed FROM GuestCheckin WHERE MemberID = ?", id)));
-            }
-            finally
-            {
-                Database.Run("DELETE FROM GuestPassSettings WHERE UnitCost = 500");
-            }
+            Assert.Equal(1, step);
+            Assert.Equal("3 1", Database.Run("SELECT CONCAT_WS(' ', OrigQtyUnits, UnitsRemaining) FROM GuestPasses WHERE MemberID = ?", id));
+            Assert.Equal(CSUtilities.GetDate(DateTime.Today.AddYears(1)), Convert.ToInt32(Database.Run("SELECT ExpirationDate FROM GuestPasses WHERE MemberID = ?", id)));
+            Assert.Equal(2, Convert.ToInt32(Database.Run("SELECT GuestPassesUsed FROM GuestCheckin WHERE MemberID = ?", id)));
         }
     }
 }
