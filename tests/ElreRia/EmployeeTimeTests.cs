@@ -10,13 +10,17 @@ namespace Tests
 {
     /// <summary>
     /// Answers the dialogs that a handler opens, on a timer: the newest visible form is handed to
-    /// answer (one at a time), and a message box is read into Messages and closed.
+    /// answer (not again while its answer runs), and a message box is read into Messages and
+    /// answered with MessageAnswer.
     /// </summary>
     internal sealed class Dialogs : IDisposable
     {
         readonly Timer timer = new Timer { Interval = 200 };
         public readonly List<string> Messages = new List<string>();
-        bool answering;
+        readonly HashSet<Form> answering = new HashSet<Form>();
+
+        /// <summary>What a message box is answered with.</summary>
+        public DialogResult MessageAnswer = DialogResult.OK;
 
         public Dialogs(Action<Form> answer)
         {
@@ -28,16 +32,15 @@ namespace Tests
                 if (form.GetType().Name == "MessageBoxForm")
                 {
                     Messages.Add((string)form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form));
-                    form.Close();
+                    form.DialogResult = MessageAnswer;
                 }
-                else if (!answering)
+                else if (answering.Add(form))
                 {
-                    // Posted, so that a message box the answer opens is shown outside this tick.
-                    answering = true;
+                    // Posted, so that a dialog the answer opens is shown outside this tick.
                     form.BeginInvoke((MethodInvoker)delegate
                     {
                         try { answer(form); }
-                        finally { answering = false; }
+                        finally { answering.Remove(form); }
                     });
                 }
             };
