@@ -50,6 +50,7 @@ namespace Tests
         [Fact]
         public void AddProspectWritesTheMemberAsAProspectAndListsIt()
         {
+            object nextCard = Database.Run("SELECT NextAvailableNumber FROM NextAvailableNumber");
             using (new Dialogs(form =>
             {
                 if (!(form is frmEnterGuestInfo))
@@ -65,6 +66,7 @@ namespace Tests
             Assert.NotNull(id);
             Assert.Equal("Springfield", Database.Run("SELECT City FROM MemberDetails WHERE MemberID = ?", id));
             Assert.Contains("Prospecttest, Quinn", List.Items.Cast<ListViewItem>().Select(i => i.Text));
+            Database.Run("UPDATE NextAvailableNumber SET NextAvailableNumber = ?", nextCard);
         }
 
         [Fact]
