@@ -124,5 +124,47 @@ namespace Tests
             Assert.Equal(1, Convert.ToInt32(Database.Run("SELECT Prospect FROM Members WHERE MemberID = ?", id)));
             Assert.DoesNotContain(List.Items.Cast<ListViewItem>(), i => (int)i.Tag == id);
         }
+        [Fact]
+        public void SellMembershipMakesTheProspectAMember()
+        {
+            int id = SelectNewProspect();
+            Database.Run("INSERT INTO MembershipPlan (Name, IsForSale, Deleted, ClubID, Duration, Multiplier, InitiationFee) VALUES ('Convertplan', 1, 0, 1, 'M', 1, 0)");
+            CheckInScreen checkIn = CSGlobals.CheckInScreen;
+            MembersScreen members = CSGlobals.MembersScreen;
+            CSGlobals.CheckInScreen = new CheckInScreen();
+            CSGlobals.MembersScreen = new MembersScreen();
+            try
+            {
+                // Chooses the plan; its fee being none, the sale asks for no payment.
+                using (new Dialogs(form =>
+                {
+                    if (form is frmChooseMembership)
+                    {
+                        Dialogs.Find<ListView>(form, "lstMemberships").Items.Cast<ListViewItem>().Single(i => i.Text == "Convertplan").Selected = true;
+                        Dialogs.Click(form, "cmdSelect_Click");
+                    }
+                    else if (form is frmCSMessageBox)
+                        form.DialogResult = DialogResult.OK;
+                }))
+                    Dialogs.Click(screen, "btnSellMembership_Click");
+
+                Assert.Equal(0, Convert.ToInt32(Database.Run("SELECT Prospect FROM Members WHERE MemberID = ?", id)));
+                Assert.NotNull(Database.Run("SELECT MembershipID FROM Memberships WHERE MemberID = ? AND PlanID = (SELECT PlanID FROM MembershipPlan WHERE Name = 'Convertplan') AND Cancelled = 0", id));
+                Assert.DoesNotContain(List.Items.Cast<ListViewItem>(), i => (int)i.Tag == id);
+            }
+            finally
+            {
+                CSGlobals.CheckInScreen.Dispose();
+                CSGlobals.MembersScreen.Dispose();
+                CSGlobals.CheckInScreen = checkIn;
+                CSGlobals.MembersScreen = members;
+                object sale = Database.Run("SELECT MAX(TransactionID) FROM TransactionsDetails WHERE MemberID = ?", id);
+                foreach (string table in new[] { "Transactions", "TransactionID", "TransactionPayments", "Sales", "AmountTendered" })
+                    Database.Run("DELETE FROM " + table + " WHERE TransactionID = ?", sale);
+                foreach (string table in new[] { "Memberships", "GeneralLedger", "Receipt", "CheckinResults", "TransactionsDetails" })
+                    Database.Run("DELETE FROM " + table + " WHERE MemberID = ?", id);
+                Database.Run("DELETE FROM MembershipPlan WHERE Name = 'Convertplan'");
+            }
+        }
     }
 }
