@@ -28,6 +28,7 @@ namespace Tests
         {
             host.Dispose();
             Database.Run("DELETE FROM Notes WHERE LinkID IN (SELECT MemberID FROM Members WHERE LastName = 'Prospecttest')");
+            Database.Run("DELETE FROM DeletedMembers WHERE DeletedMemberID IN (SELECT MemberID FROM Members WHERE LastName = 'Prospecttest')");
             Database.Run("DELETE FROM MemberDetails WHERE MemberID IN (SELECT MemberID FROM Members WHERE LastName = 'Prospecttest')");
             Database.Run("DELETE FROM Members WHERE LastName = 'Prospecttest'");
         }
