@@ -159,7 +159,7 @@ namespace Tests
             Database.ConnectElreRia();
             int lastTransaction = LastTransactionID();
             int memberID = Database.AddMember("Gus", "Guestpasstest", false);
-            Database.Run("INSERT INTO GuestPassSettings (Duration, Multiplier, UnitCost) VALUES ('0', 0, 750)");
+            Database.Run("UPDATE GuestPassSettings SET UnitCost = 750");
             List<string> seen = new List<string>();
             Timer answer = Answer("22.50", seen, null);
             try
@@ -177,7 +177,7 @@ namespace Tests
             {
                 answer.Stop();
                 DeleteTransactionsAfter(lastTransaction);
-                Database.Run("DELETE FROM GuestPassSettings");
+                Database.Run("UPDATE GuestPassSettings SET UnitCost = 0");
                 Database.Run("DELETE FROM GuestPasses WHERE MemberID = ?", memberID);
                 Database.Run("DELETE FROM Members WHERE MemberID = ?", memberID);
             }
