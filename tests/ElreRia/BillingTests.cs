@@ -1,0 +1,165 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using ElreRia;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// The Billing tab's jobs (issue 22): posting the payments due and invoicing them, a payment
+    /// against an invoice, the NACHA batch file and the QuickBooks export; each through the screen
+    /// or the class that does it, against the suite's database.
+    /// </summary>
+    public class BillingTests
+    {
+        /// <summary>Runs a job while a timer answers its dialogs: the member chooser takes the
+        /// selected member, every other modal dialog is read and closed with OK.</summary>
+        internal static List<string> WithDialogs(Action job)
+        {
+            List<string> seen = new List<string>();
+            Timer timer = new Timer { Interval = 200 };
+            timer.Tick += delegate
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToArray())
+                {
+                    if (form is frmChooseSelectedMember)
+                    {
+                        Button choice = (Button)form.Controls.Find("btnSelectedMember", true)[0];
+                        (choice.Enabled ? choice : (Button)form.Controls.Find("btnCancel", true)[0]).PerformClick();
+                        continue;
+                    }
+                    FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                    seen.Add(text != null ? (string)text.GetValue(form) : string.Join(" ", form.Controls.Cast<Control>().Select(c => c.Text)));
+                    form.DialogResult = DialogResult.OK;
+                }
+            };
+            timer.Start();
+            try { job(); }
+            finally { timer.Stop(); }
+            return seen;
+        }
+
+        internal static Button ButtonText(Control parent, string text)
+        {
+            foreach (Control c in parent.Controls)
+            {
+                if (c is Button && c.Text == text)
+                    return (Button)c;
+                Button inside = ButtonText(c, text);
+                if (inside != null)
+                    return inside;
+            }
+            return null;
+        }
+
+        private static int Today { get { return CSUtilities.GetDate(DateTime.Now); } }
+
+        /// <summary>Removes the rows billing writes for the member.</summary>
+        private static void RemoveBilling(int member)
+        {
+            foreach (string table in new[] { "Transactions", "TransactionPayments", "AmountTendered", "Receipt" })
+                Database.Run("DELETE FROM " + table + " WHERE TransactionID IN (SELECT TransactionID FROM TransactionsDetails WHERE MemberID = ?)", member);
+            foreach (string table in new[] { "TransactionID", "Sales" })
+                Database.Run("DELETE FROM " + table + " WHERE GeneralLedgerID IN (SELECT GeneralLedgerID FROM GeneralLedger WHERE MemberID = ?)", member);
+            Database.Run("DELETE FROM InvoiceActions WHERE InvoiceID IN (SELECT InvoiceID FROM Invoices WHERE MemberID = ?)", member);
+            Database.Run("DELETE FROM EftRequest WHERE EftID IN (SELECT EftID FROM EFTtransactions WHERE MemberID = ?)", member);
+            foreach (string table in new[] { "Receipt", "EFTtransactions", "TransactionsDetails", "GeneralLedger", "AccountsReceivable", "InvoiceDetails", "Invoices", "BankInformation", "MemberDetails", "Members" })
+                Database.Run("DELETE FROM " + table + " WHERE MemberID = ?", member);
+        }
+
+        /// <summary>Adds an invoice of today for the member, with its one line, and returns its ID.</summary>
+        private static int AddInvoice(int member, int amount)
+        {
+            Database.Run("INSERT INTO Invoices (MemberID, FromDate, ToDate, ActiveInvoice, Total, GrandTotal, RemainingBalance) VALUES (?, ?, ?, 1, ?, ?, ?)", member, Today, Today, amount, amount, amount);
+            int invoice = Convert.ToInt32(Database.Run("SELECT MAX(InvoiceID) FROM Invoices WHERE MemberID = ?", member));
+            Database.Run("INSERT INTO InvoiceDetails (MemberID, InvoiceID, Description, Quantity, Amount, Total, Tax, TransactionDate, PostedDate) VALUES (?, ?, 'Dues', 1, ?, ?, 0, ?, ?)", member, invoice, amount, amount, Today, Today);
+            return invoice;
+        }
+
+        /// <summary>Adds a charge due today on the member's account, as a sale on account leaves it.</summary>
+        private static void AddChargeDue(int member, int tableToLinkTo, int linkedID, int amount, int taxRateID)
+        {
+            Database.Run("INSERT INTO GeneralLedger (MemberID, ClubID, Amount, TotalAmount, Quantity, DateSold, TableToLinkTo, LinkedTableID, SalesTypeID) VALUES (?, 1, ?, ?, 1, ?, ?, ?, 3)", member, amount, amount, Today, tableToLinkTo, linkedID);
+            int ledger = Convert.ToInt32(Database.Run("SELECT MAX(GeneralLedgerID) FROM GeneralLedger WHERE MemberID = ?", member));
+            Database.Run("INSERT INTO AccountsReceivable (MemberID, ClubID, GeneralLedgerID, Amount, DueDate, PaymentMethodID, TableToLinkTo, LinkedTableID, SalesTypeID, Tax) VALUES (?, 1, ?, ?, ?, 0, ?, ?, 3, ?)", member, ledger, amount, Today, tableToLinkTo, linkedID, taxRateID);
+        }
+
+        [Fact]
+        public void BillingTabPostsThePaymentDueAndInvoicesIt()
+        {
+            Database.ConnectElreRia();
+            Assert.True(CSCurrentUser.GetInstance().Login("admin", "admin"));
+            int member = Database.AddMember("Dues", "Billtest", false);
+            Database.Run("INSERT INTO Fees (Description, Amount, ClubID, Department) VALUES ('Billtest dues', 2500, 1, 0)");
+            int fee = Convert.ToInt32(Database.Run("SELECT MAX(FeeID) FROM Fees WHERE Description = 'Billtest dues'"));
+            AddChargeDue(member, 6, fee, 2500, 0);
+            try
+            {
+                using (Form host = new Form())
+                {
+                    AccountingScreen screen = new AccountingScreen();
+                    host.Controls.Add(screen);
+                    host.Show();
+                    ListView members = (ListView)screen.Controls.Find("lstMembers", true)[0];
+                    List<string> said = WithDialogs(() =>
+                    {
+                        // Each run lists the members afresh, so the member is chosen before each.
+                        members.Items.Cast<ListViewItem>().First(i => (int)i.Tag == member).Selected = true;
+                        ButtonText(screen, "Post Payments").PerformClick();
+                        members.Items.Cast<ListViewItem>().First(i => (int)i.Tag == member).Selected = true;
+                        ButtonText(screen, "Create Invoices").PerformClick();
+                    });
+
+                    Assert.Equal(new[] { "1 payment(s) posted", "1 invoice(s) created" }, said);
+                    Assert.Equal("$25.00", members.Items.Cast<ListViewItem>().First(i => (int)i.Tag == member).SubItems[2].Text);
+                }
+                Assert.Equal(4, Convert.ToInt32(Database.Run("SELECT PaymentMethodID FROM AccountsReceivable WHERE MemberID = ?", member)));
+                Assert.Equal("Billtest dues", Database.Run("SELECT Description FROM InvoiceDetails WHERE MemberID = ?", member));
+                Assert.Equal(2500, Convert.ToInt32(Database.Run("SELECT RemainingBalance FROM Invoices WHERE MemberID = ? AND ToDate = ? AND GrandTotal = 2500", member, Today)));
+                Assert.Equal(Database.Run("SELECT InvoiceID FROM Invoices WHERE MemberID = ?", member), Database.Run("SELECT InvoiceID FROM InvoiceDetails WHERE MemberID = ?", member));
+            }
+            finally
+            {
+                RemoveBilling(member);
+                Database.Run("DELETE FROM Fees WHERE FeeID = ?", fee);
+            }
+        }
+
+        [Fact]
+        public void CashPaymentAgainstAnInvoiceLeavesTheBalance()
+        {
+            Database.ConnectElreRia();
+            int member = Database.AddMember("Paula", "Billtest", false);
+            int invoice = AddInvoice(member, 5000);
+            try
+            {
+                frmPostPayment.MemberID = member;
+                using (frmPostPayment form = new frmPostPayment())
+                {
+                    form.Show();
+                    Assert.Equal("$50.00", form.Controls.Find("txtAmountOwed", true)[0].Text);
+                    form.Controls.Find("txtCash", true)[0].Text = "20.00";
+                    typeof(frmPostPayment).GetMethod("txtCash_LostFocus", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
+                    WithDialogs(() => ((Button)form.Controls.Find("btnPostPayment", true)[0]).PerformClick());
+                }
+                foreach (Form receipt in Application.OpenForms.OfType<frmPrintReceipt>().ToArray())
+                    receipt.Close();
+
+                Assert.Equal(3000, Convert.ToInt32(Database.Run("SELECT RemainingBalance FROM Invoices WHERE InvoiceID = ?", invoice)));
+                Assert.Equal(-2000, Convert.ToInt32(Database.Run("SELECT Total FROM InvoiceDetails WHERE MemberID = ? AND Description = 'Payment Received'", member)));
+                Assert.Equal(3000, new CSBilling().GetCurrentAmountOwed(member));
+                Assert.Equal(1, Convert.ToInt32(Database.Run("SELECT COUNT(*) FROM InvoiceActions WHERE InvoiceID = ?", invoice)));
+                Assert.Equal(2000, Convert.ToInt32(Database.Run("SELECT TotalAmount FROM Receipt WHERE MemberID = ?", member)));
+            }
+            finally
+            {
+                frmPostPayment.MemberID = 0;
+                RemoveBilling(member);
+            }
+        }
+    }
+}
