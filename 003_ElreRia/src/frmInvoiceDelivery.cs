@@ -144,9 +144,9 @@ namespace ElreRia  {
 				buttonEFTbatch.Enabled = false;
 			}
 			SizeColumns();
-			// InstallDir gets a trailing backslash so the report folder names can be appended
+			// InstallDir gets a trailing slash so the report folder names can be appended
 			// directly.
-			if(!CSGlobals.InstallDir.EndsWith(@"\")) CSGlobals.InstallDir += @"\";
+			if(!CSGlobals.InstallDir.EndsWith("/")) CSGlobals.InstallDir += "/";
 			if(CSGlobals.DBMS == (int)CSConstants.DBMS_TYPE.ODBC_DATABASE || CSGlobals.DBMS == (int)CSConstants.DBMS_TYPE.MS_ACCESS_DATABASE)
 				m_ReportPath = CSGlobals.InstallDir + @"ReportsODBC\";
 			else if(CSGlobals.DBMS == (int)CSConstants.DBMS_TYPE.SQL_DATABASE)

@@ -161,5 +161,51 @@ namespace Tests
                 RemoveBilling(member);
             }
         }
+
+        [Fact]
+        public void EftBatchWritesTheNachaEntryOfAMemberWhoPaysByBankDraft()
+        {
+            Database.ConnectElreRia();
+            string work = Database.EnterProgramFolder();
+            string installDir = CSGlobals.InstallDir;
+            bool demo = CSGlobals.isDemo;
+            int lastEft = Convert.ToInt32(Database.Run("SELECT COALESCE(MAX(EftID), 0) FROM EFTtransactions"));
+            int member = Database.AddMember("Nadia", "Billtest", false);
+            Database.Run("INSERT INTO MemberDetails (MemberID, InvoiceDelivery) VALUES (?, 'E')", member);
+            Database.Run("INSERT INTO BankInformation (MemberID, BankName, RoutingNumber, AccountNumber, AccountType, NameOnAccount, Address, PrimaryBank) VALUES (?, 'First Test Bank', '021000021', '123456789', 'C', 'Nadia Billtest', '1 Main St', 1)", member);
+            Database.Run("INSERT INTO NachaInformation (ClubID, ClubRoutingNumber, ClubIDNumber, ClubAccountNumber, ClubBankName, ClubBusinessName, DestinationRoutingNumber, DestinationBankName) VALUES (1, '091000019', '1234567890', '5550001', 'Club Bank', 'Club One LLC', '091000019', 'Club Bank')");
+            Database.Run("INSERT INTO MerchantInfo (ClubID, Station, EftType, ApplicationID, StoreID, StoreKey, Login1, PWD) VALUES (1, 1, ?, '76', 'NACHA', 'NACHATEST', 'login1', '')", CSConstants.EFT_TYPE_NACHA_FILE);
+            int invoice = AddInvoice(member, 2500);
+            try
+            {
+                // The copy is unregistered; the test begins behind the demo check, as a registered club runs.
+                CSGlobals.isDemo = false;
+                CSGlobals.InstallDir = work;
+                List<string> said = null;
+                using (frmInvoiceDelivery delivery = new frmInvoiceDelivery())
+                    said = WithDialogs(() => delivery.CreateNachaFile());
+
+                Assert.Contains(said, s => s.Contains("There were 1 records processed for the NACHA file"));
+                string[] lines = File.ReadAllLines(Directory.GetFiles(work, "Nacha*.txt").Single());
+                Assert.StartsWith("627021000021123456789        0000002500", lines.Single(l => l.StartsWith("6")));
+                Assert.Contains("Nadia Billtest", lines.Single(l => l.StartsWith("6")));
+                Assert.Equal(0, lines.Length % 10);
+                Assert.Equal(0, Convert.ToInt32(Database.Run("SELECT RemainingBalance FROM Invoices WHERE InvoiceID = ?", invoice)));
+                Assert.Equal(1, Convert.ToInt32(Database.Run("SELECT MAX(TotalRecords) FROM NachaFile")));
+            }
+            finally
+            {
+                CSGlobals.isDemo = demo;
+                CSGlobals.InstallDir = installDir;
+                foreach (string file in Directory.GetFiles(work, "Nacha*.txt"))
+                    File.Delete(file);
+                Database.Run("DELETE FROM EftRequest WHERE EftID > ?", lastEft);
+                Database.Run("DELETE FROM EFTtransactions WHERE EftID > ?", lastEft);
+                Database.Run("DELETE FROM NachaFile");
+                Database.Run("DELETE FROM NachaInformation WHERE ClubID = 1");
+                Database.Run("DELETE FROM MerchantInfo WHERE StoreKey = 'NACHATEST'");
+                RemoveBilling(member);
+            }
+        }
     }
 }
