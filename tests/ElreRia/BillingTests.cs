@@ -207,5 +207,150 @@ namespace Tests
                 RemoveBilling(member);
             }
         }
+
+        [Fact]
+        public void QuickBooksExportAnswersThatQuickBooksCannotBeReached()
+        {
+            Database.ConnectElreRia();
+            int member = Database.AddMember("Quinn", "Billtest", false);
+            int exported = Convert.ToInt32(Database.Run("SELECT COUNT(*) FROM QuickBooksInserted"));
+            try
+            {
+                List<string> said;
+                using (frmQuickBooks form = new frmQuickBooks())
+                {
+                    form.Show();
+                    said = WithDialogs(() => ((Button)form.Controls.Find("btnAddCustomers", true)[0]).PerformClick());
+                }
+
+                Assert.Equal(new[] { "Could not start QuickBooks: QuickBooks is not installed on this machine." }, said);
+                Assert.Equal(exported, Convert.ToInt32(Database.Run("SELECT COUNT(*) FROM QuickBooksInserted")));
+            }
+            finally
+            {
+                RemoveBilling(member);
+            }
+        }
+
+        [Fact]
+        public void ChargeOnATaxedPlanIsInvoicedWithItsTaxSplitOut()
+        {
+            Database.ConnectElreRia();
+            int member = Database.AddMember("Tara", "Billtest", false);
+            // 8250 stands for 8.25 %, as the tax rate screen stores it.
+            Database.Run("INSERT INTO TaxRates (TaxRate, Description) VALUES (8250, 'Billtest tax')");
+            int rate = Convert.ToInt32(Database.Run("SELECT MAX(TaxRateID) FROM TaxRates WHERE Description = 'Billtest tax'"));
+            Database.Run("INSERT INTO MembershipPlan (Name, ClubID, TaxRateID) VALUES ('Billtest Gold', 1, ?)", rate);
+            int plan = Convert.ToInt32(Database.Run("SELECT MAX(PlanID) FROM MembershipPlan WHERE Name = 'Billtest Gold'"));
+            AddChargeDue(member, 3, plan, 2500, rate);
+            try
+            {
+                CSBilling billing = new CSBilling();
+                Assert.Equal(1, billing.PostPayments(member));
+                Assert.Equal(1, billing.CreateInvoices(member));
+
+                // 2500 at 8.25 % is 206.25, rounded to 206.
+                Assert.Equal(2706, Convert.ToInt32(Database.Run("SELECT Total FROM InvoiceDetails WHERE MemberID = ? AND Tax = 206", member)));
+                Assert.Equal(2500, Convert.ToInt32(Database.Run("SELECT Total FROM Invoices WHERE MemberID = ? AND Tax = 206 AND GrandTotal = 2706", member)));
+            }
+            finally
+            {
+                RemoveBilling(member);
+                Database.Run("DELETE FROM MembershipPlan WHERE PlanID = ?", plan);
+                Database.Run("DELETE FROM TaxRates WHERE TaxRateID = ?", rate);
+            }
+        }
+
+        [Fact]
+        public void PaymentBeyondTheInvoicesIsKeptOnAccount()
+        {
+            Database.ConnectElreRia();
+            int member = Database.AddMember("Owen", "Billtest", false);
+            int invoice = AddInvoice(member, 5000);
+            try
+            {
+                SalesTransaction.GetInstance().Init();
+                SalesTransaction.GetInstance().CashAmount = 8000;
+                new CSBilling().AcceptPayment(member, 8000);
+                SalesTransaction.GetInstance().Init();
+
+                Assert.Equal(0, Convert.ToInt32(Database.Run("SELECT RemainingBalance FROM Invoices WHERE InvoiceID = ?", invoice)));
+                Assert.Equal(-5000, Convert.ToInt32(Database.Run("SELECT Total FROM InvoiceDetails WHERE MemberID = ? AND Description = 'Payment Received'", member)));
+                Assert.Equal(-3000, Convert.ToInt32(Database.Run("SELECT Total FROM InvoiceDetails WHERE MemberID = ? AND Description = 'Payment on account'", member)));
+                Assert.Equal(-3000, new CSBilling().GetCurrentAmountOwed(member));
+            }
+            finally
+            {
+                RemoveBilling(member);
+            }
+        }
+
+        [Fact]
+        public void PostPaymentRefusesNoMemberAndAZeroAmount()
+        {
+            Database.ConnectElreRia();
+            int member = Database.AddMember("Zero", "Billtest", false);
+            AddInvoice(member, 5000);
+            try
+            {
+                foreach (int chosen in new[] { 0, member })
+                {
+                    frmPostPayment.MemberID = chosen;
+                    using (frmPostPayment form = new frmPostPayment())
+                    {
+                        form.Show();
+                        List<string> said = WithDialogs(() => ((Button)form.Controls.Find("btnPostPayment", true)[0]).PerformClick());
+                        Assert.Equal(chosen == 0 ? "You must select a member for this payment" : "You must enter an amount other than zero", said.Single());
+                    }
+                }
+                Assert.Equal(0, Convert.ToInt32(Database.Run("SELECT COUNT(*) FROM GeneralLedger WHERE MemberID = ?", member)));
+                Assert.Equal(5000, new CSBilling().GetCurrentAmountOwed(member));
+            }
+            finally
+            {
+                frmPostPayment.MemberID = 0;
+                RemoveBilling(member);
+            }
+        }
+
+        [Fact]
+        public void EftBatchRefusesWithoutNachaSettingsAndLogsAMemberWithoutBankInformation()
+        {
+            Database.ConnectElreRia();
+            string work = Database.EnterProgramFolder();
+            string installDir = CSGlobals.InstallDir;
+            bool demo = CSGlobals.isDemo;
+            int lastEft = Convert.ToInt32(Database.Run("SELECT COALESCE(MAX(EftID), 0) FROM EFTtransactions"));
+            int member = Database.AddMember("Noel", "Billtest", false);
+            Database.Run("INSERT INTO MemberDetails (MemberID, InvoiceDelivery) VALUES (?, 'E')", member);
+            int invoice = AddInvoice(member, 2500);
+            try
+            {
+                CSGlobals.isDemo = false;
+                CSGlobals.InstallDir = work;
+                List<string> said = new List<string>();
+                using (frmInvoiceDelivery delivery = new frmInvoiceDelivery())
+                {
+                    said.AddRange(WithDialogs(() => delivery.CreateNachaFile()));
+                    Database.Run("INSERT INTO MerchantInfo (ClubID, Station, EftType, ApplicationID, StoreID, StoreKey, Login1, PWD) VALUES (1, 1, ?, '76', 'NACHA', 'NACHATEST', 'login1', '')", CSConstants.EFT_TYPE_NACHA_FILE);
+                    said.AddRange(WithDialogs(() => delivery.CreateNachaFile()));
+                }
+
+                Assert.Contains("There Was A Problem Obtaining Your NACHA Bank Information", said[0]);
+                Assert.Contains("There were 0 records processed for the NACHA file", said[1]);
+                Assert.Equal("Unable to locate Members Info", Database.Run("SELECT ResultMessage FROM EftRequest WHERE EftID = (SELECT MAX(EftID) FROM EFTtransactions WHERE MemberID = ? AND Status = 'N')", member));
+                Assert.Empty(Directory.GetFiles(work, "Nacha*.txt"));
+                Assert.Equal(2500, Convert.ToInt32(Database.Run("SELECT RemainingBalance FROM Invoices WHERE InvoiceID = ?", invoice)));
+            }
+            finally
+            {
+                CSGlobals.isDemo = demo;
+                CSGlobals.InstallDir = installDir;
+                Database.Run("DELETE FROM EftRequest WHERE EftID > ?", lastEft);
+                Database.Run("DELETE FROM EFTtransactions WHERE EftID > ?", lastEft);
+                Database.Run("DELETE FROM MerchantInfo WHERE StoreKey = 'NACHATEST'");
+                RemoveBilling(member);
+            }
+        }
     }
 }
