@@ -167,5 +167,166 @@ namespace Tests
 
             Assert.Equal(rows, Convert.ToInt32(Database.Run("SELECT COUNT(*) FROM MerchantInfo")));
         }
+
+        private static ListViewItem Listed(frmAddEditTaxRate form, string description)
+        {
+            return Find<ListView>(form, "listViewTaxRates").Items.Cast<ListViewItem>().SingleOrDefault(i => i.Text == description);
+        }
+
+        [Fact]
+        public void TaxRateIsStoredInThousandthsOfAPercentAndEdited()
+        {
+            Database.ConnectElreRia();
+            try
+            {
+                using (frmAddEditTaxRate form = new frmAddEditTaxRate())
+                {
+                    form.Show();
+                    Click(form, "buttonAddNew");
+                    Find<TextBox>(form, "txtDescription").Text = "Clubtest tax";
+                    Find<TextBox>(form, "txtTaxRate").Text = "8.25";
+                    Click(form, "buttonSave");
+                    Assert.Equal(8250, Convert.ToInt32(Database.Run("SELECT TaxRate FROM TaxRates WHERE Description = 'Clubtest tax'")));
+                    Assert.Equal("8.250 %", Listed(form, "Clubtest tax").SubItems[1].Text);
+
+                    // Editing picks the listed rate, shown with its % sign, and stores the new one.
+                    Listed(form, "Clubtest tax").Selected = true;
+                    Click(form, "buttonEdit");
+                    Find<TextBox>(form, "txtTaxRate").Text = "7%";
+                    Click(form, "buttonSave");
+                }
+
+                Assert.Equal(7000, Convert.ToInt32(Database.Run("SELECT TaxRate FROM TaxRates WHERE Description = 'Clubtest tax'")));
+            }
+            finally
+            {
+                Database.Run("DELETE FROM TaxRates WHERE Description = 'Clubtest tax'");
+            }
+        }
+
+        [Fact]
+        public void TaxRateNeedsARateAndADescription()
+        {
+            Database.ConnectElreRia();
+            int rates = Convert.ToInt32(Database.Run("SELECT COUNT(*) FROM TaxRates"));
+            using (frmAddEditTaxRate form = new frmAddEditTaxRate())
+            {
+                form.Show();
+                Click(form, "buttonAddNew");
+                Find<TextBox>(form, "txtDescription").Text = "Clubtest tax";
+                Assert.Equal(new[] { "You must enter a tax rate" }, Click(form, "buttonSave"));
+                Find<TextBox>(form, "txtDescription").Text = "";
+                Find<TextBox>(form, "txtTaxRate").Text = "5";
+                Assert.Equal(new[] { "You must enter a description for this tax" }, Click(form, "buttonSave"));
+            }
+
+            Assert.Equal(rates, Convert.ToInt32(Database.Run("SELECT COUNT(*) FROM TaxRates")));
+        }
+
+        [Fact]
+        public void RegistrationRefusesAMadeUpKey()
+        {
+            Database.ConnectElreRia();
+            string key = Convert.ToString(Database.Run("SELECT RegistrationID FROM Settings WHERE ClubID = 1 AND StationID = 1"));
+            using (frmRegister form = new frmRegister())
+            {
+                form.Show();
+                Find<TextBox>(form, "txtKey").Text = "ABCD-EFGH-IJKL-MNOP-QRST";
+                Assert.Equal(new[] { "This registration key is not valid for this club" }, Click(form, "btnRegister"));
+            }
+
+            Assert.False(CSGlobals.isRegistered);
+            Assert.True(CSGlobals.isDemo);
+            Assert.Equal(key, Database.Run("SELECT RegistrationID FROM Settings WHERE ClubID = 1 AND StationID = 1"));
+        }
+
+        /// <summary>Runs the reconciliation for the date, choosing it in the report's dialog.</summary>
+        private static rptCashDrawerReconciliation Reconcile(DateTime date, out bool found)
+        {
+            rptCashDrawerReconciliation report = new rptCashDrawerReconciliation();
+            Timer answer = new Timer { Interval = 200 };
+            answer.Tick += delegate
+            {
+                foreach (GetCashDrawerReconciliation dialog in Application.OpenForms.OfType<GetCashDrawerReconciliation>().Where(f => f.Visible).ToArray())
+                {
+                    Find<DateTimePicker>(dialog, "dtpDate").Value = date;
+                    Find<Button>(dialog, "btnOK").PerformClick();
+                }
+            };
+            answer.Start();
+            try { found = report.RunReport(); }
+            finally { answer.Stop(); }
+            return report;
+        }
+
+        [Fact]
+        public void CashDrawerReconciliationTotalsTheDaysPayments()
+        {
+            Database.ConnectElreRia();
+            // Cash 50.00, a cash refund of 10.00, a check of 20.00 and a card payment of 30.00.
+            int[][] payments = { new[] { 990101, 1, 5000 }, new[] { 990102, 1, -1000 }, new[] { 990103, 2, 2000 }, new[] { 990104, 3, 3000 } };
+            foreach (int[] p in payments)
+            {
+                Database.Run("INSERT INTO TransactionsDetails (TransactionID, DateOfTransaction, TimeOfTransaction, WorkStationID, SalesPersonID) VALUES (?, 20010203, 101500, 1, 1)", p[0]);
+                Database.Run("INSERT INTO TransactionPayments (TransactionID, PaymentMethodID, PaymentAmount) VALUES (?, ?, ?)", p[0], p[1], p[2]);
+            }
+            try
+            {
+                bool found;
+                string report = Reconcile(new DateTime(2001, 2, 3), out found).Report.ToString();
+
+                Assert.True(found);
+                Func<string, string, string> line = (label, amount) => "\t" + label.PadRight(20) + amount.PadLeft(13);
+                Assert.Contains(line("Cash Payments", "$50.00") + line("Cash Refunds", "$10.00"), report);
+                Assert.Contains(line("Checks", "$20.00"), report);
+                Assert.Contains(line("Credit Cards", "$30.00"), report);
+                Assert.Contains(line("Total Intake", "$100.00"), report);
+                Assert.Contains(line("Total Payouts", "$10.00"), report);
+                Assert.Contains(line("Net Intake", "$90.00"), report);
+                Assert.Contains(line("Total Cash And Checks".PadRight(33), "$60.00"), report);
+            }
+            finally
+            {
+                Database.Run("DELETE FROM TransactionPayments WHERE TransactionID BETWEEN 990101 AND 990104");
+                Database.Run("DELETE FROM TransactionsDetails WHERE TransactionID BETWEEN 990101 AND 990104");
+            }
+        }
+
+        [Fact]
+        public void CashDrawerReconciliationOfADayWithoutSalesSaysSo()
+        {
+            Database.ConnectElreRia();
+            bool found;
+            rptCashDrawerReconciliation report = Reconcile(new DateTime(2001, 2, 4), out found);
+
+            Assert.False(found);
+            Assert.Equal("NOTHING FOUND FOR THOSE SETTINGS", report.ErrorMessage);
+        }
+
+        [Fact]
+        public void DailyUpdateStampsTheClubsMaintenanceAndExpiresOldGuestPasses()
+        {
+            Database.ConnectElreRia();
+            Keep("Maintenance", "ClubID = 1");
+            int member = Database.AddMember("Gus", "Clubtest", false);
+            Database.Run("INSERT INTO GuestPasses (MemberID, OrigQtyUnits, UnitsRemaining, UnitsExpired, ExpirationDate) VALUES (?, 5, 3, 0, 20010203)", member);
+            try
+            {
+                using (SplashScreen splash = new SplashScreen())
+                    new CSMaintenance().RunMaintenance(CSConstants.MAINTENANCE_ALL, splash);
+
+                int today = CSUtilities.GetDate(DateTime.Now);
+                Assert.Equal(today, Convert.ToInt32(Database.Run("SELECT LastUpdateUpdate FROM Maintenance WHERE ClubID = 1")));
+                Assert.Equal(today, Convert.ToInt32(Database.Run("SELECT CheckinStatusUpdate FROM Maintenance WHERE ClubID = 1")));
+                Assert.Equal(3, Convert.ToInt32(Database.Run("SELECT UnitsExpired FROM GuestPasses WHERE MemberID = ? AND UnitsRemaining = 0", member)));
+            }
+            finally
+            {
+                Restore("Maintenance", "ClubID = 1");
+                Database.Run("DELETE FROM BatchProcessingActions WHERE Description = 'Invoices Created'");
+                Database.Run("DELETE FROM GuestPasses WHERE MemberID = ?", member);
+                Database.Run("DELETE FROM Members WHERE MemberID = ?", member);
+            }
+        }
     }
 }
