@@ -944,7 +944,7 @@ namespace ElreRia  {
 			}
 			// The report folder is worked out again on every call because InstallDir and DBMS are
 			// globals read at call time.
-			if(!CSGlobals.InstallDir.EndsWith(@"\")) CSGlobals.InstallDir += @"\";
+			if(!CSGlobals.InstallDir.EndsWith("/")) CSGlobals.InstallDir += "/";
 			if(CSGlobals.DBMS == (int)CSConstants.DBMS_TYPE.ODBC_DATABASE || CSGlobals.DBMS == (int)CSConstants.DBMS_TYPE.MS_ACCESS_DATABASE)
 				m_ReportPath = CSGlobals.InstallDir + @"ReportsODBC\";
 			else if(CSGlobals.DBMS == (int)CSConstants.DBMS_TYPE.SQL_DATABASE)
@@ -1780,7 +1780,7 @@ namespace ElreRia  {
 		private void buttonViewAll_Click(object sender, System.EventArgs e)
 		{
 			this.Cursor = Cursors.WaitCursor;
-			if(!CSGlobals.InstallDir.EndsWith(@"\")) CSGlobals.InstallDir += @"\";
+			if(!CSGlobals.InstallDir.EndsWith("/")) CSGlobals.InstallDir += "/";
 			if(CSGlobals.DBMS == (int)CSConstants.DBMS_TYPE.ODBC_DATABASE || CSGlobals.DBMS == (int)CSConstants.DBMS_TYPE.MS_ACCESS_DATABASE)
 				m_ReportPath = CSGlobals.InstallDir + @"ReportsODBC\";
 			else if(CSGlobals.DBMS == (int)CSConstants.DBMS_TYPE.SQL_DATABASE)
