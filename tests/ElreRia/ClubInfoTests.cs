@@ -255,7 +255,12 @@ namespace Tests
             };
             answer.Start();
             try { found = report.RunReport(); }
-            finally { answer.Stop(); }
+            finally
+            {
+                answer.Stop();
+                foreach (Form dialog in Application.OpenForms.OfType<GetCashDrawerReconciliation>().ToArray())
+                    dialog.Close();
+            }
             return report;
         }
 
