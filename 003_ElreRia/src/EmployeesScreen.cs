@@ -7,7 +7,8 @@ namespace ElreRia
 {
 	/// <summary>
 	/// The Employees tab: the employees on the left, the chosen employee's time clock rows on the
-	/// right, and the buttons that add or correct a clock time (frmAddEditClockTime) and keep the
+	/// right, and the buttons that add or edit an employee and its user ID and password
+	/// (frmAddEditEmployee), add or correct a clock time (frmAddEditClockTime) and keep the
 	/// commission rates (frmAddEditCommissions).
 	/// </summary>
 	public class EmployeesScreen : System.Windows.Forms.UserControl
@@ -24,6 +25,8 @@ namespace ElreRia
 		private System.Windows.Forms.ColumnHeader colDateOut;
 		private System.Windows.Forms.ColumnHeader colTimeOut;
 		private System.Windows.Forms.GroupBox grpActions;
+		private CSButton btnAddEmployee;
+		private CSButton btnEditEmployee;
 		private CSButton btnAddClockTime;
 		private CSButton btnEditClockTime;
 		private CSButton btnCommissions;
@@ -33,6 +36,8 @@ namespace ElreRia
 		public EmployeesScreen()
 		{
 			InitializeComponent();
+			btnAddEmployee.BackColor = CSGlobals.BUTTON_BACK_COLOR_ACTIVE;
+			btnEditEmployee.BackColor = CSGlobals.BUTTON_BACK_COLOR_ACTIVE;
 			btnAddClockTime.BackColor = CSGlobals.BUTTON_BACK_COLOR_ACTIVE;
 			btnEditClockTime.BackColor = CSGlobals.BUTTON_BACK_COLOR_ACTIVE;
 			btnCommissions.BackColor = CSGlobals.BUTTON_BACK_COLOR_ACTIVE;
@@ -64,6 +69,8 @@ namespace ElreRia
 			this.colDateOut = new System.Windows.Forms.ColumnHeader();
 			this.colTimeOut = new System.Windows.Forms.ColumnHeader();
 			this.grpActions = new System.Windows.Forms.GroupBox();
+			this.btnAddEmployee = new CSButton();
+			this.btnEditEmployee = new CSButton();
 			this.btnAddClockTime = new CSButton();
 			this.btnEditClockTime = new CSButton();
 			this.btnCommissions = new CSButton();
@@ -94,6 +101,7 @@ namespace ElreRia
 			this.lstEmployees.UseCompatibleStateImageBehavior = false;
 			this.lstEmployees.View = System.Windows.Forms.View.Details;
 			this.lstEmployees.SelectedIndexChanged += new System.EventHandler(this.lstEmployees_SelectedIndexChanged);
+			this.lstEmployees.DoubleClick += new System.EventHandler(this.btnEditEmployee_Click);
 			this.colEmployee.Text = "Employee";
 			this.colEmployee.Width = 180;
 			this.colEmployeeNumber.Text = "Number";
@@ -139,17 +147,21 @@ namespace ElreRia
 			// 
 			// grpActions
 			// 
+			this.grpActions.Controls.Add(this.btnAddEmployee);
+			this.grpActions.Controls.Add(this.btnEditEmployee);
 			this.grpActions.Controls.Add(this.btnAddClockTime);
 			this.grpActions.Controls.Add(this.btnEditClockTime);
 			this.grpActions.Controls.Add(this.btnCommissions);
 			this.grpActions.Location = new System.Drawing.Point(440, 8);
 			this.grpActions.Name = "grpActions";
-			this.grpActions.Size = new System.Drawing.Size(192, 210);
+			this.grpActions.Size = new System.Drawing.Size(192, 330);
 			this.grpActions.TabStop = false;
 			this.grpActions.Text = "ACTIONS";
-			this.btnAddClockTime.SetUpActionButton("Add Clock Time", 0, new System.EventHandler(this.btnAddClockTime_Click));
-			this.btnEditClockTime.SetUpActionButton("Edit Clock Time", 1, new System.EventHandler(this.btnEditClockTime_Click));
-			this.btnCommissions.SetUpActionButton("Commissions", 2, new System.EventHandler(this.btnCommissions_Click));
+			this.btnAddEmployee.SetUpActionButton("Add Employee", 0, new System.EventHandler(this.btnAddEmployee_Click));
+			this.btnEditEmployee.SetUpActionButton("Edit Employee / User ID and Password", 1, new System.EventHandler(this.btnEditEmployee_Click));
+			this.btnAddClockTime.SetUpActionButton("Add Clock Time", 2, new System.EventHandler(this.btnAddClockTime_Click));
+			this.btnEditClockTime.SetUpActionButton("Edit Clock Time", 3, new System.EventHandler(this.btnEditClockTime_Click));
+			this.btnCommissions.SetUpActionButton("Commissions", 4, new System.EventHandler(this.btnCommissions_Click));
 			// 
 			// EmployeesScreen
 			// 
@@ -212,6 +224,38 @@ namespace ElreRia
 				item.Tag = times;
 				lstClockTimes.Items.Add(item);
 			}
+		}
+
+		private void btnAddEmployee_Click(object sender, System.EventArgs e)
+		{
+			if (!CSSecurityEmployees.GetInstance().AddEditEmployees && CSCurrentUser.GetInstance().SecurityID != CSCurrentUser.GetInstance().ADMIN_GROUP)
+			{
+				MessageBox.Show(CSCurrentUser.GetInstance().NotPermittedToProceed);
+				return;
+			}
+			if (new frmAddEditEmployee(0).ShowDialog(this) == DialogResult.OK)
+				Initialize();
+		}
+
+		/// <summary>
+		/// Opens the selected employee; frmAddEditEmployee lets the user change the parts his
+		/// rights allow (AddEditEmployees, SetPWDandUserID).
+		/// </summary>
+		private void btnEditEmployee_Click(object sender, System.EventArgs e)
+		{
+			if (m_EmployeeID == 0)
+			{
+				MessageBox.Show(this, "You must select an employee from the list");
+				return;
+			}
+			if (!CSSecurityEmployees.GetInstance().AddEditEmployees && !CSSecurityEmployees.GetInstance().SetPWDandUserID
+				&& CSCurrentUser.GetInstance().SecurityID != CSCurrentUser.GetInstance().ADMIN_GROUP)
+			{
+				MessageBox.Show(CSCurrentUser.GetInstance().NotPermittedToProceed);
+				return;
+			}
+			if (new frmAddEditEmployee(m_EmployeeID).ShowDialog(this) == DialogResult.OK)
+				Initialize();
 		}
 
 		private bool MayAlterClockTimes()

@@ -8,7 +8,9 @@ namespace ElreRia
 	/// <summary>
 	/// The Sessions tab: the classes (Class) and appointment sessions (Sessions) that are not
 	/// deleted, with the buttons that add or edit a class (frmAddEditClass) or an appointment
-	/// (frmConfigureAppointments) and open the scheduler reports (frmRptsScheduler).
+	/// (frmConfigureAppointments), book a member on the selected one (ClassList with status
+	/// Registered, or SessionScheduleAssigned through frmBookAppointment) and open the scheduler
+	/// reports (frmRptsScheduler).
 	/// </summary>
 	public class SchedulerScreen : System.Windows.Forms.UserControl
 	{
@@ -24,6 +26,7 @@ namespace ElreRia
 		private CSButton btnAddClass;
 		private CSButton btnAddAppointment;
 		private CSButton btnEdit;
+		private CSButton btnBook;
 		private CSButton btnReports;
 		private System.ComponentModel.Container components = null;
 
@@ -33,6 +36,7 @@ namespace ElreRia
 			btnAddClass.BackColor = CSGlobals.BUTTON_BACK_COLOR_ACTIVE;
 			btnAddAppointment.BackColor = CSGlobals.BUTTON_BACK_COLOR_ACTIVE;
 			btnEdit.BackColor = CSGlobals.BUTTON_BACK_COLOR_ACTIVE;
+			btnBook.BackColor = CSGlobals.BUTTON_BACK_COLOR_ACTIVE;
 			btnReports.BackColor = CSGlobals.BUTTON_BACK_COLOR_ACTIVE;
 		}
 
@@ -59,6 +63,7 @@ namespace ElreRia
 			this.btnAddClass = new CSButton();
 			this.btnAddAppointment = new CSButton();
 			this.btnEdit = new CSButton();
+			this.btnBook = new CSButton();
 			this.btnReports = new CSButton();
 			this.grpActions.SuspendLayout();
 			this.SuspendLayout();
@@ -92,16 +97,18 @@ namespace ElreRia
 			this.grpActions.Controls.Add(this.btnAddClass);
 			this.grpActions.Controls.Add(this.btnAddAppointment);
 			this.grpActions.Controls.Add(this.btnEdit);
+			this.grpActions.Controls.Add(this.btnBook);
 			this.grpActions.Controls.Add(this.btnReports);
 			this.grpActions.Location = new System.Drawing.Point(620, 8);
 			this.grpActions.Name = "grpActions";
-			this.grpActions.Size = new System.Drawing.Size(192, 270);
+			this.grpActions.Size = new System.Drawing.Size(192, 330);
 			this.grpActions.TabStop = false;
 			this.grpActions.Text = "ACTIONS";
 			this.btnAddClass.SetUpActionButton("Add Class", 0, new System.EventHandler(this.btnAddClass_Click));
 			this.btnAddAppointment.SetUpActionButton("Add Appointment", 1, new System.EventHandler(this.btnAddAppointment_Click));
 			this.btnEdit.SetUpActionButton("Edit Selected", 2, new System.EventHandler(this.btnEdit_Click));
-			this.btnReports.SetUpActionButton("Scheduler Reports", 3, new System.EventHandler(this.btnReports_Click));
+			this.btnBook.SetUpActionButton("Book Member", 3, new System.EventHandler(this.btnBook_Click));
+			this.btnReports.SetUpActionButton("Scheduler Reports", 4, new System.EventHandler(this.btnReports_Click));
 			// 
 			// SchedulerScreen
 			// 
@@ -176,6 +183,52 @@ namespace ElreRia
 			else
 				new frmConfigureAppointments(row[1]).ShowDialog(this);
 			PopulateList();
+		}
+
+		/// <summary>
+		/// Books a member, picked with frmSearchDialog, on the selected class or appointment. A class
+		/// takes a member once, and no more than its MaxCount (0 for no limit) at a time.
+		/// </summary>
+		private void btnBook_Click(object sender, System.EventArgs e)
+		{
+			if (lstSessions.SelectedItems.Count == 0)
+			{
+				MessageBox.Show(this, "You must select a class or an appointment from the list");
+				return;
+			}
+			int[] row = (int[])lstSessions.SelectedItems[0].Tag;
+			string name = lstSessions.SelectedItems[0].Text;
+			frmSearchDialog search = new frmSearchDialog();
+			if (search.ShowDialog(this) != DialogResult.OK || search.MemberID <= 0)
+				return;
+			string member = search.FirstName + " " + search.LastName;
+			if (row[0] == APPOINTMENT_ROW)
+			{
+				new frmBookAppointment(row[1], search.MemberID, name + " for " + member).ShowDialog(this);
+				return;
+			}
+			DataSet ds = CSUtilities.GetDataSet("class", "Select MaxCount from Class Where ClassID = ?", row[1]);
+			DataSet dsList = CSUtilities.GetDataSet("class list", "Select MemberID from ClassList Where ClassID = ? AND Status = ?", row[1], (int)CSEnum.ClassListStatus.Registered);
+			if (ds == null || ds.Tables[0].Rows.Count == 0 || dsList == null)
+				return;
+			foreach (DataRow registered in dsList.Tables[0].Rows)
+			{
+				if (Convert.ToInt32(registered["MemberID"]) == search.MemberID)
+				{
+					MessageBox.Show(this, member + " is already registered for " + name);
+					return;
+				}
+			}
+			int maxCount = Convert.ToInt32(ds.Tables[0].Rows[0]["MaxCount"]);
+			if (maxCount > 0 && dsList.Tables[0].Rows.Count >= maxCount)
+			{
+				MessageBox.Show(this, name + " is full (" + maxCount.ToString() + " members)");
+				return;
+			}
+			if (CSUtilities.IssueNonQuery("INSERT INTO ClassList (ClassID,MemberID,Status) VALUES (?,?,?)",
+				row[1], search.MemberID, (int)CSEnum.ClassListStatus.Registered) < 0)
+				return;
+			MessageBox.Show(this, member + " has been registered for " + name);
 		}
 
 		private void btnReports_Click(object sender, System.EventArgs e)

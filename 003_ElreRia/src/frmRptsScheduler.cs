@@ -3,6 +3,7 @@ namespace ElreRia
 	#region	USING DIRECTIVES
 
 	using System;
+	using System.Data;
 	using System.Drawing;
 	using System.Windows.Forms;
 
@@ -42,6 +43,8 @@ namespace ElreRia
 		private System.Windows.Forms.TreeView	treeReports;
 		private CSButton						btnRunReport;
 		private CSButton						btnDone;
+		private System.Windows.Forms.ListView	lstReport;
+		private CSButton						btnPrint;
 
 
 		/// <summary>
@@ -146,8 +149,96 @@ namespace ElreRia
 			// *******************************************
 		}
 
+		/// <summary>
+		/// Lists the chosen report's rows: the appointments with their bookings, the classes with
+		/// their registrations, or the events (class meetings and scheduled appointments) by date.
+		/// The heading is found by position, as every heading carries Tag 0.
+		/// </summary>
 		private void btnRunReport_Click(object sender, System.EventArgs e)
 		{
+			if (_SelectedSubNode == 0 || treeReports.SelectedNode == null)
+			{
+				MessageBox.Show(this, "Select a report from the list");
+				return;
+			}
+			lstReport.Items.Clear();
+			lstReport.Columns.Clear();
+			DataSet ds;
+			string[] columns;
+			switch (treeReports.SelectedNode.Parent.Index)
+			{
+				case 0:
+					columns = new string[] { "Appointment", "Location", "Length", "Employee", "Booked" };
+					ds = CSUtilities.GetDataSet("all sessions", "Select Sessions.SessionName, Locations.Location, Sessions.Duration, Employee.FirstName, Employee.LastName," +
+						" (Select COUNT(*) from SessionScheduleAssigned Where SessionScheduleAssigned.SessionID = Sessions.SessionID AND SessionScheduleAssigned.Status = ?) AS Booked" +
+						" from (Sessions left join Locations on Sessions.LocationID = Locations.LocationID) left join Employee on Sessions.EmployeeID = Employee.EmployeeID" +
+						" Where Sessions.Deleted = 0 order by Sessions.SessionName", (int)SessionStatus.Scheduled);
+					break;
+				case 1:
+					columns = new string[] { "Class", "Location", "Max Members", "Registered", "Meetings" };
+					ds = CSUtilities.GetDataSet("all classes", "Select Class.ClassName, Locations.Location, Class.MaxCount," +
+						" (Select COUNT(*) from ClassList Where ClassList.ClassID = Class.ClassID AND ClassList.Status = ?) AS Registered," +
+						" (Select COUNT(*) from EmployeeHasClass Where EmployeeHasClass.ClassID = Class.ClassID) AS Meetings" +
+						" from Class left join Locations on Class.LocationID = Locations.LocationID Where Class.Deleted = 0 order by Class.ClassName", (int)CSEnum.ClassListStatus.Registered);
+					break;
+				default:
+					columns = new string[] { "Date", "Time", "Event", "Type", "Instructor / Member" };
+					ds = CSUtilities.GetDataSet("all events", "Select EmployeeHasClass.ClassDate AS EventDate, EmployeeHasClass.StartTime, Class.ClassName AS EventName, 'Class' AS Kind, Employee.FirstName, Employee.LastName" +
+						" from (EmployeeHasClass inner join Class on EmployeeHasClass.ClassID = Class.ClassID) left join Employee on EmployeeHasClass.EmployeeID = Employee.EmployeeID Where Class.Deleted = 0" +
+						" UNION ALL Select SessionScheduleAssigned.SessionDate, SessionScheduleAssigned.StartTime, Sessions.SessionName, 'Appointment', Members.FirstName, Members.LastName" +
+						" from (SessionScheduleAssigned inner join Sessions on SessionScheduleAssigned.SessionID = Sessions.SessionID) left join Members on SessionScheduleAssigned.MemberID = Members.MemberID" +
+						" Where SessionScheduleAssigned.Status = ? AND Sessions.Deleted = 0 order by EventDate, StartTime", (int)SessionStatus.Scheduled);
+					break;
+			}
+			foreach (string column in columns)
+				lstReport.Columns.Add(column, 110, HorizontalAlignment.Left);
+			if (ds == null)
+				return;
+			foreach (DataRow row in ds.Tables[0].Rows)
+			{
+				string[] values;
+				switch (treeReports.SelectedNode.Parent.Index)
+				{
+					case 0:
+						values = new string[] { row["SessionName"].ToString(), row["Location"].ToString(), row["Duration"].ToString() + " min", Person(row), row["Booked"].ToString() };
+						break;
+					case 1:
+						values = new string[] { row["ClassName"].ToString(), row["Location"].ToString(), row["MaxCount"].ToString(), row["Registered"].ToString(), row["Meetings"].ToString() };
+						break;
+					default:
+						values = new string[] { CSUtilities.FormatDate(row["EventDate"].ToString()), CSUtilities.FormatTimeNoSeconds(row["StartTime"].ToString()),
+							row["EventName"].ToString(), row["Kind"].ToString(), Person(row) };
+						break;
+				}
+				lstReport.Items.Add(new ListViewItem(values));
+			}
+			if (lstReport.Items.Count == 0)
+				MessageBox.Show(this, "There is nothing to list in " + treeReports.SelectedNode.Text);
+		}
+
+		private static string Person(DataRow row)
+		{
+			return (row["FirstName"].ToString() + " " + row["LastName"].ToString()).Trim();
+		}
+
+		private void btnPrint_Click(object sender, System.EventArgs e)
+		{
+			if (lstReport.Items.Count == 0)
+				return;
+			PrintEngine pe = new PrintEngine(null, null);
+			string header = "";
+			foreach (ColumnHeader column in lstReport.Columns)
+				header += column.Text + "   ";
+			pe.AddPrintObject(new ReportLine(treeReports.SelectedNode.Text, true));
+			pe.AddPrintObject(new ReportLine(header, true));
+			foreach (ListViewItem item in lstReport.Items)
+			{
+				string line = "";
+				foreach (ListViewItem.ListViewSubItem value in item.SubItems)
+					line += value.Text + "   ";
+				pe.AddPrintObject(new ReportLine(line, false));
+			}
+			pe.Print();
 		}
 
 		private void treeReports_AfterSelect(object sender, System.Windows.Forms.TreeViewEventArgs e)
@@ -181,6 +272,8 @@ namespace ElreRia
 			this.treeReports = new System.Windows.Forms.TreeView();
 			this.btnRunReport = new ElreRia.CSButton();
 			this.btnDone = new ElreRia.CSButton();
+			this.lstReport = new System.Windows.Forms.ListView();
+			this.btnPrint = new ElreRia.CSButton();
 			this.SuspendLayout();
 			// 
 			// treeReports
@@ -211,11 +304,33 @@ namespace ElreRia
 			this.btnDone.Text = "DONE / EXIT";
 			this.btnDone.UseVisualStyleBackColor = true;
 			// 
+			// lstReport
+			// 
+			this.lstReport.FullRowSelect = true;
+			this.lstReport.GridLines = true;
+			this.lstReport.Location = new System.Drawing.Point(305, 12);
+			this.lstReport.Name = "lstReport";
+			this.lstReport.Size = new System.Drawing.Size(572, 303);
+			this.lstReport.TabIndex = 3;
+			this.lstReport.View = System.Windows.Forms.View.Details;
+			// 
+			// btnPrint
+			// 
+			this.btnPrint.Location = new System.Drawing.Point(764, 321);
+			this.btnPrint.Name = "btnPrint";
+			this.btnPrint.Size = new System.Drawing.Size(113, 58);
+			this.btnPrint.TabIndex = 4;
+			this.btnPrint.Text = "Print Report";
+			this.btnPrint.UseVisualStyleBackColor = true;
+			this.btnPrint.Click += new System.EventHandler(this.btnPrint_Click);
+			// 
 			// frmRptsScheduler
 			// 
 			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-			this.ClientSize = new System.Drawing.Size(305, 393);
+			this.ClientSize = new System.Drawing.Size(889, 393);
+			this.Controls.Add(this.lstReport);
+			this.Controls.Add(this.btnPrint);
 			this.Controls.Add(this.btnDone);
 			this.Controls.Add(this.btnRunReport);
 			this.Controls.Add(this.treeReports);
