@@ -189,7 +189,7 @@ namespace ElreRia
 				fields[i].Location = new System.Drawing.Point(140, 20 + rows[i] * 32);
 				fields[i].Name = names[i];
 				fields[i].Size = new System.Drawing.Size(200, 20);
-				fields[i].TabIndex = i;
+				fields[i].TabIndex = rows[i];
 			}
 			this.cbxGroups.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
 			this.txtPassword.PasswordChar = '*';
