@@ -683,6 +683,7 @@ namespace ElreRia
 		{
 			// Disposing closes the form. The control box is hidden, so this button is the only way
 			// out.
+			if (this.DialogResult == DialogResult.None) this.DialogResult = DialogResult.Cancel; // as Dispose() answers a modal caller; Mono needs it said
 			this.Dispose();
 		}
 

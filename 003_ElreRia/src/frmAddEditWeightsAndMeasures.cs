@@ -642,6 +642,7 @@ namespace ElreRia
 			CSUtilities.IssueNonQuery(queryString.ToString());
 
 			// Closes the form once all ten updates have been issued.
+			if (this.DialogResult == DialogResult.None) this.DialogResult = DialogResult.Cancel; // as Dispose() answers a modal caller; Mono needs it said
 			this.Dispose();
 		}		
 	}

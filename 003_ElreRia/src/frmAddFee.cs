@@ -240,6 +240,7 @@ namespace ElreRia
 				queryString.Append(feeID);
 
 				CSUtilities.IssueNonQuery(queryString.ToString());
+				if (this.DialogResult == DialogResult.None) this.DialogResult = DialogResult.Cancel; // as Dispose() answers a modal caller; Mono needs it said
 				this.Dispose();
 			}
 			else
@@ -277,7 +278,10 @@ namespace ElreRia
 						this.txtAmount.Text="";
 					}
 					else
+					{
+						if (this.DialogResult == DialogResult.None) this.DialogResult = DialogResult.Cancel; // as Dispose() answers a modal caller; Mono needs it said
 						this.Dispose();
+					}
 				}
 			}
 		}

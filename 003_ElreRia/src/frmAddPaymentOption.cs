@@ -630,6 +630,7 @@ namespace ElreRia
 		/// </summary>
 		private void cancelButton_Click( object sender, System.EventArgs e )
 		{
+			if (this.DialogResult == DialogResult.None) this.DialogResult = DialogResult.Cancel; // as Dispose() answers a modal caller; Mono needs it said
 			base.Dispose();
 		}
 
@@ -903,6 +904,7 @@ namespace ElreRia
 				catch
 				{
 				}
+				if (this.DialogResult == DialogResult.None) this.DialogResult = DialogResult.Cancel; // as Dispose() answers a modal caller; Mono needs it said
 				base.Dispose();
 			}
 		}

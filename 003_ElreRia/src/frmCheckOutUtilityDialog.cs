@@ -666,6 +666,7 @@ namespace ElreRia
             CheckOutGuests(0, DateTime.Now);
 
             _MemberID = 0;
+            if (this.DialogResult == DialogResult.None) this.DialogResult = DialogResult.Cancel; // as Dispose() answers a modal caller; Mono needs it said
             this.Dispose();
         }
 
@@ -691,6 +692,7 @@ namespace ElreRia
 
             _MemberID = 0;
 
+            if (this.DialogResult == DialogResult.None) this.DialogResult = DialogResult.Cancel; // as Dispose() answers a modal caller; Mono needs it said
             Dispose();
         }
 

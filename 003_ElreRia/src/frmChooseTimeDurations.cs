@@ -348,6 +348,7 @@ namespace ElreRia
 
 		private void buttonDone_Click(object sender, System.EventArgs e)
 		{
+			if (this.DialogResult == DialogResult.None) this.DialogResult = DialogResult.Cancel; // as Dispose() answers a modal caller; Mono needs it said
 			this.Dispose();
 		}
 

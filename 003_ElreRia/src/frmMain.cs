@@ -3461,6 +3461,7 @@ namespace ElreRia
 
 				frmSelectPrinter mySelPrinter = new frmSelectPrinter();
 				mySelPrinter.ShowDialog();
+				mySelPrinter.Dispose();
 			}
 		}
 

@@ -165,6 +165,7 @@ namespace ElreRia
 			}
 				
 
+			if (this.DialogResult == DialogResult.None) this.DialogResult = DialogResult.Cancel; // as Dispose() answers a modal caller; Mono needs it said
 			base.Dispose();
 		}
 

@@ -395,6 +395,7 @@ namespace ElreRia
 			CSUtilities.IssueNonQuery(sb.ToString());
 
 			// done
+			if (this.DialogResult == DialogResult.None) this.DialogResult = DialogResult.Cancel; // as Dispose() answers a modal caller; Mono needs it said
 			Dispose();
 		}
 

@@ -95,5 +95,27 @@ namespace Tests
                 Database.Run("DELETE FROM Members WHERE MemberID = ?", id);
             }
         }
+
+        [Fact]
+        public void InventoryColorsDoneLeavesTheMainWindowEnabled()
+        {
+            using (frmMain main = OpenMain())
+            {
+                main.Show();
+                frmEditColors colors = WithDialog<frmEditColors>(CSGlobals.InventoryControlScreen, "btnColors_Click", "buttonDone");
+                Assert.True(colors != null && colors.IsDisposed, "the Colors dialog did not close");
+                Assert.True(main.Enabled, "the main window stays disabled after Colors > Done");
+            }
+        }
+
+        [Fact]
+        public void SetPrintersIsDisposedOnceClosed()
+        {
+            using (frmMain main = OpenMain())
+            {
+                frmSelectPrinter printers = WithDialog<frmSelectPrinter>(main, "menuItemSetPrinter_Click", "buttonDone");
+                Assert.True(printers != null && printers.IsDisposed, "Set Printers was left for the finalizer");
+            }
+        }
     }
 }
