@@ -234,7 +234,7 @@ namespace ElreRia
 		{
 			// Tokens are replaced only at draw time. Drawing from a point rather than a rectangle
 			// means long text is not wrapped and can run past the right edge.
-			graphics.DrawString(engine.ReplaceTokens(Text), engine.PrintFont, engine.PrintBrush, elementBounds.Left, yPos, new StringFormat());
+			engine.DrawText(graphics, engine.ReplaceTokens(Text), new RectangleF(elementBounds.Left, yPos, 0, 0), new StringFormat());
 		}
 	}
 	#endregion
@@ -291,7 +291,7 @@ namespace ElreRia
 			StringFormat format = new StringFormat();
 			format.Alignment = m_Alignment;
 			RectangleF line = new RectangleF(elementBounds.Left, yPos, elementBounds.Width, CalculateHeight(engine, graphics));
-			graphics.DrawString(engine.ReplaceTokens(m_Data.Text), engine.PrintFont, engine.PrintBrush, line, format);
+			engine.DrawText(graphics, engine.ReplaceTokens(m_Data.Text), line, format);
 		}
 	}
 

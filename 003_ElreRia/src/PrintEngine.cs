@@ -23,6 +23,7 @@ namespace ElreRia
 		private int _AveryColumn	= 0;
 		private int _AveryRow 		= 0;
 		private bool _PrintingAvery = false;
+		private bool _TextInPoints = false;
 
 		public int x = 0;
 		public int AveryColumn
@@ -83,6 +84,7 @@ namespace ElreRia
 			_printElements = new ArrayList();
 			_pageNum       = 0;
 			_printIndex    = 0;
+			_TextInPoints  = Type.GetType("Mono.Runtime") != null && !PrintController.IsPreview;
 
 			foreach( IPrintable obj in _printObjects )
 			{
@@ -235,6 +237,26 @@ namespace ElreRia
 			e.HasMorePages = morePages;
 		}
 
+
+		/// <summary>
+		/// Draws text in the print font, from the layout's corner (no size) or aligned in it, in
+		/// page units (1/100 inch) as lines are. Mono's print Graphics (libgdiplus' PostScript page)
+		/// takes text coordinates as points and sizes the font at 96 dpi whatever the page unit,
+		/// and clips text drawn into a rectangle away: there the text is placed in points, at
+		/// 72/96 of the font size and unclipped, so that it lands where the lines do.
+		/// </summary>
+		public void DrawText( Graphics graphics, string text, RectangleF layout, StringFormat format )
+		{
+			if ( !_TextInPoints )
+			{
+				graphics.DrawString( text, PrintFont, PrintBrush, layout, format );
+				return;
+			}
+			const float points = 72f / 100f;
+			format.FormatFlags |= StringFormatFlags.NoClip;
+			using ( Font font = new Font( PrintFont.FontFamily, PrintFont.SizeInPoints * 72f / 96f, PrintFont.Style, GraphicsUnit.Point ) )
+				graphics.DrawString( text, font, PrintBrush, new RectangleF( layout.X * points, layout.Y * points, layout.Width * points, layout.Height * points ), format );
+		}
 
 		/// <summary>
 		/// Only [pagenum] is replaced. It is called at draw time, so the value is the page being

@@ -633,6 +633,21 @@ namespace ElreRia
 
         }
 
+        private static readonly Graphics s_MeasureGraphics = Graphics.FromImage(new Bitmap(1, 1));
+
+        /// <summary>
+        /// The width of a field as padded for print, trailing spaces counted (Mono's
+        /// TextRenderer.MeasureText leaves them out, so the padding never reached its width).
+        /// </summary>
+        private static Size MeasureText(string text, Font font)
+        {
+            using (StringFormat format = new StringFormat(StringFormat.GenericDefault))
+            {
+                format.FormatFlags |= StringFormatFlags.MeasureTrailingSpaces;
+                return s_MeasureGraphics.MeasureString(text, font, int.MaxValue, format).ToSize();
+            }
+        }
+
         /// <summary>
         /// Builds the printout as a list of print objects: club header lines centred to a width of
         /// 220, a rule, column titles, another rule, then one object per listed row in its current
@@ -696,77 +711,77 @@ namespace ElreRia
             {
                 ListView.ListViewItemCollection lstItems = lstCheckin.Items;
                 Font fnt = prtEng.PrintFont;
-                System.Drawing.Size X = TextRenderer.MeasureText(MemberName, fnt);
+                System.Drawing.Size X = MeasureText(MemberName, fnt);
                 foreach (ListViewItem member in lstItems)
                 {
                     CheckinReport crPrintLine = new CheckinReport();
                     MemberName = member.SubItems[MEMBERS_LAST_NAME].Text + ", " + member.SubItems[MEMBERS_FIRST_NAME].Text + " (" + member.SubItems[CARD_NUMBER].Text + ")";
-                    X = TextRenderer.MeasureText(MemberName, fnt);
+                    X = MeasureText(MemberName, fnt);
                     // Each field is padded with spaces until its measured pixel width reaches the
                     // column width, so the columns line up in the printed font. For example, the
                     // name is padded to 200 and most other fields to 90.
                     while (X.Width < 200)
                     {
                         MemberName += " ";
-                        X = TextRenderer.MeasureText(MemberName, fnt);
+                        X = MeasureText(MemberName, fnt);
                     }
                     crPrintLine._MembersName = MemberName;
                     CheckinDate = member.SubItems[CHECKIN_DATE].Text;
-                    X = TextRenderer.MeasureText(CheckinDate, fnt);
+                    X = MeasureText(CheckinDate, fnt);
                     while (X.Width < 90)
                     {
                         CheckinDate += " ";
-                        X = TextRenderer.MeasureText(CheckinDate, fnt);
+                        X = MeasureText(CheckinDate, fnt);
                     }
                     crPrintLine._CheckinDate = CheckinDate;
                     CheckinTime = member.SubItems[TIME_IN].Text;
-                    X = TextRenderer.MeasureText(CheckinTime, fnt);
+                    X = MeasureText(CheckinTime, fnt);
                     while (X.Width < 90)
                     {
                         CheckinTime += " ";
-                        X = TextRenderer.MeasureText(CheckinTime, fnt);
+                        X = MeasureText(CheckinTime, fnt);
                     }
                     crPrintLine._CheckinTime = CheckinTime;
                     CheckoutTime = member.SubItems[TIME_OUT].Text;
-                    X = TextRenderer.MeasureText(CheckoutTime, fnt);
+                    X = MeasureText(CheckoutTime, fnt);
                     while (X.Width < 90)
                     {
                         CheckoutTime += " ";
-                        X = TextRenderer.MeasureText(CheckoutTime, fnt);
+                        X = MeasureText(CheckoutTime, fnt);
                     }
                     crPrintLine._CheckoutTime = CheckoutTime;
                     string totalV = member.SubItems[CHECKIN_COUNT].Text;
-                    X = TextRenderer.MeasureText(totalV, fnt);
+                    X = MeasureText(totalV, fnt);
                     while (X.Width < 60)
                     {
                         totalV += " ";
-                        X = TextRenderer.MeasureText(totalV, fnt);
+                        X = MeasureText(totalV, fnt);
                     }
                     crPrintLine._CheckinTotal = totalV;
                     Duration = member.SubItems[DURATION].Text;
-                    X = TextRenderer.MeasureText(Duration, fnt);
+                    X = MeasureText(Duration, fnt);
                     while (X.Width < 80)
                     {
                         Duration += " ";
-                        X = TextRenderer.MeasureText(Duration, fnt);
+                        X = MeasureText(Duration, fnt);
                     }
                     crPrintLine._Duration = Duration;
                     Membership = member.SubItems[MEMBERSHIP].Text;
-                    X = TextRenderer.MeasureText(Membership, fnt);
+                    X = MeasureText(Membership, fnt);
                     while (X.Width < 160)
                     {
                         Membership += " ";
-                        X = TextRenderer.MeasureText(Membership, fnt);
+                        X = MeasureText(Membership, fnt);
                     }
                     crPrintLine._Membership = Membership;
                     // DATE_OF_BIRTH has already been adjusted for the columns present, so this
                     // reads the right subitem in every layout.
                     DOB = member.SubItems[DATE_OF_BIRTH].Text;
-                    X = TextRenderer.MeasureText(DOB, fnt);
+                    X = MeasureText(DOB, fnt);
                     while (X.Width < 90)
                     {
                         DOB += " ";
-                        X = TextRenderer.MeasureText(DOB, fnt);
+                        X = MeasureText(DOB, fnt);
                     }
                     crPrintLine._DOB = DOB;
                     crPrintLine._Result = member.SubItems[RESULT].Text;

@@ -117,5 +117,84 @@ namespace Tests
                 Assert.True(printers != null && printers.IsDisposed, "Set Printers was left for the finalizer");
             }
         }
+
+        [Fact]
+        public void CheckinReportPrintFinishes()
+        {
+            int id = Database.AddMember("Rita", "Reporttest", false);
+            Database.Run("INSERT INTO MembershipPlan (Name) VALUES ('Reporttest plan')");
+            int plan = Convert.ToInt32(Database.Run("SELECT MAX(PlanID) FROM MembershipPlan WHERE Name = 'Reporttest plan'"));
+            Database.Run("INSERT INTO Checkin (MemberID, PlanID, ClubID, DateIn, TimeIn, DateOut, TimeOut) VALUES (?, ?, 1, ?, 93015, ?, 104520)",
+                id, plan, CSUtilities.GetDate(DateTime.Today), CSUtilities.GetDate(DateTime.Today));
+            try
+            {
+                using (frmMain main = OpenMain())
+                // Opening, the report runs an UPDATE that MariaDB refuses (ISNULL with two
+                // arguments) and says so in a message box; Run asks about duplicates: both answered OK.
+                using (frmRptCheckin report = Answering(() => new frmRptCheckin()))
+                {
+                    report.Show();
+                    Answering(() => { ((Button)report.Controls.Find("btnRun", true)[0]).PerformClick(); return 0; });
+                    Assert.Contains("Reporttest", ((ListView)report.Controls.Find("lstCheckin", true)[0]).Items.Cast<ListViewItem>().Select(i => i.Text));
+                    // Each field is padded to its width before the page goes to the printer; run
+                    // apart so that a padding loop that never ends fails the test.
+                    MethodInfo print = typeof(frmRptCheckin).GetMethod("btnPrintReport_Click", BindingFlags.Instance | BindingFlags.NonPublic);
+                    Thread printing = new Thread(() => print.Invoke(report, new object[] { null, EventArgs.Empty }));
+                    printing.Start();
+                    bool finished = printing.Join(60000);
+                    if (!finished) printing.Abort();
+                    Assert.True(finished, "Print Report did not finish in a minute");
+                }
+            }
+            finally
+            {
+                Database.Run("DELETE FROM Checkin WHERE MemberID = ?", id);
+                Database.Run("DELETE FROM MembershipPlan WHERE PlanID = ?", plan);
+                Database.Run("DELETE FROM Members WHERE MemberID = ?", id);
+            }
+        }
+
+        [Fact]
+        public void PrintedSalesReportHoldsItsAmountsAtTheRightOfItsLines()
+        {
+            // As frmRptSalesByEmployee prints: one EmployeeSales a sale, then the total line.
+            PrintEngine engine = new PrintEngine(null, "Page [pagenum]");
+            EmployeeSales sale = new EmployeeSales { _SaleID = "901", _DateOfSale = "12/13/2026", _PaymentMethod = "Cash", _EmployeeNumber = "7", _Amount = "$42.50" };
+            sale.AddDescription("Water");
+            engine.AddPrintObject(sale);
+            engine.AddPrintObject(new EmployeeSales { _IsFooter = true, _TotalSales = "$1,234.56" });
+            string ps = Path.Combine(Path.GetTempPath(), "SalesReport" + Guid.NewGuid().ToString("N") + ".ps");
+            engine.PrinterSettings.PrintToFile = true;
+            engine.PrinterSettings.PrintFileName = ps;
+            try
+            {
+                engine.Print();
+                Run("ps2pdf", ps + " " + ps + ".pdf");
+                string words = Run("pdftotext", "-bbox " + ps + ".pdf -");
+                // Lines run from x = 50 to 50 + the margin width, in 1/100 inch; the PDF counts points.
+                PageSettings page = engine.DefaultPageSettings;
+                float left = 50 * 0.72f, right = (50 + page.PaperSize.Width - page.Margins.Left - page.Margins.Right) * 0.72f;
+                Func<string, Match> word = text => Regex.Match(words, "xMin=\"([0-9.]+)\" yMin=\"[0-9.]+\" xMax=\"([0-9.]+)\"[^>]*>" + Regex.Escape(text) + "<");
+                Assert.True(word("$1,234.56").Success, "the total is not on the page");
+                Assert.InRange(float.Parse(word("$1,234.56").Groups[2].Value), right - 3, right + 1);
+                Assert.InRange(float.Parse(word("$42.50").Groups[2].Value), right - 3, right + 1);
+                Assert.InRange(float.Parse(word("Total").Groups[1].Value), left - 1, left + 1);
+            }
+            finally
+            {
+                File.Delete(ps);
+                File.Delete(ps + ".pdf");
+            }
+        }
+
+        private static string Run(string program, string arguments)
+        {
+            using (Process p = Process.Start(new ProcessStartInfo(program, arguments) { UseShellExecute = false, RedirectStandardOutput = true }))
+            {
+                string output = p.StandardOutput.ReadToEnd();
+                p.WaitForExit();
+                return output;
+            }
+        }
     }
 }
