@@ -73,18 +73,14 @@ namespace Tests
             Database.Run("UPDATE Members SET CardNumber = 'SND901', ClubID = 1 WHERE MemberID = ?", id);
             try
             {
-                // xunit runs a shadow copy of ElreRia.exe: the built stand-in goes beside it as beside the exe.
-                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "libwinmm.so"),
-                    Path.Combine(Path.GetDirectoryName(typeof(CheckInScreen).Assembly.Location), "libwinmm.so"), true);
                 using (frmMain main = OpenMain())
                 {
                     CheckInScreen screen = CSGlobals.CheckInScreen;
                     TextBox card = (TextBox)screen.Controls.Find("txtCardNumber", true)[0];
                     MethodInfo keyDown = typeof(CheckInScreen).GetMethod("txtCardNumber_KeyDown", BindingFlags.Instance | BindingFlags.NonPublic);
-                    // Enter clears the screen (PlaySound stops any sound) and starts the check-in;
-                    // the next Enter commits it.
+                    // Enter clears the screen (PlaySound stops any sound) and checks the member in; a
+                    // member with no plan is refused with its sound, and the refused visit is recorded.
                     card.Text = "SND901";
-                    keyDown.Invoke(screen, new object[] { card, new KeyEventArgs(Keys.Enter) });
                     keyDown.Invoke(screen, new object[] { card, new KeyEventArgs(Keys.Enter) });
                     Assert.Equal(1L, Convert.ToInt64(Database.Run("SELECT COUNT(*) FROM Checkin WHERE MemberID = ? AND DateIn = ?", id, CSUtilities.GetDate(DateTime.Today))));
                 }
