@@ -1,0 +1,365 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using ElreRia;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// The Sales tab (InventoryScreen) and its checkout (frmCheckout) against the suite's
+    /// database, driven through their buttons; every dialog they open is read and answered.
+    /// </summary>
+    public class SalesTests : IDisposable
+    {
+        private readonly List<string> _Said = new List<string>();
+        private readonly int _LastTransaction;
+        private readonly Form _Host = new Form();
+
+        public SalesTests()
+        {
+            Database.ConnectElreRia();
+            _LastTransaction = Convert.ToInt32(Database.Run("SELECT COALESCE(MAX(TransactionID), 0) FROM TransactionID"));
+        }
+
+        /// <summary>Removes what the sales posted and the items and members the test made.</summary>
+        public void Dispose()
+        {
+            _Host.Close();
+            string tables = (string)Database.Run("SELECT GROUP_CONCAT(TABLE_NAME) FROM information_schema.COLUMNS WHERE TABLE_SCHEMA = 'ElreRia' AND COLUMN_NAME = 'TransactionID'");
+            foreach (string table in tables.Split(','))
+                Database.Run("DELETE FROM " + table + " WHERE TransactionID > ?", _LastTransaction);
+            Database.Run("DELETE FROM InvoiceDetails WHERE Description LIKE 'Saletest%'");
+            Database.Run("DELETE FROM SavedReceipt WHERE SavedTransactionID IN (SELECT SavedTransactionID FROM SavedGeneralLedger WHERE SavedIdentification LIKE 'Saletest%')");
+            Database.Run("DELETE FROM SavedGeneralLedger WHERE SavedIdentification LIKE 'Saletest%'");
+            Database.Run("DELETE FROM InventoryActions WHERE InventoryItemID IN (SELECT ItemID FROM InventoryItems WHERE SKU LIKE 'SALETEST%')");
+            Database.Run("DELETE FROM InventoryItems WHERE SKU LIKE 'SALETEST%'");
+            Database.Run("DELETE FROM Members WHERE LastName = 'Saletest'");
+        }
+
+        private static T Find<T>(Control parent, string name) where T : Control
+        {
+            return (T)parent.Controls.Find(name, true)[0];
+        }
+
+        private static void Click(Control parent, string name)
+        {
+            Find<Button>(parent, name).PerformClick();
+        }
+
+        private static int Value(string sql, params object[] values)
+        {
+            return Convert.ToInt32(Database.Run(sql, values));
+        }
+
+        private static int AddItem(string sku, string description, int price, int onHand)
+        {
+            Database.Run("INSERT INTO InventoryItems (Active, ClubID, DepartmentID, Description, ItemType, OnHand, Price, SKU) VALUES (1, 1, 1, ?, '0', ?, ?, ?)", description, onHand, price, sku);
+            return Value("SELECT ItemID FROM InventoryItems WHERE SKU = ?", sku);
+        }
+
+        /// <summary>The Sales tab, shown, with its item tree read from the items made so far.</summary>
+        private InventoryScreen ShowSales()
+        {
+            InventoryScreen sales = new InventoryScreen();
+            _Host.Controls.Add(sales);
+            _Host.Show();
+            return sales;
+        }
+
+        /// <summary>Double-clicks the item in the Sales tab's tree, as a user adds it to the sale.</summary>
+        private static void AddToSale(InventoryScreen sales, string description)
+        {
+            TreeView tree = Find<TreeView>(sales, "treeViewInventory");
+            tree.SelectedNode = tree.Nodes.Cast<TreeNode>().SelectMany(d => d.Nodes.Cast<TreeNode>()).Single(n => n.Text == description);
+            typeof(InventoryScreen).GetMethod("treeViewInventory_DoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(sales, new object[] { tree, EventArgs.Empty });
+        }
+
+        /// <summary>
+        /// Runs the job while a timer reads every dialog it opens into _Said and answers it once:
+        /// fill answers the forms it knows (returning true), receipts are closed, a question about
+        /// printing is declined and any other is answered Yes.
+        /// </summary>
+        private void Answering(Action job, Func<Form, bool> fill = null)
+        {
+            HashSet<Form> done = new HashSet<Form>();
+            Timer answer = new Timer { Interval = 200 };
+            answer.Tick += delegate
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && !done.Contains(f)).ToArray())
+                {
+                    if (f is frmPrintReceipt)
+                    {
+                        done.Add(f);
+                        f.Close();
+                        continue;
+                    }
+                    if (!f.Modal)
+                        continue;
+                    done.Add(f);
+                    Form form = f;
+                    // Answered from the dialog's own loop, so a dialog it opens is answered too.
+                    form.BeginInvoke((Action)delegate
+                    {
+                        FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                        string said = text != null ? (string)text.GetValue(form) : form.Name + ": " + string.Join(" ", form.Controls.Cast<Control>().Select(c => c.Text));
+                        _Said.Add(said);
+                        if (fill == null || !fill(form))
+                            form.DialogResult = said.Contains("print") ? DialogResult.No : DialogResult.Yes;
+                    });
+                }
+            };
+            answer.Start();
+            try { job(); }
+            finally { answer.Stop(); }
+        }
+
+        /// <summary>Pays the checkout with what is given in each payment box.</summary>
+        private static Func<Form, bool> Pay(string box, string amount)
+        {
+            return f =>
+            {
+                if (!(f is frmCheckout))
+                    return false;
+                Find<TextBox>(f, box).Text = amount;
+                Click(f, "btnComplete");
+                return true;
+            };
+        }
+
+        private int SaleTransaction()
+        {
+            return Value("SELECT MAX(TransactionID) FROM GeneralLedger WHERE TransactionID > ?", _LastTransaction);
+        }
+
+        [Fact]
+        public void CashSaleOfTwoItemsTakesStockAndGivesChange()
+        {
+            int towel = AddItem("SALETEST1", "Saletest Towel", 750, 10);
+            int water = AddItem("SALETEST2", "Saletest Water", 425, 5);
+            InventoryScreen sales = ShowSales();
+            AddToSale(sales, "Saletest Towel");
+            AddToSale(sales, "Saletest Water");
+            Assert.Equal("11.75", Find<TextBox>(sales, "txtTotalSale").Text.TrimStart('$'));
+
+            Answering(() => Click(sales, "btnCheckOut"), Pay("txtCash", "20.00"));
+
+            int sale = SaleTransaction();
+            Assert.Equal(9, Value("SELECT OnHand FROM InventoryItems WHERE ItemID = ?", towel));
+            Assert.Equal(4, Value("SELECT OnHand FROM InventoryItems WHERE ItemID = ?", water));
+            Assert.Equal(1175, Value("SELECT SUM(TotalAmount) FROM GeneralLedger WHERE TransactionID = ? AND TableToLinkTo = 5", sale));
+            Assert.Equal(2, Value("SELECT COUNT(*) FROM Transactions WHERE TransactionID = ?", sale));
+            Assert.Equal(1175, Value("SELECT PaymentAmount FROM TransactionPayments WHERE TransactionID = ? AND PaymentMethodID = 1", sale));
+            Assert.Equal(825, Value("SELECT TotalAmount FROM Receipt WHERE TransactionID = ? AND Description = 'Change Due'", sale));
+            Assert.Contains(_Said, s => s.StartsWith("frmChangeDue") && s.Contains("8.25"));
+        }
+
+        [Fact]
+        public void EmptyOrUnderpaidSaleIsNotPosted()
+        {
+            AddItem("SALETEST1", "Saletest Towel", 750, 10);
+            InventoryScreen sales = ShowSales();
+            Answering(() => Click(sales, "btnCheckOut"));
+            Answering(() => Click(sales, "btnSaveSale"));
+            Assert.Equal(new[] { "You have not selected anything to sell", "You have not selected anything to save" }, _Said);
+
+            AddToSale(sales, "Saletest Towel");
+            Answering(() => Click(sales, "btnCheckOut"), f =>
+            {
+                if (f is frmCheckout)
+                {
+                    Find<TextBox>(f, "txtCash").Text = "5.00";
+                    Click(f, "btnComplete");
+                    f.DialogResult = DialogResult.Cancel;
+                    return true;
+                }
+                return false;
+            });
+
+            Assert.Contains(_Said, s => s.Contains("2.50 remaining to be paid"));
+            Assert.Equal(0, Value("SELECT COUNT(*) FROM GeneralLedger WHERE TransactionID > ?", _LastTransaction));
+        }
+
+        [Fact]
+        public void VoidRestoresTheStockAndZeroesThePayment()
+        {
+            int towel = AddItem("SALETEST1", "Saletest Towel", 750, 10);
+            InventoryScreen sales = ShowSales();
+            AddToSale(sales, "Saletest Towel");
+            Answering(() => Click(sales, "btnCheckOut"), Pay("txtCash", "7.50"));
+            int sale = SaleTransaction();
+            Assert.Equal(9, Value("SELECT OnHand FROM InventoryItems WHERE ItemID = ?", towel));
+
+            Answering(() => Click(sales, "btnCancelSale"), VoidAnswers(sale.ToString()));
+
+            Assert.Equal(10, Value("SELECT OnHand FROM InventoryItems WHERE ItemID = ?", towel));
+            Assert.Equal(CSConstants.VOID, Value("SELECT SalesTypeID FROM GeneralLedger WHERE TransactionID = ? AND TableToLinkTo = 5", sale));
+            Assert.Equal(0, Value("SELECT SUM(PaymentAmount) FROM TransactionPayments WHERE TransactionID = ?", sale));
+            Assert.Equal(1, Value("SELECT COUNT(*) FROM Receipt WHERE TransactionID = ? AND Description LIKE '%VOIDED%Saletest rang twice'", sale));
+            Assert.Contains(_Said, s => s.Contains("Voiding sales transaction # " + sale));
+        }
+
+        /// <summary>Logs in as the administrator, names the transaction and gives the reason.</summary>
+        private static Func<Form, bool> VoidAnswers(string transaction)
+        {
+            return f =>
+            {
+                if (f is frmLogin)
+                {
+                    Find<TextBox>(f, "txtUserID").Text = "admin";
+                    Find<TextBox>(f, "txtPassword").Text = "admin";
+                    Click(f, "btnOK");
+                }
+                else if (f is frmEnterTransactionID)
+                {
+                    Find<TextBox>(f, "txtTransactionID").Text = transaction;
+                    f.DialogResult = DialogResult.OK;
+                }
+                else if (f is frmEnterDescription)
+                {
+                    Find<TextBox>(f, "txtDescription").Text = "Saletest rang twice";
+                    f.DialogResult = DialogResult.OK;
+                }
+                else
+                    return false;
+                return true;
+            };
+        }
+
+        [Fact]
+        public void VoidRefusesAnUnknownOrVoidedTransaction()
+        {
+            Database.Run("INSERT INTO GeneralLedger (MemberID, TableToLinkTo, LinkedTableID, Amount, Quantity, TotalAmount, TransactionID, SalesTypeID) VALUES (0, 5, 0, 100, 1, 100, ?, ?)", _LastTransaction + 1000, CSConstants.VOID);
+            InventoryScreen sales = ShowSales();
+
+            Answering(() => Click(sales, "btnCancelSale"), VoidAnswers((_LastTransaction + 2000).ToString()));
+            Answering(() => Click(sales, "btnCancelSale"), VoidAnswers((_LastTransaction + 1000).ToString()));
+
+            Assert.Contains("Unable to find that transaction", _Said);
+            Assert.Contains(_Said, s => s.Contains("This transaction has already been voided"));
+        }
+    
+        [Fact]
+        public void DiscountLowersThePricesPosted()
+        {
+            AddItem("SALETEST1", "Saletest Racket", 2000, 3);
+            CSCurrentUser.GetInstance().Login("admin", "admin");
+            InventoryScreen sales = ShowSales();
+            AddToSale(sales, "Saletest Racket");
+            Find<CheckBox>(sales, "chbxApplyDiscount").Checked = true;
+            Find<TextBox>(sales, "txtDiscountPercentage").Text = "15";
+            Click(sales, "btnApplyDiscount");
+            Assert.Equal("3.00", Find<TextBox>(sales, "txtDiscountApplied").Text.TrimStart('$'));
+            Assert.Equal("17.00", Find<TextBox>(sales, "txtTotalSale").Text.TrimStart('$'));
+
+            Answering(() => Click(sales, "btnCheckOut"), Pay("txtCash", "17.00"));
+
+            int sale = SaleTransaction();
+            Assert.Equal(1700, Value("SELECT Amount FROM GeneralLedger WHERE TransactionID = ? AND TableToLinkTo = 5", sale));
+            Assert.Equal(1700, Value("SELECT PaymentAmount FROM TransactionPayments WHERE TransactionID = ? AND PaymentMethodID = 1", sale));
+        }
+
+        [Fact]
+        public void DiscountIsRefusedWithoutPermissionOrAtTheHighestAllowed()
+        {
+            AddItem("SALETEST1", "Saletest Racket", 2000, 3);
+            CSCurrentUser.GetInstance().Logout();
+            CSSecurityInventory.GetInstance().ApplyDiscounts = false;
+            InventoryScreen sales = ShowSales();
+            AddToSale(sales, "Saletest Racket");
+            CheckBox discount = Find<CheckBox>(sales, "chbxApplyDiscount");
+            Answering(() => discount.Checked = true);
+            Assert.False(discount.Checked);
+            Assert.Contains(_Said, s => s.Contains(CSCurrentUser.GetInstance().NotPermittedToProceed));
+
+            CSCurrentUser.GetInstance().Login("admin", "admin");
+            discount.Checked = true;
+            Find<TextBox>(sales, "txtDiscountPercentage").Text = "100";
+            Answering(() => Click(sales, "btnApplyDiscount"));
+            Assert.Contains("YOU CANNOT APPLY A DISCOUNT OVER 100 %", _Said);
+            Assert.Equal("20.00", Find<TextBox>(sales, "txtTotalSale").Text.TrimStart('$'));
+        }
+
+        [Fact]
+        public void SavedSaleIsRecalledAndCheckedOut()
+        {
+            int towel = AddItem("SALETEST1", "Saletest Towel", 750, 10);
+            AddItem("SALETEST2", "Saletest Water", 425, 5);
+            InventoryScreen sales = ShowSales();
+            AddToSale(sales, "Saletest Towel");
+            AddToSale(sales, "Saletest Water");
+            Answering(() => Click(sales, "btnSaveSale"), f =>
+            {
+                if (!(f is frmSavedIdentifier))
+                    return false;
+                Find<TextBox>(f, "txtIdentifier").Text = "Saletest Locker 5";
+                f.DialogResult = DialogResult.OK;
+                return true;
+            });
+            Assert.Equal(1175, Value("SELECT SUM(TotalAmount) FROM SavedGeneralLedger WHERE SavedIdentification = 'Saletest Locker 5'"));
+            Assert.Equal("0.00", Find<TextBox>(sales, "txtTotalSale").Text);
+
+            Answering(() => Click(sales, "btnGetSavedSale"), f =>
+            {
+                if (!(f is frmGetSavedSale))
+                    return false;
+                Find<ListView>(f, "lstSavedSales").Items.Cast<ListViewItem>().Single(i => i.Text == "Saletest Locker 5").Selected = true;
+                Click(f, "btnSelect");
+                return true;
+            });
+            Assert.Equal("11.75", Find<TextBox>(sales, "txtTotalSale").Text.TrimStart('$'));
+            Answering(() => Click(sales, "btnCheckOut"), Pay("txtCash", "11.75"));
+
+            Assert.Equal(9, Value("SELECT OnHand FROM InventoryItems WHERE ItemID = ?", towel));
+            Assert.Equal(0, Value("SELECT COUNT(*) FROM SavedGeneralLedger WHERE SavedIdentification = 'Saletest Locker 5'"));
+        }
+
+        [Fact]
+        public void MembersSaleIsChargedToTheAccount()
+        {
+            AddItem("SALETEST1", "Saletest Towel", 750, 10);
+            Database.Run("INSERT INTO Members (FirstName, LastName, CardNumber) VALUES ('Ann', 'Saletest', 'ST9001')");
+            int member = Value("SELECT MemberID FROM Members WHERE CardNumber = 'ST9001'");
+            AccountingScreen accounting = CSGlobals.AccountingScreen;
+            CSGlobals.AccountingScreen = new AccountingScreen();
+            try
+            {
+                InventoryScreen sales = ShowSales();
+                Find<TextBox>(sales, "txtCardNumber").Text = "ST9001";
+                Click(sales, "btnFindMember");
+                AddToSale(sales, "Saletest Towel");
+                Answering(() => Click(sales, "btnCheckOut"), Pay("txtOnAccount", "7.50"));
+            }
+            finally
+            {
+                CSGlobals.AccountingScreen = accounting;
+            }
+
+            int sale = SaleTransaction();
+            Assert.Equal(750, Value("SELECT Total FROM InvoiceDetails WHERE MemberID = ? AND InvoiceID = 0", member));
+            Assert.Equal(750, Value("SELECT Amount FROM AccountsReceivable WHERE TransactionID = ? AND MemberID = ? AND PaymentMethodID = 4", sale, member));
+            Assert.Equal(750, Value("SELECT PaymentAmount FROM TransactionPayments WHERE TransactionID = ? AND PaymentMethodID = 4", sale));
+        }
+
+        [Fact]
+        public void SaleWithoutAMemberCannotGoOnAccount()
+        {
+            AddItem("SALETEST1", "Saletest Towel", 750, 10);
+            InventoryScreen sales = ShowSales();
+            AddToSale(sales, "Saletest Towel");
+            bool onAccount = true;
+            Answering(() => Click(sales, "btnCheckOut"), f =>
+            {
+                if (!(f is frmCheckout))
+                    return false;
+                onAccount = Find<TextBox>(f, "txtOnAccount").Enabled;
+                f.DialogResult = DialogResult.Cancel;
+                return true;
+            });
+
+            Assert.False(onAccount);
+        }
+    }
+}
