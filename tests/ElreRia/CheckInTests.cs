@@ -1,0 +1,207 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using ElreRia;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// The Check In tab (CheckInScreen) against the suite's database, driven through its buttons:
+    /// guests, class check-in and check-out. Every dialog it opens is read and answered.
+    /// </summary>
+    public class CheckInTests : IDisposable
+    {
+        private readonly List<string> _Said = new List<string>();
+        private readonly Form _Host = new Form();
+        private readonly CheckInScreen _Screen;
+        private readonly int _Today = CSUtilities.GetDate(DateTime.Now);
+        private readonly int _Member;
+        private readonly int _Plan;
+
+        /// <summary>A member (card CT9001) on a current plan, and the Check In tab shown.</summary>
+        public CheckInTests()
+        {
+            Database.ConnectElreRia();
+            CSCurrentUser.GetInstance().Login("admin", "admin");
+            _Plan = AddPlan("Checkintest Gold");
+            Database.Run("INSERT INTO Members (FirstName, LastName, CardNumber, ClubID) VALUES ('Cora', 'Checkintest', 'CT9001', 1)");
+            _Member = Value("SELECT MemberID FROM Members WHERE CardNumber = 'CT9001'");
+            Database.Run("INSERT INTO Memberships (PlanID, MemberID, JoinDate, ActivateDate, ExpirationDate) VALUES (?, ?, ?, ?, ?)", _Plan, _Member, _Today, _Today, _Today + 10000);
+            Database.Run("UPDATE Members SET PrimaryMembership = (SELECT MAX(MembershipID) FROM Memberships WHERE MemberID = ?) WHERE MemberID = ?", _Member, _Member);
+            // As frmMain sets them from a 1280 x 1024 screen; at 800 wide or less the checked-in list is hidden.
+            CSGlobals.ResolutionWidth = 1280;
+            CSGlobals.ResolutionHeight = 1024;
+            _Screen = new CheckInScreen();
+            CSGlobals.CheckInScreen = _Screen;
+            _Host.Controls.Add(_Screen);
+            _Host.Show();
+        }
+
+        public void Dispose()
+        {
+            _Host.Close();
+            Database.Run("DELETE FROM GuestCheckin WHERE MemberID = ?", _Member);
+            Database.Run("DELETE FROM GuestPasses WHERE MemberID = ?", _Member);
+            Database.Run("DELETE FROM Checkin WHERE MemberID = ?", _Member);
+            Database.Run("DELETE FROM Memberships WHERE MemberID = ?", _Member);
+            Database.Run("DELETE FROM Members WHERE MemberID = ?", _Member);
+            Database.Run("DELETE FROM MembershipPlan WHERE Name LIKE 'Checkintest%'");
+        }
+
+        private static int Value(string sql, params object[] values)
+        {
+            return Convert.ToInt32(Database.Run(sql, values));
+        }
+
+        private static int AddPlan(string name)
+        {
+            Database.Run("INSERT INTO MembershipPlan (Name, ClubID) VALUES (?, 1)", name);
+            return Value("SELECT MAX(PlanID) FROM MembershipPlan WHERE Name = ?", name);
+        }
+
+        private static T Find<T>(Control parent, string name) where T : Control
+        {
+            return (T)parent.Controls.Find(name, true)[0];
+        }
+
+        /// <summary>Calls one of the screen's handlers, as its button or timer does.</summary>
+        private void Handle(string handler, object sender = null)
+        {
+            typeof(CheckInScreen).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(_Screen, new object[] { sender, EventArgs.Empty });
+        }
+
+        /// <summary>Scans the member's card and lets the check-in's display time run out, which records it.</summary>
+        private void CheckIn()
+        {
+            Find<TextBox>(_Screen, "txtCardNumber").Text = "CT9001";
+            Answering(() => Handle("cmdCheckIn_Click"));
+            Handle("Timer_Tick", typeof(CheckInScreen).GetField("checkinTimer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(_Screen));
+        }
+
+        /// <summary>
+        /// Runs the job while a timer reads every dialog it opens into _Said and answers it once,
+        /// from the dialog's own loop: fill answers the forms it knows (returning true), any other
+        /// is answered otherwise (Yes unless given).
+        /// </summary>
+        private void Answering(Action job, Func<Form, bool> fill = null, DialogResult otherwise = DialogResult.Yes)
+        {
+            HashSet<Form> done = new HashSet<Form>();
+            Timer answer = new Timer { Interval = 200 };
+            answer.Tick += delegate
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal && !done.Contains(f)).ToArray())
+                {
+                    done.Add(f);
+                    Form form = f;
+                    form.BeginInvoke((Action)delegate
+                    {
+                        FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                        _Said.Add(text != null ? (string)text.GetValue(form) : form.Name + ": " + string.Join(" ", form.Controls.Cast<Control>().Select(c => c.Text)));
+                        if (fill == null || !fill(form))
+                            form.DialogResult = otherwise;
+                    });
+                }
+            };
+            answer.Start();
+            try { job(); }
+            finally { answer.Stop(); }
+        }
+
+        /// <summary>Starts class check-in for the plan named, as the Start Class Check-in button does.</summary>
+        private void StartClass(string plan, bool mustHave)
+        {
+            Answering(() => Handle("btnClassCheckin_Click"), f =>
+            {
+                if (!(f is frmChooseMembershipPlan))
+                    return false;
+                ListBox plans = Find<ListBox>(f, "lstBoxMembershipPlans");
+                plans.SelectedItem = plans.Items.Cast<object>().Single(p => p.ToString() == plan);
+                Find<CheckBox>(f, "chbxMustHaveMembership").Checked = mustHave;
+                Find<Button>(f, "btnSelect").PerformClick();
+                return true;
+            });
+        }
+
+        [Fact]
+        public void ClassCheckInRecordsTheClassPlan()
+        {
+            int yoga = AddPlan("Checkintest Yoga");
+            StartClass("Checkintest Yoga", false);
+            CheckIn();
+
+            Assert.Equal(yoga, Value("SELECT PlanID FROM Checkin WHERE MemberID = ? AND DateIn = ?", _Member, _Today));
+        }
+
+        [Fact]
+        public void ClassNeedingItsPlanRefusesAMemberWithout()
+        {
+            AddPlan("Checkintest Yoga");
+            StartClass("Checkintest Yoga", true);
+            CheckIn();
+
+            // The refused visit is recorded closed, off the list, with the reason.
+            Assert.Equal(1, Value("SELECT COUNT(*) FROM Checkin WHERE MemberID = ?", _Member));
+            Assert.Equal(CSConstants.CHECKIN_STATUS_NO_MEMBERSHIPS, Value("SELECT CheckinStatusID FROM Checkin WHERE MemberID = ? AND DateOut = DateIn AND Display = 0", _Member));
+        }
+
+        /// <summary>Scans the member's card, then checks in one guest of that member.</summary>
+        private void CheckInGuest(DialogResult otherwise)
+        {
+            Find<TextBox>(_Screen, "txtCardNumber").Text = "CT9001";
+            Answering(() => Handle("cmdCheckIn_Click"));
+            Answering(() => Handle("btnGuestPasses_Click"), f =>
+            {
+                if (f is frmGuestOfClub)
+                    Find<Button>(f, "btnGuestOfMember").PerformClick();
+                else if (f is frmGuestCheckin)
+                {
+                    Find<Button>(f, "btnCheckIn").PerformClick();
+                    if (f.Visible)
+                        f.DialogResult = DialogResult.Cancel;
+                }
+                else
+                    return false;
+                return true;
+            }, otherwise);
+        }
+
+        [Fact]
+        public void GuestOfAMemberUsesOneOfTheMembersPasses()
+        {
+            Database.Run("INSERT INTO GuestPasses (MemberID, ExpirationDate, OrigQtyUnits, UnitsRemaining) VALUES (?, ?, 2, 2)", _Member, _Today + 10000);
+            CheckInGuest(DialogResult.Yes);
+
+            Assert.Equal(1, Value("SELECT COUNT(*) FROM GuestCheckin WHERE MemberID = ? AND DateIn = ? AND GuestPassesUsed = 1 AND MembershipID = (SELECT PrimaryMembership FROM Members WHERE MemberID = ?)", _Member, _Today, _Member));
+            Assert.Equal(1, Value("SELECT UnitsRemaining FROM GuestPasses WHERE MemberID = ?", _Member));
+        }
+
+        [Fact]
+        public void GuestIsRefusedWhenTheMemberHasNoPasses()
+        {
+            CheckInGuest(DialogResult.No);
+
+            Assert.Contains(_Said, s => s.StartsWith("There are not enough guest passes for 1 guests"));
+            Assert.Equal(0, Value("SELECT COUNT(*) FROM GuestCheckin WHERE MemberID = ?", _Member));
+        }
+
+        [Fact]
+        public void CheckOutClosesTheVisitOnce()
+        {
+            CheckIn();
+            ListView checkedIn = Find<ListView>(_Screen, "lstCheckedIn");
+            checkedIn.Items.Cast<ListViewItem>().Single(i => i.SubItems[2].Text == "CT9001").Selected = true;
+            Answering(() => Handle("cmdCheckOut_Click"));
+
+            Assert.Equal(_Today, Value("SELECT DateOut FROM Checkin WHERE MemberID = ? AND Display = 0", _Member));
+            Assert.DoesNotContain(checkedIn.Items.Cast<ListViewItem>(), i => i.SubItems[2].Text == "CT9001");
+            Assert.StartsWith("This member has been succesfully checked out", Find<TextBox>(_Screen, "txtMessages").Text);
+
+            Answering(() => Handle("cmdCheckOut_Click"));
+            Assert.Equal("This member is not currently checked in", Find<TextBox>(_Screen, "txtMessages").Text);
+            Assert.Equal(1, Value("SELECT COUNT(*) FROM Checkin WHERE MemberID = ?", _Member));
+        }
+    }
+}
