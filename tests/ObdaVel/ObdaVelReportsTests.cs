@@ -1,0 +1,322 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using ObdaVel;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// ObdaVel's check-in, total sales and payments received reports against rows made for each
+    /// test on a day of their own, and the CSV export of the date range reports.
+    /// </summary>
+    public class ObdaVelReportsTests
+    {
+        private static Control Find(Control parent, string name)
+        {
+            return parent.Controls.Find(name, true)[0];
+        }
+
+        private static void Click(Control parent, string name)
+        {
+            ((Button)Find(parent, name)).PerformClick();
+        }
+
+        private static int Money(Control parent, string name)
+        {
+            return CSUtilities.RemoveFormatting(Find(parent, name).Text);
+        }
+
+        private static string[] Cells(ListViewItem item)
+        {
+            return item.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text).ToArray();
+        }
+
+        /// <summary>
+        /// Answers the dialogs a report opens: the filters get the day given (all members, all
+        /// plans), a file dialog the file to save, and message boxes are read and answered No.
+        /// </summary>
+        private static Timer Answer(DateTime day, List<string> messages, string saveAs)
+        {
+            List<Form> seen = new List<Form>();
+            Timer answer = new Timer { Interval = 200 };
+            answer.Tick += delegate
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
+                {
+                    FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                    if (text != null)
+                    {
+                        messages.Add((string)text.GetValue(form));
+                        form.DialogResult = DialogResult.No;
+                        continue;
+                    }
+                    if (seen.Contains(form))
+                        continue;
+                    seen.Add(form);
+                    if (form is frmChooseMemberAndDate)
+                    {
+                        ((DateTimePicker)Find(form, "dtpStartDate")).Value = day;
+                        ((DateTimePicker)Find(form, "dtpEndDate")).Value = day.AddHours(23);
+                        Click(form, "btnContinue");
+                    }
+                    else if (form is frmChooseMembershipPlan)
+                        Click(form, "btnContinue");
+                    else
+                    {
+                        form.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = saveAs;
+                        form.Controls.OfType<Button>().First(b => b.Text == "Save").PerformClick();
+                    }
+                }
+            };
+            answer.Start();
+            return answer;
+        }
+
+        private static int AddPlan(string name)
+        {
+            Database.Run("INSERT INTO MembershipPlan (Name, ClubID) VALUES (?, 1)", name);
+            return Convert.ToInt32(Database.Run("SELECT MAX(PlanID) FROM MembershipPlan WHERE Name = ?", name));
+        }
+
+        private static void DeleteMembers(string lastName)
+        {
+            Database.Run("DELETE FROM Memberships WHERE MemberID IN (SELECT MemberID FROM Members WHERE LastName = ?)", lastName);
+            Database.Run("DELETE FROM Members WHERE LastName = ?", lastName);
+            Database.Run("DELETE FROM MembershipPlan WHERE Name LIKE ?", lastName + "%");
+        }
+
+        [Fact]
+        public void CheckinReportListsTheMembersAndGuestsWhoCameInThatDay()
+        {
+            Database.EnterProgramFolder();
+            int member = Database.AddMember("Cora", "Checkintest", false);
+            int guest = Database.AddMember("Gil", "Checkintest", false);
+            int plan = AddPlan("Checkintest Gold");
+            Database.Run("INSERT INTO Checkin (MemberID, PlanID, ClubID, DateIn, TimeIn, TimeOut) VALUES (?, ?, 1, 20030211, 93000, 104500)", member, plan);
+            Database.Run("INSERT INTO GuestCheckin (ProspectID, MemberID, MembershipID, ClubID, DateIn, TimeIn) VALUES (?, ?, ?, 1, 20030211, 94000)", guest, member, plan);
+            List<string> messages = new List<string>();
+            Timer answer = Answer(new DateTime(2003, 2, 11), messages, null);
+            try
+            {
+                using (new frmMain())
+                using (frmCheckin report = new frmCheckin())
+                {
+                    ListViewItem[] rows = ((ListView)Find(report, "lstToday")).Items.Cast<ListViewItem>().ToArray();
+                    Assert.Equal(2, rows.Length);
+                    Assert.Equal(new[] { "Checkintest, Cora", "Checkintest Gold", "2/11/2003", "9:30:00 AM", "10:45:00 AM" }, Cells(rows[0]));
+                    Assert.Equal(new[] { "Checkintest, Gil", "Checkintest Gold" }, Cells(rows[1]).Take(2));
+                    Assert.Equal(System.Drawing.Color.Aqua, rows[1].BackColor);
+                    Assert.Equal("2", Find(report, "txtTodaysCheckins").Text);
+                    Assert.Equal("ALL PLANS", Find(report, "txtMembershipPlan").Text);
+                    Assert.Empty(messages);
+                }
+            }
+            finally
+            {
+                answer.Stop();
+                Database.Run("DELETE FROM Checkin WHERE DateIn = 20030211");
+                Database.Run("DELETE FROM GuestCheckin WHERE DateIn = 20030211");
+                DeleteMembers("Checkintest");
+            }
+        }
+
+        [Fact]
+        public void TotalSalesTotalsTheItemsSoldTheirTaxAndTheCashTaken()
+        {
+            Database.EnterProgramFolder();
+            Database.Run("INSERT INTO InventoryItems (Description, SKU, ClubID, Price) VALUES ('Salestest Towel', 'SALESTEST1', 1, 1500)");
+            int item = Convert.ToInt32(Database.Run("SELECT MAX(ItemID) FROM InventoryItems WHERE SKU = 'SALESTEST1'"));
+            // An item sold (sales type 4) and its tax (14), both linked to the item (table 5), paid in cash (method 1).
+            Database.Run("INSERT INTO GeneralLedger (TransactionID, SalesTypeID, TableToLinkTo, LinkedTableID, TotalAmount, DateSold, ClubID, StationID) VALUES (990001, 4, 5, ?, 1500, 20020312, 1, 1), (990001, 14, 5, ?, 105, 20020312, 1, 1)", item, item);
+            Database.Run("INSERT INTO TransactionPayments (TransactionID, PaymentAmount, PaymentMethodID) VALUES (990001, 1605, 1)");
+            List<string> messages = new List<string>();
+            Timer answer = Answer(new DateTime(2002, 3, 12), messages, null);
+            try
+            {
+                using (new frmMain())
+                using (frmTotalSales report = new frmTotalSales())
+                {
+                    ListViewItem row = ((ListView)Find(report, "lstSales")).Items.Cast<ListViewItem>().Single(i => i.Text == "Salestest Towel");
+                    Assert.Equal(1500, CSUtilities.RemoveFormatting(row.SubItems[1].Text));
+                    Assert.Equal(1500, Money(report, "txtTotalInventory"));
+                    Assert.Equal(1500, Money(report, "txtTotalSales"));
+                    Assert.Equal(105, Money(report, "txtSalesTax"));
+                    Assert.Equal(1605, Money(report, "txtNetSales"));
+                    Assert.Equal(1605, Money(report, "txtCashPayments"));
+                    Assert.Empty(messages);
+                }
+            }
+            finally
+            {
+                answer.Stop();
+                Database.Run("DELETE FROM GeneralLedger WHERE TransactionID = 990001");
+                Database.Run("DELETE FROM TransactionPayments WHERE TransactionID = 990001");
+                Database.Run("DELETE FROM InventoryItems WHERE SKU = 'SALESTEST1'");
+            }
+        }
+
+        [Fact]
+        public void TotalSalesTakesARefundOffTheItemAndLeavesAVoidedSaleOut()
+        {
+            Database.EnterProgramFolder();
+            // A sale of 15.00, a refund of 5.00 stored as a positive amount (type 8) and a voided sale (17).
+            Database.Run("INSERT INTO GeneralLedger (TransactionID, SalesTypeID, TableToLinkTo, LinkedTableID, TotalAmount, DateSold, ClubID) VALUES (990002, 4, 5, 0, 1500, 20020313, 1), (990003, 8, 5, 0, 500, 20020313, 1), (990004, 17, 5, 0, 900, 20020313, 1)");
+            List<string> messages = new List<string>();
+            Timer answer = Answer(new DateTime(2002, 3, 13), messages, null);
+            try
+            {
+                using (new frmMain())
+                using (frmTotalSales report = new frmTotalSales())
+                {
+                    ListViewItem row = ((ListView)Find(report, "lstSales")).Items.Cast<ListViewItem>().Single(i => i.Text == "Inventory Item");
+                    Assert.Equal(1000, CSUtilities.RemoveFormatting(row.SubItems[1].Text));
+                    Assert.Equal(1000, Money(report, "txtTotalSales"));
+                }
+            }
+            finally
+            {
+                answer.Stop();
+                Database.Run("DELETE FROM GeneralLedger WHERE TransactionID BETWEEN 990002 AND 990004");
+            }
+        }
+
+        [Fact]
+        public void TotalSalesSaysSoWhenNoSaleFallsOnTheDay()
+        {
+            Database.EnterProgramFolder();
+            List<string> messages = new List<string>();
+            Timer answer = Answer(new DateTime(1991, 1, 2), messages, null);
+            try
+            {
+                using (new frmMain())
+                using (frmTotalSales report = new frmTotalSales())
+                {
+                    Assert.Equal(new[] { "No records found" }, messages);
+                    Assert.Empty(((ListView)Find(report, "lstSales")).Items);
+                }
+            }
+            finally
+            {
+                answer.Stop();
+            }
+        }
+
+        /// <summary>Adds a member with a membership paying 29.99 monthly from 1995 to the date given, cancelled or not.</summary>
+        private static void AddRecurringMembership(string firstName, string lastName, string plan, int expires, int cancelled)
+        {
+            int member = Database.AddMember(firstName, lastName, false);
+            Database.Run("INSERT INTO Memberships (MemberID, PlanID, RecurringFrequency, RecurringPayment, ActivateDate, ExpirationDate, Cancelled) VALUES (?, ?, 'Monthly', 2999, 19950101, ?, ?)", member, AddPlan(plan), expires, cancelled);
+        }
+
+        private static frmRecurringPayments RunPaymentsReceived(DateTime start, DateTime end)
+        {
+            frmRecurringPayments report = new frmRecurringPayments();
+            report.Show();
+            ((DateTimePicker)Find(report, "dtpStartDate")).Value = start;
+            ((DateTimePicker)Find(report, "dtpEndDate")).Value = end;
+            Click(report, "btnRunReport");
+            return report;
+        }
+
+        [Fact]
+        public void PaymentsReceivedListsTheRecurringPaymentOfAMembershipRunningThen()
+        {
+            Database.EnterProgramFolder();
+            AddRecurringMembership("Pia", "Paymentstest", "Paymentstest Monthly", 19951231, 0);
+            try
+            {
+                using (new frmMain())
+                using (frmRecurringPayments report = RunPaymentsReceived(new DateTime(1995, 6, 1), new DateTime(1995, 6, 30)))
+                {
+                    ListViewItem row = ((ListView)Find(report, "lstReport")).Items.Cast<ListViewItem>().Single();
+                    Assert.Equal(new[] { "Paymentstest", "Pia", "Paymentstest Monthly", "Monthly", "$29.99", "12/31/1995" }, Cells(row));
+                    Assert.Equal(2999, Money(report, "txtTotal"));
+                }
+            }
+            finally
+            {
+                DeleteMembers("Paymentstest");
+            }
+        }
+
+        [Fact]
+        public void PaymentsReceivedLeavesOutCancelledAndExpiredMemberships()
+        {
+            Database.EnterProgramFolder();
+            AddRecurringMembership("Cal", "Paymentstest", "Paymentstest Cancelled", 19951231, 1);
+            AddRecurringMembership("Ed", "Paymentstest", "Paymentstest Expired", 19950531, 0);
+            try
+            {
+                using (new frmMain())
+                using (frmRecurringPayments report = RunPaymentsReceived(new DateTime(1995, 6, 1), new DateTime(1995, 6, 30)))
+                {
+                    Assert.Empty(((ListView)Find(report, "lstReport")).Items);
+                    Assert.Equal("0", Find(report, "txtTotal").Text);
+                }
+            }
+            finally
+            {
+                DeleteMembers("Paymentstest");
+            }
+        }
+
+        [Fact]
+        public void ExportDataWritesTheListedRowsToTheCsvFileChosen()
+        {
+            string work = Database.EnterProgramFolder();
+            string file = Path.Combine(work, "payments.csv");
+            AddRecurringMembership("Eve", "Exporttest", "Exporttest Gold, Annual", 19951231, 0);
+            List<string> messages = new List<string>();
+            Timer answer = Answer(DateTime.Today, messages, file);
+            try
+            {
+                using (new frmMain())
+                using (frmRecurringPayments report = RunPaymentsReceived(new DateTime(1995, 6, 1), new DateTime(1995, 6, 30)))
+                {
+                    Click(report, "btnExportData");
+
+                    // A comma inside a cell becomes a space so that the row keeps its columns.
+                    Assert.Equal(new[] { "Last Name,First Name,Membership Plan,Frequency,Payment,Expires", "Exporttest,Eve,Exporttest Gold  Annual,Monthly,$29.99,12/31/1995" }, File.ReadAllLines(file));
+                    Assert.Equal(new[] { "Report has been exported\nWould you like to open the file now" }, messages);
+                }
+            }
+            finally
+            {
+                answer.Stop();
+                File.Delete(file);
+                DeleteMembers("Exporttest");
+            }
+        }
+
+        [Fact]
+        public void FiltersRefuseAnEndDateBeforeTheStartDate()
+        {
+            Database.EnterProgramFolder();
+            List<string> messages = new List<string>();
+            Timer answer = Answer(DateTime.Today, messages, null);
+            try
+            {
+                using (new frmMain())
+                using (frmChooseMemberAndDate filter = new frmChooseMemberAndDate())
+                {
+                    filter.Show();
+                    ((DateTimePicker)Find(filter, "dtpEndDate")).Value = DateTime.Today.AddDays(-1);
+                    Click(filter, "btnContinue");
+                    Assert.Equal(DialogResult.None, filter.DialogResult);
+
+                    using (frmRecurringPayments report = RunPaymentsReceived(DateTime.Today, DateTime.Today.AddDays(-1)))
+                        Assert.Empty(((ListView)Find(report, "lstReport")).Items);
+                }
+                Assert.Equal(new[] { "End Date Must Be Greater Than Start Date", "The end date must be larger than the start date" }, messages);
+            }
+            finally
+            {
+                answer.Stop();
+            }
+        }
+    }
+}
