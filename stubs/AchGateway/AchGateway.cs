@@ -9,44 +9,22 @@ using System.Threading;
 
 namespace AchGateway
 {
-    public class AchGatewayStandIn
+    public class AchGatewayStandIn : StandIns.HttpStandIn
     {
-        private readonly HttpListener _Listener = new HttpListener();
-
         /// <summary>The last form body that was posted, as received.</summary>
         public string LastPost { get; private set; }
 
-        public AchGatewayStandIn(string prefix)
+        public AchGatewayStandIn(string prefix) : base(prefix)
         {
-            _Listener.Prefixes.Add(prefix);
         }
 
-        public void Start()
+        protected override byte[] Answer(HttpListenerRequest request, out string contentType)
         {
-            _Listener.Start();
-            new Thread(Serve) { IsBackground = true }.Start();
-        }
-
-        public void Stop()
-        {
-            _Listener.Close();
-        }
-
-        private void Serve()
-        {
-            while (_Listener.IsListening)
-            {
-                HttpListenerContext context;
-                try { context = _Listener.GetContext(); }
-                catch (Exception) { return; }
-                using (StreamReader reader = new StreamReader(context.Request.InputStream))
-                    LastPost = reader.ReadToEnd();
-                byte[] reply = Encoding.ASCII.GetBytes(
-                    "pg_response_type=D\npg_response_code=U05\npg_response_description=DECLINED BY STAND-IN\n");
-                context.Response.ContentType = "text/plain";
-                context.Response.OutputStream.Write(reply, 0, reply.Length);
-                context.Response.Close();
-            }
+            using (StreamReader reader = new StreamReader(request.InputStream))
+                LastPost = reader.ReadToEnd();
+            contentType = "text/plain";
+            return Encoding.ASCII.GetBytes(
+                "pg_response_type=D\npg_response_code=U05\npg_response_description=DECLINED BY STAND-IN\n");
         }
 
         /// <summary>Runs the stand-in until the process is stopped. usage: AchGateway [prefix]</summary>

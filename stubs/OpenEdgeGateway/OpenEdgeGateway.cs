@@ -11,44 +11,22 @@ using System.Web;
 
 namespace OpenEdgeGateway
 {
-    public class OpenEdgeStandIn
+    public class OpenEdgeStandIn : StandIns.HttpStandIn
     {
-        private readonly HttpListener _Listener = new HttpListener();
-
         /// <summary>The request XML of the last call, as received.</summary>
         public string LastRequest { get; private set; }
 
-        public OpenEdgeStandIn(string prefix)
+        public OpenEdgeStandIn(string prefix) : base(prefix)
         {
-            _Listener.Prefixes.Add(prefix);
         }
 
-        public void Start()
+        protected override byte[] Answer(HttpListenerRequest request, out string contentType)
         {
-            _Listener.Start();
-            new Thread(Serve) { IsBackground = true }.Start();
-        }
-
-        public void Stop()
-        {
-            _Listener.Close();
-        }
-
-        private void Serve()
-        {
-            while (_Listener.IsListening)
-            {
-                HttpListenerContext context;
-                try { context = _Listener.GetContext(); }
-                catch (Exception) { return; }
-                LastRequest = HttpUtility.ParseQueryString(context.Request.Url.Query)["xl2Parameters"];
-                Console.WriteLine("OPEN EDGE request: " + LastRequest);
-                byte[] reply = Encoding.UTF8.GetBytes("<RESPONSE><RESULT>12</RESULT><RESULTMSG>DECLINED</RESULTMSG>" +
-                    "<APPROVEDAMOUNT>0.00</APPROVEDAMOUNT><TRANSACTIONID>" + DateTime.Now.Ticks + "</TRANSACTIONID></RESPONSE>");
-                context.Response.ContentType = "application/xml";
-                context.Response.OutputStream.Write(reply, 0, reply.Length);
-                context.Response.Close();
-            }
+            LastRequest = HttpUtility.ParseQueryString(request.Url.Query)["xl2Parameters"];
+            Console.WriteLine("OPEN EDGE request: " + LastRequest);
+            contentType = "application/xml";
+            return Encoding.UTF8.GetBytes("<RESPONSE><RESULT>12</RESULT><RESULTMSG>DECLINED</RESULTMSG>" +
+                "<APPROVEDAMOUNT>0.00</APPROVEDAMOUNT><TRANSACTIONID>" + DateTime.Now.Ticks + "</TRANSACTIONID></RESPONSE>");
         }
 
         /// <summary>Runs the stand-in until the process is stopped. usage: OpenEdgeGateway [prefix]</summary>

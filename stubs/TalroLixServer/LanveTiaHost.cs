@@ -11,65 +11,42 @@ using System.Xml;
 
 namespace TalroLix.Server
 {
-    public class LanveTiaHost
+    public class LanveTiaHost : StandIns.HttpStandIn
     {
         private const string SoapNs = "http://schemas.xmlsoap.org/soap/envelope/";
         private const string ServiceNs = "http://tempuri.org/";
 
-        private readonly HttpListener listener = new HttpListener();
         private readonly LanveTiaServer server = new LanveTiaServer();
 
         /// <summary>The XML of the last package that was posted, as received.</summary>
         public string LastPackage { get; private set; }
 
         /// <summary>The prefix is a loopback URL such as http://127.0.0.1:PORT/.</summary>
-        public LanveTiaHost(string prefix)
+        public LanveTiaHost(string prefix) : base(prefix)
         {
-            listener.Prefixes.Add(prefix);
         }
 
-        public void Start()
+        protected override byte[] Answer(HttpListenerRequest request, out string contentType)
         {
-            listener.Start();
-            new Thread(Serve) { IsBackground = true }.Start();
-        }
+            XmlDocument xml = new XmlDocument();
+            xml.Load(request.InputStream);
+            LastPackage = xml.GetElementsByTagName("xml", ServiceNs)[0].InnerText;
+            Console.WriteLine("TalroLix request: " + LastPackage);
+            string answer = server.SendXmlTransaction(LastPackage);
 
-        public void Stop()
-        {
-            listener.Stop();
-        }
-
-        private void Serve()
-        {
-            while (listener.IsListening)
+            MemoryStream body = new MemoryStream();
+            using (XmlWriter writer = XmlWriter.Create(body, new XmlWriterSettings { Encoding = new UTF8Encoding(false) }))
             {
-                HttpListenerContext context;
-                try { context = listener.GetContext(); }
-                catch (Exception) { return; }
-
-                XmlDocument request = new XmlDocument();
-                request.Load(context.Request.InputStream);
-                LastPackage = request.GetElementsByTagName("xml", ServiceNs)[0].InnerText;
-                Console.WriteLine("TalroLix request: " + LastPackage);
-                string answer = server.SendXmlTransaction(LastPackage);
-
-                MemoryStream body = new MemoryStream();
-                using (XmlWriter writer = XmlWriter.Create(body, new XmlWriterSettings { Encoding = new UTF8Encoding(false) }))
-                {
-                    writer.WriteStartElement("soap", "Envelope", SoapNs);
-                    writer.WriteStartElement("soap", "Body", SoapNs);
-                    writer.WriteStartElement("SendXmlTransactionResponse", ServiceNs);
-                    writer.WriteElementString("SendXmlTransactionResult", ServiceNs, answer);
-                    writer.WriteEndElement();
-                    writer.WriteEndElement();
-                    writer.WriteEndElement();
-                }
-                byte[] bytes = body.ToArray();
-                context.Response.ContentType = "text/xml; charset=utf-8";
-                context.Response.ContentLength64 = bytes.Length;
-                context.Response.OutputStream.Write(bytes, 0, bytes.Length);
-                context.Response.Close();
+                writer.WriteStartElement("soap", "Envelope", SoapNs);
+                writer.WriteStartElement("soap", "Body", SoapNs);
+                writer.WriteStartElement("SendXmlTransactionResponse", ServiceNs);
+                writer.WriteElementString("SendXmlTransactionResult", ServiceNs, answer);
+                writer.WriteEndElement();
+                writer.WriteEndElement();
+                writer.WriteEndElement();
             }
+            contentType = "text/xml; charset=utf-8";
+            return body.ToArray();
         }
 
         /// <summary>Runs the stand-in until the process is stopped. usage: TalroLix.LanveTia.Server [prefix]</summary>

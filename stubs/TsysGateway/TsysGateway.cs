@@ -11,53 +11,31 @@ using System.Xml;
 
 namespace TsysGateway
 {
-    public class TsysStandIn
+    public class TsysStandIn : StandIns.HttpStandIn
     {
-        private readonly HttpListener _Listener = new HttpListener();
-
         /// <summary>The body of the last request, as received.</summary>
         public string LastRequest { get; private set; }
 
-        public TsysStandIn(string prefix)
+        public TsysStandIn(string prefix) : base(prefix)
         {
-            _Listener.Prefixes.Add(prefix);
         }
 
-        public void Start()
+        protected override byte[] Answer(HttpListenerRequest request, out string contentType)
         {
-            _Listener.Start();
-            new Thread(Serve) { IsBackground = true }.Start();
-        }
-
-        public void Stop()
-        {
-            _Listener.Close();
-        }
-
-        private void Serve()
-        {
-            while (_Listener.IsListening)
+            using (StreamReader reader = new StreamReader(request.InputStream))
+                LastRequest = reader.ReadToEnd();
+            Console.WriteLine("TSYS request: " + LastRequest);
+            string name = "Transaction";
+            try
             {
-                HttpListenerContext context;
-                try { context = _Listener.GetContext(); }
-                catch (Exception) { return; }
-                using (StreamReader reader = new StreamReader(context.Request.InputStream))
-                    LastRequest = reader.ReadToEnd();
-                Console.WriteLine("TSYS request: " + LastRequest);
-                string name = "Transaction";
-                try
-                {
-                    XmlDocument request = new XmlDocument();
-                    request.LoadXml(LastRequest);
-                    name = request.DocumentElement.Name;
-                }
-                catch (XmlException) { }
-                byte[] reply = Encoding.UTF8.GetBytes("<" + name + "Response><status>FAIL</status><responseCode>D2020</responseCode>" +
-                    "<responseMessage>Declined</responseMessage><transactionID>" + DateTime.Now.Ticks + "</transactionID></" + name + "Response>");
-                context.Response.ContentType = "text/xml";
-                context.Response.OutputStream.Write(reply, 0, reply.Length);
-                context.Response.Close();
+                XmlDocument xml = new XmlDocument();
+                xml.LoadXml(LastRequest);
+                name = xml.DocumentElement.Name;
             }
+            catch (XmlException) { }
+            contentType = "text/xml";
+            return Encoding.UTF8.GetBytes("<" + name + "Response><status>FAIL</status><responseCode>D2020</responseCode>" +
+                "<responseMessage>Declined</responseMessage><transactionID>" + DateTime.Now.Ticks + "</transactionID></" + name + "Response>");
         }
 
         /// <summary>Runs the stand-in until the process is stopped. usage: TsysGateway [prefix]</summary>
