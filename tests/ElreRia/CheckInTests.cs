@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using ElreRia;
 using Xunit;
+using static Tests.Ui;
 
 namespace Tests
 {
@@ -60,11 +61,6 @@ namespace Tests
         {
             Database.Run("INSERT INTO MembershipPlan (Name, ClubID) VALUES (?, 1)", name);
             return Value("SELECT MAX(PlanID) FROM MembershipPlan WHERE Name = ?", name);
-        }
-
-        private static T Find<T>(Control parent, string name) where T : Control
-        {
-            return (T)parent.Controls.Find(name, true)[0];
         }
 
         /// <summary>Calls one of the screen's handlers, as its button or timer does.</summary>

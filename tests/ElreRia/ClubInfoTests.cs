@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using ElreRia;
 using Xunit;
+using static Tests.Ui;
 
 namespace Tests
 {
@@ -14,11 +15,6 @@ namespace Tests
     /// </summary>
     public class ClubInfoTests
     {
-        private static T Find<T>(Control parent, string name) where T : Control
-        {
-            return (T)parent.Controls.Find(name, true)[0];
-        }
-
         private static List<string> Click(Control parent, string button)
         {
             return BillingTests.WithDialogs(() => Find<Button>(parent, button).PerformClick());

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using ElreRia;
 using Xunit;
+using static Tests.Ui;
 
 namespace Tests
 {
@@ -36,11 +37,6 @@ namespace Tests
             try { job(); }
             finally { timer.Stop(); }
             return closed;
-        }
-
-        private static T Find<T>(Control parent, string name) where T : Control
-        {
-            return (T)parent.Controls.Find(name, true)[0];
         }
 
         private static string[] Items(ListControl list)

@@ -5,21 +5,12 @@ using System.Reflection;
 using System.Windows.Forms;
 using ElreRia;
 using Xunit;
+using static Tests.Ui;
 
 namespace Tests
 {
     public class InventoryAndCheckoutTests
     {
-        private static Control Find(Control parent, string name)
-        {
-            return parent.Controls.Find(name, true)[0];
-        }
-
-        private static void Click(Control parent, string name)
-        {
-            ((Button)Find(parent, name)).PerformClick();
-        }
-
         /// <summary>
         /// Answers the dialogs a sale opens: the given handler fills its own form, checkout is paid
         /// in cash with the amount given, and message boxes and receipts are read and closed.

@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using ElreRia;
 using Xunit;
+using static Tests.Ui;
 
 namespace Tests
 {
@@ -16,16 +17,6 @@ namespace Tests
     public class MembersAndLettersTests
     {
         private readonly List<string> _Said = new List<string>();
-
-        private static T Find<T>(Control parent, string name) where T : Control
-        {
-            return (T)parent.Controls.Find(name, true)[0];
-        }
-
-        private static void Click(Control parent, string button)
-        {
-            Find<Button>(parent, button).PerformClick();
-        }
 
         /// <summary>Runs the job with every modal dialog it opens read into _Said and answered.</summary>
         private void Answering(Action job)

@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using ElreRia;
 using Xunit;
+using static Tests.Ui;
 
 namespace Tests
 {
@@ -37,16 +38,6 @@ namespace Tests
             Database.Run("DELETE FROM InventoryActions WHERE InventoryItemID IN (SELECT ItemID FROM InventoryItems WHERE SKU LIKE 'SALETEST%')");
             Database.Run("DELETE FROM InventoryItems WHERE SKU LIKE 'SALETEST%'");
             Database.Run("DELETE FROM Members WHERE LastName = 'Saletest'");
-        }
-
-        private static T Find<T>(Control parent, string name) where T : Control
-        {
-            return (T)parent.Controls.Find(name, true)[0];
-        }
-
-        private static void Click(Control parent, string name)
-        {
-            Find<Button>(parent, name).PerformClick();
         }
 
         private static int Value(string sql, params object[] values)

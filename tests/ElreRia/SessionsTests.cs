@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using ElreRia;
 using Xunit;
+using static Tests.Ui;
 
 namespace Tests
 {
@@ -14,16 +15,6 @@ namespace Tests
     /// </summary>
     public class SessionsTests
     {
-        private static Control Find(Control parent, string name)
-        {
-            return parent.Controls.Find(name, true)[0];
-        }
-
-        private static void Click(Control parent, string name)
-        {
-            ((Button)Find(parent, name)).PerformClick();
-        }
-
         /// <summary>Sets a control as a user would: text, the item of that index, or the check.</summary>
         private static void Set(Control parent, string name, string value)
         {

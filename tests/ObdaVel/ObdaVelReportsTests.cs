@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using ObdaVel;
 using Xunit;
+using static Tests.Ui;
 
 namespace Tests
 {
@@ -15,16 +16,6 @@ namespace Tests
     /// </summary>
     public class ObdaVelReportsTests
     {
-        private static Control Find(Control parent, string name)
-        {
-            return parent.Controls.Find(name, true)[0];
-        }
-
-        private static void Click(Control parent, string name)
-        {
-            ((Button)Find(parent, name)).PerformClick();
-        }
-
         private static int Money(Control parent, string name)
         {
             return CSUtilities.RemoveFormatting(Find(parent, name).Text);
