@@ -9,6 +9,7 @@ ROOT="$(cd "$(dirname "$0")" && pwd)"
 export ODBCSYSINI="$ROOT/003_ElreRia/db/odbc"
 export ODBCINI="$ODBCSYSINI/odbc.ini"
 export LC_ALL=en_US.UTF-8
-# the Windows command interpreter's stand-in (cmd.exe), which ElreRia's backup starts
-export PATH="$ROOT/stubs/cmd:$PATH"
+# the stand-ins of the Windows command interpreter (cmd.exe), which ElreRia's backup starts, and
+# of the desktop's opener (xdg-open), which opens documents and web addresses
+export PATH="$ROOT/stubs/cmd:$ROOT/stubs/xdg-open:$PATH"
 xvfb-run -a dotnet test "$ROOT/ClubSuite.sln" "$@" </dev/null
