@@ -2042,6 +2042,16 @@ namespace ElreRia
 			return true;
 		}
 
+		// Opens a document, an exported file or a web address in the program the desktop associates with it.
+		// Under Mono, Process.Start runs the file itself, so it is handed to the desktop's opener, xdg-open.
+		public static void OpenWithDesktop(string fileOrAddress)
+		{
+			if(Type.GetType("Mono.Runtime") == null) { System.Diagnostics.Process.Start(fileOrAddress); return; }
+			if(fileOrAddress.IndexOf("://") < 0 && !File.Exists(fileOrAddress) && !Directory.Exists(fileOrAddress))
+				throw new System.ComponentModel.Win32Exception(2);	// as Process.Start fails for a missing file
+			System.Diagnostics.Process.Start("xdg-open", "\"" + fileOrAddress + "\"");
+		}
+
 	}// end of CSUtilities class
 
 }// end of namespace

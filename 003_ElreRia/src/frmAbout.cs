@@ -169,9 +169,8 @@ namespace ElreRia
 		{
 			try
 			{
-				// The leading space in the argument is passed on as part of the URL. Any launch
-				// failure, including a missing browser, is shown as one generic message.
-				System.Diagnostics.Process.Start("IExplore"," http://www.elreria.com");
+				// Any launch failure, including a missing browser, is shown as one generic message.
+				CSUtilities.OpenWithDesktop("http://www.elreria.com");
 			}
 			catch (Exception)
 			{

@@ -144,7 +144,7 @@ namespace ElreRia
 				return;
 			try
 			{
-				System.Diagnostics.Process.Start(file);
+				CSUtilities.OpenWithDesktop(file);
 			}
 			catch (Exception ex)
 			{

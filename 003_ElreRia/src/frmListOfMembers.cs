@@ -300,9 +300,9 @@ namespace ElreRia
 				{
 					try
 					{
-						// The file opens in whatever program Windows associates with its
+						// The file opens in whatever program the desktop associates with its
 						// extension.
-						System.Diagnostics.Process.Start(_FileName);
+						CSUtilities.OpenWithDesktop(_FileName);
 					}
 					catch(Exception)
 					{

@@ -2854,7 +2854,7 @@ namespace ElreRia
 		{
 			try
 			{
-				System.Diagnostics.Process.Start("IExplore", "http://www.fitness-software.example/index.php?fc=module&module=belvg_faq&controller=view");
+				CSUtilities.OpenWithDesktop("http://www.fitness-software.example/index.php?fc=module&module=belvg_faq&controller=view");
 			}
 			catch (Exception)
 			{
@@ -3296,7 +3296,7 @@ namespace ElreRia
 				{
 					try
 					{
-						System.Diagnostics.Process.Start(localDocx);
+						CSUtilities.OpenWithDesktop(localDocx);
 						viewerFound = true;
 					}
 					catch (Exception)
@@ -3307,7 +3307,7 @@ namespace ElreRia
 				{
 					try
 					{
-						System.Diagnostics.Process.Start(localPdf);
+						CSUtilities.OpenWithDesktop(localPdf);
 						viewerFound = true;
 					}
 					catch (Exception)
@@ -3319,7 +3319,7 @@ namespace ElreRia
 				if (!viewerFound)
 				{
 					localFile = CSGlobals.InstallDir + "help/ElreRia Help Files.chm";
-					System.Diagnostics.Process.Start(localFile);
+					CSUtilities.OpenWithDesktop(localFile);
 				}
 			}
 			catch

@@ -404,7 +404,7 @@ namespace ElreRia
             {
                 try
                 {
-                    System.Diagnostics.Process.Start(_FileName);
+                    CSUtilities.OpenWithDesktop(_FileName);
                 }
                 catch (Exception)
                 {

@@ -878,13 +878,13 @@ namespace ElreRia
                     MessageBox.Show(ex.Message);
                 }
                 this.Cursor = Cursors.Default;
-                // The question is asked even when writing failed. Process.Start opens the file
+                // The question is asked even when writing failed. OpenWithDesktop opens the file
                 // with whatever program is associated with .csv.
                 if (MessageBox.Show("Report has been Exported, would you like to open it now?", "Open Excel File?", MessageBoxButtons.YesNo) == DialogResult.Yes)
                 {
                     try
                     {
-                        Process.Start(_FileName);
+                        CSUtilities.OpenWithDesktop(_FileName);
                     }
                     catch (Exception ex)
                     {

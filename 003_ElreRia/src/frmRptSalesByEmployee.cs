@@ -636,7 +636,7 @@ using System.IO;
                 {
                     try
                     {
-                        System.Diagnostics.Process.Start(_FileName);
+                        CSUtilities.OpenWithDesktop(_FileName);
                     }
                     catch (Exception)
                     {

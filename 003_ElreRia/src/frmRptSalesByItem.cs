@@ -711,8 +711,8 @@ namespace ElreRia
                 {
                     try
                     {
-                        // Opens the file with whatever program Windows has set for .csv files.
-                        Process.Start(_FileName);
+                        // Opens the file with whatever program the desktop has set for .csv files.
+                        CSUtilities.OpenWithDesktop(_FileName);
                     }
                     catch (Exception)
                     {

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing.Printing;
 using System.IO;
@@ -14,7 +15,7 @@ namespace Tests
 {
     /// <summary>
     /// ElreRia's jobs that met Mono's runtime: the sound call, dialogs that close themselves,
-    /// Set Printers, the check-in report and printed list reports.
+    /// Set Printers, the check-in report, printed list reports and Help › ElreRia.
     /// </summary>
     public class MonoRuntimeTests
     {
@@ -147,6 +148,35 @@ namespace Tests
                 Database.Run("DELETE FROM Checkin WHERE MemberID = ?", id);
                 Database.Run("DELETE FROM MembershipPlan WHERE PlanID = ?", plan);
                 Database.Run("DELETE FROM Members WHERE MemberID = ?", id);
+            }
+        }
+
+        [Fact]
+        public void HelpElreRiaHandsTheShippedManualToTheDesktopsOpener()
+        {
+            string log = Path.GetTempFileName();
+            Environment.SetEnvironmentVariable("XDG_OPEN_LOG", log);
+            using (frmMain main = OpenMain())
+            {
+                // the program folder, where the build ships help/ (beside the tests too)
+                CSGlobals.InstallDir = AppDomain.CurrentDomain.BaseDirectory;
+                List<string> boxes = new List<string>();
+                System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer { Interval = 250 };
+                answer.Tick += delegate
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                    {
+                        boxes.Add(f.Text);
+                        f.DialogResult = DialogResult.OK;
+                    }
+                };
+                answer.Start();
+                typeof(frmMain).GetMethod("mnuElreRiaHelp_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(main, new object[] { null, EventArgs.Empty });
+                answer.Stop();
+                Assert.Empty(boxes);
+                // the opener runs apart from the program: its record is waited for
+                for (int i = 0; i < 50 && File.ReadAllText(log) == ""; i++) Thread.Sleep(100);
+                Assert.Equal(CSGlobals.InstallDir + "help/ElreRiaManual.pdf", File.ReadAllText(log).Trim());
             }
         }
 
