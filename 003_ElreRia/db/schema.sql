@@ -555,6 +555,10 @@ CREATE TABLE IF NOT EXISTS `Fees` (
   PRIMARY KEY (`FeeID`)
 );
 
+-- The late fee: the Daily Update's late fees charge the fee with FeeID 1, and none while its
+-- amount is 0 (Billing Settings > Edit Fee sets it).
+INSERT IGNORE INTO Fees (FeeID, Amount, ClubID, Department, Description) VALUES (1, 0, 1, 0, 'Late Fee');
+
 CREATE TABLE IF NOT EXISTS `FreezeDates` (
   `FromDate` INT NOT NULL DEFAULT 0,
   `MemberID` INT NOT NULL DEFAULT 0,

@@ -33,7 +33,6 @@ namespace ElreRia
 		private CSButton btnCreateInvoices;
 		private CSButton btnDeliverInvoices;
 		private CSButton btnFindInvoices;
-		private CSButton btnBillingDOM;
 		private CSButton btnBillingSettings;
 		private System.ComponentModel.Container components = null;
 
@@ -77,7 +76,6 @@ namespace ElreRia
 			this.btnCreateInvoices = new CSButton();
 			this.btnDeliverInvoices = new CSButton();
 			this.btnFindInvoices = new CSButton();
-			this.btnBillingDOM = new CSButton();
 			this.btnBillingSettings = new CSButton();
 			this.panelMembers.SuspendLayout();
 			this.panelInvoices.SuspendLayout();
@@ -162,7 +160,6 @@ namespace ElreRia
 			this.grpActions.Controls.Add(this.btnCreateInvoices);
 			this.grpActions.Controls.Add(this.btnDeliverInvoices);
 			this.grpActions.Controls.Add(this.btnFindInvoices);
-			this.grpActions.Controls.Add(this.btnBillingDOM);
 			this.grpActions.Controls.Add(this.btnBillingSettings);
 			this.grpActions.Location = new System.Drawing.Point(500, 8);
 			this.grpActions.Name = "grpActions";
@@ -173,8 +170,7 @@ namespace ElreRia
 			this.btnCreateInvoices.SetUpActionButton("Create Invoices", 1, new System.EventHandler(this.btnCreateInvoices_Click));
 			this.btnDeliverInvoices.SetUpActionButton("Deliver Invoices", 2, new System.EventHandler(this.btnDeliverInvoices_Click));
 			this.btnFindInvoices.SetUpActionButton("Find Invoices", 3, new System.EventHandler(this.btnFindInvoices_Click));
-			this.btnBillingDOM.SetUpActionButton("Billing Day Of Month", 4, new System.EventHandler(this.btnBillingDOM_Click));
-			this.btnBillingSettings.SetUpActionButton("Billing Settings", 5, new System.EventHandler(this.btnBillingSettings_Click));
+			this.btnBillingSettings.SetUpActionButton("Billing Settings", 4, new System.EventHandler(this.btnBillingSettings_Click));
 			// 
 			// AccountingScreen
 			// 
@@ -361,14 +357,6 @@ namespace ElreRia
 				PopulateInvoices(find.MemberID, 0, 0);
 			else
 				PopulateInvoices(find.MemberID, CSUtilities.GetDate(find.FromDate), CSUtilities.GetDate(find.ToDate));
-		}
-
-		private void btnBillingDOM_Click(object sender, System.EventArgs e)
-		{
-			if (!Permitted(CSSecurityBilling.GetInstance().EditBillingSettings))
-				return;
-			frmChooseBillingDOM billingDOM = new frmChooseBillingDOM();
-			billingDOM.ShowDialog(this);
 		}
 
 		private void btnBillingSettings_Click(object sender, System.EventArgs e)

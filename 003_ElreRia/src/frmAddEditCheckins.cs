@@ -452,11 +452,11 @@ namespace ElreRia
 						query.Append("Select * from Memberships Where MemberID = ");
 						query.Append(responsibleMemberID);
 						membershipDS = CSUtilities.GetDataSet("membership info sub", query.ToString());
-						if(membershipDS == null || membershipDS.Tables[0].Rows.Count <= 0)
-						{
-							MessageBox.Show("There were no memberships found for this member, cancelling action");
-							return;
-						}
+					}
+					if(membershipDS == null || membershipDS.Tables[0].Rows.Count <= 0)
+					{
+						MessageBox.Show("There were no memberships found for this member, cancelling action");
+						return;
 					}
 
 				}

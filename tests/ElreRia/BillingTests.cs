@@ -130,6 +130,14 @@ namespace Tests
         }
 
         [Fact]
+        public void BillingScreenHasNoBillingDayOfMonthButton()
+        {
+            // Its dialog, frmChooseBillingDOM, has no button and no close box: it could not be left.
+            using (AccountingScreen screen = new AccountingScreen())
+                Assert.Null(ButtonText(screen, "Billing Day Of Month"));
+        }
+
+        [Fact]
         public void CashPaymentAgainstAnInvoiceLeavesTheBalance()
         {
             Database.ConnectElreRia();

@@ -236,6 +236,46 @@ namespace Tests
             Assert.Equal(key, Database.Run("SELECT RegistrationID FROM Settings WHERE ClubID = 1 AND StationID = 1"));
         }
 
+        [Fact]
+        public void AddCheckinForAMainMemberWithoutAMembershipSaysSo()
+        {
+            Database.ConnectElreRia();
+            int member = Database.AddMember("Nomem", "Clubtest", false);
+            Database.Run("UPDATE Members SET CardNumber = ? WHERE MemberID = ?", "9" + member, member);
+            // As Add Member files a main member: their own responsible member.
+            Database.Run("INSERT INTO MemberDetails (MemberID, ResponsibleMemberID) VALUES (?, ?)", member, member);
+            Timer search = new Timer { Interval = 200 };
+            search.Tick += delegate
+            {
+                foreach (frmSearchDialog dialog in Application.OpenForms.OfType<frmSearchDialog>().Where(f => f.Visible).ToArray())
+                {
+                    Find<TextBox>(dialog, "txtCardNumber").Text = "9" + member;
+                    Find<Button>(dialog, "btnSearch").PerformClick();
+                    Find<ListBox>(dialog, "lstMembers").SelectedIndex = 0;
+                    Find<Button>(dialog, "btnSelect").PerformClick();
+                }
+            };
+            try
+            {
+                using (frmAddEditCheckins form = new frmAddEditCheckins())
+                {
+                    form.Show();
+                    search.Start();
+                    Find<Button>(form, "btnSearch").PerformClick();
+                    search.Stop();
+
+                    Assert.Equal(new[] { "There were no memberships found for this member, cancelling action" }, Click(form, "btnAddCheckin"));
+                    Assert.True(form.Visible);
+                }
+                Assert.Equal(0, Convert.ToInt32(Database.Run("SELECT COUNT(*) FROM Checkin WHERE MemberID = ?", member)));
+            }
+            finally
+            {
+                Database.Run("DELETE FROM MemberDetails WHERE MemberID = ?", member);
+                Database.Run("DELETE FROM Members WHERE MemberID = ?", member);
+            }
+        }
+
         /// <summary>Runs the reconciliation for the date, choosing it in the report's dialog.</summary>
         private static rptCashDrawerReconciliation Reconcile(DateTime date, out bool found)
         {

@@ -196,6 +196,33 @@ namespace Tests
         }
 
         [Fact]
+        public void SeededLateFeeIsChargedOnceOnAnInvoicePastItsLateDate()
+        {
+            Database.ConnectElreRia();
+            int member = Database.AddMember("Late", "Feetest", false);
+            Database.Run("INSERT INTO Invoices (MemberID, LateDate, ActiveInvoice, GrandTotal, RemainingBalance) VALUES (?, ?, 1, 5000, 5000)", member, CSUtilities.GetDate(DateTime.Now.AddDays(-1)));
+            Database.Run("INSERT INTO InvoiceDetails (MemberID, InvoiceID, Description, Quantity, Amount, Total) SELECT MemberID, InvoiceID, 'Dues', 1, 5000, 5000 FROM Invoices WHERE MemberID = ?", member);
+            // As Billing Settings > Edit Fee sets the late fee's amount.
+            Database.Run("UPDATE Fees SET Amount = 1500 WHERE FeeID = 1");
+            try
+            {
+                for (int run = 0; run < 2; run++)
+                    using (SplashScreen splash = new SplashScreen())
+                        new CSMaintenance().RunMaintenance(CSConstants.MAINTENANCE_LATE_FEES, splash);
+
+                Assert.Equal("1500", Convert.ToString(Database.Run("SELECT SUM(Total) FROM InvoiceDetails WHERE MemberID = ? AND Description = 'Late Fee'", member)));
+            }
+            finally
+            {
+                Database.Run("UPDATE Fees SET Amount = 0 WHERE FeeID = 1");
+                foreach (string table in new[] { "Transactions", "TransactionPayments", "AmountTendered", "Receipt" })
+                    Database.Run("DELETE FROM " + table + " WHERE TransactionID IN (SELECT TransactionID FROM TransactionsDetails WHERE MemberID = ?)", member);
+                foreach (string table in new[] { "TransactionsDetails", "GeneralLedger", "AccountsReceivable", "InvoiceDetails", "Invoices", "Members" })
+                    Database.Run("DELETE FROM " + table + " WHERE MemberID = ?", member);
+            }
+        }
+
+        [Fact]
         public void ReportsTabListsTheReports()
         {
             Database.ConnectElreRia();
