@@ -22,6 +22,11 @@ public class ListViewColumnSorter : IComparer
 	/// Case insensitive comparer object
 	/// </summary>
 	private CaseInsensitiveComparer ObjectCompare;
+	/// <summary>
+	/// The place of each item in the order the items were added, for while no column is chosen.
+	/// An item's Index will not do: Mono sorts the list in place, so it changes during the sort.
+	/// </summary>
+	private Hashtable AddedOrder = new Hashtable();
 	
 	/// <summary>
 	/// Class constructor.  Initializes various elements
@@ -74,9 +79,23 @@ public class ListViewColumnSorter : IComparer
 		}
 		else
 		{
-			// Return '0' to indicate they are equal
-			return 0;
+			// No column chosen: keep the items in the order they were added, as Mono re-sorts
+			// the list on each added item with an unstable sort.
+			return AddedPlace(listviewX).CompareTo(AddedPlace(listviewY));
 		}
+	}
+
+	/// <summary>
+	/// Numbers the items of the list that are not numbered yet, in the order they stand in it,
+	/// when one of them first comes to be compared, and returns the number of the item.
+	/// </summary>
+	private int AddedPlace(ListViewItem item)
+	{
+		if (!AddedOrder.Contains(item))
+			foreach (ListViewItem listed in item.ListView.Items)
+				if (!AddedOrder.Contains(listed))
+					AddedOrder[listed] = AddedOrder.Count;
+		return (int)AddedOrder[item];
 	}
 	
 	/// <summary>
@@ -101,9 +120,8 @@ public class ListViewColumnSorter : IComparer
 	/// </summary>
 	public SortOrder Order
 	{
-		// With SortOrder.None, Compare reports every pair as equal, so sorting leaves no defined
-		// order. Changing Order does not re-sort the list by itself; the ListView has to sort
-		// again.
+		// With SortOrder.None, Compare keeps the items in the order they were added. Changing
+		// Order does not re-sort the list by itself; the ListView has to sort again.
 		set
 		{
 			OrderOfSort = value;

@@ -12,6 +12,18 @@ namespace Tests
         }
 
         [Fact]
+        public void KeepsRowsInTheOrderAddedUntilAColumnIsChosen()
+        {
+            var list = new ListView { View = View.Details };
+            list.CreateControl();
+            list.ListViewItemSorter = new ListViewColumnSorter();
+            string[] added = Enumerable.Range(0, 40).Select(i => "row " + (i * 7 % 40)).ToArray();
+            foreach (string text in added)
+                list.Items.Add(new ListViewItem(text));
+            Assert.Equal(added, Column(list, 0));
+        }
+
+        [Fact]
         public void SortsRowsByClickedColumnBothWays()
         {
             var list = new ListView { View = View.Details };

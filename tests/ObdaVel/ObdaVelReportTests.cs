@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using ObdaVel;
 using Xunit;
@@ -45,6 +46,14 @@ namespace Tests
                 Database.Run("DELETE FROM MemberDetails WHERE MemberID = ?", id);
                 Database.Run("DELETE FROM Members WHERE MemberID = ?", id);
             }
+        }
+
+        [Fact]
+        public async Task AccountsReceivablePrintPadsThePhoneOfAMemberWithoutOne()
+        {
+            // The print pads "  " + the phone number to 125; a member without one leaves only the spaces.
+            Task<string> pad = Task.Run(() => CSUtilities.PadRight("  " + "", 125, ElreRia.CSConstants.ReportFontSizeEight));
+            Assert.Same(pad, await Task.WhenAny(pad, Task.Delay(10000)));
         }
     }
 }

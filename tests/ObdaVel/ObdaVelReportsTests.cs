@@ -176,6 +176,66 @@ namespace Tests
         }
 
         [Fact]
+        public void TotalSalesCountsTheInitiationFeeOfAMembershipSaleOnItsOwnLine()
+        {
+            Database.EnterProgramFolder();
+            int plan = AddPlan("Initiationtest Gold");
+            // ElreRia posts a membership sale's first payment (sales type 1) and its initiation fee (2), both linked to the plan (table 3).
+            Database.Run("INSERT INTO GeneralLedger (TransactionID, SalesTypeID, TableToLinkTo, LinkedTableID, TotalAmount, DateSold, ClubID) VALUES (990005, 1, 3, ?, 5000, 20020314, 1), (990005, 2, 3, ?, 2500, 20020314, 1)", plan, plan);
+            List<string> messages = new List<string>();
+            Timer answer = Answer(new DateTime(2002, 3, 14), messages, null);
+            try
+            {
+                using (new frmMain())
+                using (frmTotalSales report = new frmTotalSales())
+                {
+                    Assert.Equal(2500, Money(report, "txtTotalInitiationFees"));
+                    Assert.Equal(5000, Money(report, "txtTotalMembershipSales"));
+                    Assert.Equal(7500, Money(report, "txtTotalSales"));
+                }
+            }
+            finally
+            {
+                answer.Stop();
+                Database.Run("DELETE FROM GeneralLedger WHERE TransactionID = 990005");
+                DeleteMembers("Initiationtest");
+            }
+        }
+
+        [Fact]
+        public void TotalSalesViewReportHandsTheExportedFileToTheDesktopOpener()
+        {
+            string work = Database.EnterProgramFolder();
+            string file = Path.Combine(work, "sales.csv");
+            string log = Path.Combine(work, "xdg-open.log");
+            Environment.SetEnvironmentVariable("XDG_OPEN_LOG", log);
+            Database.Run("INSERT INTO GeneralLedger (TransactionID, SalesTypeID, TableToLinkTo, LinkedTableID, TotalAmount, DateSold, ClubID) VALUES (990006, 4, 5, 0, 1500, 20020315, 1)");
+            List<string> messages = new List<string>();
+            Timer answer = Answer(new DateTime(2002, 3, 15), messages, file);
+            try
+            {
+                using (new frmMain())
+                using (frmTotalSales report = new frmTotalSales())
+                {
+                    report.Show();
+                    Click(report, "btnExportData");
+                    Click(report, "btnViewReport");
+                    // The opener runs on its own; give it a few seconds to write its log.
+                    for (int i = 0; i < 50 && !File.Exists(log); i++)
+                        System.Threading.Thread.Sleep(100);
+                    Assert.Equal(new[] { "Report has been exported\nWould you like to open the file now" }, messages);
+                    Assert.Equal(new[] { file }, File.Exists(log) ? File.ReadAllLines(log) : new string[0]);
+                }
+            }
+            finally
+            {
+                answer.Stop();
+                Environment.SetEnvironmentVariable("XDG_OPEN_LOG", null);
+                Database.Run("DELETE FROM GeneralLedger WHERE TransactionID = 990006");
+            }
+        }
+
+        [Fact]
         public void TotalSalesSaysSoWhenNoSaleFallsOnTheDay()
         {
             Database.EnterProgramFolder();

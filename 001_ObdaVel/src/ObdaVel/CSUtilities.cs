@@ -825,13 +825,14 @@ namespace ObdaVel
 			else
 			{
 				textSize = System.Windows.Forms.TextRenderer.MeasureText(text,font);
-				// Mono's MeasureText leaves trailing spaces out: the added spaces are measured in front.
-				string measured = text;
+				// Mono's MeasureText leaves trailing spaces out, so blank text never measures wider: the
+				// text is measured with a marker after it, less the marker's own width.
+				int marker = System.Windows.Forms.TextRenderer.MeasureText("||",font).Width - System.Windows.Forms.TextRenderer.MeasureText("|",font).Width;
 				while(textSize.Width < length)
 				{
 					text = text + " ";
-					measured = " " + measured;
-					textSize = System.Windows.Forms.TextRenderer.MeasureText(measured,font);
+					textSize = System.Windows.Forms.TextRenderer.MeasureText(text + "|",font);
+					textSize.Width -= marker;
 				}
 			}
 			return text;
@@ -840,10 +841,14 @@ namespace ObdaVel
 		public static string PadLeft(string text, int length, System.Drawing.Font font)
 		{
 			System.Drawing.Size textSize = System.Windows.Forms.TextRenderer.MeasureText(text,font);
+			// Mono's MeasureText leaves trailing spaces out, so blank text never measures wider: the
+			// text is measured with a marker after it, less the marker's own width.
+			int marker = System.Windows.Forms.TextRenderer.MeasureText("||",font).Width - System.Windows.Forms.TextRenderer.MeasureText("|",font).Width;
 			while(textSize.Width < length)
 			{
 				text = " " + text;
-				textSize = System.Windows.Forms.TextRenderer.MeasureText(text,font);
+				textSize = System.Windows.Forms.TextRenderer.MeasureText(text + "|",font);
+				textSize.Width -= marker;
 			}
 			return text;
 		}
@@ -975,12 +980,22 @@ namespace ObdaVel
 		
 		}
 
+		// Opens a document, an exported file or a web address in the program the desktop associates with it.
+		// Under Mono, Process.Start runs the file itself, so it is handed to the desktop's opener, xdg-open.
+		public static void OpenWithDesktop(string fileOrAddress)
+		{
+			if(Type.GetType("Mono.Runtime") == null) { System.Diagnostics.Process.Start(fileOrAddress); return; }
+			if(fileOrAddress.IndexOf("://") < 0 && !File.Exists(fileOrAddress) && !Directory.Exists(fileOrAddress))
+				throw new System.ComponentModel.Win32Exception(2);	// as Process.Start fails for a missing file
+			System.Diagnostics.Process.Start("xdg-open", "\"" + fileOrAddress + "\"");
+		}
+
 		public static void ExportComplete(string fileName)
 		{
 			try 
 			{
 				if(MessageBox.Show("Report has been exported\nWould you like to open the file now","Open File",MessageBoxButtons.YesNo) == DialogResult.Yes)
-					System.Diagnostics.Process.Start(fileName);
+					OpenWithDesktop(fileName);
 			}
 			catch(Exception ex)
 			{

@@ -472,9 +472,9 @@ namespace ObdaVel
             {
                 try
                 {
-                    // Process.Start opens the file with the program associated with its extension
-                    // in Windows.
-                    Process.Start(this._FileName);
+                    // OpenWithDesktop opens the file with the program the desktop associates with
+                    // its extension.
+                    CSUtilities.OpenWithDesktop(this._FileName);
                 }
                 catch (Exception exception)
                 {

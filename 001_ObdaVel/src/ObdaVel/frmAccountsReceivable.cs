@@ -835,7 +835,7 @@ namespace ObdaVel
 	        {
 		        try
 		        { 
-			        Process.Start (_FileName);
+			        CSUtilities.OpenWithDesktop (_FileName);
 		        }
 		        catch (Exception exc)
 		        {

@@ -798,7 +798,7 @@ namespace ObdaVel
 			{
 				try
 				{
-					Process.Start(_FileName) ;
+					CSUtilities.OpenWithDesktop(_FileName) ;
 				}
 				catch (Exception ex)
 				{

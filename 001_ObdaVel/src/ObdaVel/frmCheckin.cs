@@ -536,7 +536,7 @@ namespace ObdaVel
 				MessageBox.Show("You must export the data prior to viewing");
 			}
 			else
-				System.Diagnostics.Process.Start(_FileName);
+				CSUtilities.OpenWithDesktop(_FileName);
 		}
 
 		/// <summary>

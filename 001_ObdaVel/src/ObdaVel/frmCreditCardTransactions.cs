@@ -747,8 +747,8 @@ namespace ObdaVel
             }
             try
             {
-                // The file opens in whatever program Windows links to its type.
-                System.Diagnostics.Process.Start(_FileName);
+                // The file opens in whatever program the desktop links to its type.
+                CSUtilities.OpenWithDesktop(_FileName);
             }
             catch (Exception exc)
             {

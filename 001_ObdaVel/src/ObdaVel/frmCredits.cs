@@ -371,8 +371,8 @@ namespace ObdaVel
 				MessageBox.Show("You must export the data prior to viewing");
 				return;
 			}
-            // This opens the file with whatever program Windows has associated with its extension.
-            System.Diagnostics.Process.Start(_FileName);
+            // This opens the file with whatever program the desktop has associated with its extension.
+            CSUtilities.OpenWithDesktop(_FileName);
 		}
 		
 		#endregion

@@ -565,7 +565,7 @@ namespace ObdaVel
             }
             try
             {
-                Process.Start(_FileName);
+                CSUtilities.OpenWithDesktop(_FileName);
             }
             catch (Exception ex)
             {

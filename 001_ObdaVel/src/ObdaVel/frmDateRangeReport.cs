@@ -179,7 +179,7 @@ namespace ObdaVel
 				MessageBox.Show("You must export the data prior to viewing");
 				return;
 			}
-			System.Diagnostics.Process.Start(_FileName);
+			CSUtilities.OpenWithDesktop(_FileName);
 		}
 
 		private void btnDone_Click(object sender, System.EventArgs e)

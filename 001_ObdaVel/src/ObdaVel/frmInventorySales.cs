@@ -804,7 +804,7 @@ namespace ObdaVel
 
              try
              {
-                 System.Diagnostics.Process.Start(_FileName);
+                 CSUtilities.OpenWithDesktop(_FileName);
              }
              catch (Exception ex)
              {

@@ -906,7 +906,7 @@ namespace ObdaVel
             }
             try
             {
-                System.Diagnostics.Process.Start(_FileName);
+                CSUtilities.OpenWithDesktop(_FileName);
             }
             catch(System.Exception ex)
             {

@@ -70,8 +70,9 @@ namespace ObdaVel
 			// every active membership not yet expired is listed.
 			dtpExpirationEnd.Value = new DateTime(2299,12,31);
 
-                        // The sorter is attached after the list is built, and clicking a header
-                        // re-sorts the list, which also moves the subtotal rows.
+                        // The sorter is attached before the list is built and keeps the rows in the
+                        // order added; clicking a header re-sorts the list, which also moves the
+                        // subtotal rows.
                         lvwColumnSorter = new ListViewColumnSorter();
                         this.lstMemberships.ListViewItemSorter = lvwColumnSorter;
 
@@ -716,7 +717,7 @@ namespace ObdaVel
 				}
 
 				// The file opens in whatever program the shell associates with its extension.
-				Process.Start(_FileName); 
+				CSUtilities.OpenWithDesktop(_FileName); 
 			}
 			catch (Exception ex)
 			{

@@ -652,7 +652,7 @@ namespace ObdaVel
 					return;
 				}
 				// Opens the file with whatever program the shell associates with its extension.
-				Process.Start(_FileName);
+				CSUtilities.OpenWithDesktop(_FileName);
 			} 
 			catch (Exception ex)
 			{

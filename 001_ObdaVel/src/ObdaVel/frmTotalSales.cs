@@ -1117,16 +1117,16 @@ namespace ObdaVel
                     }
 
                     // Rows linked to membership plans are split into two groups. Dues go by member
-                    // type. Tax, tax refund and discount rows fall to the else branch, where only
-                    // the listed sales types add to a total. Any other type in that branch,
-                    // including DISCOUNT, is counted nowhere.
+                    // type. Tax, tax refund, discount and initiation fee rows fall to the else
+                    // branch, where only the listed sales types add to a total. Any other type in
+                    // that branch, including DISCOUNT, is counted nowhere.
                     if (linkedID == CSConstants.MEMBERSHIPPLANS_TABLE_LINK_ID)
                     {
                         // DISCOUNT is excluded here, so a negative discount row is never taken off
                         // membership dues. Discounts reach the report only through the payment
                         // totals.
                         if (salesType != CSUtilities.TAX_REFUND && salesType != CSUtilities.SALES_TAX &&
-                            salesType != CSUtilities.DISCOUNT)
+                            salesType != CSUtilities.DISCOUNT && salesType != CSUtilities.INITIATION_FEE)
                         {
                             //Get the membership plan and membership type to
                             //accumulate totals by type
@@ -1727,9 +1727,9 @@ namespace ObdaVel
             }
             try
             {
-                // Process.Start throws if no program is associated with the extension or the file
-                // is gone. The message is shown instead of crashing.
-                Process.Start(_FileName);
+                // OpenWithDesktop throws if the file is gone (on Windows also if no program is
+                // associated with the extension). The message is shown instead of crashing.
+                CSUtilities.OpenWithDesktop(_FileName);
             }
             catch (Exception ex)
             {
