@@ -480,6 +480,7 @@ namespace ElreRia
 					m_CheckInGuestCancelled = true;
 				}
 				
+				g.Dispose();
 				//reset memberID back to the walk-in member
 				frmGuestCheckin._GuestOfClub = false;
 				frmGuestCheckin._MemberID = CSGlobals.WalkinMemberID;

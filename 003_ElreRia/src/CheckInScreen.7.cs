@@ -256,7 +256,8 @@ namespace ElreRia
 		}
 
 		/// <summary>
-		/// Adds a guest row built from the Members row for prospectID. Nothing happens when that
+		/// Adds a guest row built from the Members row for prospectID, or, when no guest name is
+		/// required, for memberID, the member who brought the guest. Nothing happens when that
 		/// row is missing.
 		/// </summary>
 		public void AddProspectToCheckedinList(string memberID,string prospectID,string timeIN)
@@ -264,7 +265,7 @@ namespace ElreRia
 			string [] column = new string[3];
 			System.Text.StringBuilder sb = new System.Text.StringBuilder();
 			sb.Append("Select * from Members WHERE MemberID = ");
-			sb.Append(SqlNumber(prospectID));
+			sb.Append(SqlNumber(CSGlobals.GuestNameRequired ? prospectID : memberID));
 
 			DataSet ds = CSUtilities.GetDataSet("prospects",sb.ToString());
 			if ((ds != null) && ds.Tables[0].Rows.Count > 0)
@@ -280,7 +281,7 @@ namespace ElreRia
 					column[1] = CSUtilities.FormatTime(timeIN);
 					column[2] = m_strCurrentMemberID;
 
-					selectedCheckinInfo.memberID = prospectID;
+					selectedCheckinInfo.memberID = memberID;
 					selectedCheckinInfo.prospectID = "0";
 					selectedCheckinInfo.cardNumber = "GUEST-" + timeIN;
 					selectedCheckinInfo.guest = true;

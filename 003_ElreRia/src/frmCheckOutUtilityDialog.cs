@@ -556,6 +556,7 @@ namespace ElreRia
                 // Ok, get our checkin table all set up and pretty
                 PopulateCheckOutTableFromDB();
             }
+            dlg.Dispose();
         }
         private void cmdDone_Click(object sender, System.EventArgs e)
         {

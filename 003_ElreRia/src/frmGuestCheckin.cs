@@ -183,7 +183,7 @@ namespace ElreRia
 				if (MessageBox.Show(this, "There are not enough guest passes for " + guests.ToString() + " guests. Sell guest passes now?", "Guest passes", MessageBoxButtons.YesNo) == DialogResult.Yes)
 				{
 					frmSellGuestUnits.MemberID = _MemberID;
-					new frmSellGuestUnits().ShowDialog(this);
+					using (frmSellGuestUnits sell = new frmSellGuestUnits()) sell.ShowDialog(this);
 				}
 				if (ShowPasses() < guests)
 					return;
@@ -198,6 +198,7 @@ namespace ElreRia
 					guestInfo.MemberID = hostID;
 					guestInfo.ShowDialog(this);
 					prospectID = guestInfo.ProspectID;
+					guestInfo.Dispose();
 					if (prospectID == 0)
 						break;
 				}

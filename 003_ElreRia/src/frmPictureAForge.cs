@@ -310,6 +310,7 @@ namespace ElreRia
                 }
                 //Releasing Picture
                 if (picPicture.Image != null) picPicture.Image.Dispose();
+                picPicture.Image = null;
 
                 if (File.Exists(PictureName)) File.Delete(PictureName);
                 Thread.Sleep(1000); //for 1 sec.

@@ -16,6 +16,7 @@ namespace Tests
     public class CheckInTests : IDisposable
     {
         private readonly List<string> _Said = new List<string>();
+        private readonly List<Form> _Shown = new List<Form>();
         private readonly Form _Host = new Form();
         private readonly CheckInScreen _Screen;
         private readonly int _Today = CSUtilities.GetDate(DateTime.Now);
@@ -91,6 +92,7 @@ namespace Tests
                 foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal && !done.Contains(f)).ToArray())
                 {
                     done.Add(f);
+                    _Shown.Add(f);
                     Form form = f;
                     form.BeginInvoke((Action)delegate
                     {
@@ -152,6 +154,8 @@ namespace Tests
             {
                 if (f is frmGuestOfClub)
                     Find<Button>(f, "btnGuestOfMember").PerformClick();
+                else if (f is frmSellGuestUnits)
+                    Find<Button>(f, "btnSell").PerformClick();
                 else if (f is frmGuestCheckin)
                 {
                     Find<Button>(f, "btnCheckIn").PerformClick();
@@ -172,6 +176,29 @@ namespace Tests
 
             Assert.Equal(1, Value("SELECT COUNT(*) FROM GuestCheckin WHERE MemberID = ? AND DateIn = ? AND GuestPassesUsed = 1 AND MembershipID = (SELECT PrimaryMembership FROM Members WHERE MemberID = ?)", _Member, _Today, _Member));
             Assert.Equal(1, Value("SELECT UnitsRemaining FROM GuestPasses WHERE MemberID = ?", _Member));
+        }
+
+        [Fact]
+        public void GuestWithoutANameIsListedAsTheMembersGuest()
+        {
+            Database.Run("INSERT INTO GuestPasses (MemberID, ExpirationDate, OrigQtyUnits, UnitsRemaining) VALUES (?, ?, 1, 1)", _Member, _Today + 10000);
+            CheckInGuest(DialogResult.Yes);
+            ListView checkedIn = Find<ListView>(_Screen, "lstCheckedIn");
+            Assert.Contains(checkedIn.Items.Cast<ListViewItem>(), i => i.Text == "GUEST OF: Checkintest, Cora");
+
+            _Screen.RefreshCheckedInList();
+            Assert.Contains(checkedIn.Items.Cast<ListViewItem>(), i => i.Text == "GUEST OF: Checkintest, Cora");
+        }
+
+        [Fact]
+        public void GuestCheckInThatSellsPassesDisposesItsDialogs()
+        {
+            CheckInGuest(DialogResult.Yes);
+
+            Assert.Equal(1, Value("SELECT COUNT(*) FROM GuestCheckin WHERE MemberID = ? AND GuestPassesUsed = 1", _Member));
+            Form[] dialogs = _Shown.Where(f => f is frmGuestCheckin || f is frmSellGuestUnits).ToArray();
+            Assert.Equal(2, dialogs.Length);
+            Assert.All(dialogs, f => Assert.True(f.IsDisposed, f.Name + " was left for the finalizer"));
         }
 
         [Fact]

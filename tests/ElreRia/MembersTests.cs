@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -477,6 +478,22 @@ namespace Tests
             Assert.Equal("3 1", Database.Run("SELECT CONCAT_WS(' ', OrigQtyUnits, UnitsRemaining) FROM GuestPasses WHERE MemberID = ?", id));
             Assert.Equal(CSUtilities.GetDate(DateTime.Today.AddYears(1)), Convert.ToInt32(Database.Run("SELECT ExpirationDate FROM GuestPasses WHERE MemberID = ?", id)));
             Assert.Equal(2, Convert.ToInt32(Database.Run("SELECT GuestPassesUsed FROM GuestCheckin WHERE MemberID = ?", id)));
+        }
+
+        [Fact]
+        public void TakePictureSaveWithoutAPictureEndsInItsErrorMessage()
+        {
+            Member("Jo", "M9109");
+            // the program's own pictures folder: the camera dialog shows its club logo
+            CSGlobals.PicturesDir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "pictures");
+            Show("M9109");
+            Click(screen, "cmdTakePicture_Click");
+            using (Form camera = Application.OpenForms.OfType<frmPictureAForge>().Single())
+            {
+                Click(camera, "btnDone_Click");
+                Assert.True(camera.Visible, "SAVE without a picture ended the program");
+            }
+            Assert.Contains(dialogs.Seen, s => s.StartsWith("frmCSMessageBox: Could not find file"));
         }
     }
 }
