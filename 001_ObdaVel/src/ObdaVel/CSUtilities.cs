@@ -982,12 +982,10 @@ namespace ObdaVel
 
 		// Opens a document, an exported file or a web address in the program the desktop associates with it.
 		// Under Mono, Process.Start runs the file itself, so it is handed to the desktop's opener, xdg-open.
+		// ElreRia's helper does it: ObdaVel's callers keep their own utilities class.
 		public static void OpenWithDesktop(string fileOrAddress)
 		{
-			if(Type.GetType("Mono.Runtime") == null) { System.Diagnostics.Process.Start(fileOrAddress); return; }
-			if(fileOrAddress.IndexOf("://") < 0 && !File.Exists(fileOrAddress) && !Directory.Exists(fileOrAddress))
-				throw new System.ComponentModel.Win32Exception(2);	// as Process.Start fails for a missing file
-			System.Diagnostics.Process.Start("xdg-open", "\"" + fileOrAddress + "\"");
+			ElreRia.CSUtilities.OpenWithDesktop(fileOrAddress);
 		}
 
 		public static void ExportComplete(string fileName)
