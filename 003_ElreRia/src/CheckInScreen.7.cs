@@ -279,11 +279,11 @@ namespace ElreRia
 					column[0] += ds.Tables[0].Rows[0]["LastName"].ToString() + ", " + ds.Tables[0].Rows[0]["FirstName"].ToString();
 
 					column[1] = CSUtilities.FormatTime(timeIN);
-					column[2] = m_strCurrentMemberID;
+					column[2] = "GUEST-" + timeIN;
 
 					selectedCheckinInfo.memberID = memberID;
 					selectedCheckinInfo.prospectID = "0";
-					selectedCheckinInfo.cardNumber = "GUEST-" + timeIN;
+					selectedCheckinInfo.cardNumber = column[2];
 					selectedCheckinInfo.guest = true;
 					selectedCheckinInfo.time = timeIN;
 				}

@@ -347,10 +347,12 @@ namespace ElreRia
 					wam.LastName = dlg.LastName;
 
 					wam.ShowDialog();
-					
+					wam.Dispose();
+					dlg.Dispose();
 				}
 				else
 				{
+					dlg.Dispose();
 					return;
 				}
 			}
@@ -370,6 +372,7 @@ namespace ElreRia
 
 					frmReportViewerRichText reportView = new frmReportViewerRichText(receipt._Receipt.ToString(), true);
 					reportView.ShowDialog();
+					reportView.Dispose();
 					// The shared report variables are reset before and after, so the receipt's
 					// TransactionID does not carry over to other reports.
 					reportVariables.InitVariables();
@@ -378,7 +381,9 @@ namespace ElreRia
 				{
 					frmCSMessageBox errorMessage = new frmCSMessageBox("Unable to load report", 3);
 					errorMessage.ShowDialog();
+					errorMessage.Dispose();
 				}
+				transNo.Dispose();
 			}
 			else if (rleReportEntry.ModuleName == "OccupancyByHour.rpt")
 			{
@@ -392,7 +397,9 @@ namespace ElreRia
 				frmOccupancyByHour rptOcc = new frmOccupancyByHour();
 				rptOcc.StartDate = dlg.CheckInTime;
 				rptOcc.EndDate = dlg.CheckOutTime;
+				dlg.Dispose();
 				rptOcc.ShowDialog();
+				rptOcc.Dispose();
 			}
 			else if(rleReportEntry.ModuleID == 109)
 			{
@@ -402,11 +409,13 @@ namespace ElreRia
 					frmReportViewerRichText richTextView = new frmReportViewerRichText(rpt.Report.ToString(), false);
 					richTextView.SetFont(11, FontStyle.Regular);
 					richTextView.ShowDialog();
+					richTextView.Dispose();
 				}
 				else
 				{
 					frmCSMessageBox errorMessage = new frmCSMessageBox(rpt.ErrorMessage, 3);
 					errorMessage.ShowDialog();
+					errorMessage.Dispose();
 				}
 			}
 			else if(rleReportEntry.ModuleID == 14 || rleReportEntry.ModuleID == 12 )
@@ -419,31 +428,37 @@ namespace ElreRia
 			{
 				frmRptSalesByItem frmSales = new frmRptSalesByItem();
 				frmSales.ShowDialog();
+				frmSales.Dispose();
 			}
 			else if (rleReportEntry.ModuleID == 47)
 			{
 				frmReportGuestExport dlg = new frmReportGuestExport();
 				dlg.ShowDialog();
+				dlg.Dispose();
 			}
 			else if(rleReportEntry.ModuleName == "SalesByMember.rpt")
 			{
 				frmRptSalesByMember frmSalesMem = new frmRptSalesByMember();
 				frmSalesMem.ShowDialog();
+				frmSalesMem.Dispose();
 			}
 			else if (rleReportEntry.ModuleName == "SalesByEmployee.rpt")
 			{
 				frmRptSalesByEmployee frmForm = new frmRptSalesByEmployee();
 				frmForm.ShowDialog();
+				frmForm.Dispose();
 			}
 			else if (rleReportEntry.ModuleID == 9)
 			{
 				frmRptCheckin Dlg = new frmRptCheckin();
 				Dlg.ShowDialog();
+				Dlg.Dispose();
 			}
 			else if (rleReportEntry.ModuleID == 33)
 			{
 				frmReportMemberExport Dlg = new frmReportMemberExport();
 				Dlg.ShowDialog();
+				Dlg.Dispose();
 			}
 			else if(rleReportEntry.ModuleID == 202 || rleReportEntry.ModuleID == 209)
 			{
@@ -477,6 +492,7 @@ namespace ElreRia
 					{
 						frmDemoVersion demo = new frmDemoVersion();
 						demo.ShowDialog();
+						demo.Dispose();
 					}
 				}
 
@@ -484,12 +500,14 @@ namespace ElreRia
 				{
 					frmRptTransactionDetails frmTransactionDetails = new frmRptTransactionDetails();
 					frmTransactionDetails.ShowDialog();
+					frmTransactionDetails.Dispose();
 				}
 				else if (rleReportEntry.ModuleID == 211)
 				{
 					frmRptPaymentDecline frmPaymentDecl = new frmRptPaymentDecline();
 					frmPaymentDecl.RunReport();
 					frmPaymentDecl.ShowDialog();
+					frmPaymentDecl.Dispose();
 				}
 				else
 				{

@@ -2006,6 +2006,7 @@ namespace ElreRia
         {
             frmQuickBooks frm = new frmQuickBooks();
             frm.ShowDialog();
+            frm.Dispose();
         } // end btnQuickBooks_Click()
 
         /// <summary> 

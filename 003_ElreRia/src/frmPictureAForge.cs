@@ -312,11 +312,11 @@ namespace ElreRia
                 if (picPicture.Image != null) picPicture.Image.Dispose();
                 picPicture.Image = null;
 
-                if (File.Exists(PictureName)) File.Delete(PictureName);
+                // When no snapshot was taken there is no temp file: the old picture stays and the
+                // move below fails into the catch.
+                if (File.Exists(TempPicture) && File.Exists(PictureName)) File.Delete(PictureName);
                 Thread.Sleep(1000); //for 1 sec.
-                // When no snapshot was taken there is no temp file, so the old picture is already
-                // deleted and the open below fails into the catch.
-                if (File.Exists(TempPicture)) File.Move(TempPicture, PictureName);
+                File.Move(TempPicture, PictureName);
                 FileStream fs = new FileStream(PictureName, FileMode.Open, FileAccess.Read);
                 picPicture.Image = Image.FromStream(fs);
                 fs.Close();

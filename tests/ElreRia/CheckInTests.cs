@@ -191,6 +191,22 @@ namespace Tests
         }
 
         [Fact]
+        public void GuestWithoutANameIsCheckedOutFromTheList()
+        {
+            Database.Run("INSERT INTO GuestPasses (MemberID, ExpirationDate, OrigQtyUnits, UnitsRemaining) VALUES (?, ?, 1, 1)", _Member, _Today + 10000);
+            CheckInGuest(DialogResult.Yes);
+            ListView checkedIn = Find<ListView>(_Screen, "lstCheckedIn");
+            TextBox guests = Find<TextBox>(_Screen, "txtGuestCheckedIn");
+            int before = int.Parse(guests.Text);
+            checkedIn.Items.Cast<ListViewItem>().Single(i => i.Text.StartsWith("GUEST OF:")).Selected = true;
+            Answering(() => Handle("cmdCheckOut_Click"));
+
+            Assert.Equal(_Today, Value("SELECT DateOut FROM GuestCheckin WHERE MemberID = ?", _Member));
+            Assert.DoesNotContain(checkedIn.Items.Cast<ListViewItem>(), i => i.Text.StartsWith("GUEST OF:"));
+            Assert.Equal((before - 1).ToString(), guests.Text);
+        }
+
+        [Fact]
         public void GuestCheckInThatSellsPassesDisposesItsDialogs()
         {
             CheckInGuest(DialogResult.Yes);

@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -481,19 +483,37 @@ namespace Tests
         }
 
         [Fact]
-        public void TakePictureSaveWithoutAPictureEndsInItsErrorMessage()
+        public void TakePictureSaveWithoutAPictureEndsInItsErrorMessageAndKeepsTheOldOne()
         {
             Member("Jo", "M9109");
             // the program's own pictures folder: the camera dialog shows its club logo
             CSGlobals.PicturesDir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "pictures");
-            Show("M9109");
-            Click(screen, "cmdTakePicture_Click");
-            using (Form camera = Application.OpenForms.OfType<frmPictureAForge>().Single())
+            string picture = Path.Combine(CSGlobals.PicturesDir, "M9109.jpg");
+            string snapshot = Path.Combine(Directory.GetCurrentDirectory(), "tempPicture.jpg");
+            try
             {
-                Click(camera, "btnDone_Click");
-                Assert.True(camera.Visible, "SAVE without a picture ended the program");
+                using (Bitmap old = new Bitmap(4, 4)) old.Save(picture, ImageFormat.Jpeg);
+                Show("M9109");
+                Click(screen, "cmdTakePicture_Click");
+                using (Form camera = Application.OpenForms.OfType<frmPictureAForge>().Single())
+                {
+                    Click(camera, "btnDone_Click");
+                    Assert.True(camera.Visible, "SAVE without a picture ended the program");
+                    Assert.True(File.Exists(picture), "SAVE without a picture deleted the old one");
+
+                    // a snapshot, as Click leaves it, replaces the old picture
+                    using (Bitmap taken = new Bitmap(8, 8)) taken.Save(snapshot, ImageFormat.Jpeg);
+                    Click(camera, "btnDone_Click");
+                    Assert.False(File.Exists(snapshot));
+                    using (Image saved = Image.FromFile(picture)) Assert.Equal(8, saved.Width);
+                }
+                Assert.Contains(dialogs.Seen, s => s.StartsWith("frmCSMessageBox: Could not find file"));
             }
-            Assert.Contains(dialogs.Seen, s => s.StartsWith("frmCSMessageBox: Could not find file"));
+            finally
+            {
+                File.Delete(picture);
+                File.Delete(snapshot);
+            }
         }
     }
 }

@@ -344,6 +344,42 @@ namespace Tests
         }
 
         [Fact]
+        public void MembershipsHeaderClickSortsTheRowsAndAgainReversesThem()
+        {
+            Database.EnterProgramFolder();
+            foreach (string[] member in new[] { new[] { "Zoe", "Sorttest A" }, new[] { "Abe", "Sorttest B" } })
+            {
+                int id = Database.AddMember(member[0], "Sorttest", false);
+                Database.Run("INSERT INTO MemberDetails (MemberID, DateJoined) VALUES (?, 19950101)", id);
+                Database.Run("INSERT INTO Memberships (MemberID, PlanID, ActivateDate, ExpirationDate) VALUES (?, ?, 19950101, 22950101)", id, AddPlan(member[1]));
+            }
+            try
+            {
+                using (new frmMain())
+                using (frmMemberships report = new frmMemberships())
+                {
+                    report.Show();
+                    ((DateTimePicker)Find(report, "dtpExpirationStart")).Value = new DateTime(2290, 1, 1);
+                    Click(report, "btnRunReport");
+                    ListView list = (ListView)Find(report, "lstMemberships");
+                    Func<string[]> firstNames = () => list.Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text).Where(n => n != "").ToArray();
+                    Assert.Equal(new[] { "Zoe", "Abe" }, firstNames());
+
+                    MethodInfo headerClick = typeof(frmMemberships).GetMethod("lstMemberships_ColumnClick", BindingFlags.NonPublic | BindingFlags.Instance);
+                    headerClick.Invoke(report, new object[] { list, new ColumnClickEventArgs(1) });
+                    Assert.Equal(new[] { "Abe", "Zoe" }, firstNames());
+                    headerClick.Invoke(report, new object[] { list, new ColumnClickEventArgs(1) });
+                    Assert.Equal(new[] { "Zoe", "Abe" }, firstNames());
+                }
+            }
+            finally
+            {
+                Database.Run("DELETE FROM MemberDetails WHERE MemberID IN (SELECT MemberID FROM Members WHERE LastName = 'Sorttest')");
+                DeleteMembers("Sorttest");
+            }
+        }
+
+        [Fact]
         public void FiltersRefuseAnEndDateBeforeTheStartDate()
         {
             Database.EnterProgramFolder();

@@ -702,6 +702,9 @@ namespace ObdaVel
                                 lvwColumnSorter.SortColumn = e.Column;
                                 lvwColumnSorter.Order = System.Windows.Forms.SortOrder.Ascending;
                         }
+
+                        // Perform the sort with these new sort options.
+                        this.lstMemberships.Sort();
 		}
 
 		private void btnViewReport_Click(object sender, System.EventArgs e)
