@@ -1032,6 +1032,12 @@ namespace ElreRia
 
 		private void PopulateSelectedCheckinFields()
 		{
+			selectedCheckinInfo.memberID = "0";
+			selectedCheckinInfo.prospectID = "0";
+			selectedCheckinInfo.cardNumber = String.Empty;
+			selectedCheckinInfo.guest = false;
+			selectedCheckinInfo.time = "120000";
+
 			ListView.ListViewItemCollection checkedInCollection = lstCheckedIn.Items;
 			foreach (ListViewItem item in checkedInCollection)
 			{

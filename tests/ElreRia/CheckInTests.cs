@@ -206,6 +206,46 @@ namespace Tests
             Assert.Equal((before - 1).ToString(), guests.Text);
         }
 
+        /// <summary>Scans a card as the reader does (its number and Enter), then lets the display time run out.</summary>
+        private void Scan(string card)
+        {
+            Find<TextBox>(_Screen, "txtCardNumber").Text = card;
+            Answering(() => typeof(CheckInScreen).GetMethod("txtCardNumber_KeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(_Screen, new object[] { null, new KeyEventArgs(Keys.Enter) }));
+            Handle("Timer_Tick", typeof(CheckInScreen).GetField("checkinTimer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(_Screen));
+        }
+
+        [Fact]
+        public void CardScannedAfterAGuestChecksItsMemberInAndOutAndLeavesTheGuest()
+        {
+            Database.Run("INSERT INTO GuestPasses (MemberID, ExpirationDate, OrigQtyUnits, UnitsRemaining) VALUES (?, ?, 1, 1)", _Member, _Today + 10000);
+            Database.Run("INSERT INTO Members (FirstName, LastName, CardNumber, ClubID) VALUES ('Gus', 'Checkintest', 'CT9002', 1)");
+            int other = Value("SELECT MemberID FROM Members WHERE CardNumber = 'CT9002'");
+            try
+            {
+                Database.Run("INSERT INTO Memberships (PlanID, MemberID, JoinDate, ActivateDate, ExpirationDate) VALUES (?, ?, ?, ?, ?)", _Plan, other, _Today, _Today, _Today + 10000);
+                Database.Run("UPDATE Members SET PrimaryMembership = (SELECT MAX(MembershipID) FROM Memberships WHERE MemberID = ?) WHERE MemberID = ?", other, other);
+                CheckInGuest(DialogResult.Yes);
+                ListView checkedIn = Find<ListView>(_Screen, "lstCheckedIn");
+
+                Scan("CT9002");
+                Assert.Equal(1, Value("SELECT COUNT(*) FROM Checkin WHERE MemberID = ? AND DateOut = 0", other));
+                Assert.Contains(checkedIn.Items.Cast<ListViewItem>(), i => i.SubItems[2].Text == "CT9002");
+                Assert.Equal(0, Value("SELECT DateOut FROM GuestCheckin WHERE MemberID = ?", _Member));
+                Assert.Contains(checkedIn.Items.Cast<ListViewItem>(), i => i.Text.StartsWith("GUEST OF:"));
+
+                Scan("CT9002");
+                Assert.Equal(_Today, Value("SELECT DateOut FROM Checkin WHERE MemberID = ?", other));
+                Assert.DoesNotContain(checkedIn.Items.Cast<ListViewItem>(), i => i.SubItems[2].Text == "CT9002");
+                Assert.Equal(0, Value("SELECT DateOut FROM GuestCheckin WHERE MemberID = ?", _Member));
+            }
+            finally
+            {
+                Database.Run("DELETE FROM Checkin WHERE MemberID = ?", other);
+                Database.Run("DELETE FROM Memberships WHERE MemberID = ?", other);
+                Database.Run("DELETE FROM Members WHERE MemberID = ?", other);
+            }
+        }
+
         [Fact]
         public void GuestCheckInThatSellsPassesDisposesItsDialogs()
         {
