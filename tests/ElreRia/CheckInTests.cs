@@ -29,10 +29,7 @@ namespace Tests
             Database.ConnectElreRia();
             CSCurrentUser.GetInstance().Login("admin", "admin");
             _Plan = AddPlan("Checkintest Gold");
-            Database.Run("INSERT INTO Members (FirstName, LastName, CardNumber, ClubID) VALUES ('Cora', 'Checkintest', 'CT9001', 1)");
-            _Member = Value("SELECT MemberID FROM Members WHERE CardNumber = 'CT9001'");
-            Database.Run("INSERT INTO Memberships (PlanID, MemberID, JoinDate, ActivateDate, ExpirationDate) VALUES (?, ?, ?, ?, ?)", _Plan, _Member, _Today, _Today, _Today + 10000);
-            Database.Run("UPDATE Members SET PrimaryMembership = (SELECT MAX(MembershipID) FROM Memberships WHERE MemberID = ?) WHERE MemberID = ?", _Member, _Member);
+            _Member = AddMember("Cora", "CT9001");
             // As frmMain sets them from a 1280 x 1024 screen; at 800 wide or less the checked-in list is hidden.
             CSGlobals.ResolutionWidth = 1280;
             CSGlobals.ResolutionHeight = 1024;
@@ -45,17 +42,24 @@ namespace Tests
         public void Dispose()
         {
             _Host.Close();
-            Database.Run("DELETE FROM GuestCheckin WHERE MemberID = ?", _Member);
-            Database.Run("DELETE FROM GuestPasses WHERE MemberID = ?", _Member);
-            Database.Run("DELETE FROM Checkin WHERE MemberID = ?", _Member);
-            Database.Run("DELETE FROM Memberships WHERE MemberID = ?", _Member);
-            Database.Run("DELETE FROM Members WHERE MemberID = ?", _Member);
+            foreach (string table in new[] { "GuestCheckin", "GuestPasses", "Checkin", "Memberships" })
+                Database.Run("DELETE FROM " + table + " WHERE MemberID IN (SELECT MemberID FROM Members WHERE LastName = 'Checkintest')");
+            Database.Run("DELETE FROM Members WHERE LastName = 'Checkintest'");
             Database.Run("DELETE FROM MembershipPlan WHERE Name LIKE 'Checkintest%'");
         }
 
         private static int Value(string sql, params object[] values)
         {
             return Convert.ToInt32(Database.Run(sql, values));
+        }
+
+        /// <summary>A member named first Checkintest with the card given, on the Gold plan from today.</summary>
+        private int AddMember(string first, string card)
+        {
+            int member = Database.AddMember(first, "Checkintest", false);
+            Database.Run("INSERT INTO Memberships (PlanID, MemberID, JoinDate, ActivateDate, ExpirationDate) VALUES (?, ?, ?, ?, ?)", _Plan, member, _Today, _Today, _Today + 10000);
+            Database.Run("UPDATE Members SET CardNumber = ?, ClubID = 1, PrimaryMembership = (SELECT MAX(MembershipID) FROM Memberships WHERE MemberID = ?) WHERE MemberID = ?", card, member, member);
+            return member;
         }
 
         private static int AddPlan(string name)
@@ -75,6 +79,12 @@ namespace Tests
         {
             Find<TextBox>(_Screen, "txtCardNumber").Text = "CT9001";
             Answering(() => Handle("cmdCheckIn_Click"));
+            RunOutDisplayTime();
+        }
+
+        /// <summary>Lets the check-in's display time run out, as its timer does, which records a pending check-in.</summary>
+        private void RunOutDisplayTime()
+        {
             Handle("Timer_Tick", typeof(CheckInScreen).GetField("checkinTimer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(_Screen));
         }
 
@@ -211,39 +221,27 @@ namespace Tests
         {
             Find<TextBox>(_Screen, "txtCardNumber").Text = card;
             Answering(() => typeof(CheckInScreen).GetMethod("txtCardNumber_KeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(_Screen, new object[] { null, new KeyEventArgs(Keys.Enter) }));
-            Handle("Timer_Tick", typeof(CheckInScreen).GetField("checkinTimer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(_Screen));
+            RunOutDisplayTime();
         }
 
         [Fact]
         public void CardScannedAfterAGuestChecksItsMemberInAndOutAndLeavesTheGuest()
         {
             Database.Run("INSERT INTO GuestPasses (MemberID, ExpirationDate, OrigQtyUnits, UnitsRemaining) VALUES (?, ?, 1, 1)", _Member, _Today + 10000);
-            Database.Run("INSERT INTO Members (FirstName, LastName, CardNumber, ClubID) VALUES ('Gus', 'Checkintest', 'CT9002', 1)");
-            int other = Value("SELECT MemberID FROM Members WHERE CardNumber = 'CT9002'");
-            try
-            {
-                Database.Run("INSERT INTO Memberships (PlanID, MemberID, JoinDate, ActivateDate, ExpirationDate) VALUES (?, ?, ?, ?, ?)", _Plan, other, _Today, _Today, _Today + 10000);
-                Database.Run("UPDATE Members SET PrimaryMembership = (SELECT MAX(MembershipID) FROM Memberships WHERE MemberID = ?) WHERE MemberID = ?", other, other);
-                CheckInGuest(DialogResult.Yes);
-                ListView checkedIn = Find<ListView>(_Screen, "lstCheckedIn");
+            int other = AddMember("Gus", "CT9002");
+            CheckInGuest(DialogResult.Yes);
+            ListView checkedIn = Find<ListView>(_Screen, "lstCheckedIn");
 
-                Scan("CT9002");
-                Assert.Equal(1, Value("SELECT COUNT(*) FROM Checkin WHERE MemberID = ? AND DateOut = 0", other));
-                Assert.Contains(checkedIn.Items.Cast<ListViewItem>(), i => i.SubItems[2].Text == "CT9002");
-                Assert.Equal(0, Value("SELECT DateOut FROM GuestCheckin WHERE MemberID = ?", _Member));
-                Assert.Contains(checkedIn.Items.Cast<ListViewItem>(), i => i.Text.StartsWith("GUEST OF:"));
+            Scan("CT9002");
+            Assert.Equal(1, Value("SELECT COUNT(*) FROM Checkin WHERE MemberID = ? AND DateOut = 0", other));
+            Assert.Contains(checkedIn.Items.Cast<ListViewItem>(), i => i.SubItems[2].Text == "CT9002");
+            Assert.Equal(0, Value("SELECT DateOut FROM GuestCheckin WHERE MemberID = ?", _Member));
+            Assert.Contains(checkedIn.Items.Cast<ListViewItem>(), i => i.Text.StartsWith("GUEST OF:"));
 
-                Scan("CT9002");
-                Assert.Equal(_Today, Value("SELECT DateOut FROM Checkin WHERE MemberID = ?", other));
-                Assert.DoesNotContain(checkedIn.Items.Cast<ListViewItem>(), i => i.SubItems[2].Text == "CT9002");
-                Assert.Equal(0, Value("SELECT DateOut FROM GuestCheckin WHERE MemberID = ?", _Member));
-            }
-            finally
-            {
-                Database.Run("DELETE FROM Checkin WHERE MemberID = ?", other);
-                Database.Run("DELETE FROM Memberships WHERE MemberID = ?", other);
-                Database.Run("DELETE FROM Members WHERE MemberID = ?", other);
-            }
+            Scan("CT9002");
+            Assert.Equal(_Today, Value("SELECT DateOut FROM Checkin WHERE MemberID = ?", other));
+            Assert.DoesNotContain(checkedIn.Items.Cast<ListViewItem>(), i => i.SubItems[2].Text == "CT9002");
+            Assert.Equal(0, Value("SELECT DateOut FROM GuestCheckin WHERE MemberID = ?", _Member));
         }
 
         [Fact]
