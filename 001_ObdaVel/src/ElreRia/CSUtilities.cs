@@ -104,13 +104,14 @@ namespace ElreRia
 			
 			int Hour = int.Parse(InTime.Substring(0,len - 4));
 
-			if (Hour > 12)
+			if (Hour >= 12)
 			{
-				Hour -= 12;
+				if (Hour > 12) Hour -= 12;
 				meridiem = "PM";
 			}
 			else
 			{
+				if (Hour == 0) Hour = 12;
 				meridiem = "AM";
 			}
 
