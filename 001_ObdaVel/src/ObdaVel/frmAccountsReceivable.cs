@@ -311,9 +311,10 @@ namespace ObdaVel
 				        memberID = nextMembersID;
 						}
 			        }
-			        catch (Exception)
+			        catch (Exception exc)
 			        {
-
+				        MessageBox.Show (exc.Message);
+				        break;
                     }
 		        }
 
