@@ -165,8 +165,8 @@ namespace ObdaVel
             // skips repeats.
             strSQL.Append(" ORDER BY GeneralLedgerID");
             DataSet _AllTransactions = CSDatabase.GetDataSet("all GL records", strSQL.ToString());
-            // A null result or an empty table shows the message and leaves every total box as it
-            // was. The list has already been cleared by then.
+            // A null result or an empty table shows the message and clears every total box.
+            // The list has already been cleared by then.
             if (_AllTransactions != null && _AllTransactions.Tables[0].Rows.Count > 0)
             {
                 String[] getEachRow = new String[COLUMN_MAX_COLUMNS];
@@ -306,6 +306,9 @@ namespace ObdaVel
             }
             else
             {
+                foreach (Control control in this.Controls)
+                    if (control is TextBox)
+                        control.Text = "";
                 MessageBox.Show("NO RECORDS FOUND");
             }
         }
@@ -624,15 +627,16 @@ namespace ObdaVel
         #endregion
         #region utility methods
         /// <summary>
-        /// Returns true only when the chosen path is longer than 3 characters. Cancelling leaves an
-        /// empty name, which returns false.
+        /// Returns true only when the chosen path is longer than 3 characters. Cancelling returns
+        /// false.
         /// </summary>
         private bool GetFileName()
         {
             saveFileDialog.DefaultExt = ".csv";
             saveFileDialog.Filter = "Comma Separated Value(.csv)|*.csv";
             saveFileDialog.InitialDirectory = "C:\\elreria\\reports";
-            saveFileDialog.ShowDialog();
+            if (saveFileDialog.ShowDialog() != DialogResult.OK)
+                return false;
             _FileName = saveFileDialog.FileName;
             if (_FileName.Length > 3)
             {
