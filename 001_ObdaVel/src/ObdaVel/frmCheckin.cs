@@ -510,7 +510,7 @@ namespace ObdaVel
 		}
 
 		/// <summary>
-		/// Returns false when the dialog is cancelled, because FileName then stays empty or short,
+		/// Returns false when the dialog is cancelled or FileName is empty or short,
 		/// so nothing is written.
 		/// </summary>
 		private bool GetFileName()
@@ -518,7 +518,8 @@ namespace ObdaVel
 			saveFileDialog.DefaultExt=".csv";
 			saveFileDialog.Filter="Comma Separated Value(.csv)|*.csv";
 			saveFileDialog.InitialDirectory = @"C:\elreria\reports";
-			saveFileDialog.ShowDialog();
+			if(saveFileDialog.ShowDialog() != DialogResult.OK)
+				return false;
 
 			_FileName = saveFileDialog.FileName;
 			// Paths of three characters or fewer are treated as no choice.
