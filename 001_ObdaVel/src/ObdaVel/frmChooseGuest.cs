@@ -153,8 +153,9 @@ namespace ObdaVel
 
 		private void btnContinue_Click(object sender, System.EventArgs e)
 		{
-			// The cast assumes an item is selected; with none selected this throws.
-			_SelectedGuestID = ((Guest)cbxChooseGuest.SelectedItem).guestID;
+			// The cast needs an item selected; with none selected the current ID is kept.
+			if(cbxChooseGuest.SelectedItem != null)
+				_SelectedGuestID = ((Guest)cbxChooseGuest.SelectedItem).guestID;
 		}
 	}
 }
