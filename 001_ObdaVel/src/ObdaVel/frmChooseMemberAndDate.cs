@@ -234,6 +234,11 @@ namespace ObdaVel
 
 		private void btnContinue_Click(object sender, System.EventArgs e)
 		{
+			if (cbxChooseMember.SelectedItem == null)
+			{
+				MessageBox.Show("Please Choose A Member From The List");
+				return;
+			}
 			// The unbox succeeds only because every item added to the combo is a MemberInfo.
 			MemberInfo MemberInfo = (MemberInfo)cbxChooseMember.SelectedItem;
 			_SelectedMemberID = MemberInfo.MemberID;
