@@ -696,10 +696,10 @@ namespace ObdaVel
                             membersName = membersName.Replace("'", "''");
                             membersName = membersName.Replace(",", " ");
                             line.Append(membersName + ",");
-                            line.Append(lstTransactions.Items[i].SubItems[CARD_HOLDERS_NAME_INDEX].Text + ",");
+                            line.Append(lstTransactions.Items[i].SubItems[CARD_HOLDERS_NAME_INDEX].Text.Replace(",", " ") + ",");
                             line.Append(lstTransactions.Items[i].SubItems[AMOUNT_INDEX].Text + ",");
                             line.Append(lstTransactions.Items[i].SubItems[STATUS_INDEX].Text + ",");
-                            line.Append(lstTransactions.Items[i].SubItems[DESCRIPTION_INDEX].Text + ",");
+                            line.Append(lstTransactions.Items[i].SubItems[DESCRIPTION_INDEX].Text.Replace(",", " ") + ",");
                             line.Append(lstTransactions.Items[i].SubItems[APPROVAL_NUMBER_INDEX].Text);
                             sw.WriteLine(line.ToString());
                         }
@@ -721,14 +721,15 @@ namespace ObdaVel
 
         /// <summary>
         /// Returns true when the dialog leaves a file name longer than three characters; a
-        /// cancelled dialog leaves an empty name.
+        /// cancelled dialog returns false.
         /// </summary>
         private bool GetFileName()
         {
             saveFileDialog.DefaultExt = ".csv";
             saveFileDialog.Filter = "Comma Separated Value(.csv)|*.csv";
             saveFileDialog.InitialDirectory = "C:\\elreria\\reports";
-            saveFileDialog.ShowDialog();
+            if (saveFileDialog.ShowDialog() != DialogResult.OK)
+                return false;
             _FileName = saveFileDialog.FileName;
             if (_FileName.Length > 3)
                 return true;
