@@ -332,6 +332,7 @@ namespace ObdaVel
 
                             description = lstCredits.Items[rows].SubItems[3].Text;
                             description = description.Replace("'", "''");
+                            description = description.Replace(",", " ");
 
 							// The header builder is reused and cleared for each row.
 							rowData.Remove(0,rowData.Length);
