@@ -130,7 +130,7 @@ namespace ObdaVel
             saveFileDialog.DefaultExt = ".csv";
             saveFileDialog.Filter = "Comma Separated Value(.csv)|*.csv";
             saveFileDialog.InitialDirectory = @"C:\ElreRia\reports";
-            saveFileDialog.ShowDialog();
+            if (saveFileDialog.ShowDialog() != DialogResult.OK) return false;
 
             _FileName = saveFileDialog.FileName;
             if (_FileName.Length > 3) return true;
@@ -320,7 +320,7 @@ namespace ObdaVel
                 clubID = selectClub.ClubID;
             }
             if (clubID != 0) {
-                tsqlMonster.Append(" AND Members.ClubID = ");
+                tsqlMonster.Append((_ShowAllMembers || _ShowOnlyMembersWithCustomText || _ShowOnlyMembersWithoutCustomText) ? " AND Members.ClubID = " : " Where Members.ClubID = ");
                 tsqlMonster.Append(clubID);
             }
             tsqlMonster.Append(" ORDER BY Members.LastName, Members.FirstName");
