@@ -578,6 +578,7 @@ namespace ObdaVel
                 int salesTotal = 0;
                 int departmentID = 0;
                 string prevTransactionID;
+                HashSet<string> countedTransactions = new HashSet<string>();
 
                 // Seeds the department and transaction trackers from the first row. This way the
                 // first row triggers neither a department total nor a payment lookup.
@@ -620,7 +621,8 @@ namespace ObdaVel
                     // several times.
                     if (prevTransactionID.CompareTo(transactionID) != 0)
                     {
-                       GetPayments(prevTransactionID);
+                       if (countedTransactions.Add(prevTransactionID))
+                           GetPayments(prevTransactionID);
                        prevTransactionID = transactionID;
                     }
                  
@@ -677,7 +679,8 @@ namespace ObdaVel
 
                 // The loop only looks up payments for the previous transaction when the ID
                 // changes, so the final transaction's payments are added here.
-                GetPayments(transactionID); 
+                if (countedTransactions.Add(transactionID))
+                    GetPayments(transactionID); 
                 txtOnAccountTotal.Text = CSUtilities.FormatNumberToMoney(_OnAccountTotal, true, true);
                 txtTotalCash.Text = CSUtilities.FormatNumberToMoney(_CashTotal, true, true);
                 txtTotalChecks.Text = CSUtilities.FormatNumberToMoney(_CheckTotal, true, true);
@@ -735,7 +738,7 @@ namespace ObdaVel
                             // field.
                             memberName = lstYear.Items[index].Text.Replace(',', ' ');
                             description = lstYear.Items[index].SubItems[COLUMN_DESCRIPTION].Text;
-                            description = description.Replace("'", "''");
+                            description = description.Replace(',', ' ');
                             payAmount = lstYear.Items[index].SubItems[COLUMN_PAYMENT_AMOUNT].Text;
                             // The displayed amount is parsed back to a number and formatted again
                             // for the file. Spacer rows, with an empty amount, go through this
@@ -895,7 +898,10 @@ namespace ObdaVel
                              case 5: // GIFT CERTIFICATE
                              _GiftCertificateTotal += amount;
                              break;
-                         case 11: // COUPON
+                         case 6: // COUPON
+                             _CouponTotal += amount;
+                             break;
+                         case 11: // SALES DISCOUNT
                              _SalesDiscountTotal += amount;
                              break;
                          case 4:
