@@ -507,8 +507,7 @@ namespace ObdaVel
             }
 
             System.Data.DataSet dataSet01 = CSDatabase.GetDataSet("new member sales", sqlQuery.ToString());
-            // With no matching rows the list is cleared but the total boxes keep the values from
-            // the previous run.
+            // With no matching rows the list is cleared and the total boxes are set to zero.
             if(dataSet01 != null && dataSet01.Tables[0].Rows.Count > 0)
             {
                 string realName = "UNKNOWN";
@@ -780,6 +779,20 @@ namespace ObdaVel
                 // discounts 500 give 10200.
                 txtNetSales.Text = CSUtilities.FormatNumberToMoney(totalSales - discountTotal, true, true);
             }
+            else
+            {
+                string zero = CSUtilities.FormatNumberToMoney(0, true, true);
+                txtTotalSales.Text = zero;
+                txtTotalTaxes.Text = zero;
+                txtCashPayments.Text = zero;
+                txtCreditCardSales.Text = zero;
+                txtAchPayments.Text = zero;
+                txtUnknown.Text = zero;
+                txtGiftCertificates.Text = zero;
+                txtOnAccount.Text = zero;
+                txtSalesDiscounts.Text = zero;
+                txtNetSales.Text = zero;
+            }
         }
 
         /// <summary>
@@ -885,9 +898,12 @@ namespace ObdaVel
             saveFileDialog.DefaultExt = ".csv";
             saveFileDialog.Filter = "Comma Separated Value(.csv)|*.csv";
             saveFileDialog.InitialDirectory = "C:\\elreria\\reports";
-            saveFileDialog.ShowDialog();
+            if(saveFileDialog.ShowDialog() != DialogResult.OK)
+            {
+                return false;
+            }
             _FileName = saveFileDialog.FileName;
-            // A cancelled dialog leaves FileName empty, so no export happens.
+            // A cancelled dialog or a name this short means no export happens.
             if(_FileName.Length <= 3)
             {
                 return false;
