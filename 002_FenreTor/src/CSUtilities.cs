@@ -112,7 +112,7 @@ namespace FenreTor
 
 			if (InTime.Length < 5)
 			{
-				return "00:00:00";
+				InTime = InTime.PadLeft(5, '0');
 			}
 
 			// The string should be in hhmmss format
@@ -123,13 +123,16 @@ namespace FenreTor
 			m = InTime.Substring(InTime.Length - 4,2);
 			h = Int32.Parse(InTime.Substring(0, InTime.Length-4));
 			//
-			if (h > 12)
+			if (h >= 12)
 			{
-				h -= 12;
+				if (h > 12)
+					h -= 12;
 				AMPM = "PM";
 			}
 			else 
 			{
+				if (h == 0)
+					h = 12;
 				AMPM = "AM";
 			}
 
@@ -817,7 +820,8 @@ namespace FenreTor
 
         /// <summary>
         /// The match is case-sensitive against each item's ToString(). When nothing matches, the
-        /// first item is selected. A combo box with no items is left untouched.
+        /// first item is selected; a null or empty target clears the selection. A combo box with
+        /// no items is left untouched.
         /// </summary>
         public static void SetComboBoxTo(string SetTo, ComboBox c)
         {
@@ -827,6 +831,7 @@ namespace FenreTor
             if (SetTo == null || SetTo.Length == 0)
             {
                 c.SelectedIndex = -1;
+                return;
             }
 
             int index = -1;
