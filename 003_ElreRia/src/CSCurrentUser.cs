@@ -419,6 +419,8 @@ namespace ElreRia
                 sql.Append(",TimeOut = ");
                 sql.Append(CSUtilities.GetTime(System.DateTime.Now));
                 sql.Append(" WHERE DateOut = 0");
+                sql.Append(" AND StationID = ");
+                sql.Append(CSGlobals.StationID);
 				CSUtilities.IssueNonQuery(sql.ToString());
                 
                 //Store login information to the database to be used when logging time cards
