@@ -1041,6 +1041,7 @@ namespace ElreRia
         /// <returns>Returns true if ACH has been approved</returns>
         public bool GetACHCredit(string token)
         {
+            m_TransactionAmount = _EftAmount;
             if (m_MerchantID.Length <= 0)
             {
                 // ACH credits always load the NACHA-type settings row.
@@ -1601,7 +1602,7 @@ namespace ElreRia
                             frmCSMessageBox csm = new frmCSMessageBox(fQuestion, frmCSMessageBox.MESSAGEBOX_YESNO);
                             yesNo = csm.ShowDialog();
                             if ((yesNo == DialogResult.OK) || yesNo == DialogResult.Yes)
-                                DoTwo = openEdge.ProcessRefund("CREDITRETURN", originalAmount, originalReferenceNumber, Token);
+                                DoTwo = openEdge.ProcessRefund("CREDITRETURN", originalAmount, originalReferenceNumber, token);
                         }
                     }
                     // If the retried refund succeeds, processing falls through and records it
@@ -1795,6 +1796,7 @@ namespace ElreRia
 
         public bool GetRefundDebitCard(string originalRefNum, string token, string originalTransactionID)
         {
+            m_TransactionAmount = m_DebitCardAmount;
             m_ConnectionError = false;
             if (m_MerchantID.Length <= 0)
             {
