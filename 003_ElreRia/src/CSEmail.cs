@@ -59,9 +59,10 @@ namespace ElreRia
 				// Timeout is in milliseconds, so 30000 is 30 seconds.
 				objSMTPServerSettings.Timeout = 30000;
 				objSMTPServerSettings.EnableSsl = _UsingSSL;
-				// AccountName and Password have no default, so both must be set before sending;
-				// left null, Trim throws and SendMail returns false.
-				objSMTPServerSettings.Credentials = new System.Net.NetworkCredential(_AccountName.Trim(), _Password.Trim());
+				// With UsingAuthentication set, AccountName and Password have no default, so both must
+				// be set before sending; left null, Trim throws and SendMail returns false.
+				if (_UsingAthentication)
+					objSMTPServerSettings.Credentials = new System.Net.NetworkCredential(_AccountName.Trim(), _Password.Trim());
 
 				//Config Message
 				objSendMessage.From = mailFrom;
