@@ -381,6 +381,10 @@ namespace ElreRia
 
         private void OpenMembersTable()
         {
+            m_dbMembersFirstName = "First Name";
+            m_dbMembersLastName = "Last Name";
+            m_dbMembersCardNumber = "Card Number";
+            m_PrimaryMembershipID = 0;
             string sql = "Select * FROM Members WHERE MemberID = ";
             sql += m_MemberID.ToString();
             m_MemberDS = CSUtilities.GetDataSet("members", sql);
@@ -398,6 +402,12 @@ namespace ElreRia
         }
         private void OpenMemberDetailsTable()
         {
+            m_dbMembersAddressOne = "Address One";
+            m_dbMembersAddressTwo = "Address Two";
+            m_dbMembersCity = "City";
+            m_dbMembersState = "State";
+            m_dbMembersZip = "Zip";
+            _dbMembersBirthday = "1/1/1975";
             string sql = "Select * FROM MemberDetails WHERE MemberID = ";
             sql += m_MemberID.ToString();
             m_MemberDetailsDS = CSUtilities.GetDataSet("memberdetails", sql);
@@ -418,6 +428,8 @@ namespace ElreRia
         }
         private void OpenMembershipsTable()
         {
+            m_nMembershipExpiration = CSConstants.LIFE_TIME_EXPIRATION;
+            m_dbVisitsRemaining = null;
             if (m_PrimaryMembershipID > 0)
             {
                 string sql = "Select * FROM Memberships WHERE ";
@@ -446,8 +458,9 @@ namespace ElreRia
         }
         private void OpenGuestPassesTable()
         {
-            // Guest passes come from the first column of the first row; with no row, the text "0"
-            // set in the constructor remains.
+            // Guest passes come from the first column of the first row; with no row, the text is
+            // "0".
+            m_dbGuestPassesRemaining = "0";
             string sql = "Select field2 FROM tempTable WHERE field1 = ";
             sql += m_MemberID.ToString();
             m_GuestPassesDS = CSUtilities.GetDataSet("passes", sql);
