@@ -132,6 +132,7 @@ namespace ElreRia
 				catch (Exception exc)
 				{
 					_ErrorMessage = exc.Message;
+					return;
 				}
 
 				//print the header
@@ -377,7 +378,7 @@ namespace ElreRia
 			batchControlRecord.entryHash = entryTemp.PadLeft(10, '0');
 			batchControlRecord.totalCreditAmount = _TotalCredits.ToString().PadLeft(12, '0');
 			batchControlRecord.totalDebitAmount = _TotalDebits.ToString().PadLeft(12, '0');
-			batchControlRecord.companyIdentification = _ClubIdNumber;
+			batchControlRecord.companyIdentification = _ClubIdNumber.PadRight(10);
 			batchControlRecord.originatingFinancialInstitutionID = _ClubRoutingNumber.Trim().Substring(0, 8);
 			_OutputFileWriter.WriteLine(batchControlRecord.ToString());
 		}
@@ -390,19 +391,15 @@ namespace ElreRia
 			//fill it up
 			_FileControlRecord fileControlRecord = new _FileControlRecord();
 			// 4 covers the file header, batch header, batch control and file control lines.
-			// Because _RecordCount already counts the offset entry, the extra increment makes
-			// blockCount one higher than the line count.
+			// _RecordCount already counts the offset entry when one was written.
 			int blockCount = _RecordCount + 4;
-			if(_RequiresOffsetRecord)
-				blockCount++;
 			// Always rounds up by a whole block, e.g. 16 lines gives 16/10+1 = 2, while 20 lines
 			// gives 3.
 			int numBlocks = blockCount / 10 + 1;
 			fileControlRecord.blockCount = numBlocks.ToString().PadLeft(6, '0');
 			fileControlRecord.entryAddendaCount = _RecordCount.ToString().PadLeft(8, '0');
-			// Unlike the batch control, the hash is not cut to 10 digits here, so a sum past 10
-			// digits makes this record longer.
-			fileControlRecord.entryHash = _EntryHash.ToString().PadLeft(10, '0');
+			// As in the batch control, the hash keeps only its low 10 digits.
+			fileControlRecord.entryHash = (_EntryHash % 10000000000L).ToString().PadLeft(10, '0');
 			fileControlRecord.totalDebitAmount = _TotalDebits.ToString().PadLeft(12, '0');
 			fileControlRecord.totalCreditAmount = _TotalCredits.ToString().PadLeft(12, '0');
 			_OutputFileWriter.WriteLine(fileControlRecord.ToString());
