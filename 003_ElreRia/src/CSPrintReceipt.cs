@@ -41,9 +41,8 @@ namespace ElreRia {
     #endregion
     #region " Private Methods "
     /// <summary>
-    /// This handler runs once per page. The text reader is recreated from _Receipt on every call,
-    /// so a second page would start again from the first line of the receipt rather than
-    /// continuing.
+    /// This handler runs once per page. The text reader is created from _Receipt on the first page
+    /// and kept open, so a later page continues from the line where the previous page stopped.
     /// </summary>
     private void PrintDocument_PrintPage(object sender,System.Drawing.Printing.PrintPageEventArgs e) {
       try {                
@@ -62,8 +61,10 @@ namespace ElreRia {
         path = path + "receipt.txt";
         // The receipt text is written to a file in the current directory and read back line by
         // line. Two stations sharing that directory would overwrite each other's receipt.txt.
-        System.IO.File.WriteAllText(path,_Receipt.ToString());
-        reader = new System.IO.StreamReader(path);
+        if(reader == null) {
+          System.IO.File.WriteAllText(path,_Receipt.ToString());
+          reader = new System.IO.StreamReader(path);
+        }
         
         // Loop thru the file and display one line at a time.
         float linesPerPage = 0;
@@ -89,9 +90,10 @@ namespace ElreRia {
         }
         else {
           e.HasMorePages = false;
+          if(reader != null) reader.Close();
+          reader = null;
+          if(System.IO.File.Exists(path)) System.IO.File.Delete(path);
         }
-        if(reader != null) reader.Close();        
-        if(System.IO.File.Exists(path)) System.IO.File.Delete(path);
 
         //Print Last Number as barcode img
         string endWithBarCode = "*"+_TransactionID.ToString()+"*";
@@ -223,7 +225,7 @@ namespace ElreRia {
           CSGlobals.ReceiptPrinter.CompareTo(CSConstants.NONE_STRING) == 0)
           _Receipt.Append("\f");
         printDocument.Print();
-        if(reader != null) reader.Close();
+        if(reader != null) { reader.Close(); reader = null; }
         RawPrinterHelper.FullCut();
       }
       RawPrinterHelper.ClosePrinter();
