@@ -174,7 +174,11 @@ namespace ElreRia
                 if (!((_FirstName != null) && (_LastName != null) && !(_FirstName.Length < 1) && !(_LastName.Length < 1)))
                 {
                     //Get Customer Name From _CustomerName
-                    ParseCustomerName();
+                    if (!ParseCustomerName())
+                    {
+                        _ResponseString = "Customers Name not available";
+                        return;
+                    }
                 }
                 sb.Append("ecom_billto_postal_name_first="); sb.Append(_FirstName); sb.Append("\r\n");
                 sb.Append("ecom_billto_postal_name_last="); sb.Append(_LastName); sb.Append("\r\n");
@@ -230,7 +234,13 @@ namespace ElreRia
                 else
                 {
                     if ((_CustomerName != null) && (_CustomerName.Length >= 3))
-                        ParseCustomerName();
+                    {
+                        if (!ParseCustomerName())
+                        {
+                            _ResponseString = "Customers Name not available";
+                            return;
+                        }
+                    }
                     else
                     {
                         _ResponseString = "Customers Name not available";
