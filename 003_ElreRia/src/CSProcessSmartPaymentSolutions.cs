@@ -85,7 +85,7 @@ namespace ElreRia
 			_RequestString.Append("&amount="); _RequestString.Append(_CreditCardAmount);
 
 			if ((_CreditCardCode != null) && (_CreditCardCode.Length > 2)) { _RequestString.Append("&cvv="); _RequestString.Append(_CreditCardCode); }
-            if ((_Description != null) && (_Description.Length > 2)) { _RequestString.Append("&orderdescription="); _RequestString.Append(_Description); }
+            if ((_Description != null) && (_Description.Length > 2)) { _RequestString.Append("&orderdescription="); _RequestString.Append(Uri.EscapeDataString(_Description)); }
             if ((_OrderID != null) && (_OrderID.Length > 0)) { _RequestString.Append("&orderid="); _RequestString.Append(_OrderID); }
 
             if ((_Track1 != null) && (_Track1.Length > 2))
@@ -103,17 +103,17 @@ namespace ElreRia
 
             if ((_FirstName != null) && (_FirstName.Length > 0))
             {
-                _RequestString.Append("&firstname="); _RequestString.Append(_FirstName);
+                _RequestString.Append("&firstname="); _RequestString.Append(Uri.EscapeDataString(_FirstName));
             }
 
             if ((_LastName != null) && (_LastName.Length > 0))
             {
-                _RequestString.Append("&lastname="); _RequestString.Append(_LastName);
+                _RequestString.Append("&lastname="); _RequestString.Append(Uri.EscapeDataString(_LastName));
             }
 
             if ((_Address != null) && (_Address.Length > 0))
             {
-                _RequestString.Append("&address1="); _RequestString.Append(_Address);
+                _RequestString.Append("&address1="); _RequestString.Append(Uri.EscapeDataString(_Address));
             }
 
 			if ((_ZipCode != null) && (_ZipCode.Length > 1)) { _RequestString.Append("&zip="); _RequestString.Append(_ZipCode); }
