@@ -193,7 +193,7 @@ namespace ElreRia
 				_ResultMessage = e.Message;
 				_Approved = false;
 			}
-			return true;
+			return _Approved;
 		}
 
 		public bool ProcessCreditCardVoid()
@@ -263,7 +263,7 @@ namespace ElreRia
 				_Approved = false;
 			}
 
-			return true;
+			return _Approved;
 		}
 
 		public  void OnRequestCompleted( Request request )
