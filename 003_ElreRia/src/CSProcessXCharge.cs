@@ -268,12 +268,12 @@ namespace ElreRia
 				strToWrite += m_ZipCode;
 				strToWrite += "</ZIP>";
 			}
-			// Values are put into the XML as they are, with no escaping. An ampersand or angle
-			// bracket in the address, name or card code makes the request malformed.
+			// The address is escaped. Other values are put into the XML as they are, so an
+			// ampersand or angle bracket in the card code makes the request malformed.
 			if(m_Address !=  null && m_Address.Length>0)
 			{
 				strToWrite += "<ADDRESS>";
-				strToWrite += m_Address;
+				strToWrite += System.Security.SecurityElement.Escape(m_Address);
 				strToWrite += "</ADDRESS>";
 			}
       // A card code is sent only when it is at least three characters long. Shorter values are
@@ -344,7 +344,7 @@ namespace ElreRia
 			// failure answer is stored in the same XML shape that callers parse.
 			if(!m_FileWasPickedUp)
 			{
-				m_ResponseString = "<?xml version=1.0?><XCTRANSACTION><TRANSACTION><RESULT_SUCCESS>F</RESULT_SUCCESS><RESULT_DESCRIPTION>FILE NOT PICKED UP BY SERVER</RESULT_DESCRIPTION></TRANSACTION></XCTRANSACTION>";
+				m_ResponseString = "<?xml version=\"1.0\"?><XCTRANSACTION><TRANSACTION><RESULT_SUCCESS>F</RESULT_SUCCESS><RESULT_DESCRIPTION>FILE NOT PICKED UP BY SERVER</RESULT_DESCRIPTION></TRANSACTION></XCTRANSACTION>";
 				File.Delete(sendFileName);
 			}
 		}
@@ -659,13 +659,13 @@ namespace ElreRia
 			strToWrite.Append("</CHECKTYPE>");
 			strToWrite.Append("\r\n");
 			strToWrite.Append("<CHECKNAME>");
-			strToWrite.Append(_AccountName);
+			strToWrite.Append(System.Security.SecurityElement.Escape(_AccountName));
 			strToWrite.Append("</CHECKNAME>");
 			strToWrite.Append("\r\n");
 			if(m_Address!=null && m_Address.Length>0)
 			{
 				strToWrite.Append("<ADDRESS>");
-				strToWrite.Append(m_Address);
+				strToWrite.Append(System.Security.SecurityElement.Escape(m_Address));
 				strToWrite.Append("</ADDRESS>");
 				strToWrite.Append("\r\n");
 			}
