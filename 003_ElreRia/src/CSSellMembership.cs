@@ -181,11 +181,11 @@ namespace ElreRia
                 if (dateDueFirstPayment != 0)
                     dt = CSUtilities.MakeDateFromInt(dateDueFirstPayment);
                 // calcType is only ever "D" or "M" here, so weekly renewals take the "D" branch
-                // (+1 day) and quarterly, semiannual and yearly renewals take the monthly branch,
-                // adding dueDateInterval months (3, 6 or 12).
+                // (+dueDateInterval days, 7) and quarterly, semiannual and yearly renewals take the
+                // monthly branch, adding dueDateInterval months (3, 6 or 12).
                 if (calcType == "D")
                 {
-                    dt = dt.AddDays(1);
+                    dt = dt.AddDays(dueDateInterval);
                 }
                 else if (calcType == "W")
                 {
