@@ -66,7 +66,7 @@ namespace ElreRia
 			{
 				// Returns early when the screen already holds this member, so repeated calls for
 				// one card do not query the database again or reset the messages.
-				if (fieldsHaveBeenPopulated)
+				if (fieldsHaveBeenPopulated && txtCardNumber.Text.CompareTo(previousCardNumber) == 0)
 				{
 					return true;
 				}
@@ -834,6 +834,14 @@ namespace ElreRia
 				}
 			}
 			
+			// A check-in still pending for another card is recorded before that card replaces it.
+			if (txtCardNumber.Text.CompareTo(previousCardNumber) != 0 && isCheckingIn == true && _UsingFrontDesk == false)
+			{
+				isCheckingIn = false;
+				UpdateLastVisit();
+				InsertIntoCheckinTable(0);
+			}
+
 			cardNumber = txtCardNumber.Text;
 			m_CheckinDenied = false;
 
