@@ -207,7 +207,7 @@ namespace ElreRia
 					}
 					else
 					{
-						if(ShowAmountOfLimitsWarning(14))
+						if(ShowAmountOfLimitsWarning(14) && _UsingFrontDesk)
 						{
 							//else load picture and play sound (there is no reason to show that they have no limits left).
 							if(m_PayAsYouGo == 0)
