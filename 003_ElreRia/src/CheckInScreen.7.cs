@@ -729,6 +729,7 @@ namespace ElreRia
 				}
 				else
 				{
+					report.Dispose();
 					splashScreen.Dispose();
 					MessageBox.Show("You are missing report -> Visit Pass");
 					return;
@@ -818,6 +819,8 @@ namespace ElreRia
 						numVouchers -= 1;
 					}
 				}
+				report.Close();
+				report.Dispose();
 				splashScreen.Dispose();
 			}
 		}
