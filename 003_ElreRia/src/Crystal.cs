@@ -121,8 +121,11 @@ namespace ElreRia
         {
             ReportDocument XXYY=null;
             // Collapses doubled backslashes, so "C:\\\\Reports\\\\a.rpt" becomes
-            // "C:\\Reports\\a.rpt".
+            // "C:\\Reports\\a.rpt". A leading network-share prefix is kept.
+            bool isSharePath = ReportFile.StartsWith("\\\\");
             ReportFile = ReportFile.Replace("\\\\", "\\");
+            if (isSharePath && !ReportFile.StartsWith("\\\\"))
+                ReportFile = "\\" + ReportFile;
             // The shared selection string must start empty on every call, or filters from the
             // previous report would carry over.
             _RecordSelection = string.Empty;
@@ -1952,10 +1955,10 @@ namespace ElreRia
                         foreach (FileInfo F in Files)
                         {
                             PictureName = F.Name;
-                            // TrimEnd removes any trailing '.', 'j', 'p' or 'g' characters, so
-                            // "1234.jpg" becomes "1234", which is then compared with the card
+                            // The extension is removed whatever its case, so "1234.jpg" or
+                            // "1234.JPG" becomes "1234", which is then compared with the card
                             // number.
-                            PictureName = PictureName.TrimEnd(chhh);
+                            PictureName = Path.GetFileNameWithoutExtension(PictureName);
                             if (PictureName.CompareTo(CardNumber) == 0)
                             {
                                 thereIsAPicture = true;
