@@ -664,11 +664,15 @@ namespace ElreRia
         }
 
         /// <summary>
-        /// Both operands are dereferenced without a null check, so each must be a live instance.
+        /// Two null operands compare equal, and a null operand never equals a live instance.
         /// The fields are compared one by one and the method returns false at the first mismatch.
         /// </summary>
         public static bool operator ==(MemberInfo a, MemberInfo b)
         {
+            if (ReferenceEquals(a, b))
+                return true;
+            if (ReferenceEquals(a, null) || ReferenceEquals(b, null))
+                return false;
 
             // String.Compare here is culture-sensitive and case-sensitive. Two nulls compare
             // equal, but null and "" do not, so profiles only match reliably when ValidateFields
@@ -757,8 +761,8 @@ namespace ElreRia
             return true;
         }
         /// <summary>
-        /// Defined through == so the two operators cannot disagree. It carries the same non-null
-        /// requirement on both operands.
+        /// Defined through == so the two operators cannot disagree. It handles null operands the
+        /// same way.
         /// </summary>
         public static bool operator !=(MemberInfo a, MemberInfo b)
         {
