@@ -232,9 +232,9 @@ namespace ElreRia
 				while (_ThisLineOfData != null)
 				{
 					thisLine = _ThisLineOfData.Split(new char[] {','} );
-					// The file filter matches on card number alone, so lines of every type with
-					// this card number are dropped, not just the requested type.
-					if (thisLine[1].CompareTo(cardNumber)!=0) streamWriter.WriteLine(_ThisLineOfData);
+					// The file filter matches on card number and type, so only lines of the
+					// requested type with this card number are dropped.
+					if ((thisLine[1].CompareTo(cardNumber)!=0) || (thisLine[0].CompareTo(type)!=0)) streamWriter.WriteLine(_ThisLineOfData);
 					_ThisLineOfData	= streamReader.ReadLine();
 				}
 
@@ -281,7 +281,7 @@ namespace ElreRia
 
 		/// <summary>
 		/// Takes the first match of card number and type out of memory, rewrites the file without
-		/// that card number, then re-adds the template under the new number.
+		/// that card number of that type, then re-adds the template under the new number.
 		/// </summary>
 		public void ChangeCardNumber(string type, string cardNumber, string newCardNumber)
 		{
@@ -312,9 +312,9 @@ namespace ElreRia
 				while (_ThisLineOfData != null)
 				{
 					thisLine = _ThisLineOfData.Split(new char[] {','} );
-					// As in RemoveFir, every line with the old card number is dropped whatever its
-					// type.
-					if (thisLine[1].CompareTo(cardNumber)!=0) streamWriter.WriteLine(_ThisLineOfData);
+					// As in RemoveFir, every line with the old card number and this type is
+					// dropped.
+					if ((thisLine[1].CompareTo(cardNumber)!=0) || (thisLine[0].CompareTo(type)!=0)) streamWriter.WriteLine(_ThisLineOfData);
 					_ThisLineOfData	= streamReader.ReadLine();
 				}
 
