@@ -361,6 +361,7 @@ namespace ElreRia
 			{	// can't move anything.  
 				cmdMoveUp.Enabled = false;
 				cmdMoveDown.Enabled = false;
+				cmdRemove.Enabled = true;
 				cmdEdit.Enabled = true;
 				return;
 			}
