@@ -50,8 +50,8 @@ namespace ElreRia
             comboBoxMinimum.Items.AddRange(ages);
 
             // Setting SelectedIndex fires the SelectedIndexChanged handlers wired in
-            // InitializeComponent, which set both fields to 0.
-            comboBoxMaxAge.SelectedIndex = 0;
+            // InitializeComponent, which set ToAge to 99 and FromAge to 0.
+            comboBoxMaxAge.SelectedIndex = 99;
             comboBoxMinimum.SelectedIndex = 0;
 
             // All Ages is checked before its CheckedChanged handler is attached, so that handler
@@ -62,10 +62,9 @@ namespace ElreRia
             lblMaximumAge.Hide();
 
             // Must come after the SelectedIndex assignments, which would otherwise overwrite these
-            // values. ToAge stays 100 until the maximum list is changed, though that list only
-            // yields 0 to 99.
+            // values. ToAge matches the maximum shown in the list, which yields 0 to 99.
             m_FromAge = 0;
-            m_ToAge = 100;
+            m_ToAge = comboBoxMaxAge.SelectedIndex;
         }
 
         protected override void Dispose(bool disposing)
