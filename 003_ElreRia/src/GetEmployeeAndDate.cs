@@ -109,8 +109,21 @@ namespace ElreRia
             }
             catch (Exception E)
             {
-                // The list keeps whatever entries were added before the failure.
+                // The list keeps whatever entries were added before the failure; an empty list
+                // gets a single -1 placeholder so there is always a selected entry.
                 MessageBox.Show(E.Message);
+                if (cbxEmployees.Items.Count == 0)
+                {
+                    EmpEntry.EmployeeNumber = "";
+                    EmpEntry.FirstName = "No employees loaded";
+                    EmpEntry.LastName = "";
+                    EmpEntry.EmployeeID = -1;
+                    cbxEmployees.Items.Add(EmpEntry);
+                }
+                if (cbxEmployees.SelectedIndex < 0)
+                {
+                    cbxEmployees.SelectedIndex = 0;
+                }
             }
             finally
             {
