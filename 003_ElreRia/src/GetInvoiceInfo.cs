@@ -133,8 +133,11 @@ namespace ElreRia
         private void cmdOK_Click(object sender, System.EventArgs e)
         {
             MemberInfoEntry MemInfo;
-            MemInfo = (MemberInfoEntry)this.cboMembers.SelectedItem;
-            memberid = MemInfo.MemberID;
+            if (this.cboMembers.SelectedItem != null)
+            {
+                MemInfo = (MemberInfoEntry)this.cboMembers.SelectedItem;
+                memberid = MemInfo.MemberID;
+            }
         }
 
         private void optAllDates_CheckedChanged(object sender, System.EventArgs e)
