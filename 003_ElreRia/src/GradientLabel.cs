@@ -175,7 +175,7 @@ namespace ElreRia
 
 			// Create a gradient brush or a solid brush
 			Brush GradientBrush;
-			if(m_DrawGradient)
+			if(m_DrawGradient && this.ClientRectangle.Width > 0 && this.ClientRectangle.Height > 0)
             {
 				// LinearGradientBrush throws if the client rectangle has zero width or height, for
 				// example when the label is collapsed to nothing.
