@@ -425,7 +425,7 @@ namespace ElreRia
 		private void buttonSave_Click(object sender, System.EventArgs e)
 		{
 			// Strings to hold the Letter Body and Description
-			System.Text.StringBuilder sqlStatement = new System.Text.StringBuilder(1000,5000);
+			System.Text.StringBuilder sqlStatement = new System.Text.StringBuilder(1000);
 			// Single quotes are doubled because the body is written straight into the SQL text.
 			string Body = richTextLetter.Text.Replace("'","''");
 
