@@ -83,6 +83,7 @@ namespace ElreRia
 				{
 					// The member id is also published to CSGlobals so that other screens and
 					// helpers act on the member now shown.
+					int iPreviousMemberID=m_CurrentMemberID;
 					m_CurrentMemberID=(int)MembersDS.Tables[0].Rows[0]["MemberID"];
 					CSGlobals.CurrentMemberID=m_CurrentMemberID;
 
@@ -96,6 +97,8 @@ namespace ElreRia
 					{
 						MembersDS.Dispose();
 						MembersDS=null;
+						m_CurrentMemberID=iPreviousMemberID;
+						CSGlobals.CurrentMemberID=m_CurrentMemberID;
 						if (CSGlobals.ClubRegion == CSConstants.SPANISH)
 						{
 							MessageBox.Show(this,"Error accesando información de la tabla de detalles de miembros para el miembro " + FirstName + " " + LastName,
@@ -133,6 +136,8 @@ namespace ElreRia
 										FirstName + " " + LastName,
 										"Database Error",MessageBoxButtons.OK, MessageBoxIcon.Error);
 								}
+								m_CurrentMemberID=iPreviousMemberID;
+								CSGlobals.CurrentMemberID=m_CurrentMemberID;
 								return;
 							}
 						}
