@@ -177,11 +177,10 @@ namespace ElreRia
 		private void PopulateListControl()
 		{
 			DataSet planSet = new DataSet();
-			string qry = "Select * from MembershipPlan where Deleted = 0  AND ClubID = ";
+			string qry = "Select * from MembershipPlan where Deleted = 0  AND (ClubID = ";
 			qry += thisClubID.ToString();
-			// Without brackets, AND binds tighter than OR, so rows with ClubID 99999 are listed
-			// even when Deleted is set.
-			qry += " OR ClubID = 99999 ORDER BY Name";
+			// The brackets keep the Deleted filter applied to rows with ClubID 99999 as well.
+			qry += " OR ClubID = 99999) ORDER BY Name";
 			planSet = CSUtilities.GetDataSet("memberShipList", qry);
 			MembershipPlanListView.Items.Clear();
 			int count = 0;
@@ -1077,6 +1076,7 @@ namespace ElreRia
 		private void PopulatePaymentPlansList()
 		{
 			this.lstPaymentPlans.Items.Clear();
+			this.m_CurrentPaymentOptionsID = "0";
 			StringBuilder qry = new StringBuilder("Select * from PaymentOptions where Deleted = 0 AND LinkedToTable = ");
 			qry.Append(3);
 			qry.Append(" AND LinkedTableID = ");
@@ -1133,8 +1133,7 @@ namespace ElreRia
 						count++;
 					}
 					// Selecting the first row raises lstPaymentPlans_SelectedIndexChanged, which
-					// sets m_CurrentPaymentOptionsID. With no rows the ID keeps its previous
-					// value.
+					// sets m_CurrentPaymentOptionsID. With no rows the ID stays "0".
 					if(this.lstPaymentPlans.Items.Count>0)
 					{
 						this.lstPaymentPlans.Items[0].Selected=true;
