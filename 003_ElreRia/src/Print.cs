@@ -197,10 +197,12 @@ namespace ElreRia
 
                     }
 
-                    // Runs on every pass of the loop, so a swipe whose first character is not '%'
-                    // reads index 0 of an empty number, throws and returns false. The brand comes
+                    // Runs only after the '%' section or on the last pass, so an empty number
+                    // throws and returns false. The brand comes
                     // only from length 15 or the first digit; any other number is reported as
                     // VISA.
+                    if (x < mylen - 1)
+                        continue;
                     if (m_CreditCardNumber.Length == 15)
                         m_CreditCardType = "AMERICAN EXPRESS";
                     else
