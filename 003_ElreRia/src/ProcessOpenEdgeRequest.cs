@@ -42,8 +42,7 @@ namespace ElreRia
 
             StringBuilder requestString = new StringBuilder();
 
-            // Values are appended without XML escaping, so a '<' or '&' in a name, amount or token
-            // changes the request.
+            // The name, amount and token are XML-escaped before they are appended.
             requestString.Append("<REQUEST>");
 
             requestString.Append("<XWEBID>");
@@ -63,13 +62,13 @@ namespace ElreRia
             requestString.Append("</TRANSACTIONTYPE>");
 
             requestString.Append("<AMOUNT>");
-            requestString.Append(amount);
+            requestString.Append(System.Security.SecurityElement.Escape(amount));
             requestString.Append("</AMOUNT>");
 
             requestString.Append("<ENTRYCLASS>PPD</ENTRYCLASS>");
 
             requestString.Append("<NAMEONACCOUNT>");
-            requestString.Append(nameOnAccount);
+            requestString.Append(System.Security.SecurityElement.Escape(nameOnAccount));
             requestString.Append("</NAMEONACCOUNT>");
 
             // The saved token replaces the account and routing numbers only when it is longer than
@@ -77,7 +76,7 @@ namespace ElreRia
             if (token != null && token != "0" && token.Length > 1)
             {
                 requestString.Append("<ALIAS>");
-                requestString.Append(token);
+                requestString.Append(System.Security.SecurityElement.Escape(token));
                 requestString.Append("</ALIAS>");
             }
             else
@@ -149,16 +148,28 @@ namespace ElreRia
                 }
                 else
                 {
-                    InsertIntoCardTransactions(transactionType, TransType, 2);
+                    try
+                    {
+                        InsertIntoCardTransactions(transactionType, TransType, 2);
+                    }
+                    catch (Exception ex)
+                    {
+                        try
+                        {
+                            CSErrorLog.WriteToErrorLog(ex.Message);
+                        }
+                        catch (Exception)
+                        {
+                        }
+                    }
                     return true;
                 }
 
             }
             catch (Exception e)
             {
-                // Every exception ends here, including one from the database insert. So the call
-                // can return false after the gateway has processed the payment, with no row
-                // written.
+                // Every exception ends here except one from the insert after an approval, which
+                // is logged so the call still returns true.
                 _ResultMsg = e.Message;
                 return false;
             }
