@@ -391,7 +391,7 @@ namespace ElreRia
                     _ResultMsg = pr.ResultMessage;
                     _AccountType = pr.CardType;
                     _MaskedAccountNumber = pr.AccountNumber;
-                    _CardHolderName = pr.CardHolderName.Trim();
+                    _CardHolderName = (pr.CardHolderName ?? string.Empty).Trim();
                     _ProcessData=pr.Token;
                     _AquirerReference = pr.ReferenceNumber;
                     _ApprovalCode = pr.ApprovalNumber;
@@ -433,7 +433,7 @@ namespace ElreRia
                 catch (Exception ex)
                 {
                     _ResultMsg = ex.Message;
-                    return false;
+                    if (!isSuccessful) return false;
                 }
             }
 
@@ -556,7 +556,7 @@ namespace ElreRia
                 updateCardTransactions.Append(2);
                 updateCardTransactions.Append(",ApprovalCode = '");
                 updateCardTransactions.Append(EscapeSql(_ApprovalCode));
-                updateCardTransactions.Append("',CreditCardAmount = ");
+                updateCardTransactions.Append("',CardAmount = ");
                 updateCardTransactions.Append(amount);
                 updateCardTransactions.Append(",Token = '");
                 updateCardTransactions.Append(EscapeSql(_Token));
@@ -730,6 +730,8 @@ namespace ElreRia
 				updateDebitTransaction.Append(EscapeSql(_ExpirationDate));
 				updateDebitTransaction.Append("',TransactionType = ");
 				updateDebitTransaction.Append(transactionType);
+				updateDebitTransaction.Append(",CurrentStatus = ");
+				updateDebitTransaction.Append(isSuccessful ? 2 : 3);
 				updateDebitTransaction.Append(" Where CardTransactionID = ");
 				updateDebitTransaction.Append(_TableID);
 				CSUtilities.IssueNonQuery(updateDebitTransaction.ToString());
@@ -947,6 +949,7 @@ namespace ElreRia
 				sb.Remove(0, sb.Length);
 				sb.Append("Select * From CreditCardInfo WHERE MemberID = ");
 				sb.Append(CSGlobals.CurrentMemberID);
+				sb.Append(" ORDER BY CreditCardInfoID DESC");
 				DataSet ds1 = CSUtilities.GetDataSet("ccID", sb.ToString());
 				if (ds1 != null && ds1.Tables[0].Rows.Count > 0)
 				{
