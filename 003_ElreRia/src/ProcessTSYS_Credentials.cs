@@ -48,12 +48,12 @@ namespace ElreRia
                 // Build the Xml string here
                 StringBuilder sb = new StringBuilder();
                 sb.Append("<GenerateKey><mid>");
-                sb.Append(this._MerchantID);
+                sb.Append(System.Security.SecurityElement.Escape(this._MerchantID));
                 sb.Append("</mid><userID>");
-                sb.Append(this._UserName);
+                sb.Append(System.Security.SecurityElement.Escape(this._UserName));
                 sb.Append("</userID><password>");
-                sb.Append(this._Password);
-                // The password goes into the XML without escaping. This request is never written
+                sb.Append(System.Security.SecurityElement.Escape(this._Password));
+                // The password is escaped before it goes into the XML. This request is never written
                 // to the error log.
                 sb.Append("</password>");
 
