@@ -106,7 +106,7 @@ namespace ElreRia
                 // Check to see if it is long or short year
                 if(tempExpirationDate != null && tempExpirationDate.Length == 8)
                 {
-                    tempExpirationDate = this._ProcessPayment.ExpirationDate.Substring(4, 2) + this._ProcessPayment.ExpirationDate.Substring(0, 4);
+                    tempExpirationDate = this._ProcessPayment.ExpirationDate.Substring(4, 2) + this._ProcessPayment.ExpirationDate.Substring(2, 2);
 
                 }
 
