@@ -103,9 +103,10 @@ namespace ElreRia
 								strCOGSAccount			= "Cost of Goods Sold";
 							}
 							strDescription			= dsData.Tables[0].Rows[i]["Description"].ToString();
+							tax						= 0;
 							try
 							{
-								// tax keeps the previous item's value when the cast fails, for
+								// tax stays 0 when the cast fails, for
 								// example on a NULL.
 								tax						= (int) dsData.Tables[0].Rows[i]["TaxRateID"];
 							}
