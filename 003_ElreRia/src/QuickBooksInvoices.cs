@@ -71,10 +71,9 @@ namespace ElreRia
                     // system, and each one is modal, so it halts the transfer until it is closed.
                     if (CSGlobals.CustomCustomerID == CSConstants.CUSTOMIZED_SYSTEM)
                     {
-                        // The splash screen is used here before the null check further down, so a
-                        // null splashScreen throws on this path. That exception is caught by the
-                        // outer handler and ends up in ResultMessage.
-                        splashScreen.Hide();
+                        // The splash screen is only hidden here when one was passed in; a null
+                        // splashScreen is created further down.
+                        if (splashScreen != null) splashScreen.Hide();
                         frmCSMessageBox messageBox = new frmCSMessageBox("RUNNING QUERY TO FIND ALL INVOICES", 3);
                         messageBox.ShowDialog();
                     }
