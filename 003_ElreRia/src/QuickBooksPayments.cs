@@ -123,7 +123,7 @@ namespace ElreRia
 
                                     IResponse response = qbMemberInfo.GetMemberInfo(memberName);
                                     ICustomerRetList memberQueryRs = response.Detail as ICustomerRetList;
-                                    int getleistCount = memberQueryRs.Count;
+                                    int getleistCount = memberQueryRs == null ? 0 : memberQueryRs.Count;
 
                                     if (CSGlobals.CustomCustomerID == CSConstants.CUSTOMIZED_SYSTEM)
                                     {
@@ -137,6 +137,7 @@ namespace ElreRia
                                     for (int getCustomers = 0; getCustomers < getleistCount; getCustomers++)
                                     {
                                         ICustomerRet getCustomer = memberQueryRs.GetAt(getCustomers);
+                                        if (getCustomer.AccountNumber == null) continue;
                                         string cardNumber = getCustomer.AccountNumber.GetValue();
 
                                         if (cardNumber.CompareTo(dst1.Tables[0].Rows[0]["CardNumber"].ToString()) == 0)
