@@ -54,8 +54,9 @@ namespace ElreRia
                     }//outer for loop
                 }//if more than 0
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                this._ResultMessage = ex.Message;
             }
         }
     }
