@@ -147,7 +147,21 @@ namespace ElreRia
             catch (Exception ex)
             {
                 // Clearing the manager lets the next call try a full reconnect.
-                CloseQuickBooks();
+                try
+                {
+                    CloseQuickBooks();
+                }
+                catch (Exception)
+                {
+                    try
+                    {
+                        _SessionManager.CloseConnection();
+                    }
+                    catch (Exception)
+                    {
+                    }
+                    _SessionManager = null;
+                }
                 _Error = ex.Message;
                 return false;
             
