@@ -507,7 +507,7 @@ namespace ElreRia
                     {
                         DefaultDOM = CSGlobals.DefaultBillingDOM;
                     }
-                    DateTime tempDate = new DateTime(rightNow.Year, rightNow.Month, DefaultDOM);
+                    DateTime tempDate = new DateTime(rightNow.Year, rightNow.Month, Math.Min(DefaultDOM, DateTime.DaysInMonth(rightNow.Year, rightNow.Month)));
                     rightNow = tempDate;
                 }
                 m_ExpirationDateInt = CSUtilities.CalculateExpirationDate(rightNow, m_IdOfSale);
