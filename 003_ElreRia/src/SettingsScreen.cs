@@ -1468,8 +1468,8 @@ namespace ElreRia
 
 			//Variables for saving data: (bSaveProrate is no longer used)
 			int iSaveAutoCheckout = 0;
-			// These fixed values are written on every save: display time 0, auto checkout 0,
-			// unattended checkin 1 and Prorate 0. They overwrite whatever the stored row held.
+			// Prorate is written as a fixed 0 on every save. The checkin columns keep the values
+			// already stored in the row.
 			int iSaveCheckinType = 1;
 			int iSaveCheckinTime = 0;
 
@@ -1519,11 +1519,11 @@ namespace ElreRia
             sSQL.Append(this.txtDocumentsDirectory.Text.Replace("'", "''"));
 
             sSQL.Append("',CheckinDisplayTime = ");
-			sSQL.Append(iSaveCheckinTime);
+			sSQL.Append("CheckinDisplayTime");
 			sSQL.Append(",UsingAutoCheckOut = ");
-			sSQL.Append(iSaveAutoCheckout);
+			sSQL.Append("UsingAutoCheckOut");
 			sSQL.Append(",UsingUnattendedCheckin = ");
-			sSQL.Append(iSaveCheckinType);
+			sSQL.Append("UsingUnattendedCheckin");
 			sSQL.Append(",Prorate = 0");		
 			sSQL.Append(" WHERE ClubID = ");
 			sSQL.Append(this.m_ClubID);
