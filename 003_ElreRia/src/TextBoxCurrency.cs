@@ -158,8 +158,16 @@ namespace ElreRia
 				m_FormattedString += ".";
 				m_FormattedString += m_UnformattedString.Substring(length-2,2);				
 			}
-			// The value is in cents; more than Int32.MaxValue cents makes Convert.ToInt32 throw.
-			m_NumericValue = System.Convert.ToInt32(m_UnformattedString);
+			// The value is in cents; more than Int32.MaxValue cents resets to zero and fails.
+			int parsedValue;
+			if (!int.TryParse(m_UnformattedString, out parsedValue))
+			{
+				m_FormattedString = "0.00";
+				m_UnformattedString = "000";
+				m_NumericValue = 0;
+				return false;
+			}
+			m_NumericValue = parsedValue;
 			return true;
 		}
 
