@@ -321,6 +321,12 @@ namespace ElreRia
         {
             // Every item in the list is a DepartmentStruct, so the cast unboxes it. The selected
             // ID and name are copied into fields for Edit, Delete and the duplicate check.
+            if (listBoxDepartments.SelectedItem == null)
+            {
+                m_SelectedDepartmentID = 0;
+                m_SelectedDepartmentDescription = "";
+                return;
+            }
             DepartmentStruct dpStruct = (DepartmentStruct) listBoxDepartments.SelectedItem;
             m_SelectedDepartmentID = dpStruct.DepartmentID;
             m_SelectedDepartmentDescription = dpStruct.Department;
