@@ -386,7 +386,7 @@ namespace ElreRia
 				}
 			}
 
-			StringBuilder sb = new StringBuilder(150,250);
+			StringBuilder sb = new StringBuilder(150);
 			description = description.Replace("'","''");
 			if (m_IsAdding)
 			{
