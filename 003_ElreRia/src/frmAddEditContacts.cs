@@ -517,6 +517,8 @@ namespace ElreRia
 		private void lstContacts_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
 			// get the struct associated with this item
+			if(lstContacts.SelectedItem == null)
+				return;
 			contactsStruct struc = (contactsStruct) lstContacts.SelectedItem;
 			// Every list item is a contactsStruct, so this cast holds for any selected item.
 			m_SelectedContactID  = struc.contactID;
