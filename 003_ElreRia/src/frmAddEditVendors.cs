@@ -555,9 +555,8 @@ namespace ElreRia
 				MessageBox.Show("You must supply a name for this vendor");
 				return;
 			}
-			// Capacity grows from 150 up to a ceiling of 500 characters; appending past 500
-			// throws, so long field values can make Save fail.
-			System.Text.StringBuilder sqlStr= new System.Text.StringBuilder(150, 500);
+			// Capacity starts at 150 characters and grows as needed for long field values.
+			System.Text.StringBuilder sqlStr= new System.Text.StringBuilder(150);
 			if(m_IsAdding)
 			{
 				sqlStr.Append("INSERT INTO Vendors (Name,PreferredContactID,AddressOne,AddressTwo,City,State,ZipCode,ZipPlusFour,CustomerNumber,PhoneOne,PhoneTwo,Fax,Website) VALUES("); 
@@ -599,44 +598,34 @@ namespace ElreRia
 			else
 			{
 				
-				// Edit writes only the fields that are not empty, so clearing a text box keeps the
-				// stored value instead of blanking it. State and PreferredContactID are always
-				// written.
+				// Edit writes every field, so clearing a text box blanks the stored value. State
+				// and PreferredContactID are always written.
 				sqlStr.Append("UPDATE Vendors SET ");
 				sqlStr.Append("Name = '"); 
 				sqlStr.Append( SqlText(txtCompanyName.Text) );
 				sqlStr.Append("'" );
 				sqlStr.Append(",PreferredContactID = "+ m_PreferredContactID);
 				
-				if(txtAddress.Text.Length > 0)
 				sqlStr.Append(",AddressOne = '" + SqlText(txtAddress.Text)  +"'");
 
-				if(txtAddress2.Text.Length > 0)
-					sqlStr.Append(",AddressTwo = '" + SqlText(txtAddress2.Text) +"'");
+				sqlStr.Append(",AddressTwo = '" + SqlText(txtAddress2.Text) +"'");
 
-				if(txtCity.Text.Length > 0)
 				sqlStr.Append(",City = '" + SqlText(txtCity.Text)  +"'");
 
 				sqlStr.Append(",State = '" + SqlText(cbxStates.Text) +"'");
 
 
-				if(txtZipCode.Text.Length > 0)
 				sqlStr.Append(",ZipCode = '" + SqlText(txtZipCode.Text) +"'");
 
-				if(txtZipPlusFour.Text.Length > 0)
 				sqlStr.Append( ",ZipPlusFour = '" + SqlText(txtZipPlusFour.Text)  +"'");
 
-				if(txtAccountNumber.Text.Length > 0)
 				sqlStr.Append(",CustomerNumber = '" + SqlText(txtAccountNumber.Text)  +"'") ;
-				if(txtPhone.Text.Length > 0)
 				sqlStr.Append(",PhoneOne = '" + SqlText(txtPhone.Text)  +"'");
 
-				if(txtPhone2.Text.Length > 0)
 				sqlStr.Append(",PhoneTwo = '" + SqlText(txtPhone2.Text)  +"'");
 
-				if(txtFax.Text.Length > 0)
+
 				sqlStr.Append(",Fax = '" + SqlText(txtFax.Text)  +"'"); 
-				if(txtWebSite.Text.Length > 0)
 				sqlStr.Append(",WebSite = '" + SqlText(txtWebSite.Text)  +"'");
 
 				sqlStr.Append(" WHERE VendorID = " + m_SelectedVendor);
@@ -788,9 +777,10 @@ namespace ElreRia
 		{
 			frmAddEditContacts TheForm = new frmAddEditContacts();
 			TheForm.ShowDialog();
-			// Reloads after the contact editor closes so new or renamed contacts show up in the
-			// preferred list.
-			PopulateControlsByVendorID();
+			// Outside add mode, reloads after the contact editor closes so new or renamed contacts
+			// show up in the preferred list.
+			if(!m_IsAdding)
+				PopulateControlsByVendorID();
 		}
 
 		private void cbxPreferredContact_SelectedIndexChanged(object sender, System.EventArgs e)
