@@ -346,7 +346,7 @@ namespace ElreRia
 			
 			// Reads the table again so rows just inserted are included. Only rows 0 to 9 are
 			// shown, and any further rows are not displayed.
-			DataSet dsMeasures = CSUtilities.GetDataSet("measures", "Select * From MeasuresDescription");
+			DataSet dsMeasures = CSUtilities.GetDataSet("measures", "Select * From MeasuresDescription ORDER BY MeasuresID");
 						
 			if(dsMeasures != null)
 			{
