@@ -216,6 +216,7 @@ namespace ElreRia
             if (lstIDTypes.Items.Count == 0)
             {
                 cmdRemove.Enabled = false;
+                btnEdit.Enabled = false;
             }
             else if (lstIDTypes.SelectedItems.Count == 0)
             {
