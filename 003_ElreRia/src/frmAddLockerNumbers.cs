@@ -354,6 +354,10 @@ namespace ElreRia
             LockerNumberStruct lockerStruct = (LockerNumberStruct)listBoxLockerNumbers.SelectedItem;
             m_SelectedLockerNumberID = lockerStruct.lockerNumberID;
             m_SelectedLockerDescription = lockerStruct.lockerNumber;
+            if (m_IsEditing)
+            {
+                txtLockerNumber.Text = m_SelectedLockerDescription;
+            }
         }
 
         private void SaveChanges()
