@@ -245,11 +245,14 @@ namespace ElreRia
 			DataSet oDataSet = CSUtilities.GetDataSet("Error 1213", SQLString);
 			LockerTypeStruct newLockerType;
 
-			// When the query returns no rows, the combo box keeps its old items and no type is
-			// selected, so m_SelectedLockerTypeID stays 0.
+			// The combo box is emptied first, so when the query returns no rows no type is
+			// selected and m_SelectedLockerTypeID is 0.
+			cbxLockerTypes.Items.Clear();
+			m_SelectedLockerTypeID = 0;
+			m_SelectedLockerID = 0;
+			lstLockers.Items.Clear();
 			if(oDataSet!=null && oDataSet.Tables[0].Rows.Count > 0)
 			{
-				cbxLockerTypes.Items.Clear();
 				for(int i = 0; i < oDataSet.Tables[0].Rows.Count; i++)
 				{
 					newLockerType = new LockerTypeStruct();
@@ -334,6 +337,7 @@ namespace ElreRia
 
 				frmLockerNumbers.ShowDialog();
 				frmAddLockerNumbers.LockerTypeID = 0;
+				m_SelectedLockerID = 0;
 				PopulateLockerList();
 			}
 		}
