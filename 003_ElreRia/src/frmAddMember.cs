@@ -174,7 +174,9 @@ namespace ElreRia
 				while (!dupexists)
 				{
 					string RefNum = nextcardnumber.Substring(3,nextcardnumber.Length-3);
-					int iRefNum = Convert.ToInt32(RefNum);
+					int iRefNum;
+					if (!int.TryParse(RefNum, out iRefNum))
+						break;
 					iRefNum++;
 					nextcardnumber = "REF" + iRefNum.ToString();
 					// make sure there is no duplicate
@@ -215,6 +217,13 @@ namespace ElreRia
 			}
 			else
 			{
+				System.Data.DataSet dsDup = CSUtilities.GetDataSet("dup card number",
+					"Select MemberID from Members WHERE CardNumber = ?", this._CardNumber);
+				if (dsDup != null && dsDup.Tables[0].Rows.Count>0)
+				{
+					MessageBox.Show("That card number is already in use");
+					return;
+				}
 				System.Text.StringBuilder sql = new System.Text.StringBuilder();
                 sql.Append("INSERT INTO Members (FirstName,LastName,Middle,CardNumber,ClubID,CheckInStatus,");
                 sql.Append("HasMessage,LastVisit,PrimaryMembership,Prospect,Deleted) VALUES('");
