@@ -28,6 +28,7 @@ namespace ElreRia
 		private System.Windows.Forms.ColumnHeader colMessage;
 		private CSButton btnViewMessage;
 		private bool _IsEditing;
+		private int _EditingMessageID;
 		private System.ComponentModel.Container components = null;
 
 		/// <summary>
@@ -306,7 +307,7 @@ namespace ElreRia
 			{
 				StringBuilder sb = new StringBuilder();
 				sb.Append("Delete From Messages Where MessagesID = " );
-				sb.Append(_SelectedMessageID);
+				sb.Append(_EditingMessageID);
 				CSUtilities.IssueNonQuery(sb.ToString());
 				_IsEditing = false;
 				_SelectedMessageID = 0;
@@ -327,7 +328,7 @@ namespace ElreRia
 				sb.Append("Update Messages Set Message = '");
 				sb.Append(txtMessage.Text.Replace("'","''"));
 				sb.Append("' Where MessagesID = ");
-				sb.Append(_SelectedMessageID);
+				sb.Append(_EditingMessageID);
 			}
 			else
 			{
@@ -388,6 +389,7 @@ namespace ElreRia
 			// From here on, Save updates this message and Clear deletes it.
 			_IsEditing = true;
 			cmdClear.Text = "DELETE";
+			_EditingMessageID = _SelectedMessageID;
 		}
 
 		private void lstMessages_SelectedIndexChanged(object sender, System.EventArgs e)
