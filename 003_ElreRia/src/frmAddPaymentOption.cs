@@ -897,9 +897,10 @@ namespace ElreRia
 				}
 				try
 				{
-					// Any database error is ignored here. The form is disposed below whether or
-					// not the statement succeeded.
-					CSUtilities.IssueNonQuery( sqlCmd.ToString() );
+					// A database error is shown and the form stays open. The form is disposed
+					// below only when the statement succeeded.
+					if ( CSUtilities.IssueNonQuery( sqlCmd.ToString() ) < 0 )
+						return;
 				}
 				catch
 				{
@@ -935,6 +936,7 @@ namespace ElreRia
 		{
 			txtLastPayment.ValidateFormat();
 			txtLastPayment.ShowFormattedString();
+			setTotal();
 		}
 
 		private void txtRenewalFee_LostFocus( object sender, System.EventArgs e )
