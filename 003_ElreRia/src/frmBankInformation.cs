@@ -874,7 +874,7 @@ namespace ElreRia
 
 		private void PopulateControlsFromDB()
 		{
-			for (int i=0;i<5;i++)
+			for (int i=0;i<bankInformation.Length;i++)
 			{
 				bankInformation[i].Primary = false;
 				bankInformation[i].BankID = 0;
@@ -891,6 +891,11 @@ namespace ElreRia
 				Security security = new Security();
 				btnDelete.Enabled = true;
 				btnDelete.BackColor = CSGlobals.BUTTON_BACK_COLOR_ACTIVE;
+
+				if (dataSet.Tables[0].Rows.Count > bankInformation.Length)
+				{
+					bankInformation = new BankInformation[dataSet.Tables[0].Rows.Count];
+				}
 
 				for (int i=0;i<dataSet.Tables[0].Rows.Count;i++)
 				{
@@ -1049,7 +1054,7 @@ namespace ElreRia
 			{
 				if (bankInformation[i].Primary)
 				{
-					if (i == m_CurrentBank)
+					if ((i == m_CurrentBank) && m_IsEditing)
 					{
 						// This is one we are editing so keep going through the list to make sure 
 						// someone else isn't primary too
