@@ -762,6 +762,8 @@ namespace ElreRia
 					SQL.Append("0");
 					SQL.Append(",GraceDays = ");
 					SQL.Append(intGraceDays);
+					SQL.Append(" WHERE ClubID = ");
+					SQL.Append(CSGlobals.ClubID);
 					CSUtilities.IssueNonQuery(SQL.ToString());
 				}
 			}
