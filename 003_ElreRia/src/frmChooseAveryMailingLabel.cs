@@ -12,7 +12,7 @@ namespace ElreRia
 	{
 		/// <summary>
 		/// Both boxes can be checked or cleared independently; the template follows whichever box
-		/// changed last. OK then decides using cbxAvery8160 alone.
+		/// changed last. OK then keeps that template.
 		/// </summary>
 		private System.Windows.Forms.CheckBox cbxAvery8160;
         private System.Windows.Forms.CheckBox cbxAvery5351;
@@ -150,7 +150,7 @@ namespace ElreRia
         }
 
         /// <summary>
-        /// Answering Yes switches to the "WE" variant of the template, based only on cbxAvery8160.
+        /// Answering Yes switches to the "WE" variant of the template set by the last checkbox change.
         /// Answering No keeps the template set by the last checkbox change.
         /// </summary>
         private void btnOK_Click(object sender, System.EventArgs e)
@@ -158,7 +158,7 @@ namespace ElreRia
             if (MessageBox.Show("Do you want to print the expiration date on the labels?", "Print Expiration?", MessageBoxButtons.YesNo) == DialogResult.Yes)
             {
                 
-                if (cbxAvery8160.Checked)
+                if (_AveryTemplate == "MailingLabels8160.rpt")
                     _AveryTemplate = "MailingLabels8160WE.rpt";
                 else
                     _AveryTemplate = "MailingLabels5351WE.rpt";
