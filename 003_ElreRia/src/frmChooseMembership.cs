@@ -357,7 +357,7 @@ namespace ElreRia
 
         /// <summary>
         /// Sells every selected plan through the payment plan dialog and prints one receipt.
-        /// Returns false when nothing is selected, the user cancels or a sale fails. In those cases
+        /// Returns false when nothing is selected, the user cancels before any plan is sold or a sale fails. In those cases
         /// the shared transaction is reset with Init.
         /// </summary>
         private bool SellMembership()
@@ -367,6 +367,7 @@ namespace ElreRia
             string tempStr = "000";
             int itemValue = 0;
             string itemName = "name";
+            bool soldAny = false;
             if (numSelectedItems == 0)
             {
                 MessageBox.Show(this, "Please choose a membership plan",
@@ -437,6 +438,10 @@ namespace ElreRia
                     chooseP.Description = transaction.ItemDescription;
                     if (chooseP.ShowDialog(this) == DialogResult.Cancel)
                     {
+                        if (soldAny)
+                        {
+                            break;
+                        }
                         transaction.Init();
                         return false;
                     }
@@ -468,6 +473,7 @@ namespace ElreRia
                     }
                 }   // if chooseP.HasPayments
 
+                soldAny = true;
                 // Clears the sale state before the next selected plan is handled.
                 CSSellMembership.InitVariables();
             }
