@@ -1196,7 +1196,7 @@ namespace ElreRia
 					if(CSGlobals.DBMS == CSGlobals.DBMS_ACCESS || CSGlobals.DBMS == CSGlobals.DBMS_SQLSERVER || CSGlobals.DBMS == CSGlobals.DBMS_ORACLE || CSGlobals.DBMS == CSGlobals.DBMS_MYSQL)
 					{
 						bool bProspect = (bool) dstPrimary.Tables[0].Rows[0]["Prospect"];
-						m_HasPrimaryMembership = !bProspect;
+						m_HasPrimaryMembership = m_HasPrimaryMembership && !bProspect;
 					}
 					else
 					{

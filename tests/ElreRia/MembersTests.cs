@@ -370,11 +370,13 @@ namespace Tests
         public void InitiationFeeIsWaivedForAMemberWhoIsNoLongerAProspect()
         {
             int id = Member("Max", "M9111");
+            Database.Run("INSERT INTO Memberships (MemberID) VALUES (?)", id);
+            Database.Run("UPDATE Members SET PrimaryMembership = (SELECT MAX(MembershipID) FROM Memberships WHERE MemberID = ?) WHERE MemberID = ?", id, id);
             Sell("M9111", f => f.DialogResult = DialogResult.Cancel);
 
             Assert.Contains(dialogs.Seen, d => d.StartsWith("frmCSMessageBox: No payment is due for"));
             Assert.DoesNotContain(dialogs.Seen, d => d.StartsWith("frmPayMembership"));
-            Assert.Equal(1, Convert.ToInt32(Database.Run("SELECT COUNT(*) FROM Memberships WHERE MemberID = ?", id)));
+            Assert.Equal(2, Convert.ToInt32(Database.Run("SELECT COUNT(*) FROM Memberships WHERE MemberID = ?", id)));
             Assert.Equal(0, Convert.ToInt32(Database.Run("SELECT SUM(PaymentAmount) FROM TransactionPayments" + Paid, id)));
         }
 
