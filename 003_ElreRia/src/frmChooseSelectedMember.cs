@@ -115,11 +115,15 @@ namespace ElreRia
 		{
 			frmSearchDialog dialog = new frmSearchDialog();
 			DialogResult result = dialog.ShowDialog(this);
-			// If the search is cancelled, _MemberID keeps its earlier value, yet the form still
-			// closes with OK because of this button's DialogResult.
+			// If the search is cancelled, _MemberID keeps its earlier value and the form stays
+			// open so the user can choose again.
 			if (result == DialogResult.OK)
 			{
 				_MemberID = dialog.MemberID;
+			}
+			else
+			{
+				this.DialogResult = DialogResult.None;
 			}
 		}
 
@@ -153,7 +157,8 @@ namespace ElreRia
             }
             else
             {
-                // On cancel the flags are cleared but _MemberID is left as it was.
+                // On cancel the flags are cleared, _MemberID is left as it was and the form stays open.
+                this.DialogResult = DialogResult.None;
                 _DeliveryCreditCard = false;
                 _DeliveryEMail = false;
                 _DeliveryPostal = false;
