@@ -262,10 +262,10 @@ namespace ElreRia
 			{
 				// see if we can find a time limit restriction for this plan
 				string query = "Select MembershipPlanRestrictionID FROM MembershipPlanRestrictions WHERE MembershipPlanID = ";
-				query += m_PlanID;
+				query += m_PlanID + " AND TypeOfRestriction = 7";
 	
 					DataSet myDS = CSUtilities.GetDataSet("plan", query);
-					// There is at most one row per plan: an update if one exists, otherwise an
+					// There is at most one time-limit row per plan: an update if one exists, otherwise an
 					// insert.
 					if (myDS != null && myDS.Tables[0].Rows.Count > 0)
 					{
@@ -275,6 +275,7 @@ namespace ElreRia
                         update.Append(m_NumberOfMinutesWarning);
 						update.Append(" WHERE MembershipPlanID = ");
 						update.Append(m_PlanID);
+						update.Append(" AND TypeOfRestriction = 7");
 				
 						CSUtilities.IssueNonQuery(update.ToString());
 					}
