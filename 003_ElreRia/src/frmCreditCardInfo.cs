@@ -995,6 +995,8 @@ namespace ElreRia
 									sqlCmd1.Append(m_MemberID);
 									CSUtilities.IssueNonQuery(sqlCmd1.ToString());
 								}
+								else
+									replace = true;
 							}
 							if(zipCodeToPass==null || zipCodeToPass.Length==0)
 									zipCodeToPass = "0";
@@ -1042,9 +1044,9 @@ namespace ElreRia
 							sqlCmd.Append(",'");
 							sqlCmd.Append(eft.CardHolderName.Trim().Replace("'","''"));
 							sqlCmd.Append("','");
-							sqlCmd.Append((eft.Address ?? string.Empty).Replace("'","''"));
+							sqlCmd.Append((address ?? string.Empty).Replace("'","''"));
 							sqlCmd.Append("','");
-							sqlCmd.Append(txtZipCode.Text.Replace("'","''"));
+							sqlCmd.Append((zip ?? string.Empty).Replace("'","''"));
 							sqlCmd.Append("','");					
 							sqlCmd.Append(SqlText(zipCodeToPass));
 							sqlCmd.Append("','");
@@ -1086,7 +1088,8 @@ namespace ElreRia
 						txtCreditCardNumber.SelectAll();
 
 					}
-					PopulateCreditCardControlsFromDB();
+					if(!m_IsAdding)
+						PopulateCreditCardControlsFromDB();
 				}
 			}
 			
@@ -1259,7 +1262,7 @@ namespace ElreRia
 					{
 						message += "The credit card number has been updated for this card\r\n";
 					}
-					if(message == string.Empty || eft.ExpirationDate.Length<6)
+					if(message == string.Empty || eft.ExpirationDate == null || eft.ExpirationDate.Length<6)
 					{
 						frmCSMessageBox box = new frmCSMessageBox("There were not updates found for this card",3);
 						box.ShowDialog();
