@@ -1803,6 +1803,8 @@ namespace ElreRia
 
 			// The previous measure is read from slot n-1. This slot is only filled when the member
 			// has at least two dates.
+			if(n>0)
+			{
 			txtPreviousDate.Text = CSUtilities.FormatDate(PrimaryXAxisData[n-1]);
 			txtPreviousBust.Text =  CSUtilities.FormatNumberToPercent(nBustData[n-1],false);
 			txtPreviousWaist.Text =  CSUtilities.FormatNumberToPercent(nWaistData[n-1],false);
@@ -1815,6 +1817,7 @@ namespace ElreRia
 			s = CSUtilities.FormatNumberToMoney((int)(dWeightChange[n-1] * 100.00),false);
 			txtPreviousBodyFat.Text = s;
 			txtPreviousBodyFatPercent.Text = CSUtilities.FormatNumberToMoney(nBodyFatData[n - 1] * 10,false);
+			}
 
 			txtCurrentDate.Text = CSUtilities.FormatDate(PrimaryXAxisData[n]);
 			txtCurrentBust.Text =  CSUtilities.FormatNumberToPercent(nBustData[n],false);
@@ -1832,6 +1835,8 @@ namespace ElreRia
 			// Each difference is the earlier value minus the current one. A positive result means
 			// a loss and is shown with "- ". A negative result means a gain and is shown with "+
 			// ".
+			if(n>0)
+			{
 			txtPreviousLostBust.Text = AddSignToNumber(nBustData[n-1]-nBustData[n]);
 			txtPreviousLostWaist.Text = AddSignToNumber(nWaistData[n-1]-nWaistData[n]);
 			txtPreviousLostAbdomen.Text = AddSignToNumber(nAbdomenData[n-1]-nAbdomenData[n]);
@@ -1865,6 +1870,7 @@ namespace ElreRia
 			}
 			s2 += CSUtilities.FormatNumberToMoney((nBodyFatData[n-1] - nBodyFatData[n]) * 10,false);
 			txtPreviousLostBodyFatPercent.Text = s2;
+			}
 
 			
 			// The "since start" values always compare against slot 0, which is the member's first
