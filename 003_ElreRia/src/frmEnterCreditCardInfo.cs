@@ -964,7 +964,10 @@ namespace ElreRia
                 frmCSMessageBox fmsgBox = new frmCSMessageBox("This credit card number does not appear to be valid, would you like to continue anyway?", CSMessageBoxButtons.RETRY);
                 DialogResult result = fmsgBox.ShowDialog();
                 if (result != DialogResult.OK && result != DialogResult.Yes)
+                {
+                    this.m_CreditCardNumber = null;
                     return false;
+                }
             }
             // Only numbers starting with '3' are accepted at 15 digits, so a 15-digit number with
             // any other first digit is stopped here.
@@ -1171,8 +1174,8 @@ namespace ElreRia
         /// </summary>
         private void CompleteTransaction()
         {
-            // Sets the sale's member first. The MAX(CreditCardInfoID) lookup below filters on the
-            // sale's MemberID, so it must find the row just inserted for m_MemberID.
+            // Sets the sale's member first. The MAX(CreditCardInfoID) lookup below filters on
+            // m_MemberID, the same member the insert uses.
             if (m_MemberID != 0)
             {
                 SalesTransaction.GetInstance().MemberID = m_MemberID;
@@ -1249,7 +1252,7 @@ namespace ElreRia
                         sql.Remove(0, sql.Length);
 
                         sql.Append("Select MAX(CreditCardInfoID) AS ID From CreditCardInfo WHERE MemberID = ");
-                        sql.Append(SalesTransaction.GetInstance().MemberID);
+                        sql.Append(m_MemberID);
 
                         dataSet = CSUtilities.GetDataSet("ccID", sql.ToString());
 
