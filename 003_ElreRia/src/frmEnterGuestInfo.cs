@@ -652,7 +652,7 @@ namespace ElreRia
 						//Add prospect to the list
 						CSGlobals.ProspectsScreen.AddProspectToList(_ProspectID, false);
 					}
-					IDTypeInfo info = (IDTypeInfo)cboTypeOfID.SelectedItem;
+					IDTypeInfo info = cboTypeOfID.SelectedItem is IDTypeInfo ? (IDTypeInfo)cboTypeOfID.SelectedItem : new IDTypeInfo();
 					// only save if identification type is not NONE
 					if(info.IDType > 0)
 					{
