@@ -1172,10 +1172,10 @@ namespace ElreRia  {
 			if(ds != null && ds.Tables[0].Rows.Count > 0)
 			{
 				m_MembersEmail = ds.Tables[0].Rows[0]["Email"].ToString();
-				// m_FoundEmailSettings is overwritten here with whether the member has an email
-				// address. GetEmailSettings must therefore run before this method, and the flag
+				// m_FoundEmailSettings is overwritten here with whether settings are loaded and the
+				// member has an email address. GetEmailSettings must therefore run before this method, and the flag
 				// after this call means both the settings row and a member address were found.
-				m_FoundEmailSettings = true;
+				m_FoundEmailSettings = (m_CopyTo != null && m_BlindCopy != null);
 			}
 			else
 			{
@@ -1218,6 +1218,8 @@ namespace ElreRia  {
 					m_CurrentInvoiceID = (int)dsInvoices.Tables[0].Rows[x]["InvoiceID"];
 					//Get The Members Preferred Method Of Delivery
 					string type = eftClass.GetMembersDefaultDeliveryMethod(m_SelectedMemberID);
+					if(type.CompareTo(CSConstants.INVOICE_DELIVERY_SMTP) != 0)
+						continue;
 					GetMembersEmailAddress();
 					// The first member without an address, or the first failed send, ends the
 					// whole run. The count shown covers only the invoices sent before that point.
