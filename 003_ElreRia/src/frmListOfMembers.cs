@@ -294,6 +294,7 @@ namespace ElreRia
 				catch(Exception exception)
 				{
 					MessageBox.Show(exception.Message);
+					return;
 				}
 
 				if (MessageBox.Show("Report has been Exported, would you like to open it now?","Open Excel File?", MessageBoxButtons.YesNo) == DialogResult.Yes)
@@ -329,12 +330,13 @@ namespace ElreRia
 			directory += "Reports";
 
 			saveFileDialog.InitialDirectory = directory;
-			saveFileDialog.ShowDialog();
+			if (saveFileDialog.ShowDialog() != DialogResult.OK)
+				return false;
 
 			_FileName = saveFileDialog.FileName;
 
-			// A cancelled dialog leaves FileName empty, so this returns false and nothing is
-			// exported.
+			// A cancelled dialog returns false above, and so does a name this short, so
+			// nothing is exported.
 			if (_FileName.Length > 3)
 				return true;
 			else
