@@ -1218,7 +1218,7 @@ namespace ElreRia
 						CSSecurityMemberships.GetInstance().AddEditPaymentPlans = System.Convert.ToBoolean(SecurityLevelThree);
 						CSSecurityMemberships.GetInstance().AddTypes = System.Convert.ToBoolean(SecurityLevelFour);
 					}
-					if (ScreenID == 6)
+					if (ScreenID == 7)
 					{
 						CSSecurityInventory.GetInstance().EditInventory = System.Convert.ToBoolean(SecurityLevelTwo);
 						CSSecurityInventory.GetInstance().EditVendors = System.Convert.ToBoolean(SecurityLevelThree);
@@ -1481,21 +1481,22 @@ namespace ElreRia
 					if (splashScreenFenriTix != null)
 						splashScreenFenriTix.Hide();
 					// A cancelled login throws, which is caught below. The splash is disposed and
-					// the constructor returns before the tabs are built.
+					// the application exits before the tabs are built.
 					frmLogin.AllowFailure = true;
 					frmLogin loginScreenNew = new frmLogin();
 					frmLogin.AllowFailure = true;
 					if (loginScreenNew.ShowDialog() == DialogResult.Cancel)
 					{
+						loginScreenNew.Dispose();
 						throw new System.Exception("Login Failure");
 					}
 
-					if (CSGlobals.ResellerID == 1)
+					if (splashScreenFenriTix != null)
 					{
 						splashScreenFenriTix.Show();
 						splashScreenFenriTix.Refresh();
 					}
-					else
+					else if (splashScreen != null)
 					{
 						splashScreen.Show();
 						splashScreen.Refresh();
@@ -1515,14 +1516,17 @@ namespace ElreRia
 				{
 					splashScreen.Dispose();
 					splashScreen = null;
+					Environment.Exit(0);
 					return;
 				}
 				if (splashScreenFenriTix != null)
 				{
 					splashScreenFenriTix.Dispose();
 					splashScreenFenriTix = null;
+					Environment.Exit(0);
 					return;
 				}
+				Environment.Exit(0);
 			}
 
 			InitializeComponent();
@@ -1842,9 +1846,9 @@ namespace ElreRia
 						dailyMaintenanceCanRun = false;
 					}
 				}
-				if (CSGlobals.ResellerID == 1)
+				if (splashScreenFenriTix != null)
 					splashScreenFenriTix.Show();
-				else
+				else if (splashScreen != null)
 					splashScreen.Show();
 			}
 			else
@@ -1893,17 +1897,21 @@ namespace ElreRia
 				{
 					if (splashScreenFenriTix != null)
 						splashScreenFenriTix.UpdateText("Ejecutando rutina de actualización diaria");
-					else
+					else if (splashScreen != null)
 						splashScreen.UpdateText("Ejecutando rutina de actualización diaria");
 				}
 				else
 				{
 					if (splashScreenFenriTix != null)
 						splashScreenFenriTix.UpdateText("Running Daily Update");
-					else
+					else if (splashScreen != null)
 						splashScreen.UpdateText("Running Daily Update");
 				}
 
+				// The splash may have been disposed after the database update; the daily update
+				// then shows its progress on a new one.
+				if (splashScreen == null)
+					splashScreen = new SplashScreen();
 				// After a successful run, a completion record is written so the next GetLastUpdate
 				// check reflects this run.
 				dailyUpdate.RunMaintenance(CSConstants.MAINTENANCE_ALL, splashScreen);
@@ -1924,7 +1932,7 @@ namespace ElreRia
 			{
 				if (splashScreenFenriTix != null)
 					splashScreenFenriTix.Hide();
-				else
+				else if (splashScreen != null)
 					splashScreen.Hide();
 
 				CSBatchProcessing autoBatch = new CSBatchProcessing();
@@ -3864,6 +3872,11 @@ namespace ElreRia
 						addedMemberID = (int)ds.Tables[0].Rows[0]["AddedMember"];
 						soldMembershipID = (int)ds.Tables[0].Rows[0]["SoldMembership"];
 						restartNeeded = (int)ds.Tables[0].Rows[0]["RestartNeeded"];
+						// The check-in list takes a member ID: the member who holds the sold membership.
+						int soldMemberID = 0;
+						System.Data.DataSet dsSold = CSUtilities.GetDataSet("sold membership", "Select MemberID FROM Memberships WHERE MembershipID = ?", soldMembershipID);
+						if (dsSold != null && dsSold.Tables[0].Rows.Count > 0)
+							soldMemberID = (int)dsSold.Tables[0].Rows[0]["MemberID"];
 
 						// When a restart is flagged, nothing is shown. The flags are still cleared
 						// below.
@@ -3888,9 +3901,9 @@ namespace ElreRia
 									{
 										CSGlobals.MembersScreen.AddMemberToList(addedMemberID, true, false);
 									}
-									else if (soldMembershipID != 0)
+									else if (soldMemberID != 0)
 									{
-										CSGlobals.CheckInScreen.AddToMembersList(addedMemberID, true);
+										CSGlobals.CheckInScreen.AddToMembersList(soldMemberID, true);
 									}
 								}
 							}
@@ -3911,9 +3924,9 @@ namespace ElreRia
 									{
 										CSGlobals.MembersScreen.AddMemberToList(addedMemberID, true, false);
 									}
-									else if (soldMembershipID != 0)
+									else if (soldMemberID != 0)
 									{
-										CSGlobals.CheckInScreen.AddToMembersList(addedMemberID, true);
+										CSGlobals.CheckInScreen.AddToMembersList(soldMemberID, true);
 									}
 									this.Cursor = Cursors.Default;
 								}
