@@ -47,8 +47,8 @@ namespace ElreRia
         public frmMerchantSettingsParagon()
         {
             InitializeComponent();
-            // This is set before LoadValues, which does not read cash back, so the box always
-            // opens at 50.
+            // This is set before LoadValues, so the box opens at 50 unless a stored value is
+            // loaded.
             txtMaxCashBack.Text = "50";
             PopulateCommunicationTypes();
             PopulateBaudRates();
@@ -184,7 +184,7 @@ namespace ElreRia
             s.Append(" OR EftType = ");
             s.Append(CSConstants.EFT_TYPE_ALL);
             s.Append(")");
-            // Only the first row for this station with either EFT type fills the credential boxes.
+            // Only the first row for this station with either EFT type fills the credential and cash back boxes.
             // With no row, the boxes stay empty.
             DataSet dsPax = CSUtilities.GetDataSet("Paragon API Credentials", s.ToString());
             if (dsPax != null && dsPax.Tables[0].Rows.Count > 0)
@@ -192,6 +192,12 @@ namespace ElreRia
                 txtMerchantID.Text = dsPax.Tables[0].Rows[0]["StoreID"].ToString();
                 txtUserID.Text = dsPax.Tables[0].Rows[0]["Login1"].ToString();
                 txtPassword.Text = dsPax.Tables[0].Rows[0]["PWD"].ToString();
+                object allowCashBack = dsPax.Tables[0].Rows[0]["AllowCashBack"];
+                if (allowCashBack != DBNull.Value)
+                    cbxAllowCashBack.Checked = Convert.ToInt32(allowCashBack) != 0;
+                object maxCashBack = dsPax.Tables[0].Rows[0]["MaxCashBack"];
+                if (maxCashBack != DBNull.Value)
+                    txtMaxCashBack.Text = Convert.ToInt32(maxCashBack).ToString();
             }
         }
         private void btnSaveAndExit_Click(object sender, System.EventArgs e)
