@@ -208,6 +208,10 @@ namespace ElreRia
                     this.txtMerchantID.Text = objData.Tables[0].Rows[0]["StoreID"].ToString();
                     this.txtUserID.Text = objData.Tables[0].Rows[0]["Login1"].ToString();
                     this.txtPassword.Text = objData.Tables[0].Rows[0]["PWD"].ToString();
+                    string strAllowCashBack = objData.Tables[0].Rows[0]["AllowCashBack"].ToString().Trim().ToLower();
+                    this.cbxAllowCashBack.Checked = (strAllowCashBack == "1" || strAllowCashBack == "true");
+                    if (objData.Tables[0].Rows[0]["MaxCashBack"] != DBNull.Value)
+                        this.txtMaxCashBack.Text = Convert.ToInt32(objData.Tables[0].Rows[0]["MaxCashBack"]).ToString();
                 }
             }
         }
