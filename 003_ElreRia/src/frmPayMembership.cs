@@ -745,6 +745,7 @@ namespace ElreRia
             this.txteCheck.Size = new System.Drawing.Size(72, 20);
             this.txteCheck.TabIndex = 28;
             this.txteCheck.KeyDown += new System.Windows.Forms.KeyEventHandler(this.Any_KeyDown);
+            this.txteCheck.LostFocus += new System.EventHandler(this.TxteCheck_LostFocus);
             // 
             // lbleCheck
             // 
@@ -960,6 +961,8 @@ namespace ElreRia
                             "Over Credit Limit", MessageBoxButtons.YesNo) == DialogResult.No)
                         {
                             txtOnAccount.Text = "0";
+                            m_OnAccountAmount = 0;
+                            SetTotal();
                             txtCash.Focus();
                             return;
                         }
@@ -1069,9 +1072,9 @@ namespace ElreRia
                             if (expDt != null && expDt.Length == 8)
                             {
                                 // A date of eight characters is rebuilt from two two-character
-                                // slices. For example, "20081201" becomes "1220". Any other length
+                                // slices. For example, "20081201" becomes "1208". Any other length
                                 // is passed on unchanged.
-                                expDt = expDt.Substring(4, 2) + expDt.Substring(0, 2);
+                                expDt = expDt.Substring(4, 2) + expDt.Substring(2, 2);
                             }
                         }
                         catch (Exception)
@@ -1217,6 +1220,7 @@ namespace ElreRia
 
                         m_DebitCardAmountApproved += o.ApprovedAmount;
                         m_DebitCardAmount = 0;
+                        txtDebitCard.Text = "0.00";
                         SetTotal();
 
                         frmCSMessageBox t1 = new frmCSMessageBox(o.ResultMessage, 3);
