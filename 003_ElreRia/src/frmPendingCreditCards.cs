@@ -498,6 +498,9 @@ namespace ElreRia
                     }
                 }
             }
+
+            // No charge is selected after a reload
+            m_ReferenceNumber = 0;
         }
 
         /// <summary>
@@ -615,6 +618,8 @@ namespace ElreRia
                 {
                     m_ExpirationDate = dsEFTInfo.Tables[0].Rows[0]["ExpirationDate"].ToString();
                     _CardHolderName = dsEFTInfo.Tables[0].Rows[0]["NameOnCard"].ToString();
+                    _ZipCode = dsEFTInfo.Tables[0].Rows[0]["ZipCode"].ToString();
+                    _Address = dsEFTInfo.Tables[0].Rows[0]["Address"].ToString();
                     m_AccountNumber = dsEFTInfo.Tables[0].Rows[0]["CreditCardNumber"].ToString();
                     m_AccountNumber = CSUtilities.DecryptCreditCardNumber(m_AccountNumber);
                     this.m_Token = dsEFTInfo.Tables[0].Rows[0]["VaultID"].ToString();
@@ -622,6 +627,8 @@ namespace ElreRia
 
                 else
                 {
+                    _ZipCode = "";
+                    _Address = "";
                     m_AccountNumber = "XXXXXXXXXXXXXXXX";
                     m_Token = string.Empty;
                 }
@@ -630,6 +637,8 @@ namespace ElreRia
             else
             {
                 _CardHolderName = "";
+                _ZipCode = "";
+                _Address = "";
                 m_AccountNumber = "XXXXXXXXXXXXXXXX";
                 m_Token = string.Empty;
             }
