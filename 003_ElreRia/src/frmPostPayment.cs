@@ -52,6 +52,7 @@ namespace ElreRia {
         private int _TotalAmount;
         private int _AmountOwed;
         private bool _DoNotProcess = false;
+        private CSEft m_PartialCreditEft;
 
         /// <summary>
         /// Set before construction; the constructor fills in the name and owed amount from it.
@@ -505,6 +506,7 @@ namespace ElreRia {
                 // given.
                 if (newChange.AmountCredited == 0) {
                     // We want to enter this as apayment for the entire amount and give them change, otherwise we must take an on account only payment
+                    if (amountOwed <= 0) return;
                     _TotalAmount = amountOwed;
                 }
             }
@@ -515,6 +517,16 @@ namespace ElreRia {
             SalesTransaction o_St = SalesTransaction.GetInstance();
             o_St.Init();
             o_St.SalesPersonID = _SalesPersonID;
+            CSEft creditEft = null;
+            if (m_PartialCreditEft != null) {
+                o_St.EftStatus = CSConstants.EFT_STATUS_COMPLETE;
+                o_St.EftApproved = true;
+                o_St.EftTransactionNumber = m_PartialCreditEft.TransactionNumber;
+                o_St.EftTransactionsID = m_PartialCreditEft.EftID;
+                o_St.EftApprovalNumber = m_PartialCreditEft.ApprovalNumber;
+                o_St.MemberID = m_MemberID;
+                o_St.CreditCardNumber = m_PartialCreditEft.CreditCardNumber;
+            }
 
             // Card branch runs when cards are licensed or in demo, or when the offline button set
             // _DoNotProcess, so an offline card posts even without a card license.
@@ -621,6 +633,7 @@ namespace ElreRia {
                             // posting, so the clerk must cover the rest (e.g. $50.00 owed, $30.00
                             // approved leaves $20.00 shown owed) and press Continue again.
                             m_CreditCardAmountApproved += cEft.ApprovedAmount;
+                            m_PartialCreditEft = cEft;
                             m_CreditCardAmount = 0;
                             SetTotal();
                             txtCreditCard.Text = "0.00";
@@ -642,6 +655,7 @@ namespace ElreRia {
                     SalesTransaction.GetInstance().EftApprovalNumber = cEft.ApprovalNumber;
                     SalesTransaction.GetInstance().MemberID = m_MemberID;
                     SalesTransaction.GetInstance().CreditCardNumber = cEft.CreditCardNumber;
+                    creditEft = cEft;
                     SetTotal();
                 } else {
                     frmEnterCreditCardInfo creditCardInfo = new frmEnterCreditCardInfo();
@@ -674,6 +688,14 @@ namespace ElreRia {
                     CSGlobals.AllowCashBack = false;
                     if (!cEft.GetApprovalDebitCard(0, string.Empty)) {
                         CSGlobals.AllowCashBack = oldPromptSetting;
+                        if (creditEft != null) {
+                            CSEft voidPayment = new CSEft();
+                            voidPayment.DoVoid = true;
+                            if (!voidPayment.GetRefundCreditCard(creditEft.TransactionNumber, CSUtilities.FormatCurrency(creditEft.ApprovedAmount.ToString()), creditEft.Token, "")) {
+                                frmCSMessageBox voidmessage = new frmCSMessageBox("There was an error trying to void this card, you must proces this void manually", 3);
+                                voidmessage.ShowDialog();
+                            }
+                        }
                         // MAKE THEM RE-ENTER THE AMOUNT
                         txtDebitCard.Text = "0.00";
                         txtDebitCard.Focus();
@@ -734,7 +756,7 @@ namespace ElreRia {
             // which runs after UpdateInvoiceActions and before the transaction is reset at line
             // 706.
             o_St.CashAmount = m_CashAmount;
-            o_St.CreditCardAmount = m_CreditCardAmount;
+            o_St.CreditCardAmount = m_CreditCardAmount + m_CreditCardAmountApproved;
             o_St.DebitCardAmount = m_DebitCardAmount;
             o_St.AchAmount = m_EcheckAmount;
             o_St.CheckAmount = m_CheckAmount;
