@@ -306,6 +306,7 @@ namespace ElreRia
 			else
 			{
 				MessageBox.Show("You are missing report -> PrintReceipt");
+				rep.Dispose();
 				return;
 			}
 
@@ -410,6 +411,8 @@ namespace ElreRia
 					MessageBox.Show("Count not find a printer to print this receipt");
 				}
 			}
+			rep.Close();
+			rep.Dispose();
 			}
 		}
 
