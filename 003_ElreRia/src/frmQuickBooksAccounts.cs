@@ -107,8 +107,8 @@ namespace ElreRia
                         {
                             actualStrings[4] = "YES";
                             // Setting SelectedIndex here raises SelectedIndexChanged, which can
-                            // overwrite the text boxes with the none string, so after loading the
-                            // combo box reflects the last row listed.
+                            // overwrite the text boxes with the none string, so the Display
+                            // buttons restore the user's choice and text after loading.
                             cbxInventoryItem.SelectedIndex = YES;
                         }
                         else
@@ -319,7 +319,8 @@ namespace ElreRia
                             strSQL2.Append("',1)");
                     }
 
-                    CSUtilities.IssueNonQuery(strSQL2.ToString());
+                    if (CSUtilities.IssueNonQuery(strSQL2.ToString()) < 0)
+                        throw new Exception(li.Text);
 
                     // Saved rows leave the list so the remaining unassigned products stay visible;
                     // removing the current item while iterating the selected collection can cut
@@ -327,12 +328,15 @@ namespace ElreRia
                     li.Remove();
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Cursor = Cursors.Default;
+                System.Windows.Forms.MessageBox.Show("Not all selected accounts were saved: " + ex.Message);
+                return;
             }
 
-            // These run after the try block as well, so the cursor is restored and "DONE" is shown
-            // even when a save failed part way.
+            // These run only when every selected row was saved; a failure restores the cursor
+            // and reports the error instead.
             Cursor = Cursors.Default;
             System.Windows.Forms.MessageBox.Show("DONE");
         }
@@ -347,7 +351,13 @@ namespace ElreRia
             // LinkedTableID applies to every listed row.
             lstProducts.Items.Clear();
             LinkedTableID = MembershipTableID;
+            int inventoryIndex = cbxInventoryItem.SelectedIndex;
+            string cogsText = txtCOGSAccount.Text;
+            string assetText = txtAssetAccount.Text;
             PopulateMembership();
+            cbxInventoryItem.SelectedIndex = inventoryIndex;
+            txtCOGSAccount.Text = cogsText;
+            txtAssetAccount.Text = assetText;
         }
 
         //**********************************************************************
@@ -358,7 +368,13 @@ namespace ElreRia
         {
             lstProducts.Items.Clear();
             LinkedTableID = InventoryItemTableID;
+            int inventoryIndex = cbxInventoryItem.SelectedIndex;
+            string cogsText = txtCOGSAccount.Text;
+            string assetText = txtAssetAccount.Text;
             PopulateInventoryItems();
+            cbxInventoryItem.SelectedIndex = inventoryIndex;
+            txtCOGSAccount.Text = cogsText;
+            txtAssetAccount.Text = assetText;
         }
 
         //**********************************************************************
