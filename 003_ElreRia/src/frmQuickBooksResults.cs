@@ -186,7 +186,7 @@ namespace ElreRia
 		{
 			try
 			{
-				// Example: with a start of 100, the query asks for IDs 76 to 99 and the new start
+				// Example: with a start of 100, the query asks for IDs 76 to 100 and the new start
 				// becomes 75.
 				int QBID = System.Convert.ToInt32(_StartingQuickBooksInsertedID);
 				QBID = QBID - TotalQBTransactionSize;
@@ -195,7 +195,7 @@ namespace ElreRia
 
 				strSQL.Append("Select * from QuickBooksInserted Where QuickBooksInsertedID > ");
 				strSQL.Append(QBID);
-				strSQL.Append(" AND QuickBooksInsertedID < ");
+				strSQL.Append(" AND QuickBooksInsertedID <= ");
 				strSQL.Append(_StartingQuickBooksInsertedID);
 				// The start is moved before the query runs, so a failed query still leaves the
 				// page moved.
@@ -218,7 +218,7 @@ namespace ElreRia
 		{
 			try
 			{
-				// Example: with a start of 100, the query asks for IDs 101 to 124 and the new
+				// Example: with a start of 100, the query asks for IDs 126 to 150 and the new
 				// start becomes 125.
 				int QBID = System.Convert.ToInt32(_StartingQuickBooksInsertedID);
 				QBID = QBID + TotalQBTransactionSize;
@@ -226,9 +226,9 @@ namespace ElreRia
 				StringBuilder strSQL = new StringBuilder();
 
 				strSQL.Append("Select * from QuickBooksInserted Where QuickBooksInsertedID > ");
-				strSQL.Append(_StartingQuickBooksInsertedID);
-				strSQL.Append(" AND QuickBooksInsertedID < ");
 				strSQL.Append(QBID);
+				strSQL.Append(" AND QuickBooksInsertedID <= ");
+				strSQL.Append(QBID + TotalQBTransactionSize);
 				_StartingQuickBooksInsertedID = QBID.ToString();
 					
 				_ResultsDS = CSUtilities.GetDataSet("previous twenty", strSQL.ToString());
