@@ -68,6 +68,8 @@ namespace ElreRia
 				int linkID =		(int)dsResults.Tables[0].Rows[0]["LinkID"];
 				string currentStatus = dsResults.Tables[0].Rows[0]["CurrentStatus"].ToString();
 				string description = dsResults.Tables[0].Rows[0]["Description"].ToString();
+				txtActionStatus.Text = currentStatus;
+				txtResults.Text = description;
 			
 				// Table types with no case here, or with a case that sets nothing, keep the
 				// default text.
