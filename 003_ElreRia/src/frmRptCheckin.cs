@@ -362,7 +362,7 @@ namespace ElreRia
 
         /// <summary>
         /// Returns false when the dialog gives a name of three characters or fewer. A cancelled
-        /// dialog leaves FileName empty, so cancelling counts as no file.
+        /// dialog counts as no file.
         /// </summary>
         private bool GetFileName()
         {
@@ -373,7 +373,8 @@ namespace ElreRia
                 path += "/";
             path += "Reports";
             saveFileDialog.InitialDirectory = path;
-            saveFileDialog.ShowDialog();
+            if (saveFileDialog.ShowDialog() != DialogResult.OK)
+                return false;
             _FileName = saveFileDialog.FileName;
             if (_FileName.Length <= 3)
             {
@@ -399,7 +400,8 @@ namespace ElreRia
                     if (_SelectedClubID != dialog.ClubID)    // a little faster to run with fresher data and not worry about changes
                     {
                         // Plans and members are reloaded only when the club actually changes; the
-                        // new ID is stored just after.
+                        // new ID is stored first.
+                        _SelectedClubID = dialog.ClubID;
                         PopulateMembershipPlans();
                         PopulateMembersComboBox();
                     }
@@ -1181,13 +1183,13 @@ namespace ElreRia
                 {
                     if (_SelectedClubID > 0)
                     {
-                        sColumns.Append(" AND Checkin.ClubID = ");
+                        sColumns.Append(" AND GuestCheckIn.ClubID = ");
                         sColumns.Append(_SelectedClubID);
                     }
                 }
                 else
                 {
-                    sColumns.Append(" AND Checkin.ClubID = ");
+                    sColumns.Append(" AND GuestCheckIn.ClubID = ");
                     sColumns.Append(CSGlobals.ClubID);
                 }
             }
@@ -1212,6 +1214,7 @@ namespace ElreRia
                 this.Cursor = Cursors.WaitCursor;
                 string[] tmpResults = new string[lstCheckin.Columns.Count];
                 int nextID, currentMember;
+                _CountOfCheckins = 0;
                 memberID = (int)dsData.Tables[0].Rows[0]["MemberID"];
                 currentMember = memberID;
                 nextID = memberID;
