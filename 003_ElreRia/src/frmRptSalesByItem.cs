@@ -417,10 +417,9 @@ namespace ElreRia
                                     ListViewItem item = new ListViewItem(strLine);
                                     item.Tag = linkedTableID;
                                     lstItems.Items.Add(item);
-                                    // The group quantity was already signed as it was built. Here
-                                    // the sign of the group's last amount decides whether it
-                                    // raises or lowers the report quantity.
-                                    if (!(totalAmount < 0)) _TotalQty += totalQtyForAll; else _TotalQty -= totalQtyForAll;
+                                    // The group quantity was already signed as it was built, so
+                                    // it is added to the report quantity as it is.
+                                    _TotalQty += totalQtyForAll;
 
                                     totalDescription = tmpDescription;
                                     totalAmount = itemAmount;
@@ -555,7 +554,7 @@ namespace ElreRia
                                 }
                                 endDateOfMonth.Append(" AND (DateCancelled = 0  OR ");
                                 endDateOfMonth.Append(" DateCancelled > ");
-                                endDateOfMonth.Append(_EndDate);
+                                endDateOfMonth.Append(_EndDate != 0 ? _EndDate : CSUtilities.GetDate(DateTime.Now));
                                 endDateOfMonth.Append(")");
                                 ds_TransNum = CSUtilities.GetDataSet("new sale", endDateOfMonth.ToString());
                                 if (ds_TransNum == null || ds_TransNum.Tables[0].Rows.Count <= 0)
@@ -610,9 +609,10 @@ namespace ElreRia
                         lstItems.Items.Add(item);
                         if (!(itemAmount < 0)) _TotalQty += itemQty; else _TotalQty -= itemQty;
 
-                        _TotalSales += itemTotal;
+                        if (salesTypeID != (int)EnumSalesTypes.Tax && salesTypeID != (int)EnumSalesTypes.RefundTax)
+                            _TotalSales += itemTotal;
 
-                        // Tax rows are also added to the tax total. A positive tax row has its
+                        // Tax rows are added to the tax total instead. A positive tax row has its
                         // quantity taken back off, so it does not count as an item sold.
                         if (salesTypeID == (int)EnumSalesTypes.Tax || salesTypeID == (int)EnumSalesTypes.RefundTax)
                         {
@@ -749,7 +749,7 @@ namespace ElreRia
                     item.AddLineItem(ltvItems[i].SubItems[0].Text);
                     pe.AddPrintObject(item);
                 }
-                txtTotalSales.Text = CSUtilities.FormatNumberToMoney(_TotalSales - _TotalTax, true);
+                txtTotalSales.Text = CSUtilities.FormatNumberToMoney(_TotalSales, true);
                 rptSalesByItem footer = new rptSalesByItem();
                 footer._IsFooter = true;
                 footer._TotalSales = CSUtilities.FormatNumberToMoney(_TotalSales, true);
