@@ -243,8 +243,8 @@ namespace ElreRia
 
 		private void treeReports_AfterSelect(object sender, System.Windows.Forms.TreeViewEventArgs e)
 		{
-			// A Tag of 0 means a heading was picked. Otherwise the parent's Tag is read, and every
-			// parent is created with Tag 0.
+			// A Tag of 0 means a heading was picked. Otherwise the parent's position, counted from 1,
+			// identifies the section.
 			_SelectedSubNode			=	(int)e.Node.Tag;
 
 			if(_SelectedSubNode	==	0)
@@ -254,8 +254,8 @@ namespace ElreRia
 			}
 			else
 			{
-				// sub node has been selected, locate it's parent's tag.
-				_SelectedParentNode		=	(int)e.Node.Parent.Tag;
+				// sub node has been selected, locate it's parent's position.
+				_SelectedParentNode		=	e.Node.Parent.Index + 1;
 			}
 
 		}
