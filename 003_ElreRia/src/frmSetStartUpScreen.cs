@@ -254,6 +254,10 @@ namespace ElreRia
 			{
 				comboBoxStartupScreen.SelectedIndex = 5;;
 			}
+			else if (startupScreen.CompareTo(CSConstants.InventoryControlScreenString) == 0)
+			{
+				comboBoxStartupScreen.SelectedIndex = 6;
+			}
 			else if (startupScreen.CompareTo(CSConstants.AccountingScreenString) == 0)
 			{
 				comboBoxStartupScreen.SelectedIndex = 3;
@@ -324,6 +328,10 @@ namespace ElreRia
 					System.Windows.Forms.MessageBox.Show("This module is not registered, please select a different startup screen");
 					return;
 				}
+			}
+			else if (index == 6)
+			{
+				defScreen = CSConstants.InventoryControlScreenString;
 			}
 			else if (index == 1)
 			{
