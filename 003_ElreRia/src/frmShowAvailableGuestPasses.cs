@@ -384,8 +384,12 @@ namespace ElreRia	{
 			else	{
 				myDialog = new frmSelectNumber();
 				myDialog.LabelText = "Select number of guest passes to remove";
-				// The upper limit is the total of valid units across all listed passes.
-				myDialog.MaxNumber = TotalUnits;
+				// The upper limit is the units remaining on the selected pass.
+				int passUnits = 0;
+				DataSet passDS = CSUtilities.GetDataSet("GP", "SELECT UnitsRemaining from GuestPasses WHERE GuestPassUnitID = ?", GuestPassID);
+				if(passDS!=null && passDS.Tables[0].Rows.Count > 0)
+					passUnits = Convert.ToInt32(passDS.Tables[0].Rows[0]["UnitsRemaining"]);
+				myDialog.MaxNumber = passUnits;
 
 				if(myDialog.ShowDialog() == DialogResult.OK)	{
 
