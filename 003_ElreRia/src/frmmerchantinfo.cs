@@ -905,7 +905,7 @@ namespace ElreRia
             {
                 StringBuilder sqlDelAll = new StringBuilder();
                 sqlDelAll.Append("Delete From MerchantInfo Where ClubID = ");
-                sqlDelAll.Append(CSGlobals.ClubID);
+                sqlDelAll.Append(_SelectedClubID);
                 sqlDelAll.Append(" AND Station = ");
                 sqlDelAll.Append(_SelectedStationID);
 
@@ -915,7 +915,7 @@ namespace ElreRia
             {
                 StringBuilder sqlDelAll = new StringBuilder();
                 sqlDelAll.Append("Delete From MerchantInfo Where ClubID = ");
-                sqlDelAll.Append(CSGlobals.ClubID);
+                sqlDelAll.Append(_SelectedClubID);
                 sqlDelAll.Append(" AND Station = ");
                 sqlDelAll.Append(_SelectedStationID);
                 sqlDelAll.Append(" AND EftType = ");
@@ -928,7 +928,7 @@ namespace ElreRia
             {
                 StringBuilder sqlDelAll = new StringBuilder();
                 sqlDelAll.Append("Delete From MerchantInfo Where ClubID = ");
-                sqlDelAll.Append(CSGlobals.ClubID);
+                sqlDelAll.Append(_SelectedClubID);
                 sqlDelAll.Append(" AND Station = ");
                 sqlDelAll.Append(_SelectedStationID);
                 sqlDelAll.Append(" AND EftType = ");
@@ -948,6 +948,10 @@ namespace ElreRia
                     baseURL = "http";
                 }
             }
+
+            var prevProcessor = CSGlobals.Processor;
+            var prevMerchant = CSGlobals.Merchant;
+            var prevTransFolder = CSGlobals.TransFolder;
 
             // Each ApplicationID built below is the processor digit followed by the merchant
             // digit, which PopulateControls splits apart again on load.
@@ -1025,7 +1029,7 @@ namespace ElreRia
 
             // Checks whether a row already exists for this station, club and EftType, to choose
             // between UPDATE and INSERT.
-            StringBuilder mySQL = new StringBuilder(250, 500);
+            StringBuilder mySQL = new StringBuilder(250);
 
 
             mySQL.Append("Select MerchantID from MerchantInfo WHERE Station = ");
@@ -1122,7 +1126,8 @@ namespace ElreRia
             }
 
             // A result below 1 means no row was written.
-            if (CSUtilities.IssueNonQuery(mySQL.ToString()) < 1)
+            bool saved = CSUtilities.IssueNonQuery(mySQL.ToString()) >= 1;
+            if (!saved)
             {
                 MessageBox.Show("There was an error updating this information");
             }
@@ -1130,6 +1135,13 @@ namespace ElreRia
             {
                 CSGlobals.ProcessorRegion = CSConstants.EFT_REGION_UNITED_STATES;
                 MessageBox.Show("Data has been saved");
+            }
+
+            if (!saved || _SelectedClubID != CSGlobals.ClubID || _SelectedStationID != CSGlobals.StationID)
+            {
+                CSGlobals.Processor = prevProcessor;
+                CSGlobals.Merchant = prevMerchant;
+                CSGlobals.TransFolder = prevTransFolder;
             }
 
             CSGlobals.ProcessorRegion = CSConstants.EFT_REGION_UNITED_STATES;
