@@ -159,7 +159,7 @@ namespace ElreRia
 
 					string temp = description;
 					temp += ((_MemberStruct)_MembersEnumerator.Current).date.PadRight(WIDTH_OF_DATE, ' ');
-					temp += CSUtilities.FormatNumberToMoney(((_MemberStruct)_MembersEnumerator.Current).amount, false).PadLeft(WIDTH_OF_MONEY, ' ');
+					temp += CSUtilities.FormatNumberToMoney(((_MemberStruct)_MembersEnumerator.Current).amount, false).PadLeft(WIDTH_OF_PAPER - WIDTH_OF_DESCRIPTION - WIDTH_OF_DATE, ' ');
 					// Amounts are summed as int. The subtotal resets to 0 at each new member
 					// header.
 					subTotal += ((_MemberStruct)_MembersEnumerator.Current).amount;
