@@ -577,11 +577,11 @@ namespace QueryDB
 		public static string START_OF_DAY_STRING = "12:00 AM";
 		/// <summary>
 		/// The end of day is 11:45 PM, not midnight. It is written as HHMMSS in 24-hour time, which
-		/// gives 114500 as an integer. Keep the string and the number in step.
+		/// gives 234500 as an integer. Keep the string and the number in step.
 		/// </summary>
 		public static string END_OF_DAY_STRING = "11:45 PM";
 		public static int START_OF_DAY_TIME = 0;
-		public static int END_OF_DAY_TIME = 114500;
+		public static int END_OF_DAY_TIME = 234500;
 
 		// Screen IDs
 		public static string SCREEN_ID_MAIN_FORM = "1";
