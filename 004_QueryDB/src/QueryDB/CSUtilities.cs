@@ -418,7 +418,7 @@ namespace QueryDB
 			{
 				if(IncludeDollarSign)
 				{
-					dollars = String.Format("{0:c}",dollars);
+					dollars = String.Format("{0:c}",Decimal.Parse(dollars, System.Globalization.CultureInfo.InvariantCulture));
 				}
 				return dollars;
 			}
@@ -452,7 +452,7 @@ namespace QueryDB
 			
 			if(IncludeDollarSign)
 			{
-				dollars = String.Format("{0:c}",dollars);
+				dollars = String.Format("{0:c}",Decimal.Parse(dollars, System.Globalization.CultureInfo.InvariantCulture));
 			}
 
 			if(neg)
@@ -553,6 +553,7 @@ namespace QueryDB
 				if((SetTo == null) || (SetTo.Length==0))
 				{
 					c.SelectedIndex = -1;
+					return;
 				}
 				index = -1;
 				for(x=0;x<c.Items.Count;x++)
