@@ -86,9 +86,21 @@ namespace Dymo
         public virtual extern void StartPrintJob();
         [MethodImpl(MethodImplOptions.InternalCall), DispId(0x131)]
         public virtual extern void EndPrintJob();
+        [DispId(201)]
+        public virtual extern string FileName { [return: MarshalAs(UnmanagedType.BStr)] [MethodImpl(MethodImplOptions.InternalCall), DispId(201)] get; }
+        [DispId(202)]
+        public virtual extern int LabelOrientation { [MethodImpl(MethodImplOptions.InternalCall), DispId(202)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(202)] [param: In] set; }
+        [DispId(203)]
+        public virtual extern int TextAlignment { [MethodImpl(MethodImplOptions.InternalCall), DispId(203)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(203)] [param: In] set; }
+        [DispId(204)]
+        public virtual extern int LabelLength { [MethodImpl(MethodImplOptions.InternalCall), DispId(204)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(204)] [param: In] set; }
+        [DispId(205)]
+        public virtual extern int BorderMode { [MethodImpl(MethodImplOptions.InternalCall), DispId(205)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(205)] [param: In] set; }
+        [DispId(206)]
+        public virtual extern bool SysTray { [MethodImpl(MethodImplOptions.InternalCall), DispId(206)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(206)] [param: In] set; }
         /// <summary>
         /// FileName is read-only through IDymoTape; the other properties below can be read and
-        /// written but are reachable only by casting to IDymoTape.
+        /// written.
         /// </summary>
         extern string IDymoTape.FileName { [MethodImpl(MethodImplOptions.InternalCall)] [return: MarshalAs(UnmanagedType.BStr)] get; }
         extern int IDymoTape.LabelOrientation { [MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] [param: In] set; }

@@ -93,6 +93,18 @@ namespace Dymo
     [ComImport, TypeLibType((short) 0x40), Guid("04C956F2-6DCD-46A0-AA58-23120F94E80B")]
     public interface IDymoTape2 : IDymoTape
     {
+        [DispId(201)]
+        string FileName { [return: MarshalAs(UnmanagedType.BStr)] [MethodImpl(MethodImplOptions.InternalCall), DispId(201)] get; }
+        [DispId(202)]
+        int LabelOrientation { [MethodImpl(MethodImplOptions.InternalCall), DispId(202)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(202)] [param: In] set; }
+        [DispId(203)]
+        int TextAlignment { [MethodImpl(MethodImplOptions.InternalCall), DispId(203)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(203)] [param: In] set; }
+        [DispId(204)]
+        int LabelLength { [MethodImpl(MethodImplOptions.InternalCall), DispId(204)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(204)] [param: In] set; }
+        [DispId(205)]
+        int BorderMode { [MethodImpl(MethodImplOptions.InternalCall), DispId(205)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(205)] [param: In] set; }
+        [DispId(206)]
+        bool SysTray { [MethodImpl(MethodImplOptions.InternalCall), DispId(206)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(206)] [param: In] set; }
         /// <summary>
         /// Dispatch ids here must match the base declarations exactly; a late-bound caller
         /// resolving Open on either interface has to reach the same member id.
