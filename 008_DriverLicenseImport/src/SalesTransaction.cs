@@ -126,7 +126,7 @@ namespace DriverLicenseImport
         public int AchAmount { get { return m_AchAmount; } set { m_AchAmount = value; } }
         public int DebitCardAmount { get { return m_DebitCardAmount; } set { m_DebitCardAmount = value; } }
         public int OnAccountAmount { get { return m_OnAccountAmount; } set { m_OnAccountAmount = value; } }
-        public int TaxAmount { get { return m_TaxAmount; } set { m_ChangeDue = value; } }
+        public int TaxAmount { get { return m_TaxAmount; } set { m_TaxAmount = value; } }
         public int ChangeDue { get { return m_ChangeDue; } }
         public int  GiftCertificateAmount { set { m_GiftCertificateAmount = value; } }
         public int CouponAmount { set { m_CouponAmount = value; } }
