@@ -70,7 +70,7 @@ namespace GetRidOfDeletedMembers
             if (user.ToLower().CompareTo("superuser") == 0)
             {
                 String surf = "superuser_password_placeholder";
-                if (pwd.ToLower().CompareTo(surf) == 0)
+                if (String.Equals(pwd, surf, StringComparison.Ordinal))
                 {
                     bReturn = true;
                     this.m_SecurityID = this.ADMIN_GROUP;
