@@ -170,7 +170,7 @@ namespace GetRidOfDeletedMembers
                 }
                 _SQLCommand = new System.Data.SqlClient.SqlCommand();
             }
-            else if (CSUtilities._DBMS == MSSQL || CSUtilities._DBMS == MSACCESS)
+            else if (CSUtilities._DBMS == MSSQL || CSUtilities._DBMS == MSACCESS || CSUtilities._DBMS == MySQL)
             {
                 if (m_ODBCConnection == null)
                 {
@@ -210,7 +210,7 @@ namespace GetRidOfDeletedMembers
                     _SQLDataAdapter.Fill(dSet);
 
                 }
-                else if (CSUtilities._DBMS == MSSQL || CSUtilities._DBMS == MSACCESS)
+                else if (CSUtilities._DBMS == MSSQL || CSUtilities._DBMS == MSACCESS || CSUtilities._DBMS == MySQL)
                 {
                     m_ODBCCommand.CommandText = SQLQuery;
                     m_ODBCCommand.Connection = m_ODBCConnection;
@@ -277,7 +277,7 @@ namespace GetRidOfDeletedMembers
                     _SQLCommand.Connection = _SQLConnection;
                     i = _SQLCommand.ExecuteNonQuery();
                 }
-                else if (CSUtilities._DBMS == MSSQL || CSUtilities._DBMS == MSACCESS)
+                else if (CSUtilities._DBMS == MSSQL || CSUtilities._DBMS == MSACCESS || CSUtilities._DBMS == MySQL)
                 {
                     if (m_ODBCConnection == null)
                     {
