@@ -65,11 +65,11 @@ namespace TalroLix.Client.Impl
 
         private void ProcessRequest(Request request)
         {
-            if(request.Response.Code != ResponseCode.Successful)
+            if(request.Response.Code == ResponseCode.Successful)
             {
                 if (requestCompleted != null) requestCompleted(request);
             }
-            else if(requestError != null && request.Response.Code == ResponseCode.Successful)
+            else if(requestError != null && request.Response.Code != ResponseCode.Successful)
                 requestError(request, new ErrorEventArgs((int)request.Response.Code, request.Response[FieldCode.textResponse]));
         }
     }
