@@ -177,11 +177,12 @@ namespace TalroLix.Schema
 
 		private static Type GetTransFromFile(string filename)
 		{
-			XmlReader reader=XmlReader.Create(filename);
-
-			while(reader.Read())
+			using(XmlReader reader=XmlReader.Create(filename))
 			{
-				if(reader.NodeType==XmlNodeType.Element) return GetType(reader);
+				while(reader.Read())
+				{
+					if(reader.NodeType==XmlNodeType.Element) return GetType(reader);
+				}
 			}
 
 			throw new Exception("Uknown file type");
