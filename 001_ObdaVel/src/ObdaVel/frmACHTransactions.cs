@@ -444,14 +444,17 @@ namespace ObdaVel
 
         /// <summary>
         /// Returns true when the dialog leaves a name longer than three characters. A cancelled
-        /// dialog leaves an empty name and returns false. The dialog result itself is not checked.
+        /// dialog returns false.
         /// </summary>
         private bool GetFileName()
         {
             this.saveFileDialog.DefaultExt = ".csv";
             this.saveFileDialog.Filter = "Comma Separated Value(.csv)|*.csv";
             this.saveFileDialog.InitialDirectory = "C:\\elreria\\reports";
-            this.saveFileDialog.ShowDialog();
+            if (this.saveFileDialog.ShowDialog() != DialogResult.OK)
+            {
+                return false;
+            }
             this._FileName = this.saveFileDialog.FileName;
             if (this._FileName.Length > 3)
             {
