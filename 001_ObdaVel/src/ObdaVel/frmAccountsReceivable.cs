@@ -95,8 +95,8 @@ namespace ObdaVel
 
 
 	    /// <summary>
-	    /// Returns false when the dialog is cancelled, because FileName is then empty. Any name
-	    /// longer than three characters is accepted.
+	    /// Returns false when the dialog is cancelled. Any name longer than three characters is
+	    /// accepted.
 	    /// </summary>
 	    private bool GetFileName()
 	    {
@@ -104,7 +104,8 @@ namespace ObdaVel
 		    saveFileDialog.DefaultExt = ".csv";
 		    saveFileDialog.Filter = "Comma Separated Value(.csv)|*.csv";
             saveFileDialog.InitialDirectory = @"C:\ElreRia\reports";
-            saveFileDialog.ShowDialog();
+            if (saveFileDialog.ShowDialog() != DialogResult.OK)
+			    return false;
 		    _FileName = saveFileDialog.FileName;
 		    if (_FileName.Length > 3)
 			    return true;
