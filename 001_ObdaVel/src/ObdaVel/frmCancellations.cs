@@ -702,15 +702,18 @@ namespace ObdaVel
 			}
 		}
 		/// <summary>
-		/// Returns true only for a path longer than three characters; a cancelled dialog leaves
-		/// FileName empty, so no export happens.
+		/// Returns true only for a path longer than three characters; a cancelled dialog returns
+		/// false, so no export happens.
 		/// </summary>
 		private bool GetFileName()
 		{
 			saveFileDialog.DefaultExt = ".csv" ;
 			saveFileDialog.Filter = "Comma Separated Value(.csv)|*.csv" ;
 			saveFileDialog.InitialDirectory = "C:\\elreria\\reports" ;
-			saveFileDialog.ShowDialog() ;
+			if(saveFileDialog.ShowDialog() != DialogResult.OK)
+			{
+				return false ;
+			}
 			_FileName = saveFileDialog.FileName ;
 			if(_FileName.Length > 3)
 			{
