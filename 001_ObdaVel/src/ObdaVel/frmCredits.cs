@@ -285,10 +285,10 @@ namespace ObdaVel
 			saveFileDialog.DefaultExt = ".csv";
 			saveFileDialog.Filter = "Comma Separated Value(.csv)|*.csv";
 			saveFileDialog.InitialDirectory = @"C:\elreria\reports";
-			saveFileDialog.ShowDialog();
+			if (saveFileDialog.ShowDialog() != DialogResult.OK)
+				return false;
 			_FileName = saveFileDialog.FileName;
 
-			// A cancelled dialog leaves FileName empty, so the length check returns false.
 			if (_FileName.Length > 3)
 			{
 				return true;
