@@ -131,7 +131,8 @@ namespace ObdaVel
 			saveFileDialog.DefaultExt = ".csv";
 			saveFileDialog.Filter = "Comma Separated Value(.csv)|*.csv";
 			saveFileDialog.InitialDirectory = @"C:\ElreRia\reports";
-			saveFileDialog.ShowDialog();
+			if (saveFileDialog.ShowDialog() != DialogResult.OK)
+				return false;
 			_FileName = saveFileDialog.FileName;
 			return _FileName.Length > 3;
 		}
