@@ -711,8 +711,8 @@ namespace ObdaVel
             const int COLUMN_PAYMENT_DATE = 3;
             const int COLUMN_PAYMENT_METHOD = 4;
             
-            // Nothing is written if the dialog gives back a name of three characters or fewer,
-            // which includes a cancelled dialog.
+            // Nothing is written if the dialog is cancelled or gives back a name of three
+            // characters or fewer.
             if (GetFileName() == true)
             {
                 this.Cursor = Cursors.WaitCursor;
@@ -782,7 +782,10 @@ namespace ObdaVel
             saveFileDialog.Filter = "Comma Separated Value(.csv)|*.csv";
             saveFileDialog.InitialDirectory = "C:\\ElreRia\\reports";
 
-            saveFileDialog.ShowDialog();
+            if (saveFileDialog.ShowDialog() != DialogResult.OK)
+            {
+                return false;
+            }
             _FileName = saveFileDialog.FileName;
 
             if (_FileName.Length > 3)
