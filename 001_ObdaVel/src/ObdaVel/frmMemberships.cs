@@ -667,12 +667,14 @@ namespace ObdaVel
 
 			saveFileDialog.Filter = "Comma Separated Value(.csv)|*.csv";
 			saveFileDialog.InitialDirectory = "C:\\elreria\\reports";
-			saveFileDialog.ShowDialog();
+			if(saveFileDialog.ShowDialog() != DialogResult.OK)
+			{
+				return false;
+			}
 
 			_FileName = saveFileDialog.FileName;
 
-			// The dialog's result is not checked: a cancel leaves FileName empty or holding an
-			// earlier choice, and a length of 3 or less is taken as no file.
+			// A length of 3 or less is taken as no file.
 			if(_FileName.Length > 3)
 			{
 				return true;
