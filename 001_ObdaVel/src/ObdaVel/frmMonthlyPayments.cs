@@ -627,10 +627,12 @@ namespace ObdaVel
 			saveFileDialog.DefaultExt = ".csv";
 			saveFileDialog.Filter = "Comma Separated Value(.csv)|*.csv";
 			saveFileDialog.InitialDirectory = "C:\\elreria\\reports";
-			saveFileDialog.ShowDialog();
+			if (saveFileDialog.ShowDialog() != DialogResult.OK)
+			{
+				return false;
+			}
 			_FileName = saveFileDialog.FileName;
-			// A cancelled dialog leaves FileName empty, so this returns false and nothing is
-			// written.
+			// A name this short returns false too, and nothing is written.
 			if (_FileName.Length <= 3)
 			{
 				return false;
