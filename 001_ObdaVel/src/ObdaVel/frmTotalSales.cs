@@ -1425,7 +1425,7 @@ namespace ObdaVel
 
         /// <summary>
         /// Returns true only when the chosen path is longer than three characters. A cancelled
-        /// dialog gives an empty name, so it returns false. The chosen name is kept in _FileName,
+        /// dialog returns false. The chosen name is kept in _FileName,
         /// which View Report also reads.
         /// </summary>
         private bool GetFileName()
@@ -1434,7 +1434,8 @@ namespace ObdaVel
             saveFileDialog.Filter = "Comma Separated Value(.csv)|*.csv";
             saveFileDialog.InitialDirectory = "C:\\elreria\\reports";
             
-            saveFileDialog.ShowDialog();
+            if (saveFileDialog.ShowDialog() != DialogResult.OK)
+                return false;
             _FileName = saveFileDialog.FileName;
             if (_FileName.Length > 3)
                 return true;
