@@ -332,6 +332,12 @@ namespace ObdaVel
 				txtOverNinety.Text = CSUtilities.FormatNumberToMoney (_OverNinety, true, true);
 				txtTotalAR.Text = CSUtilities.FormatNumberToMoney (_TotalOwed, true, true);
 	        }
+	        else
+	        {
+		        foreach (Control control in this.Controls)
+			        if (control is TextBox)
+				        control.Text = "";
+	        }
 	
         }
 
