@@ -406,8 +406,7 @@ namespace ObdaVel
                             row.Append(",");
                             memberName = this.lstTransactions.Items[loop].SubItems[1].Text;
                             // Commas in the member name become spaces so the row keeps exactly
-                            // seven fields. Single quotes are doubled.
-                            memberName = memberName.Replace("'", "''");
+                            // seven fields.
                             memberName = memberName.Replace(",", " ");
 
                             row.Append(memberName + ",");
