@@ -480,14 +480,13 @@ namespace ObdaVel
 						for(int i = 0; i < lstToday.Items.Count; i++)
 						{
 							memberName = lstToday.Items[i].Text;
-							// Names lose their commas so the plain comma split of each line keeps
-							// five fields; other columns are written unchanged.
-							memberName = memberName.Replace("'","''");
+							// Names and plans lose their commas so the plain comma split of each
+							// line keeps five fields; other columns are written unchanged.
 							memberName = memberName.Replace(","," ");
 
 							sb.Remove(0, sb.Length);
 							sb.Append(memberName);
-							sb.Append("," + lstToday.Items[i].SubItems[COLUMN_MEMBERSHIP].Text);
+							sb.Append("," + lstToday.Items[i].SubItems[COLUMN_MEMBERSHIP].Text.Replace(","," "));
 							sb.Append("," + lstToday.Items[i].SubItems[COLUMN_DATE_IN].Text +
 								"," + lstToday.Items[i].SubItems[COLUMN_TIME_IN].Text +
 								"," + lstToday.Items[i].SubItems[COLUMN_TIME_OUT].Text);
