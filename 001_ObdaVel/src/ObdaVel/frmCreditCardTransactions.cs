@@ -692,8 +692,7 @@ namespace ObdaVel
                             line.Append(",");
                             membersName = lstTransactions.Items[i].SubItems[MEMBERS_NAME_INDEX].Text;
                             // Commas in member names become spaces so every line keeps seven
-                            // fields; apostrophes are doubled.
-                            membersName = membersName.Replace("'", "''");
+                            // fields.
                             membersName = membersName.Replace(",", " ");
                             line.Append(membersName + ",");
                             line.Append(lstTransactions.Items[i].SubItems[CARD_HOLDERS_NAME_INDEX].Text.Replace(",", " ") + ",");
