@@ -325,22 +325,19 @@ namespace ObdaVel
 						{
 							memberName = lstCredits.Items[rows].Text;
 							// Commas would split the name into extra CSV columns, so they are
-							// replaced with spaces. Quotes are doubled rather than escaped the CSV
-							// way.
-							memberName = memberName.Replace("'","''");
+							// replaced with spaces.
 							memberName = memberName.Replace(",", " ");
 
                             description = lstCredits.Items[rows].SubItems[3].Text;
-                            description = description.Replace("'", "''");
                             description = description.Replace(",", " ");
 
 							// The header builder is reused and cleared for each row.
 							rowData.Remove(0,rowData.Length);
 							rowData.Append(memberName);
 							rowData.Append(",");
-							// The Credit and Date columns are written as they appear on screen, so
-							// any commas inside them are not escaped.
-							rowData.Append(lstCredits.Items[rows].SubItems[1].Text);
+							// The Credit and Date columns are written as they appear on screen,
+							// less the commas of the thousands.
+							rowData.Append(lstCredits.Items[rows].SubItems[1].Text.Replace(",", ""));
 							rowData.Append(",");
 							rowData.Append(lstCredits.Items[rows].SubItems[2].Text);
 							rowData.Append(",");
