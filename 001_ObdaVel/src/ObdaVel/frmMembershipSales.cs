@@ -829,17 +829,12 @@ namespace ObdaVel
                         streamWriter.WriteLine(sb.ToString());
                         for(i = 0; i < lstYear.Items.Count; i++)
                         {
-                            // Names can contain apostrophe, fix that here.
                             string name = lstYear.Items[i].SubItems[COLUMN_MEMBERS_NAME].Text;
-                            // Apostrophes are doubled, and in names commas become spaces so the
-                            // CSV columns stay aligned. Commas in the membership description are
-                            // left as they are.
-                            name = name.Replace("'", "''");
                             // Names can contain commas which causes a problem with CSV.
                             name = name.Replace(",", " ");
 
                             string description =  lstYear.Items[i].SubItems[COLUMN_MEMBERSHIP].Text;
-                            description = description.Replace("'", "''");
+                            description = description.Replace(",", " ");
                             sb.Remove(0, sb.Length);
                             sb.Append(name);
                             sb.Append("," + description + ",");
