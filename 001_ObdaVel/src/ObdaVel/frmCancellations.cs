@@ -765,9 +765,9 @@ namespace ObdaVel
 							sb.Append(",");
 							sb.Append(cancelledReason);
 							sb.Append(",");
-							// Refund is written unformatted for currency (false), matching the
-							// list column, so the file holds plain numbers.
-							sb.Append(CSUtilities.FormatNumberToMoney((int) _CancelledMembershipsDS.Tables[0].Rows[i]["RefundGiven"], false, true));
+							// Refund is written without a dollar sign or thousands commas, so the
+							// file holds plain numbers.
+							sb.Append(CSUtilities.FormatNumberToMoney((int) _CancelledMembershipsDS.Tables[0].Rows[i]["RefundGiven"], false, false));
 							sw.WriteLine(sb.ToString()) ;
 
 						}
