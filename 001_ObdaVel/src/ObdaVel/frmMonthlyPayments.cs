@@ -597,7 +597,7 @@ namespace ObdaVel
                             itemString.Remove(0, itemString.Length);
                             itemString.Append(itemText);
                             itemString.Append(",");
-                            itemString.Append(lstPayments.Items[i].SubItems[3].Text);
+                            itemString.Append(lstPayments.Items[i].SubItems[3].Text.Replace(",", ""));
                             itemString.Append("," +  
                                 lstPayments.Items[i].SubItems[4].Text + "," + 
                                 lstPayments.Items[i].SubItems[5].Text + "," + 
