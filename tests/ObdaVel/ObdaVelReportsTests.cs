@@ -28,7 +28,8 @@ namespace Tests
 
         /// <summary>
         /// Answers the dialogs a report opens: the filters get the day given (all members, all
-        /// plans), a file dialog the file to save, and message boxes are read and answered No.
+        /// plans, all departments), a file dialog the file to save (or Cancel when none is given),
+        /// and message boxes are read and answered No.
         /// </summary>
         private static Timer Answer(DateTime day, List<string> messages, string saveAs)
         {
@@ -54,8 +55,10 @@ namespace Tests
                         ((DateTimePicker)Find(form, "dtpEndDate")).Value = day.AddHours(23);
                         Click(form, "btnContinue");
                     }
-                    else if (form is frmChooseMembershipPlan)
+                    else if (form is frmChooseMembershipPlan || form is frmChooseDepartment)
                         Click(form, "btnContinue");
+                    else if (saveAs == null)
+                        form.Controls.OfType<Button>().First(b => b.Text == "Cancel").PerformClick();
                     else
                     {
                         form.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = saveAs;
@@ -199,6 +202,101 @@ namespace Tests
                 answer.Stop();
                 Database.Run("DELETE FROM GeneralLedger WHERE TransactionID = 990005");
                 DeleteMembers("Initiationtest");
+            }
+        }
+
+        [Fact]
+        public void CheckinExportCancelledLeavesTheEarlierFileAsItWas()
+        {
+            string work = Database.EnterProgramFolder();
+            string file = Path.Combine(work, "checkins.csv");
+            AddPlan("Canceltest Gold");
+            List<string> messages = new List<string>();
+            Timer answer = Answer(new DateTime(1991, 1, 4), messages, file);
+            try
+            {
+                using (new frmMain())
+                using (frmCheckin report = new frmCheckin())
+                {
+                    report.Show();
+                    Click(report, "btnExport");
+                    Assert.StartsWith("Members Name,", File.ReadAllText(file));
+                    File.WriteAllText(file, "kept");
+                    answer.Stop();
+                    answer = Answer(new DateTime(1991, 1, 4), messages, null);
+                    Click(report, "btnExport");
+                    Assert.Equal("kept", File.ReadAllText(file));
+                }
+            }
+            finally
+            {
+                answer.Stop();
+                DeleteMembers("Canceltest");
+            }
+        }
+
+        [Fact]
+        public void InventorySalesCountsEachPaymentOnceUnderItsMethod()
+        {
+            Database.EnterProgramFolder();
+            int member = Database.AddMember("Ivy", "Inventorytest", false);
+            int[] items = new int[2];
+            for (int i = 0; i < 2; i++)
+            {
+                Database.Run("INSERT INTO InventoryItems (Description, SKU, ClubID, DepartmentID) VALUES ('Inventorytest Item', 'INVSALESTEST', 1, ?)", 9901 + i);
+                items[i] = Convert.ToInt32(Database.Run("SELECT MAX(ItemID) FROM InventoryItems WHERE SKU = 'INVSALESTEST'"));
+            }
+            // Sale 990011 holds an item of each department, sale 990012 one of the first, so the rows of 990011 lie apart.
+            Database.Run("INSERT INTO GeneralLedger (TransactionID, MemberID, SalesTypeID, TableToLinkTo, LinkedTableID, TotalAmount, DateSold, ClubID) VALUES (990011, ?, 4, 5, ?, 1000, 20020416, 1), (990011, ?, 4, 5, ?, 2000, 20020416, 1), (990012, ?, 4, 5, ?, 500, 20020416, 1)", member, items[0], member, items[1], member, items[0]);
+            // 990011 is paid in cash (method 1) and with a coupon (6); 990012 takes a sales discount (11).
+            Database.Run("INSERT INTO TransactionPayments (TransactionID, PaymentAmount, PaymentMethodID) VALUES (990011, 2600, 1), (990011, 400, 6), (990012, 300, 11)");
+            List<string> messages = new List<string>();
+            Timer answer = Answer(new DateTime(2002, 4, 16), messages, null);
+            try
+            {
+                using (new frmMain())
+                using (frmInventorySales report = new frmInventorySales())
+                {
+                    Assert.Equal(2600, Money(report, "txtTotalCash"));
+                    Assert.Equal(400, Money(report, "txtTotalCoupons"));
+                    Assert.Equal(300, Money(report, "txtTotalDiscounts"));
+                }
+            }
+            finally
+            {
+                answer.Stop();
+                Database.Run("DELETE FROM TransactionPayments WHERE TransactionID IN (990011, 990012)");
+                Database.Run("DELETE FROM GeneralLedger WHERE TransactionID IN (990011, 990012)");
+                Database.Run("DELETE FROM InventoryItems WHERE SKU = 'INVSALESTEST'");
+                DeleteMembers("Inventorytest");
+            }
+        }
+
+        [Fact]
+        public void AllTransactionsRerunWithoutSalesClearsTheTotals()
+        {
+            Database.EnterProgramFolder();
+            // An account payment (sales type 9) of 15.00.
+            Database.Run("INSERT INTO GeneralLedger (TransactionID, SalesTypeID, TotalAmount, DateSold, ClubID) VALUES (990013, 9, 1500, 20020417, 1)");
+            List<string> messages = new List<string>();
+            Timer answer = Answer(new DateTime(2002, 4, 17), messages, null);
+            try
+            {
+                using (new frmMain())
+                using (frmAllTransactions report = new frmAllTransactions())
+                {
+                    report.Show();
+                    Assert.Equal(1500, Money(report, "txtTotalAllTransactions"));
+                    Database.Run("DELETE FROM GeneralLedger WHERE TransactionID = 990013");
+                    Click(report, "btnRunReport");
+                    Assert.Equal(new[] { "NO RECORDS FOUND" }, messages);
+                    Assert.Equal("", Find(report, "txtTotalAllTransactions").Text);
+                }
+            }
+            finally
+            {
+                answer.Stop();
+                Database.Run("DELETE FROM GeneralLedger WHERE TransactionID = 990013");
             }
         }
 
@@ -399,6 +497,32 @@ namespace Tests
                         Assert.Empty(((ListView)Find(report, "lstReport")).Items);
                 }
                 Assert.Equal(new[] { "End Date Must Be Greater Than Start Date", "The end date must be larger than the start date" }, messages);
+            }
+            finally
+            {
+                answer.Stop();
+            }
+        }
+
+        [Fact]
+        public void FiltersAskForAMemberWhenTheTypedNameMatchesNone()
+        {
+            Database.EnterProgramFolder();
+            List<string> messages = new List<string>();
+            Timer answer = Answer(DateTime.Today, messages, null);
+            try
+            {
+                using (new frmMain())
+                using (frmChooseMemberAndDate filter = new frmChooseMemberAndDate())
+                {
+                    filter.Show();
+                    ComboBox member = (ComboBox)Find(filter, "cbxChooseMember");
+                    member.SelectedIndex = -1;
+                    member.Text = "Nobody Listed";
+                    Click(filter, "btnContinue");
+                    Assert.Equal(DialogResult.None, filter.DialogResult);
+                }
+                Assert.Equal(new[] { "Please Choose A Member From The List" }, messages);
             }
             finally
             {
