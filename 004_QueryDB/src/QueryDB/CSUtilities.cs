@@ -178,7 +178,7 @@ namespace QueryDB
                 }
                 _SQLCommand = new System.Data.SqlClient.SqlCommand();
             }
-            else if (_DBMS == MSACCESS || _DBMS == MSSQL)
+            else if (_DBMS == MSACCESS || _DBMS == MSSQL || _DBMS == MySQL)
 			{
 				if(m_ODBCConnection == null)
 				{
@@ -225,7 +225,7 @@ namespace QueryDB
                     _SQLDataAdapter.SelectCommand = _SQLCommand;
                     _SQLDataAdapter.Fill(ds);
                 }
-                else if (_DBMS == MSACCESS || _DBMS == MSSQL)
+                else if (_DBMS == MSACCESS || _DBMS == MSSQL || _DBMS == MySQL)
 				{
 						cmd1.CommandText = SQLQuery;
 						cmd1.Connection = m_ODBCConnection;
@@ -332,7 +332,7 @@ namespace QueryDB
 
                     rc = _SQLCommand.ExecuteNonQuery();
                 }
-                else if (_DBMS == MSACCESS || _DBMS == MSSQL)
+                else if (_DBMS == MSACCESS || _DBMS == MSSQL || _DBMS == MySQL)
 				{
 								if(m_ODBCConnection == null)
 								{
