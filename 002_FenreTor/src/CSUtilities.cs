@@ -403,11 +403,11 @@ namespace FenreTor
 					    return(null);
 				    }
 			    }
-			    // A DBMS value other than 1, 3, 4 or 5 creates no command. Such a value skips
+			    // A DBMS value other than 1 to 5 creates no command. Such a value skips
 			    // every branch below and returns an empty DataSet rather than null.
 			    _SQLCommand = new SqlCommand();
 		    }
-		    else if (Globals.DBMS == 3 || Globals.DBMS == 1)
+		    else if (Globals.DBMS == 3 || Globals.DBMS == 1 || Globals.DBMS == 2)
 		    {
                 if (m_ODBCConnection == null)
 
@@ -483,7 +483,7 @@ namespace FenreTor
 				    // Execute the query and fill the dataset
 				    _SQLDataAdapter.Fill(m_DataSet);
 			    }
-				else if (Globals.DBMS == 3 || Globals.DBMS == 1)
+				else if (Globals.DBMS == 3 || Globals.DBMS == 1 || Globals.DBMS == 2)
 				{
                     m_ODBCCommand.CommandText = SQLQuery;
                     m_ODBCCommand.Connection = m_ODBCConnection;
@@ -577,7 +577,7 @@ namespace FenreTor
                 }
 
                 // Access
-				else if (Globals.DBMS == 3 || Globals.DBMS == 1)
+				else if (Globals.DBMS == 3 || Globals.DBMS == 1 || Globals.DBMS == 2)
 				{
                     // First make sure that m_ODBCConnection isn't null
                     if (m_ODBCConnection == null)
