@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Drawing;
+using System.Drawing.Printing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -167,6 +169,45 @@ namespace Tests
             finally
             {
                 Database.Run("DELETE FROM Receipt WHERE TransactionID = 991701");
+            }
+        }
+
+        /// <summary>Prints as the receipt's own controller does, and stops a job that never ends.</summary>
+        private class PageCounter : StandardPrintController
+        {
+            public int Pages;
+
+            public override Graphics OnStartPage(PrintDocument document, PrintPageEventArgs e)
+            {
+                if (++Pages > 20)
+                    throw new InvalidOperationException("the receipt is still printing after 20 pages");
+                return base.OnStartPage(document, e);
+            }
+        }
+
+        [Fact]
+        public void ReceiptLongerThanAPageGoesOnToTheNextPageAndEnds()
+        {
+            EnterProgramFolder();
+            Database.Run("INSERT INTO Receipt (TransactionID, Description, Qty, Amount, TotalAmount, LineType) VALUES "
+                + string.Join(", ", Enumerable.Repeat("(991702, 'Reportfilestest item', 1, 500, 500, 1)", 150)));
+            try
+            {
+                CSPrintReceipt receipt = new CSPrintReceipt(991702, Printer);
+                PageCounter pages = new PageCounter();
+                ((PrintDocument)typeof(CSPrintReceipt).GetField("printDocument", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(receipt)).PrintController = pages;
+                int before = LastJob();
+                bool printed = false;
+                List<string> dialogs = Run(() => printed = receipt.PrintReceipt());
+
+                Assert.True(printed);
+                Assert.Empty(dialogs);
+                Assert.InRange(pages.Pages, 2, 20);
+                Assert.True(LastJob() > before, "no job reached " + Printer);
+            }
+            finally
+            {
+                Database.Run("DELETE FROM Receipt WHERE TransactionID = 991702");
             }
         }
     }
