@@ -63,6 +63,27 @@ namespace Tests
         }
     }
 
+    public class GetRidOfDeletedMembersMySqlTests
+    {
+        [Fact]
+        public void PurgeRunsWhenCsIniNamesMySql()
+        {
+            string folder = Database.EnterProgramFolder();
+            string ini = Path.Combine(folder, "cs.ini");
+            File.WriteAllText(ini, File.ReadAllText(ini).Replace("DBMS\n3\n", "DBMS\n2\n"));
+            int gone = Database.AddMember("Gone", "Mysqltest", true);
+            try
+            {
+                Assert.Equal(0, GetRidOfDeletedMembers.Program.Main(new[] { "admin", "admin" }));
+                Assert.Equal(0L, Convert.ToInt64(Database.Run("SELECT COUNT(*) FROM Members WHERE MemberID = ?", gone)));
+            }
+            finally
+            {
+                Database.Run("DELETE FROM Members WHERE MemberID = ?", gone);
+            }
+        }
+    }
+
     public class GetRidOfDeletedMembersWalkInTests
     {
         [Fact]
