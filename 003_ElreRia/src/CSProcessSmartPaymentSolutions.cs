@@ -166,7 +166,7 @@ namespace ElreRia
             _RequestString.Append("&username="); _RequestString.Append(_UserName);
             _RequestString.Append("&password="); _RequestString.Append(_Password);
             _RequestString.Append("&type="); _RequestString.Append(type);
-            _RequestString.Append("&checkname="); _RequestString.Append(_CustomerName.Replace(" ","%20"));
+            _RequestString.Append("&checkname="); _RequestString.Append(Uri.EscapeDataString(_CustomerName));
             _RequestString.Append("&checkaba="); _RequestString.Append(_RoutingNumber);
             _RequestString.Append("&checkaccount="); _RequestString.Append(_BankAccountNumber);
 
@@ -181,7 +181,7 @@ namespace ElreRia
 
             if((_Description != null) && (_Description.Length > 1))
             {
-                _RequestString.Append("&orderdescription="); _RequestString.Append(_Description.Replace(" ", "%20"));
+                _RequestString.Append("&orderdescription="); _RequestString.Append(Uri.EscapeDataString(_Description));
             }
             _RequestString.Append("&orderid="); _RequestString.Append(_OrderID);
             _RequestString.Append("&payment=check");
