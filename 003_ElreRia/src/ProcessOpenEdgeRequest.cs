@@ -198,14 +198,14 @@ namespace ElreRia
             requestString.Append("</TRANSACTIONTYPE>");
 
             requestString.Append("<AMOUNT>");
-            requestString.Append(amount);
+            requestString.Append(System.Security.SecurityElement.Escape(amount));
             requestString.Append("</AMOUNT>");
 
             // The alias and the original transaction ID are sent only when they are non-empty.
             if (token != null && token.Length > 0)
             {
                 requestString.Append("<ALIAS>");
-                requestString.Append(token);
+                requestString.Append(System.Security.SecurityElement.Escape(token));
                 requestString.Append("</ALIAS>");
             }
 
@@ -309,7 +309,7 @@ namespace ElreRia
             if (token != null && token.Length > 0)
             {
                 requestString.Append("<ALIAS>");
-                requestString.Append(token);
+                requestString.Append(System.Security.SecurityElement.Escape(token));
                 requestString.Append("</ALIAS>");
             }
 
