@@ -390,7 +390,7 @@ namespace ElreRia
                 string tempExpirationDate = this._ProcessPayment.ExpirationDate;
                 if (tempExpirationDate != null && tempExpirationDate.Length == 8)
                 {
-                    tempExpirationDate = this._ProcessPayment.ExpirationDate.Substring(4, 2) + this._ProcessPayment.ExpirationDate.Substring(0, 4);
+                    tempExpirationDate = this._ProcessPayment.ExpirationDate.Substring(4, 2) + this._ProcessPayment.ExpirationDate.Substring(2, 2);
                 }
 
                 sb.Append("<Return>");
@@ -410,9 +410,8 @@ namespace ElreRia
 	                sb.Append(this.Token);
                     sb.Append("</cardNumber>");
 
-                    // After reordering, only a 4-character date is sent, so an 8-character input
-                    // becomes 6 characters and is left out. Only a date given in 4-character form
-                    // is sent.
+                    // Only a 4-character date is sent; an 8-character input has been reordered to
+                    // 4 characters above.
                     if(tempExpirationDate != null && tempExpirationDate.Length == 4)
                     {
                         sb.Append("<expirationDate>");
