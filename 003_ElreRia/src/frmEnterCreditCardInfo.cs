@@ -975,6 +975,7 @@ namespace ElreRia
             {
                 frmCSMessageBox msgBox = new frmCSMessageBox("You do not have enough numbers for this type of credit card", CSMessageBoxButtons.OK);
                  msgBox.ShowDialog();
+                this.m_CreditCardNumber = null;
                 return false;
             }
             // When no type is selected, the type is inferred from the number. Fifteen digits gives
