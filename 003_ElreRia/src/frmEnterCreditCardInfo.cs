@@ -1192,7 +1192,7 @@ namespace ElreRia
             // A card already linked during this dialog skips the lookup and the insert.
             if (m_LinkedID == 0)
             {
-                StringBuilder sql = new StringBuilder(250, 500);
+                StringBuilder sql = new StringBuilder(250);
                 // Looks for the number first as it is held, then in encrypted form. A row stored
                 // either way is reused rather than added twice.
                 sql.Append("Select * From CreditCardInfo WHERE CreditCardNumber = '");
