@@ -457,7 +457,7 @@ namespace ElreRia
 			// credit cards will be INSERT statements
 			// those credit cards which are being edited will be UPDATE statements
 
-			StringBuilder SQL = new StringBuilder(250,500);
+			StringBuilder SQL = new StringBuilder(250);
 
 			string nameOnCard = txtNameOnCard.Text;
 			if(nameOnCard.Length <= 0)
