@@ -997,6 +997,15 @@ namespace ElreRia
                     csNacha.InitMembers();
 
                 }
+                // A file that could not be started takes no entries.
+                if (csNacha.ErrorMessage != null)
+                {
+                    m_ResultMessage = csNacha.ErrorMessage;
+                    m_Status = CSConstants.EFT_STATUS_REJECTED;
+                    m_TransactionNumber = m_EftID.ToString();
+                    PostToEftRequest(CSConstants.EFT_REQUEST_TYPE_EFT);
+                    return false;
+                }
                 // These lines change memberAchInformation itself, so the caller's copy keeps the
                 // shortened routing number (9 characters) and account number (17 characters) after
                 // this call.
@@ -1957,8 +1966,8 @@ namespace ElreRia
         /// </summary>
         public void CompleteNachaFile()
         {
-            // Nothing to close if no NACHA entry was written on this instance.
-            if (csNacha == null)
+            // Nothing to close if no NACHA file was started on this instance.
+            if (csNacha == null || csNacha.ErrorMessage != null)
                 return;
             // The order matters. The optional offset entry must come before the batch control
             // record, and the file control record must be last, because each control record totals
