@@ -26,18 +26,40 @@ namespace Tests
         /// </summary>
         public class Checkout : MarshalByRefObject
         {
-            public object[] Charge(string token)
+            public object[] Charge(string token, bool debitRefund)
             {
                 Database.ConnectElreRia();
                 CSGlobals.isDemo = false;
                 CSGlobals.CurrentMemberID = MemberID;
                 CSEft eft = new CSEft();
+                if (debitRefund)
+                {
+                    eft.DebitCardAmount = "25.00";
+                    bool refunded = eft.GetRefundDebitCard("MADEUPREF", token, "");
+                    return new object[] { refunded, eft.EftID, eft.ResultMessage, eft.ConnectionError };
+                }
                 eft.CreditCardAmount = "25.00";
                 eft.CreditCardNumber = "4111111111111111";
                 eft.ExpirationMonth = "12";
                 eft.ExpirationYear = "30";
+                // As a stored card's CreditCardInfo row keeps it (yyyyMMdd).
+                eft.ExpirationDate = "20301231";
                 bool approved = eft.GetApprovalCreditCard(0, token);
                 return new object[] { approved, eft.EftID, eft.ResultMessage, eft.ConnectionError };
+            }
+
+            /// <summary>The NACHA run of the invoice screen, for one member, into the folder given; returns the file's lines.</summary>
+            public string[] NachaFile(string folder)
+            {
+                Database.ConnectElreRia();
+                CSGlobals.isDemo = false;
+                CSGlobals.InstallDir = folder;
+                CSEft eft = new CSEft();
+                eft.GetMembersBankInformation(MemberID);
+                eft.EftAmount = "25.00";
+                eft.GetAchApproval(0, string.Empty);
+                eft.CompleteNachaFile();
+                return File.ReadAllLines(Directory.GetFiles(folder)[0]);
             }
         }
 
@@ -54,7 +76,7 @@ namespace Tests
         /// Saves the station's Merchant Info row for the processor, charges $25.00 and checks the
         /// decline and its EFT rows (status R, amount 2500); returns CSEft's result message.
         /// </summary>
-        static string ChargeDeclined(string applicationID, string settings, string token)
+        static string ChargeDeclined(string applicationID, string settings, string token, bool debitRefund = false)
         {
             string config = Path.GetTempFileName();
             File.WriteAllText(config, "<configuration><appSettings>" + settings + "</appSettings></configuration>");
@@ -68,7 +90,7 @@ namespace Tests
             try
             {
                 Checkout checkout = (Checkout)domain.CreateInstanceAndUnwrap(typeof(Checkout).Assembly.FullName, typeof(Checkout).FullName);
-                object[] result = checkout.Charge(token);
+                object[] result = checkout.Charge(token, debitRefund);
                 eftID = (int)result[1];
                 Assert.False((bool)result[0]);
                 Assert.False((bool)result[3]);
@@ -108,6 +130,58 @@ namespace Tests
         }
 
         [Fact]
+        public void OpenEdgeDebitRefundIsDeclinedAndLoggedWithItsAmount()
+        {
+            string url = "http://127.0.0.1:" + FreePort() + "/RcmService.svc/";
+            OpenEdgeStandIn openEdge = new OpenEdgeStandIn(url);
+            openEdge.Start();
+            try
+            {
+                ChargeDeclined("11", "<add key=\"OpenEdge.RcmUrl\" value=\"" + url + "\" />", "", true);
+
+                Assert.Contains("<TRANSACTIONTYPE>DEBITRETURN</TRANSACTIONTYPE><AMOUNT>25.00</AMOUNT>", openEdge.LastRequest);
+            }
+            finally
+            {
+                openEdge.Stop();
+            }
+        }
+
+        [Fact]
+        public void NachaFileWithAnOffsetEntryFillsWholeBlocks()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "ElreRiaNacha" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            int lastFile = Convert.ToInt32(Database.Run("SELECT COALESCE(MAX(NachaFileID), 0) FROM NachaFile"));
+            Database.Run("INSERT INTO MerchantInfo (ClubID, Station, EftType, ApplicationID, StoreID, StoreKey, Login1, PWD) VALUES (1, 1, 0, '71', '888000', 'MADEUPKEY', 'clerk', '')");
+            Database.Run("INSERT INTO NachaInformation (ClubID, BankRequiresOffset, ClubAccountNumber, ClubBankName, ClubBusinessName, ClubIDNumber, ClubRoutingNumber, DestinationBankName, DestinationRoutingNumber) VALUES (1, 1, '55501234', 'First Bank', 'Test Club Inc', '1234567890', '011000015', 'Federal Reserve', '011000015')");
+            Database.Run("INSERT INTO BankInformation (MemberID, AccountNumber, AccountType, Address, NameOnAccount, RoutingNumber, PrimaryBank) VALUES (?, '12345678', 'C', '1 Main St', 'Ann Lee', '021000021', 1)", MemberID);
+            AppDomain domain = AppDomain.CreateDomain("Nacha", null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory });
+            try
+            {
+                Checkout checkout = (Checkout)domain.CreateInstanceAndUnwrap(typeof(Checkout).Assembly.FullName, typeof(Checkout).FullName);
+                string[] lines = checkout.NachaFile(folder);
+
+                // Header, batch header, the entry, the offset, batch control, file control and four
+                // lines of nines: one block of ten 94-character records.
+                Assert.Equal(10, lines.Length);
+                Assert.All(lines, line => Assert.Equal(94, line.Length));
+                Assert.StartsWith("9000001000001", lines[5]);
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+                Directory.Delete(folder, true);
+                Database.Run("DELETE FROM EftRequest WHERE EftID IN (SELECT EftID FROM EFTtransactions WHERE MemberID = ?)", MemberID);
+                Database.Run("DELETE FROM EFTtransactions WHERE MemberID = ?", MemberID);
+                Database.Run("DELETE FROM BankInformation WHERE MemberID = ?", MemberID);
+                Database.Run("DELETE FROM NachaInformation WHERE ClubID = 1 AND ClubBusinessName = 'Test Club Inc'");
+                Database.Run("DELETE FROM NachaFile WHERE NachaFileID > ?", lastFile);
+                Database.Run("DELETE FROM MerchantInfo WHERE ClubID = 1 AND Station = 1 AND StoreKey = 'MADEUPKEY'");
+            }
+        }
+
+        [Fact]
         public void TsysStoredCardChargeIsDeclinedByItsStandIn()
         {
             string url = "http://127.0.0.1:" + FreePort() + "/servlets/TransNox_API_Server/";
@@ -120,6 +194,7 @@ namespace Tests
 
                 Assert.Contains("<Sale><deviceID>88800001</deviceID><transactionKey>MADEUPKEY</transactionKey>", tsys.LastRequest);
                 Assert.Contains("<cardNumber>MADEUPTOKEN</cardNumber>", tsys.LastRequest);
+                Assert.Contains("<expirationDate>1230</expirationDate>", tsys.LastRequest);
                 Assert.StartsWith("Declined", message);
             }
             finally
