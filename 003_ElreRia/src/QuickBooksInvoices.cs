@@ -198,7 +198,7 @@ namespace ElreRia
                                     if (rsList.Count > 0)
                                     {
                                         ICustomerRet rs = rsList.GetAt(0);
-                                        String account = rs.AccountNumber.GetValue();
+                                        String account = rs.AccountNumber == null ? "" : rs.AccountNumber.GetValue();
 
                                         if (CSGlobals.CustomCustomerID == CSConstants.CUSTOMIZED_SYSTEM)
                                         {
