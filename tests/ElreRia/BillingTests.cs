@@ -171,6 +171,83 @@ namespace Tests
         }
 
         [Fact]
+        public void PaymentOfAMemberInCreditWithTheChangeGivenBackPostsNothing()
+        {
+            Database.ConnectElreRia();
+            int member = Database.AddMember("Carl", "Billtest", false);
+            Database.Run("INSERT INTO InvoiceDetails (MemberID, InvoiceID, Description, Quantity, Amount, Total, Tax, TransactionDate, PostedDate) VALUES (?, 0, 'Payment on account', 1, -3000, -3000, 0, ?, ?)", member, Today, Today);
+            try
+            {
+                frmPostPayment.MemberID = member;
+                using (frmPostPayment form = new frmPostPayment())
+                {
+                    form.Show();
+                    form.Controls.Find("txtCash", true)[0].Text = "20.00";
+                    typeof(frmPostPayment).GetMethod("txtCash_LostFocus", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
+                    // OK to the overpayment question, and the change dialog's OK gives the $20.00 back.
+                    WithDialogs(() => ((Button)form.Controls.Find("btnPostPayment", true)[0]).PerformClick());
+                }
+                foreach (Form receipt in Application.OpenForms.OfType<frmPrintReceipt>().ToArray())
+                    receipt.Close();
+
+                Assert.Equal(0, Convert.ToInt32(Database.Run("SELECT COUNT(*) FROM Receipt WHERE MemberID = ?", member)));
+                Assert.Equal(-3000, new CSBilling().GetCurrentAmountOwed(member));
+            }
+            finally
+            {
+                frmPostPayment.MemberID = 0;
+                RemoveBilling(member);
+            }
+        }
+
+        [Fact]
+        public void EditTermsLeavesTheTermsOfAnotherClub()
+        {
+            Database.ConnectElreRia();
+            Database.Run("INSERT INTO InvoiceTerms (ClubID, NetDays, DiscountPercent) VALUES (2, 30, 200)");
+            try
+            {
+                using (frmBillingSettings form = new frmBillingSettings())
+                {
+                    form.Show();
+                    Button edit = (Button)form.Controls.Find("buttonEditTerms", true)[0];
+                    edit.PerformClick();
+                    form.Controls.Find("textBoxNetDays", true)[0].Text = "15";
+                    edit.PerformClick();
+                }
+
+                Assert.Equal(15, Convert.ToInt32(Database.Run("SELECT NetDays FROM InvoiceTerms WHERE ClubID = 1")));
+                Assert.Equal("30 200", Database.Run("SELECT CONCAT_WS(' ', NetDays, DiscountPercent) FROM InvoiceTerms WHERE ClubID = 2"));
+            }
+            finally
+            {
+                Database.Run("DELETE FROM InvoiceTerms WHERE ClubID = 2");
+                Database.Run("UPDATE InvoiceTerms SET NetDays = 0 WHERE ClubID = 1");
+            }
+        }
+
+        [Fact]
+        public void EmailAllPassesOverAMemberWhoTakesInvoicesByPost()
+        {
+            Database.ConnectElreRia();
+            int member = Database.AddMember("Pia", "Billtest", false);
+            Database.Run("INSERT INTO MemberDetails (MemberID, InvoiceDelivery) VALUES (?, 'M')", member);
+            AddInvoice(member, 2500);
+            try
+            {
+                List<string> said;
+                using (frmInvoiceDelivery delivery = new frmInvoiceDelivery())
+                    said = WithDialogs(() => typeof(frmInvoiceDelivery).GetMethod("buttonDeliverAll_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(delivery, new object[] { null, EventArgs.Empty }));
+
+                Assert.Equal(new[] { "0 Invoices were delivered" }, said);
+            }
+            finally
+            {
+                RemoveBilling(member);
+            }
+        }
+
+        [Fact]
         public void EftBatchWritesTheNachaEntryOfAMemberWhoPaysByBankDraft()
         {
             Database.ConnectElreRia();
