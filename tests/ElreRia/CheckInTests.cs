@@ -245,6 +245,20 @@ namespace Tests
         }
 
         [Fact]
+        public void CardCheckedInWhileAnotherIsPendingRecordsBothVisits()
+        {
+            int other = AddMember("Gus", "CT9002");
+            Find<TextBox>(_Screen, "txtCardNumber").Text = "CT9001";
+            Answering(() => Handle("cmdCheckIn_Click"));
+            Find<TextBox>(_Screen, "txtCardNumber").Text = "CT9002";
+            Answering(() => Handle("cmdCheckIn_Click"));
+            RunOutDisplayTime();
+
+            Assert.Equal(1, Value("SELECT COUNT(*) FROM Checkin WHERE MemberID = ?", _Member));
+            Assert.Equal(1, Value("SELECT COUNT(*) FROM Checkin WHERE MemberID = ?", other));
+        }
+
+        [Fact]
         public void GuestCheckInThatSellsPassesDisposesItsDialogs()
         {
             CheckInGuest(DialogResult.Yes);
