@@ -132,6 +132,20 @@ namespace Tests
         }
 
         [Fact]
+        public void RemovingOnAPlanWithoutPaymentPlansLeavesTheOtherPlansOne()
+        {
+            foreach (string name in new[] { "Mshiptest Annual", "Mshiptest Bare" })
+                Database.Run("INSERT INTO MembershipPlan (Name, ClubID, IsForSale, Deleted, Duration, Multiplier) VALUES (?, 1, 1, 0, 'Y', 1)", name);
+            Database.Run("INSERT INTO PaymentOptions (Description, LinkedToTable, LinkedTableID, ClubID) SELECT 'Monthly', 3, PlanID, 1 FROM MembershipPlan WHERE Name = 'Mshiptest Annual'");
+            Open("Mshiptest Annual");
+            Find<ListView>(screen, "MembershipPlanListView").Items.Cast<ListViewItem>().Single(i => i.Text == "Mshiptest Bare").Selected = true;
+            Click(screen, "cmdRemovePaymentPlan_Click");
+
+            Assert.Contains("MessageBoxForm: You must select a payment option to delete", dialogs.Seen);
+            Assert.Equal(0, Convert.ToInt32(Database.Run("SELECT Deleted FROM PaymentOptions WHERE Description = 'Monthly' AND LinkedTableID = (SELECT PlanID FROM MembershipPlan WHERE Name = 'Mshiptest Annual')")));
+        }
+
+        [Fact]
         public void MembershipTypeOver64CharactersIsRefused()
         {
             Open(null);
