@@ -200,6 +200,23 @@ namespace Tests
         }
 
         [Fact]
+        public void QuickAddWithAnotherMembersCardNumberIsRefused()
+        {
+            int id = Member("Kit", "M9110");
+            using (frmAddMember add = new frmAddMember())
+            {
+                Find<TextBox>(add, "txtFirstName").Text = "Lou";
+                Find<TextBox>(add, "txtLastName").Text = "Memtest";
+                Find<TextBox>(add, "txtCardNumber").Text = "M9110";
+                Click(add, "btnSave_Click");
+            }
+
+            Assert.Contains("MessageBoxForm: That card number is already in use", dialogs.Seen);
+            Assert.Equal(1, Convert.ToInt32(Database.Run("SELECT COUNT(*) FROM Members WHERE CardNumber = 'M9110'")));
+            Assert.Equal(1, Convert.ToInt32(Database.Run("SELECT COUNT(*) FROM MemberDetails WHERE MemberID = ?", id)));
+        }
+
+        [Fact]
         public void NoteIsAddedForTheMember()
         {
             int id = Member("Ed", "M9104");
