@@ -4066,7 +4066,7 @@ namespace ElreRia
 		#region Private Methods
 
 		/// <summary>
-		/// Closes every open employee login row at all stations, not only the current user's.
+		/// Closes every open employee login row of this station.
 		/// </summary>
 		private void LogPreviousEmployeeOut()
 		{
@@ -4075,6 +4075,8 @@ namespace ElreRia
 			sb.Append(",TimeOut = ");
 			sb.Append(CSUtilities.GetTime(System.DateTime.Now));
 			sb.Append(" WHERE DateOut = 0");
+			sb.Append(" AND StationID = ");
+			sb.Append(CSGlobals.StationID);
 			CSUtilities.IssueNonQuery(sb.ToString());
 
 		}
