@@ -164,6 +164,23 @@ namespace Tests
         }
 
         [Fact]
+        public void LoginLeavesTheLoginOfAnotherStationOpen()
+        {
+            Database.ConnectElreRia();
+            long otherStation = CSGlobals.StationID + 1;
+            Database.Run("INSERT INTO EmployeeLogin (EmployeeID, DateIn, TimeIn, DateOut, TimeOut, ClubID, DepartmentID, StationID) VALUES (9902, 20260105, 80000, 0, 0, 1, 0, ?)", otherStation);
+            try
+            {
+                Assert.True(CSCurrentUser.GetInstance().Login("admin", "admin"));
+                Assert.Equal(0, Convert.ToInt32(Database.Run("SELECT DateOut FROM EmployeeLogin WHERE EmployeeID = 9902 AND StationID = ?", otherStation)));
+            }
+            finally
+            {
+                Database.Run("DELETE FROM EmployeeLogin WHERE EmployeeID = 9902");
+            }
+        }
+
+        [Fact]
         public void MenuClockInAndOutOpensAndClosesTheTimeClockRow()
         {
             int employeeID = AddEmployee();
