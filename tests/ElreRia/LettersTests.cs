@@ -81,6 +81,46 @@ namespace Tests
             Assert.Null(creator.InsertDatabaseFields("Hi [Members First Name"));
         }
 
+        [Fact]
+        public void MergeForTheNextMemberShowsNoneOfTheLastMembersDetails()
+        {
+            CSLetterCreator creator = new CSLetterCreator(0);
+            creator.MemberID = memberID;
+            Assert.Equal("Pat of Springfield", creator.InsertDatabaseFields("[Members First Name] of [Members City]"));
+            int next = Database.AddMember("Lou", "Lettertest", false);
+            try
+            {
+                creator.MemberID = next;
+                Assert.Equal("Lou of City", creator.InsertDatabaseFields("[Members First Name] of [Members City]"));
+            }
+            finally
+            {
+                Database.Run("DELETE FROM Members WHERE MemberID = ?", next);
+            }
+        }
+
+        [Fact]
+        public void LongLetterIsSaved()
+        {
+            Form host = new Form();
+            LettersScreen screen = new LettersScreen();
+            host.Controls.Add(screen);
+            host.Show();
+            Dialogs.Click(screen, "buttonNewLetter_Click");
+            Dialogs.Find<RichTextBox>(screen, "richTextLetter").AppendText(new string('x', 6000));
+            using (new Dialogs(form =>
+            {
+                if (!(form is frmEnterDescription))
+                    return;
+                Dialogs.Find<TextBox>(form, "txtDescription").Text = "Lettertest";
+                form.DialogResult = DialogResult.OK;
+            }))
+                Dialogs.Click(screen, "buttonSave_Click");
+            host.Dispose();
+
+            Assert.Equal(6000, Convert.ToInt32(Database.Run("SELECT LENGTH(Body) FROM Letters WHERE Description = 'Lettertest'")));
+        }
+
         /// <summary>
         /// Saves the club's e-mail settings, then on the send dialog chooses Select A Member, finds
         /// the member by last name and presses E-mail All Addresses; returns the messages shown.
