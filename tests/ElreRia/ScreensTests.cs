@@ -33,5 +33,27 @@ namespace Tests
                 Database.Run("DELETE FROM Members WHERE LastName = 'Prospecttest'");
             }
         }
+
+        [Fact]
+        public void StartUpScreenStoresAndShowsTheInventoryChoice()
+        {
+            Database.ConnectElreRia();
+            object stored = Database.Run("SELECT DefaultStartupScreen FROM Settings WHERE StationID = ?", CSGlobals.StationID);
+            frmSetStartUpScreen form = new frmSetStartUpScreen();
+            try
+            {
+                form.Show();
+                Ui.Find<ComboBox>(form, "comboBoxStartupScreen").SelectedIndex = 6;
+                Ui.Click(form, "buttonSaveAndExit");
+                Assert.Equal("INVENTORY", Database.Run("SELECT DefaultStartupScreen FROM Settings WHERE StationID = ?", CSGlobals.StationID));
+                using (frmSetStartUpScreen again = new frmSetStartUpScreen())
+                    Assert.Equal("Inventory Screen", Ui.Find<ComboBox>(again, "comboBoxStartupScreen").SelectedItem);
+            }
+            finally
+            {
+                form.Dispose();
+                Database.Run("UPDATE Settings SET DefaultStartupScreen = ? WHERE StationID = ?", stored, CSGlobals.StationID);
+            }
+        }
     }
 }
