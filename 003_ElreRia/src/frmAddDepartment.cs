@@ -330,6 +330,10 @@ namespace ElreRia
             DepartmentStruct dpStruct = (DepartmentStruct) listBoxDepartments.SelectedItem;
             m_SelectedDepartmentID = dpStruct.DepartmentID;
             m_SelectedDepartmentDescription = dpStruct.Department;
+            if (m_IsEditing)
+            {
+                txtDepartment.Text = m_SelectedDepartmentDescription;
+            }
         }
 
         private void SaveChanges()
