@@ -244,8 +244,9 @@ namespace ElreRia
             {
                 lstIDTypes.Items.Clear();
             }
-            // Nothing is selected after a reload, so Remove waits for the next selection.
+            // Nothing is selected after a reload, so Remove and Edit wait for the next selection.
             cmdRemove.Enabled = false;
+            btnEdit.Enabled = false;
 
             DataSet dstIDTypes = null;
 
