@@ -369,5 +369,66 @@ namespace Tests
                 Database.Run("DELETE FROM Members WHERE MemberID = ?", member);
             }
         }
+
+        [Fact]
+        public void LockerNumberEditFollowsTheLockerChosenBeforeSave()
+        {
+            Database.ConnectElreRia();
+            Database.Run("INSERT INTO LockerType (Description) VALUES ('Clubtest lockers')");
+            int type = Convert.ToInt32(Database.Run("SELECT LockerTypeID FROM LockerType WHERE Description = 'Clubtest lockers'"));
+            Database.Run("INSERT INTO LockerNumber (LockerNumber, LockerTypeID, Available) VALUES ('C1', ?, 1), ('C2', ?, 1)", type, type);
+            try
+            {
+                frmAddLockerNumbers.LockerTypeID = type;
+                using (frmAddLockerNumbers form = new frmAddLockerNumbers())
+                {
+                    form.Show();
+                    ListBox lockers = Find<ListBox>(form, "listBoxLockerNumbers");
+                    lockers.SelectedIndex = lockers.FindStringExact("C1");
+                    Click(form, "buttonEdit");
+                    Find<TextBox>(form, "txtLockerNumber").Text = "C1a";
+                    // Another locker is chosen before Save: its own number is the one edited.
+                    lockers.SelectedIndex = lockers.FindStringExact("C2");
+                    Find<TextBox>(form, "txtLockerNumber").Text += "b";
+                    Click(form, "buttonSave");
+                }
+
+                Assert.Equal(2, Convert.ToInt32(Database.Run("SELECT COUNT(*) FROM LockerNumber WHERE LockerTypeID = ? AND LockerNumber IN ('C1', 'C2b')", type)));
+            }
+            finally
+            {
+                frmAddLockerNumbers.LockerTypeID = 0;
+                Database.Run("DELETE FROM LockerNumber WHERE LockerTypeID = ?", type);
+                Database.Run("DELETE FROM LockerType WHERE LockerTypeID = ?", type);
+            }
+        }
+
+        [Fact]
+        public void MessageShownIsTheOneSavedAfterAnotherIsClicked()
+        {
+            Database.ConnectElreRia();
+            const int member = 97361;
+            Database.Run("INSERT INTO Messages (MemberID, Message, DateEntered, TimeEntered) VALUES (?, 'First note', 20260101, 1), (?, 'Second note', 20260102, 1)", member, member);
+            try
+            {
+                using (frmAddMessage form = new frmAddMessage(member))
+                {
+                    form.Show();
+                    ListView messages = Find<ListView>(form, "lstMessages");
+                    messages.Items.Cast<ListViewItem>().First(i => i.SubItems[2].Text == "First note").Selected = true;
+                    Click(form, "btnViewMessage");
+                    Find<TextBox>(form, "txtMessage").Text = "First note, read";
+                    messages.Items.Cast<ListViewItem>().First(i => i.SubItems[2].Text == "Second note").Selected = true;
+                    Click(form, "cmdSave");
+                }
+
+                Assert.Equal(2, Convert.ToInt32(Database.Run("SELECT COUNT(*) FROM Messages WHERE MemberID = ? AND Message IN ('First note, read', 'Second note')", member)));
+            }
+            finally
+            {
+                Database.Run("DELETE FROM Messages WHERE MemberID = ?", member);
+                Database.Run("DELETE FROM CheckinResults WHERE MemberID = ?", member);
+            }
+        }
     }
 }
