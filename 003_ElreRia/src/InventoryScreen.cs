@@ -3030,9 +3030,9 @@ namespace ElreRia
                                         if (expirationDate != null && expirationDate.Length == 8)
                                         {
                                             // An 8-character expiration date is rearranged by
-                                            // taking characters 4-5 and then 0-1. Example:
-                                            // "20251231" becomes "1220".
-                                            expirationDate = expirationDate.Substring(4, 2) + expirationDate.Substring(0, 2);
+                                            // taking characters 4-5 and then 2-3. Example:
+                                            // "20251231" becomes "1225".
+                                            expirationDate = expirationDate.Substring(4, 2) + expirationDate.Substring(2, 2);
                                         }
                                         thisEft.ExpirationDate = expirationDate;
                                         bool getReturnedInfo = false;
