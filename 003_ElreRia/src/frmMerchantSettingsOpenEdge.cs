@@ -188,9 +188,7 @@ namespace ElreRia
                 txtCashBack.Text = "0";
             this.Cursor = Cursors.WaitCursor;
             string appID = "11";
-            // Initial capacity 250, maximum 500. A statement longer than 500 characters throws
-            // when appended, so long credential text can stop the save.
-            StringBuilder sb = new StringBuilder(250, 500);
+            StringBuilder sb = new StringBuilder(250);
             sb.Append("Select MerchantID from MerchantInfo WHERE Station = ");
             sb.Append(CSGlobals.StationID);
             sb.Append(" AND ClubID = ");
