@@ -458,11 +458,7 @@ namespace ElreRia
         /// The leading zeros are ignored, so the value is simply 0.
         /// </summary>
         public static int START_OF_DAY_TIME = 000000;
-        /// <summary>
-        /// 114500 reads as 11:45:00 in hhmmss digits, with no AM/PM marker, while the string above
-        /// says PM.
-        /// </summary>
-        public static int END_OF_DAY_TIME    = 114500;
+        public static int END_OF_DAY_TIME    = 234500;
 
         /// <summary>
         /// Win32 message ids for key down and for right and left mouse button down.
