@@ -975,7 +975,7 @@ namespace ElreRia
 			{
 				if (IncludeDollarSign)
 				{
-					retVal = string.Format("{0:c}", retVal);
+					retVal = string.Format("{0:c}", 0);
 				}
 				return retVal;
 			}
