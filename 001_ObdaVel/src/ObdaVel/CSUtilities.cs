@@ -91,14 +91,18 @@ namespace ObdaVel
 
 		public static string FormatTime(string InTime)
 		{
+			if(InTime.Length < 5) InTime = InTime.PadLeft(5, '0');
 			int length = InTime.Length;
-			if(length < 5) return "00:00:00";
 			string amOrpm;
 			string seconds = InTime.Substring(length-2,2);
 			string minutes = InTime.Substring(length-4,2);
 			int hour = int.Parse(InTime.Substring(0,length-4));
 			if(hour  < 12)
+			{
 				amOrpm = "AM";
+				if(hour == 0)
+					hour = 12;
+			}
 			else
 			{
 				amOrpm = "PM";
