@@ -267,8 +267,7 @@ namespace ElreRia
                         thisYear = thisYear + 1;
                     }
                 }
-                // DateTime throws if DOM is beyond the month's length, for example 31 in April.
-                return new DateTime(thisYear, thisMonth, DOM);
+                return new DateTime(thisYear, thisMonth, Math.Min(DOM, DateTime.DaysInMonth(thisYear, thisMonth)));
             }
             else if (paymentStarts == 2 && today != DOM)
             {
@@ -295,7 +294,7 @@ namespace ElreRia
                     thisMonth = thisMonth - 12;
                     thisYear = thisYear + 1;
                 }
-                return new DateTime(thisYear, thisMonth, DOM);
+                return new DateTime(thisYear, thisMonth, Math.Min(DOM, DateTime.DaysInMonth(thisYear, thisMonth)));
             }
             else if (paymentStarts == 0 || today == DOM)
             {
