@@ -212,9 +212,7 @@ namespace ElreRia
 
 		private void buttonAdd_Click(object sender, System.EventArgs e)
 		{				
-			// The maximum capacity is 300 characters. The whole statement, including the
-			// description, must fit, or Append throws.
-			StringBuilder queryString = new StringBuilder(120,300);
+			StringBuilder queryString = new StringBuilder(120);
 			queryString.Remove(0,queryString.Length);
 
 			// The amount text is normalized first, and the integer RemoveFormatting returns is
