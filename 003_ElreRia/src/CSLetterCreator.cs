@@ -207,14 +207,12 @@ namespace ElreRia
 
         /// <summary>
         /// Returns null when a '[' has no closing ']'. A ']' without a preceding '[' is copied as
-        /// plain text, and "[]" is looked up as an empty field name, which gives "Not Found". The
-        /// builder's capacity limit of the letter length plus 300 makes Append throw if the filled
-        /// letter grows larger than that.
+        /// plain text, and "[]" is looked up as an empty field name, which gives "Not Found".
         /// </summary>
         public string InsertDatabaseFields(string letter)
         {
-            System.Text.StringBuilder newLetter = new StringBuilder(letter.Length, letter.Length + 300);
-            System.Text.StringBuilder fieldName = new StringBuilder(100, 250);
+            System.Text.StringBuilder newLetter = new StringBuilder(letter.Length);
+            System.Text.StringBuilder fieldName = new StringBuilder(100);
             int i = 0;
             while (i < letter.Length)
             {
