@@ -3085,12 +3085,14 @@ namespace ElreRia
 			}
 
 
-			//give each employee a clockOut time
+			//give each employee of this station a clockOut time
 			System.Text.StringBuilder sb2 = new System.Text.StringBuilder("UPDATE EmployeeLogin SET DateOut = ", 250);
 			sb2.Append(CSUtilities.GetDate(System.DateTime.Now));
 			sb2.Append(",TimeOut = ");
 			sb2.Append(CSUtilities.GetTime(System.DateTime.Now));
 			sb2.Append(" WHERE DateOut = 0");
+			sb2.Append(" AND StationID = ");
+			sb2.Append(CSGlobals.StationID);
 				
 			CSUtilities.IssueNonQuery(sb2.ToString());
 
@@ -3283,6 +3285,8 @@ namespace ElreRia
 				sb1.Append(",TimeOut = ");
 				sb1.Append(CSUtilities.GetTime(System.DateTime.Now));
 				sb1.Append(" WHERE DateOut = 0");
+				sb1.Append(" AND StationID = ");
+				sb1.Append(CSGlobals.StationID);
 				CSUtilities.IssueNonQuery(sb1.ToString());
 			Application.Exit();
 		}
