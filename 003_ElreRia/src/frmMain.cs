@@ -1678,6 +1678,13 @@ namespace ElreRia
 					tabMain.SelectedIndex = 5;
 				}
 			}
+			else if (startScreen.CompareTo(CSConstants.InventoryControlScreenString) == 0)
+			{
+				if (CSGlobals.paidForPOS)
+				{
+					tabMain.SelectedIndex = 6;
+				}
+			}
 			else if (startScreen.CompareTo(CSConstants.AccountingScreenString) == 0)
 			{
 				if (CSGlobals.paidForInvoices || CSGlobals.isDemo)
