@@ -645,15 +645,15 @@ namespace ElreRia
 			
 		}
 		/// <summary>
-		/// Inserts a placeholder Members row as a prospect, with default membership 4, and records
+		/// Inserts a placeholder Members row as a prospect, with the no-memberships check-in status, and records
 		/// its new MemberID together with a member-id type entry. The licence check throws, and the
 		/// caller must handle it.
 		/// </summary>
 		private void AddDefaultMember(string InCardNumber)
 		{
 			long ClubID=CSGlobals.ClubID;
-			int PrimaryMembership = 4;
-			int CheckInStatus=0;
+			int CheckInStatus = CSConstants.CHECKIN_STATUS_NO_MEMBERSHIPS;
+			int PrimaryMembership=0;
 			string query;
 			DataSet ds;
 			string myQuery;
@@ -704,7 +704,7 @@ namespace ElreRia
 			{
 				query="Insert into Members(FirstName, LastName, CardNumber, ClubID, CheckInStatus, PrimaryMembership, Prospect) ";
 				query+="values('" + EscapeSqlText(CSGlobals.NewFirstName) + "', '" + EscapeSqlText(CSGlobals.NewLastName) + "', '" + EscapeSqlText(InCardNumber)+ "', " +
-					ClubID + ", " + PrimaryMembership + ", " + CheckInStatus  + ",1)";
+					ClubID + ", " + CheckInStatus + ", " + PrimaryMembership  + ",1)";
 				if ( CSUtilities.IssueNonQuery(query) == -1)
 				{
 					if (CSGlobals.ClubRegion == CSConstants.SPANISH)
