@@ -1466,12 +1466,8 @@ namespace ElreRia
 			// fails.
 			bChangesMade = false;
 
-			//Variables for saving data: (bSaveProrate is no longer used)
-			int iSaveAutoCheckout = 0;
 			// Prorate is written as a fixed 0 on every save. The checkin columns keep the values
 			// already stored in the row.
-			int iSaveCheckinType = 1;
-			int iSaveCheckinTime = 0;
 
 
 			//Check to see if the images and pictures directories are blank:
