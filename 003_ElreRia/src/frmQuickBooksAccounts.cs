@@ -103,18 +103,15 @@ namespace ElreRia
                         actualStrings[2] = dsQBQuickBooksAccountNames.Tables[0].Rows[0]["COGSAcctName"].ToString();
                         actualStrings[3] = dsQBQuickBooksAccountNames.Tables[0].Rows[0]["AssetAcctName"].ToString();
 
+                        // Only the listed row shows the flag; the inventory choice and the account
+                        // text boxes stay as the user set them.
                         if ((int)dsQBQuickBooksAccountNames.Tables[0].Rows[0]["InventoryItem"] != 0)
                         {
                             actualStrings[4] = "YES";
-                            // Setting SelectedIndex here raises SelectedIndexChanged, which can
-                            // overwrite the text boxes with the none string, so the Display
-                            // buttons restore the user's choice and text after loading.
-                            cbxInventoryItem.SelectedIndex = YES;
                         }
                         else
                         {
                             actualStrings[4] = "NO";
-                            cbxInventoryItem.SelectedIndex = NO;
                         }
                     }
                     else
@@ -123,7 +120,6 @@ namespace ElreRia
                         actualStrings[2] = CSConstants.NONE_STRING;
                         actualStrings[3] = CSConstants.NONE_STRING;
                         actualStrings[4] = "NO";
-                        cbxInventoryItem.SelectedIndex = NO;
                     }
 
                     ListViewItem li = new ListViewItem(actualStrings);
@@ -176,12 +172,10 @@ namespace ElreRia
                         if ((int)dsInventoryItem.Tables[0].Rows[0]["InventoryItem"] != 0)
                         {
                             actualStrings[4] = "YES";
-                            cbxInventoryItem.SelectedIndex = YES;
                         }
                         else
                         {
                             actualStrings[4] = "NO";
-                            cbxInventoryItem.SelectedIndex = NO;
                         }
                     }
                     else
@@ -190,7 +184,6 @@ namespace ElreRia
                         actualStrings[2] = CSConstants.NONE_STRING;
                         actualStrings[3] = CSConstants.NONE_STRING;
                         actualStrings[4] = "YES";
-                        cbxInventoryItem.SelectedIndex = YES;
                     }
 
                     ListViewItem li = new ListViewItem(actualStrings);
@@ -351,13 +344,7 @@ namespace ElreRia
             // LinkedTableID applies to every listed row.
             lstProducts.Items.Clear();
             LinkedTableID = MembershipTableID;
-            int inventoryIndex = cbxInventoryItem.SelectedIndex;
-            string cogsText = txtCOGSAccount.Text;
-            string assetText = txtAssetAccount.Text;
             PopulateMembership();
-            cbxInventoryItem.SelectedIndex = inventoryIndex;
-            txtCOGSAccount.Text = cogsText;
-            txtAssetAccount.Text = assetText;
         }
 
         //**********************************************************************
@@ -368,13 +355,7 @@ namespace ElreRia
         {
             lstProducts.Items.Clear();
             LinkedTableID = InventoryItemTableID;
-            int inventoryIndex = cbxInventoryItem.SelectedIndex;
-            string cogsText = txtCOGSAccount.Text;
-            string assetText = txtAssetAccount.Text;
             PopulateInventoryItems();
-            cbxInventoryItem.SelectedIndex = inventoryIndex;
-            txtCOGSAccount.Text = cogsText;
-            txtAssetAccount.Text = assetText;
         }
 
         //**********************************************************************
