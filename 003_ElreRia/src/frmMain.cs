@@ -3093,15 +3093,7 @@ namespace ElreRia
 
 
 			//give each employee of this station a clockOut time
-			System.Text.StringBuilder sb2 = new System.Text.StringBuilder("UPDATE EmployeeLogin SET DateOut = ", 250);
-			sb2.Append(CSUtilities.GetDate(System.DateTime.Now));
-			sb2.Append(",TimeOut = ");
-			sb2.Append(CSUtilities.GetTime(System.DateTime.Now));
-			sb2.Append(" WHERE DateOut = 0");
-			sb2.Append(" AND StationID = ");
-			sb2.Append(CSGlobals.StationID);
-				
-			CSUtilities.IssueNonQuery(sb2.ToString());
+			LogPreviousEmployeeOut();
 
 			string logLine = "Application Closing: " + DateTime.Now.ToString();
 			CSErrorLog.WriteToErrorLog(logLine);
@@ -3287,14 +3279,7 @@ namespace ElreRia
 
 		private void menuItemExit_Click(object sender, System.EventArgs e)
 		{
-			System.Text.StringBuilder sb1 = new System.Text.StringBuilder("UPDATE EmployeeLogin SET DateOut = ", 250);
-				sb1.Append(CSUtilities.GetDate(System.DateTime.Now));
-				sb1.Append(",TimeOut = ");
-				sb1.Append(CSUtilities.GetTime(System.DateTime.Now));
-				sb1.Append(" WHERE DateOut = 0");
-				sb1.Append(" AND StationID = ");
-				sb1.Append(CSGlobals.StationID);
-				CSUtilities.IssueNonQuery(sb1.ToString());
+			LogPreviousEmployeeOut();
 			Application.Exit();
 		}
 		
