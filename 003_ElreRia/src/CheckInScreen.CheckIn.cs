@@ -806,6 +806,19 @@ namespace ElreRia
 			}
 		}
 
+		/// <summary>
+		/// A check-in still pending for another card is recorded before that card replaces it.
+		/// </summary>
+		private void RecordPendingCheckinOfAnotherCard()
+		{
+			if (txtCardNumber.Text.CompareTo(previousCardNumber) != 0 && isCheckingIn == true && _UsingFrontDesk == false)
+			{
+				isCheckingIn = false;
+				UpdateLastVisit();
+				InsertIntoCheckinTable(0);
+			}
+		}
+
 		private void cmdCheckIn_Click(object sender, System.EventArgs e)
 		{
 			if (cardNumber != null && previousCardNumber != null)
@@ -834,13 +847,7 @@ namespace ElreRia
 				}
 			}
 			
-			// A check-in still pending for another card is recorded before that card replaces it.
-			if (txtCardNumber.Text.CompareTo(previousCardNumber) != 0 && isCheckingIn == true && _UsingFrontDesk == false)
-			{
-				isCheckingIn = false;
-				UpdateLastVisit();
-				InsertIntoCheckinTable(0);
-			}
+			RecordPendingCheckinOfAnotherCard();
 
 			cardNumber = txtCardNumber.Text;
 			m_CheckinDenied = false;

@@ -28,12 +28,7 @@ namespace ElreRia
 				// The timer is stopped during the lookup so it cannot clear the screen while
 				// fields are being filled. It is restarted below only when front-desk mode is off.
 				checkinTimer.Stop();
-				if (txtCardNumber.Text.CompareTo(previousCardNumber) != 0 && isCheckingIn == true && _UsingFrontDesk == false)
-				{
-					isCheckingIn = false;
-					UpdateLastVisit();
-					InsertIntoCheckinTable(0);
-				}
+				RecordPendingCheckinOfAnotherCard();
 				cardNumber = txtCardNumber.Text;
 				PopulateFieldsByCardNumber();
 				//if not using frontdesk, restart the timer
