@@ -1466,9 +1466,6 @@ namespace ElreRia
 			// fails.
 			bChangesMade = false;
 
-			// Prorate is written as a fixed 0 on every save. The checkin columns keep the values
-			// already stored in the row.
-
 
 			//Check to see if the images and pictures directories are blank:
 			if(this.txtPicturesDirectory.Text.Length == 0)
@@ -1514,6 +1511,8 @@ namespace ElreRia
             sSQL.Append("',DocsDirectory = '");
             sSQL.Append(this.txtDocumentsDirectory.Text.Replace("'", "''"));
 
+            // Prorate is written as a fixed 0 on every save. The checkin columns keep the values
+            // already stored in the row.
             sSQL.Append("',CheckinDisplayTime = ");
 			sSQL.Append("CheckinDisplayTime");
 			sSQL.Append(",UsingAutoCheckOut = ");
