@@ -95,7 +95,7 @@ namespace ElreRia
 			giftCardSQL.Append(",");
 			giftCardSQL.Append(CSUtilities.GetDate(DateTime.Now));
 			giftCardSQL.Append(",");
-			giftCardSQL.Append(CSUtilities.GetDate(DateTime.Now));
+			giftCardSQL.Append(CSUtilities.GetTime(DateTime.Now));
 			giftCardSQL.Append(",");
 			giftCardSQL.Append(amount);
 			giftCardSQL.Append(",");

@@ -793,7 +793,7 @@ namespace ElreRia
 						stm.Append(",");
 						stm.Append(CSUtilities.GetDate(DateTime.Now));
 						stm.Append(",");
-						stm.Append(CSUtilities.GetDate(DateTime.Now));
+						stm.Append(CSUtilities.GetTime(DateTime.Now));
 						stm.Append(",");
 						stm.Append(frm.AmountDeducted);
 						stm.Append(",");
