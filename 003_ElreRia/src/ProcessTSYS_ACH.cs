@@ -121,8 +121,8 @@ namespace ElreRia
                 }
 
 
-                // Field values are appended without XML escaping, so a value holding '<' or '&'
-                // changes the request markup.
+                // The member's bank, address and name values are XML-escaped, so a value holding
+                // '<' or '&' stays text and does not change the request markup.
                 sb.Append("<deviceID>");
                 sb.Append(this._DeviceID);
                 sb.Append("</deviceID><transactionKey>");
@@ -132,34 +132,34 @@ namespace ElreRia
                 sb.Append("</transactionAmount>");
                 sb.Append("<accountDetails>");
                 sb.Append("<bankName>");
-                sb.Append(this._BankName);
+                sb.Append(System.Security.SecurityElement.Escape(this._BankName));
                 sb.Append("</bankName>");
                 sb.Append("<routingNumber>");
-                sb.Append(this._RoutingNumber);
+                sb.Append(System.Security.SecurityElement.Escape(this._RoutingNumber));
                 sb.Append("</routingNumber><accountNumber>");
-                sb.Append(this._AccountNumber);
+                sb.Append(System.Security.SecurityElement.Escape(this._AccountNumber));
                 sb.Append("</accountNumber><accountType>");
                 sb.Append(this._AccountType);
                 sb.Append("</accountType>");
                 sb.Append("<addressLine1>");
-                sb.Append(this._Address);
+                sb.Append(System.Security.SecurityElement.Escape(this._Address));
                 sb.Append("</addressLine1><zip>");
-                sb.Append(this._Zip);
+                sb.Append(System.Security.SecurityElement.Escape(this._Zip));
                 sb.Append("</zip>");
                 sb.Append("<city>");
-                sb.Append(this._City);
+                sb.Append(System.Security.SecurityElement.Escape(this._City));
                 sb.Append("</city>");
                 sb.Append("<state>");
-                sb.Append(this._State);
+                sb.Append(System.Security.SecurityElement.Escape(this._State));
                 sb.Append("</state>");
                 sb.Append("</accountDetails>");
                 sb.Append("<achSecCode>");
                 sb.Append(this._AchSecCode);
                 sb.Append("</achSecCode>");
                 sb.Append("<firstName>");
-                sb.Append(this._FirstName);
+                sb.Append(System.Security.SecurityElement.Escape(this._FirstName));
                 sb.Append("</firstName><lastName>");
-                sb.Append(this._LastName);
+                sb.Append(System.Security.SecurityElement.Escape(this._LastName));
                 sb.Append("</lastName>");
 
                 // Operator and order number go only on a debit. The order number is the EFT ID,

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Xml;
 using ElreRia;
 using OpenEdgeGateway;
 using TalroLix.Server;
@@ -46,6 +47,18 @@ namespace Tests
                 eft.ExpirationDate = "20301231";
                 bool approved = eft.GetApprovalCreditCard(0, token);
                 return new object[] { approved, eft.EftID, eft.ResultMessage, eft.ConnectionError };
+            }
+
+            /// <summary>A $25.00 ACH debit of the member's bank account, as the invoice run asks for it; returns the result and the EFT ID.</summary>
+            public object[] AchDebit()
+            {
+                Database.ConnectElreRia();
+                CSGlobals.isDemo = false;
+                CSEft eft = new CSEft();
+                eft.GetMembersBankInformation(MemberID);
+                eft.EftAmount = "25.00";
+                bool approved = eft.GetAchApproval(0, string.Empty);
+                return new object[] { approved, eft.EftID };
             }
 
             /// <summary>The NACHA run of the invoice screen, for one member, into the folder given; returns the file's lines.</summary>
@@ -200,6 +213,42 @@ namespace Tests
             finally
             {
                 tsys.Stop();
+            }
+        }
+
+        [Fact]
+        public void TsysAchDebitSendsTheMembersBankDetailsAsText()
+        {
+            string url = "http://127.0.0.1:" + FreePort() + "/servlets/TransNox_API_Server/";
+            TsysStandIn tsys = new TsysStandIn(url);
+            tsys.Start();
+            string config = Path.GetTempFileName();
+            File.WriteAllText(config, "<configuration><appSettings><add key=\"TSYS.Url\" value=\"" + url + "\" /></appSettings></configuration>");
+            Database.Run("INSERT INTO MerchantInfo (ClubID, Station, EftType, ApplicationID, StoreID, StoreKey, Login1, PWD) VALUES (1, 1, 0, '33', '888000', 'MADEUPKEY', 'clerk', '')");
+            Database.Run("INSERT INTO BankInformation (MemberID, AccountNumber, AccountType, Address, BankName, City, NameOnAccount, RoutingNumber, State, Zip, PrimaryBank) VALUES (?, '12345678', 'C', '1 Main St', 'A&B Bank', 'Springfield', 'Ann Lee', '021000021', 'IL', '62701', 1)", MemberID);
+            AppDomain domain = AppDomain.CreateDomain("Ach", null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = config });
+            int eftID = 0;
+            try
+            {
+                Checkout checkout = (Checkout)domain.CreateInstanceAndUnwrap(typeof(Checkout).Assembly.FullName, typeof(Checkout).FullName);
+                object[] result = checkout.AchDebit();
+                eftID = (int)result[1];
+
+                Assert.False((bool)result[0]);
+                XmlDocument request = new XmlDocument();
+                request.LoadXml(tsys.LastRequest);
+                Assert.Equal("A&B Bank", request.SelectSingleNode("/Ach/accountDetails/bankName").InnerText);
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+                tsys.Stop();
+                File.Delete(config);
+                Database.Run("DELETE FROM EftRequest WHERE EftID = ?", eftID);
+                Database.Run("DELETE FROM EFTtransactions WHERE EftID = ?", eftID);
+                Database.Run("DELETE FROM CardTransaction WHERE MemberID = ?", MemberID);
+                Database.Run("DELETE FROM BankInformation WHERE MemberID = ?", MemberID);
+                Database.Run("DELETE FROM MerchantInfo WHERE ClubID = 1 AND Station = 1 AND StoreKey = 'MADEUPKEY'");
             }
         }
 
