@@ -187,9 +187,10 @@ namespace ElreRia
 
                 try
                 {
-                    // The request is logged with the transaction key masked. A logging failure is
-                    // swallowed so that it cannot stop the payment.
-                    CSErrorLog.WriteToErrorLog(this.MaskTransactionKey(sb.ToString()));
+                    // The request is logged with the transaction key, the routing number and the
+                    // account number masked. A logging failure is swallowed so that it cannot stop
+                    // the payment.
+                    CSErrorLog.WriteToErrorLog(System.Text.RegularExpressions.Regex.Replace(this.MaskTransactionKey(sb.ToString()), "<(routingNumber|accountNumber)>[^<]*</", "<$1>****</"));
                 }
                 catch{}
 

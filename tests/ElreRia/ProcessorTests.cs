@@ -49,7 +49,10 @@ namespace Tests
                 return new object[] { approved, eft.EftID, eft.ResultMessage, eft.ConnectionError };
             }
 
-            /// <summary>A $25.00 ACH debit of the member's bank account, as the invoice run asks for it; returns the result and the EFT ID.</summary>
+            /// <summary>
+            /// A $25.00 ACH debit of the member's bank account, as the invoice run asks for it;
+            /// returns the result and the EFT ID, with the error log of the working folder closed.
+            /// </summary>
             public object[] AchDebit()
             {
                 Database.ConnectElreRia();
@@ -58,6 +61,7 @@ namespace Tests
                 eft.GetMembersBankInformation(MemberID);
                 eft.EftAmount = "25.00";
                 bool approved = eft.GetAchApproval(0, string.Empty);
+                CSErrorLog.CloseFile();
                 return new object[] { approved, eft.EftID };
             }
 
@@ -217,8 +221,12 @@ namespace Tests
         }
 
         [Fact]
-        public void TsysAchDebitSendsTheMembersBankDetailsAsText()
+        public void TsysAchDebitSendsTheMembersBankDetailsAsTextAndLogsNoBankNumbers()
         {
+            // The error log is written to the working folder: a new one, so it holds this debit only.
+            string folder = Path.Combine(Path.GetTempPath(), "ElreRiaAch" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            string workingFolder = Directory.GetCurrentDirectory();
             string url = "http://127.0.0.1:" + FreePort() + "/servlets/TransNox_API_Server/";
             TsysStandIn tsys = new TsysStandIn(url);
             tsys.Start();
@@ -231,6 +239,7 @@ namespace Tests
             try
             {
                 Checkout checkout = (Checkout)domain.CreateInstanceAndUnwrap(typeof(Checkout).Assembly.FullName, typeof(Checkout).FullName);
+                Directory.SetCurrentDirectory(folder);
                 object[] result = checkout.AchDebit();
                 eftID = (int)result[1];
 
@@ -238,9 +247,15 @@ namespace Tests
                 XmlDocument request = new XmlDocument();
                 request.LoadXml(tsys.LastRequest);
                 Assert.Equal("A&B Bank", request.SelectSingleNode("/Ach/accountDetails/bankName").InnerText);
+                string log = File.ReadAllText(Directory.GetFiles(folder, "CSErrorLog*")[0]);
+                Assert.Contains("<routingNumber>****</routingNumber><accountNumber>****</accountNumber>", log);
+                Assert.DoesNotContain("12345678", log);
+                Assert.DoesNotContain("021000021", log);
             }
             finally
             {
+                Directory.SetCurrentDirectory(workingFolder);
+                Directory.Delete(folder, true);
                 AppDomain.Unload(domain);
                 tsys.Stop();
                 File.Delete(config);
