@@ -853,9 +853,9 @@ namespace ElreRia
 			// for each new Checkin Entry, update the member info to the correct record.
 			if(dsCheckin != null && dsCheckin.Tables[0].Rows.Count > 0)
 			{
-				// The counter moves forward by one on each poll, not up to the highest ID read, so
-				// it takes one timer tick per skipped or foreign-club CheckinID to catch up.
-				_LastCheckinID++;
+				// The counter moves up to the ID of the row handled, so a gap of skipped or
+				// foreign-club CheckinIDs before it does not bring the row back on later ticks.
+				_LastCheckinID = (int)dsCheckin.Tables[0].Rows[0]["CheckinID"];
 				// Only the first returned row is handled on each tick. The following rows are
 				// picked up on later ticks, as long as _LastCheckinID is still below them.
 				m_strCurrentMemberID = dsCheckin.Tables[0].Rows[0]["MemberID"].ToString();
@@ -890,7 +890,7 @@ namespace ElreRia
 
                 if (dsCheckin != null && dsCheckin.Tables[0].Rows.Count > 0)
 				{
-					_LastFrontDeskID++;
+					_LastFrontDeskID = (int)dsCheckin.Tables[0].Rows[0]["FrontDeskCheckinID"];
 					// A MemberID of "0" marks a front-desk entry with no member. Only its picture
 					// and description are shown.
 					m_strCurrentMemberID = dsCheckin.Tables[0].Rows[0]["MemberID"].ToString();

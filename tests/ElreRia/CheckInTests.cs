@@ -41,6 +41,8 @@ namespace Tests
 
         public void Dispose()
         {
+            // Front-desk mode's poll timer would go on ticking after the screen is gone.
+            Find<CheckBox>(_Screen, "chbxUsingFrontDesk").Checked = false;
             _Host.Close();
             foreach (string table in new[] { "GuestCheckin", "GuestPasses", "Checkin", "Memberships" })
                 Database.Run("DELETE FROM " + table + " WHERE MemberID IN (SELECT MemberID FROM Members WHERE LastName = 'Checkintest')");
@@ -276,6 +278,29 @@ namespace Tests
 
             Assert.Contains(_Said, s => s.StartsWith("There are not enough guest passes for 1 guests"));
             Assert.Equal(0, Value("SELECT COUNT(*) FROM GuestCheckin WHERE MemberID = ?", _Member));
+        }
+
+        /// <summary>Turns front-desk mode on, adds the rows given, then lets its poll timer tick the times given.</summary>
+        private void PollFrontDesk(Action addRows, int ticks)
+        {
+            Find<CheckBox>(_Screen, "chbxUsingFrontDesk").Checked = true;
+            addRows();
+            object timer = typeof(CheckInScreen).GetField("usingFrontDeskTimer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(_Screen);
+            for (int i = 0; i < ticks; i++)
+                Answering(() => Handle("Timer_Tick", timer));
+        }
+
+        [Fact]
+        public void RemoteCheckInAfterAnotherClubsRowsIsListedOnce()
+        {
+            PollFrontDesk(() =>
+            {
+                Database.Run("INSERT INTO Checkin (MemberID, ClubID, DateIn, Display) VALUES (?, 2, ?, 1)", _Member, _Today);
+                Database.Run("INSERT INTO Checkin (MemberID, ClubID, DateIn, Display) VALUES (?, 2, ?, 1)", _Member, _Today);
+                Database.Run("INSERT INTO Checkin (MemberID, ClubID, DateIn, Display) VALUES (?, 1, ?, 1)", _Member, _Today);
+            }, 3);
+
+            Assert.Single(Find<ListView>(_Screen, "lstCheckedIn").Items.Cast<ListViewItem>(), i => i.SubItems[2].Text == "CT9001");
         }
 
         [Fact]
