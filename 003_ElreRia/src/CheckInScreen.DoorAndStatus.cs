@@ -953,7 +953,7 @@ namespace ElreRia
 				dsCheckin = CSUtilities.GetDataSet("front desk family checkin",sql.ToString());
                 if (dsCheckin != null && dsCheckin.Tables[0].Rows.Count > 0)
 				{
-					_LastFamilyFrontDeskID ++;
+					_LastFamilyFrontDeskID = (int)dsCheckin.Tables[0].Rows[0]["FamilyCheckinID"];
 					m_strCurrentMemberID = dsCheckin.Tables[0].Rows[0]["MemberID"].ToString();
 
 					ClearScreen();

@@ -44,7 +44,7 @@ namespace Tests
             // Front-desk mode's poll timer would go on ticking after the screen is gone.
             Find<CheckBox>(_Screen, "chbxUsingFrontDesk").Checked = false;
             _Host.Close();
-            foreach (string table in new[] { "GuestCheckin", "GuestPasses", "Checkin", "Memberships" })
+            foreach (string table in new[] { "GuestCheckin", "GuestPasses", "Checkin", "FrontDeskFamilyCheckin", "Memberships" })
                 Database.Run("DELETE FROM " + table + " WHERE MemberID IN (SELECT MemberID FROM Members WHERE LastName = 'Checkintest')");
             Database.Run("DELETE FROM Members WHERE LastName = 'Checkintest'");
             Database.Run("DELETE FROM MembershipPlan WHERE Name LIKE 'Checkintest%'");
@@ -299,6 +299,22 @@ namespace Tests
                 Database.Run("INSERT INTO Checkin (MemberID, ClubID, DateIn, Display) VALUES (?, 2, ?, 1)", _Member, _Today);
                 Database.Run("INSERT INTO Checkin (MemberID, ClubID, DateIn, Display) VALUES (?, 1, ?, 1)", _Member, _Today);
             }, 3);
+
+            Assert.Single(Find<ListView>(_Screen, "lstCheckedIn").Items.Cast<ListViewItem>(), i => i.SubItems[2].Text == "CT9001");
+        }
+
+        [Fact]
+        public void FamilyFrontDeskEntryAfterAGapIsListedOnce()
+        {
+            CSGlobals.UsingAutoFamilyCheckin = true;
+            try
+            {
+                PollFrontDesk(() => Database.Run("INSERT INTO FrontDeskFamilyCheckin (FamilyCheckinID, CardNumber, MemberID) SELECT COALESCE(MAX(FamilyCheckinID), 0) + 3, 'CT9001', ? FROM FrontDeskFamilyCheckin", _Member), 3);
+            }
+            finally
+            {
+                CSGlobals.UsingAutoFamilyCheckin = false;
+            }
 
             Assert.Single(Find<ListView>(_Screen, "lstCheckedIn").Items.Cast<ListViewItem>(), i => i.SubItems[2].Text == "CT9001");
         }
