@@ -476,10 +476,24 @@ namespace ElreRia
 				if (fm.ShowDialog() == DialogResult.OK)
 				{
 					//Check out guests for all family members
+					// CheckoutGuests acts on the selected entry, so each listed guest of a member is
+					// selected in turn, and the entry selected before is selected again after.
+					CheckinInfo selected = selectedCheckinInfo;
+					ListViewItem[] checkedIn = new ListViewItem[lstCheckedIn.Items.Count];
+					lstCheckedIn.Items.CopyTo(checkedIn, 0);
 					for (int i=0;i<dsMembers.Tables[0].Rows.Count;i++)
 					{
-						CheckoutGuests((int)dsMembers.Tables[0].Rows[i]["MemberID"]);
+						foreach (ListViewItem item in checkedIn)
+						{
+							CheckinInfo info = (CheckinInfo)item.Tag;
+							if (info.guest && info.memberID == dsMembers.Tables[0].Rows[i]["MemberID"].ToString())
+							{
+								selectedCheckinInfo = info;
+								CheckoutGuests((int)dsMembers.Tables[0].Rows[i]["MemberID"]);
+							}
+						}
 					}
+					selectedCheckinInfo = selected;
 					if (_UsingFrontDesk || chbxUsingFrontDesk.Checked)
 						usingFrontDeskTimer.Start();
 

@@ -320,6 +320,44 @@ namespace Tests
         }
 
         [Fact]
+        public void FamilyCheckOutChecksOutTheGuestsOfEveryMember()
+        {
+            int family = AddPlan("Checkintest Family");
+            Database.Run("UPDATE MembershipPlan SET SpecialPlanType = ? WHERE PlanID = ?", CSConstants.FAMILY, family);
+            Database.Run("UPDATE Memberships SET PlanID = ? WHERE MemberID = ?", family, _Member);
+            int membership = Value("SELECT PrimaryMembership FROM Members WHERE MemberID = ?", _Member);
+            int other = AddMember("Gus", "CT9002");
+            Database.Run("UPDATE Members SET PrimaryMembership = ? WHERE MemberID = ?", membership, other);
+            int timeIn = 10100;
+            foreach (int member in new[] { _Member, other })
+            {
+                Database.Run("INSERT INTO Checkin (MemberID, ClubID, MembershipID, PlanID, DateIn, TimeIn, Display) VALUES (?, 1, ?, ?, ?, 80000, 1)", member, membership, family, _Today);
+                Database.Run("INSERT INTO GuestCheckin (ProspectID, MemberID, ClubID, MembershipID, DateIn, TimeIn) VALUES (?, ?, 1, ?, ?, ?)", CSGlobals.WalkinMemberID, member, membership, _Today, ++timeIn);
+            }
+            CSGlobals.UsingAutoFamilyCheckin = true;
+            try
+            {
+                _Screen.RefreshCheckedInList();
+                ListView checkedIn = Find<ListView>(_Screen, "lstCheckedIn");
+                checkedIn.Items.Cast<ListViewItem>().Single(i => i.SubItems[2].Text == "CT9001").Selected = true;
+                Answering(() => Handle("cmdCheckOut_Click"), f =>
+                {
+                    if (!(f is frmFamilyMembers))
+                        return false;
+                    Find<Button>(f, "btnContinue").PerformClick();
+                    return true;
+                });
+
+                Assert.Equal(0, Value("SELECT COUNT(*) FROM GuestCheckin WHERE MemberID IN (?, ?) AND DateOut = 0", _Member, other));
+                Assert.DoesNotContain(checkedIn.Items.Cast<ListViewItem>(), i => i.Text.StartsWith("GUEST OF: Checkintest"));
+            }
+            finally
+            {
+                CSGlobals.UsingAutoFamilyCheckin = false;
+            }
+        }
+
+        [Fact]
         public void CheckOutClosesTheVisitOnce()
         {
             CheckIn();
