@@ -333,7 +333,8 @@ namespace ElreRia
 			else
 			{
 				// When the selection is cleared the count is zero. The previous index is then
-				// kept, so Edit and Delete still act on the last row picked.
+				// kept until the list is rebuilt, so Edit and Delete still act on the last row
+				// picked.
 				if(selectedIndicies.Count == 0) return;
 
 				_CurrentSelectedIndex = selectedIndicies[0];
@@ -347,6 +348,9 @@ namespace ElreRia
 			{
 				lstCheckinData.Items.Clear();
 			}
+			// The rebuilt list has nothing selected, so the index of the row picked before is
+			// dropped and Edit and Delete wait for a new pick.
+			_CurrentSelectedIndex = -1;
 			if(_MemberID == 0) return;
 
 			this.Cursor = Cursors.WaitCursor;

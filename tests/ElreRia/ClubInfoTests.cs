@@ -236,6 +236,25 @@ namespace Tests
             Assert.Equal(key, Database.Run("SELECT RegistrationID FROM Settings WHERE ClubID = 1 AND StationID = 1"));
         }
 
+        /// <summary>Chooses the member with the card given through the form's Search button and its search dialog.</summary>
+        private static void ChooseMember(frmAddEditCheckins form, string card)
+        {
+            Timer search = new Timer { Interval = 200 };
+            search.Tick += delegate
+            {
+                foreach (frmSearchDialog dialog in Application.OpenForms.OfType<frmSearchDialog>().Where(f => f.Visible).ToArray())
+                {
+                    Find<TextBox>(dialog, "txtCardNumber").Text = card;
+                    Find<Button>(dialog, "btnSearch").PerformClick();
+                    Find<ListBox>(dialog, "lstMembers").SelectedIndex = 0;
+                    Find<Button>(dialog, "btnSelect").PerformClick();
+                }
+            };
+            search.Start();
+            Find<Button>(form, "btnSearch").PerformClick();
+            search.Stop();
+        }
+
         [Fact]
         public void AddCheckinForAMainMemberWithoutAMembershipSaysSo()
         {
@@ -244,25 +263,12 @@ namespace Tests
             Database.Run("UPDATE Members SET CardNumber = ? WHERE MemberID = ?", "9" + member, member);
             // As Add Member files a main member: their own responsible member.
             Database.Run("INSERT INTO MemberDetails (MemberID, ResponsibleMemberID) VALUES (?, ?)", member, member);
-            Timer search = new Timer { Interval = 200 };
-            search.Tick += delegate
-            {
-                foreach (frmSearchDialog dialog in Application.OpenForms.OfType<frmSearchDialog>().Where(f => f.Visible).ToArray())
-                {
-                    Find<TextBox>(dialog, "txtCardNumber").Text = "9" + member;
-                    Find<Button>(dialog, "btnSearch").PerformClick();
-                    Find<ListBox>(dialog, "lstMembers").SelectedIndex = 0;
-                    Find<Button>(dialog, "btnSelect").PerformClick();
-                }
-            };
             try
             {
                 using (frmAddEditCheckins form = new frmAddEditCheckins())
                 {
                     form.Show();
-                    search.Start();
-                    Find<Button>(form, "btnSearch").PerformClick();
-                    search.Stop();
+                    ChooseMember(form, "9" + member);
 
                     Assert.Equal(new[] { "There were no memberships found for this member, cancelling action" }, Click(form, "btnAddCheckin"));
                     Assert.True(form.Visible);
@@ -271,6 +277,35 @@ namespace Tests
             }
             finally
             {
+                Database.Run("DELETE FROM MemberDetails WHERE MemberID = ?", member);
+                Database.Run("DELETE FROM Members WHERE MemberID = ?", member);
+            }
+        }
+
+        [Fact]
+        public void DeleteCheckinPressedAgainWithNothingSelectedDeletesNothing()
+        {
+            Database.ConnectElreRia();
+            int member = Database.AddMember("Twovisits", "Clubtest", false);
+            Database.Run("UPDATE Members SET CardNumber = ? WHERE MemberID = ?", "9" + member, member);
+            Database.Run("INSERT INTO MemberDetails (MemberID, ResponsibleMemberID) VALUES (?, ?)", member, member);
+            Database.Run("INSERT INTO Checkin (MemberID, ClubID, DateIn, TimeIn, DateOut, TimeOut) VALUES (?, 1, 20240102, 90000, 20240102, 100000), (?, 1, 20240101, 90000, 20240101, 100000)", member, member);
+            try
+            {
+                using (frmAddEditCheckins form = new frmAddEditCheckins())
+                {
+                    form.Show();
+                    ChooseMember(form, "9" + member);
+                    Find<ListView>(form, "lstCheckinData").Items[0].Selected = true;
+                    Assert.Empty(Click(form, "btnDeleteCheckin"));
+
+                    Assert.Equal(new[] { "You must select a checkin from the list" }, Click(form, "btnDeleteCheckin"));
+                }
+                Assert.Equal(20240101, Convert.ToInt32(Database.Run("SELECT DateIn FROM Checkin WHERE MemberID = ?", member)));
+            }
+            finally
+            {
+                Database.Run("DELETE FROM Checkin WHERE MemberID = ?", member);
                 Database.Run("DELETE FROM MemberDetails WHERE MemberID = ?", member);
                 Database.Run("DELETE FROM Members WHERE MemberID = ?", member);
             }
