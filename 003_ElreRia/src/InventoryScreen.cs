@@ -1427,10 +1427,12 @@ namespace ElreRia
                     else
                     {
                         // A cancelled checkout must undo the membership ledger rows written when
-                        // the plan was added to the grid.
+                        // the plan was added to the grid, and with them the sale, as Cancel Sale
+                        // does, so no line is left to charge for a membership that is gone.
                         if (_MembershipSold)
                         {
                             VoidMembership();
+                            ResetScreen();
                         }
                     }
                     _SavedTransactionNumber = 0;

@@ -37,7 +37,12 @@ namespace Tests
             Database.Run("DELETE FROM SavedGeneralLedger WHERE SavedIdentification LIKE 'Saletest%'");
             Database.Run("DELETE FROM InventoryActions WHERE InventoryItemID IN (SELECT ItemID FROM InventoryItems WHERE SKU LIKE 'SALETEST%')");
             Database.Run("DELETE FROM InventoryItems WHERE SKU LIKE 'SALETEST%'");
+            Database.Run("DELETE FROM Memberships WHERE MemberID IN (SELECT MemberID FROM Members WHERE LastName = 'Saletest')");
             Database.Run("DELETE FROM Members WHERE LastName = 'Saletest'");
+            Database.Run("DELETE FROM PaymentOptions WHERE LinkedTableID IN (SELECT PlanID FROM MembershipPlan WHERE Name LIKE 'Saletest%')");
+            Database.Run("DELETE FROM MembershipPlan WHERE Name LIKE 'Saletest%'");
+            CSSecurityMembers.GetInstance().SellMemberships = false;
+            CSGlobals.SellMembershipsFromSalesScreen = 0;
         }
 
         private static int Value(string sql, params object[] values)
@@ -332,6 +337,51 @@ namespace Tests
             Assert.Equal(750, Value("SELECT Total FROM InvoiceDetails WHERE MemberID = ? AND InvoiceID = 0", member));
             Assert.Equal(750, Value("SELECT Amount FROM AccountsReceivable WHERE TransactionID = ? AND MemberID = ? AND PaymentMethodID = 4", sale, member));
             Assert.Equal(750, Value("SELECT PaymentAmount FROM TransactionPayments WHERE TransactionID = ? AND PaymentMethodID = 4", sale));
+        }
+
+        /// <summary>
+        /// The Sales tab with the plan "Saletest Gold" ($30.00 first payment) under Membership
+        /// Plans in its tree, as a clerk allowed to sell memberships there sees it.
+        /// </summary>
+        private InventoryScreen ShowSalesWithAPlan()
+        {
+            Database.Run("INSERT INTO MembershipPlan (Name, ClubID, IsForSale, Deleted, Duration, Multiplier) VALUES ('Saletest Gold', 1, 1, 0, 'M', 1)");
+            Database.Run("INSERT INTO PaymentOptions (Description, ClubID, LinkedToTable, LinkedTableID, FirstPaymentAmount, TotalCost) VALUES ('Saletest Monthly', 1, 3, ?, 3000, 3000)", Value("SELECT PlanID FROM MembershipPlan WHERE Name = 'Saletest Gold'"));
+            CSSecurityMembers.GetInstance().SellMemberships = true;
+            CSGlobals.SellMembershipsFromSalesScreen = 1;
+            return ShowSales();
+        }
+
+        [Fact]
+        public void CancelledCheckoutOfAMembershipLeavesNothingToCharge()
+        {
+            Database.Run("INSERT INTO Members (FirstName, LastName, CardNumber, Prospect) VALUES ('Bo', 'Saletest', 'ST9002', 0)");
+            AddItem("SALETEST2", "Saletest Band", 500, 10); // the tree lists the plans only beside items
+            InventoryScreen sales = ShowSalesWithAPlan();
+            Find<TextBox>(sales, "txtCardNumber").Text = "ST9002";
+            Click(sales, "btnFindMember");
+            Answering(() => AddToSale(sales, "Saletest Gold"), f =>
+            {
+                if (!(f is frmChoosePaymentPlan))
+                    return false;
+                Find<ListView>(f, "lstPaymentPlans").Items[0].Selected = true;
+                Click(f, "btnSelect");
+                return true;
+            });
+            Assert.Equal("30.00", Find<TextBox>(sales, "txtTotalSale").Text.TrimStart('$'));
+
+            Answering(() => Click(sales, "btnCheckOut"), f =>
+            {
+                if (!(f is frmCheckout))
+                    return false;
+                f.DialogResult = DialogResult.Cancel;
+                return true;
+            });
+            Assert.Equal(0, Value("SELECT COUNT(*) FROM Memberships WHERE MemberID = (SELECT MemberID FROM Members WHERE CardNumber = 'ST9002')"));
+
+            Answering(() => Click(sales, "btnCheckOut"), Pay("txtCash", "30.00"));
+            Assert.Contains("You have not selected anything to sell", _Said);
+            Assert.Equal(0, Value("SELECT COUNT(*) FROM TransactionPayments WHERE TransactionID > ?", _LastTransaction));
         }
 
         [Fact]
