@@ -1979,6 +1979,9 @@ namespace ElreRia
                 m_SelectedItemID = m_EditedID;
                 txtQuantity.Text = qty;
                 txtCurrentPrice.Text = price;
+                // The edited ID is the line's own, so a plan node left selected in the tree must
+                // not make AddItemToGrid sell it as a membership plan.
+                treeViewInventory.SelectedNode = null;
                 AddItemToGrid(true);                
                 m_IsEditing = false;
                 buttonEditItem.Text = "Edit Item";
@@ -2527,6 +2530,9 @@ namespace ElreRia
                 if (txtItemNumber.Text.Length > 27 && txtItemNumber.Text.Substring(0, 27).CompareTo("Select an item or scan item") == 0)
                     txtItemNumber.Text = txtItemNumber.Text.Substring(27);
                 GetItemID(txtItemNumber.Text);
+                // The scanned ID is an item's, so a plan node left selected in the tree must not
+                // make AddItemToGrid sell it as a membership plan.
+                treeViewInventory.SelectedNode = null;
                 AddItemToGrid(false);
                 txtQuantity.ReadOnly = true;
                 txtQuantity.Text = "1";

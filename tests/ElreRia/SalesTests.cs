@@ -385,6 +385,32 @@ namespace Tests
         }
 
         [Fact]
+        public void ScannedOrEditedItemIsSoldWhileAPlanIsSelected()
+        {
+            AddItem("SALETEST1", "Saletest Towel", 750, 10);
+            InventoryScreen sales = ShowSalesWithAPlan();
+            TreeView tree = Find<TreeView>(sales, "treeViewInventory");
+            TreeNode plan = tree.Nodes.Cast<TreeNode>().Single(n => n.Text == "Membership Plans").Nodes.Cast<TreeNode>().Single(n => n.Text == "Saletest Gold");
+            tree.SelectedNode = plan;
+            TextBox itemNumber = Find<TextBox>(sales, "txtItemNumber");
+            itemNumber.Text = "SALETEST1";
+            MethodInfo keyDown = typeof(InventoryScreen).GetMethod("txtItemNumber_KeyDown", BindingFlags.NonPublic | BindingFlags.Instance);
+            Answering(() => keyDown.Invoke(sales, new object[] { itemNumber, new KeyEventArgs(Keys.Enter) }));
+            Assert.Equal("7.50", Find<TextBox>(sales, "txtTotalSale").Text.TrimStart('$'));
+
+            // The line is clicked, edited to two and saved with the plan selected again.
+            tree.SelectedNode = plan;
+            Control grid = Find(sales, "gridSales");
+            typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 5, 25, 0) });
+            Click(sales, "buttonEditItem");
+            Find<TextBox>(sales, "txtQuantity").Text = "2";
+            Answering(() => Click(sales, "buttonEditItem"));
+
+            Assert.Empty(_Said);
+            Assert.Equal("15.00", Find<TextBox>(sales, "txtTotalSale").Text.TrimStart('$'));
+        }
+
+        [Fact]
         public void SaleWithoutAMemberCannotGoOnAccount()
         {
             AddItem("SALETEST1", "Saletest Towel", 750, 10);
