@@ -2039,7 +2039,12 @@ namespace ElreRia
 				return true;
 			}
 
-			return true;
+			// With no current charges to set against it, any balance left on the member's
+			// invoices is overdue, and a member who owes nothing is not.
+			dsTemp = GetDataSet("sum remaining balance", "Select RemainingBalance From Invoices Where RemainingBalance <> 0 AND MemberID = ?", memberID);
+			for(int i = 0; dsTemp != null && i < dsTemp.Tables[0].Rows.Count; i++)
+				retValBal += (int)dsTemp.Tables[0].Rows[i]["RemainingBalance"];
+			return retValBal > 0;
 		}
 
 		// Opens a document, an exported file or a web address in the program the desktop associates with it.

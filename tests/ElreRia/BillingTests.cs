@@ -130,6 +130,24 @@ namespace Tests
         }
 
         [Fact]
+        public void OverdueBalanceIsReportedOnlyForAMemberWhoOwes()
+        {
+            Database.ConnectElreRia();
+            int member = Database.AddMember("Owen", "Billtest", false);
+            try
+            {
+                Assert.False(CSUtilities.HasOverdueBalance(member));
+                int invoice = AddInvoice(member, 4000);
+                Database.Run("UPDATE Invoices SET LateDate = ? WHERE InvoiceID = ?", CSUtilities.GetDate(DateTime.Today.AddDays(-7)), invoice);
+                Assert.True(CSUtilities.HasOverdueBalance(member));
+            }
+            finally
+            {
+                RemoveBilling(member);
+            }
+        }
+
+        [Fact]
         public void BillingScreenHasNoBillingDayOfMonthButton()
         {
             // Its dialog, frmChooseBillingDOM, has no button and no close box: it could not be left.
