@@ -159,12 +159,12 @@ namespace ElreRia
                         payments = 0;
                     }
                     
+                    // Each row adds its invoice amount less any payment surplus carried past it,
+                    // and the member's first row adds the new charges its Balance shows.
+                    grandTotal = grandTotal + invoiceTotal - payments + newCharges;
                     // New charges are counted only on the member's first invoice row, so the grand
                     // total adds them at most once per member.
                     newCharges = 0;
-                    // newCharges is always 0 at this point, so each row adds its invoice amount
-                    // less any payment surplus carried past it.
-                    grandTotal = grandTotal + invoiceTotal - payments + newCharges;
                 }
 
                 txtTotalAccountsReceivable.Text = CSUtilities.FormatNumberToMoney(grandTotal,true);

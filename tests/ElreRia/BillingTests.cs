@@ -148,6 +148,39 @@ namespace Tests
         }
 
         [Fact]
+        public void ReceivableTotalTakesInTheNewChargesTheBalanceShows()
+        {
+            Database.ConnectElreRia();
+            int member = Database.AddMember("Cara", "Billtest", false);
+            int lastMonth = CSUtilities.GetDate(DateTime.Today.AddMonths(-1));
+            Database.Run("UPDATE Invoices SET FromDate = ?, ToDate = ? WHERE InvoiceID = ?", lastMonth, lastMonth, AddInvoice(member, 5000));
+            try
+            {
+                using (frmRptAccountsReceivable report = new frmRptAccountsReceivable())
+                {
+                    report.Show();
+                    Button run = (Button)report.Controls.Find("btnRunRefresh", true)[0];
+                    Control total = report.Controls.Find("txtTotalAccountsReceivable", true)[0];
+                    run.PerformClick();
+                    int before = CSUtilities.RemoveFormatting(total.Text);
+
+                    // A $12.00 charge posted on the account since the invoice.
+                    Database.Run("INSERT INTO GeneralLedger (MemberID, ClubID, Amount, TotalAmount, Quantity, DateSold, DatePosted, SalesTypeID) VALUES (?, 1, 1200, 1200, 1, ?, ?, 3)", member, Today, Today);
+                    Database.Run("INSERT INTO InvoiceDetails (MemberID, GeneralLedgerID, Description, Quantity, Amount, Total, TransactionDate, PostedDate) VALUES (?, (SELECT MAX(GeneralLedgerID) FROM GeneralLedger WHERE MemberID = ?), 'Towel', 1, 1200, 1200, ?, ?)", member, member, Today, Today);
+                    run.PerformClick();
+
+                    ListViewItem row = ((ListView)report.Controls.Find("lstInvoices", true)[0]).Items.Cast<ListViewItem>().Single(i => (int)i.Tag == member);
+                    Assert.Equal("62.00", row.SubItems[5].Text);
+                    Assert.Equal(before + 1200, CSUtilities.RemoveFormatting(total.Text));
+                }
+            }
+            finally
+            {
+                RemoveBilling(member);
+            }
+        }
+
+        [Fact]
         public void BillingScreenHasNoBillingDayOfMonthButton()
         {
             // Its dialog, frmChooseBillingDOM, has no button and no close box: it could not be left.
