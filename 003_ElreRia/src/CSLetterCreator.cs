@@ -431,8 +431,8 @@ namespace ElreRia
             if (m_PrimaryMembershipID > 0)
             {
                 string sql = "Select * FROM Memberships WHERE ";
-                // With a plan given, the first membership row of that plan is used, not
-                // necessarily this member's own.
+                // With a plan given, the first membership row of that plan that is this member's
+                // own or the one the member shares (a sub-member's primary membership) is used.
                 if (_PlanID == 0)
                 {
                     sql += " MembershipID = ";
@@ -442,8 +442,11 @@ namespace ElreRia
                 {
                     sql += " PlanID = ";
                     sql += _PlanID.ToString();
+                    sql += " AND (MemberID = ? OR MembershipID = ";
+                    sql += m_PrimaryMembershipID.ToString() + ")";
                 }
-                m_MembershipsDS = CSUtilities.GetDataSet("membership", sql);
+                m_MembershipsDS = _PlanID == 0 ? CSUtilities.GetDataSet("membership", sql)
+                    : CSUtilities.GetDataSet("membership", sql, m_MemberID);
 
                 if (m_MembershipsDS != null && m_MembershipsDS.Tables[0].Rows.Count > 0)
                 {

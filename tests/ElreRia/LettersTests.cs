@@ -100,6 +100,31 @@ namespace Tests
         }
 
         [Fact]
+        public void MergeForAPlanShowsThisMembersOwnExpirationAndVisits()
+        {
+            int plan = 9931;
+            int other = Database.AddMember("Lou", "Lettertest", false);
+            try
+            {
+                // the other member holds the plan's first membership row
+                foreach (int[] holder in new[] { new[] { other, 20270115, 3 }, new[] { memberID, 20280220, 7 } })
+                {
+                    Database.Run("INSERT INTO Memberships (MemberID, PlanID, ExpirationDate, VisitsRemaining) VALUES (?, ?, ?, ?)", holder[0], plan, holder[1], holder[2]);
+                    Database.Run("UPDATE Members SET PrimaryMembership = (SELECT MAX(MembershipID) FROM Memberships WHERE MemberID = ?) WHERE MemberID = ?", holder[0], holder[0]);
+                }
+                CSLetterCreator creator = new CSLetterCreator(plan);
+                creator.MemberID = memberID;
+
+                Assert.Equal(CSUtilities.FormatDate("20280220") + ", 7 visits", creator.InsertDatabaseFields("[Membership Expiration], [Visits Remaining] visits"));
+            }
+            finally
+            {
+                Database.Run("DELETE FROM Memberships WHERE PlanID = ?", plan);
+                Database.Run("DELETE FROM Members WHERE MemberID = ?", other);
+            }
+        }
+
+        [Fact]
         public void LongLetterIsSaved()
         {
             Form host = new Form();
