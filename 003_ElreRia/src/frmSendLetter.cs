@@ -972,21 +972,19 @@ namespace ElreRia
 								eo.Body = letter;
 								eo.ToEmail = m_MembersEmail;
 								Thread.Sleep(500);
-								// After a successful send the loop continues straight away, so the
-								// temp table and NotificationDelivery inserts at the bottom are
-								// not reached for this member.
+								// After a successful send the loop goes on to the temp table and
+								// NotificationDelivery inserts at the bottom for this member.
 								if (eo.SendMail(_FileAttachement))
 								{
 									Thread.Sleep(1000);
-									continue;
 								}
 								else
 								{
 									msg = "There was a problem sending an e-mail to: ";
 									msg += m_MembersEmail;
 									MessageBox.Show(msg);
-									// With 5 or fewer errors the member is skipped. Beyond that,
-									// answering Yes falls through to the recording steps below.
+									// The member is skipped. Beyond 5 errors the user is first
+									// asked whether to go on.
 									MessageBox.Show(eo.GetErrorMessage);
 									_ErrorCount++;
 									if (_ErrorCount > 5)
@@ -999,7 +997,7 @@ namespace ElreRia
 										}
 										
 									}
-									else continue;
+									continue;
 								}
 							}
 							else
@@ -1025,7 +1023,6 @@ namespace ElreRia
 								if (email.SendMail(_FileAttachement))
 								{
 									Thread.Sleep(1000);
-									continue;
 								}
 								else
 								{
@@ -1043,7 +1040,7 @@ namespace ElreRia
 											return;
 										}
 									}
-									else continue;
+									continue;
 								}
 							}
 						}
@@ -1087,8 +1084,8 @@ namespace ElreRia
 							m_ReportDocument.PrintToPrinter(1, false, 0, 0);
 						}
 
-						// Both the printed members and the e-mail failures that the user chose to
-						// continue reach this point and are recorded as delivered.
+						// The printed members and the members e-mailed reach this point and are
+						// recorded as delivered.
 						InsertIntoTempMemberIDs();
 						InsertIntoNotificationDelivery();
 					}

@@ -31,6 +31,7 @@ namespace Tests
         public void Dispose()
         {
             Database.Run("DELETE FROM NotificationDelivery WHERE MemberID = ?", memberID);
+            Database.Run("DELETE FROM NotificationDeliveryMethod WHERE MemberID = ?", memberID);
             Database.Run("DELETE FROM tempMemberIDs WHERE MemberID = ?", memberID);
             Database.Run("DELETE FROM MemberDetails WHERE MemberID = ?", memberID);
             Database.Run("DELETE FROM Members WHERE MemberID = ?", memberID);
@@ -148,9 +149,10 @@ namespace Tests
 
         /// <summary>
         /// Saves the club's e-mail settings, then on the send dialog chooses Select A Member, finds
-        /// the member by last name and presses E-mail All Addresses; returns the messages shown.
+        /// the member by last name and presses the button (E-mail All Addresses unless named) the
+        /// times given; returns the messages shown.
         /// </summary>
-        List<string> EmailTheMember(string smtpServer, int port)
+        List<string> EmailTheMember(string smtpServer, int port, string button = "btnAllEmailAddresses_Click", int presses = 1)
         {
             Database.Run("INSERT INTO EmailSettings (ClubID, FromAddress, SMTPserver, Port, AccountName, PWD) VALUES (1, 'club@example.com', ?, ?, 'club', 'secret')", smtpServer, port.ToString());
             frmSendLetter send = new frmSendLetter();
@@ -168,25 +170,25 @@ namespace Tests
             }))
             {
                 Dialogs.Find<ComboBox>(send, "comboBoxSubSelection").SelectedIndex = 1;
-                Dialogs.Click(send, "btnAllEmailAddresses_Click");
+                for (int i = 0; i < presses; i++)
+                    Dialogs.Click(send, button);
                 send.Dispose();
                 return dialogs.Messages;
             }
         }
 
-        [Fact]
-        public void LetterIsEmailedOverSmtpToTheMemberWithItsFieldsMerged()
+        /// <summary>
+        /// A minimal SMTP server for one session on the listener: greets, accepts every command
+        /// and keeps the mail.
+        /// </summary>
+        static Thread ServeSmtp(TcpListener listener, StringBuilder received)
         {
-            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            StringBuilder received = new StringBuilder();
             Thread server = new Thread(() =>
             {
                 using (TcpClient client = listener.AcceptTcpClient())
                 using (StreamReader reader = new StreamReader(client.GetStream(), Encoding.ASCII))
                 using (StreamWriter writer = new StreamWriter(client.GetStream(), Encoding.ASCII) { AutoFlush = true, NewLine = "\r\n" })
                 {
-                    // A minimal SMTP server: greets, accepts every command and keeps the mail.
                     writer.WriteLine("220 localhost");
                     bool data = false;
                     for (string line = reader.ReadLine(); line != null; line = reader.ReadLine())
@@ -216,6 +218,16 @@ namespace Tests
                 }
             }) { IsBackground = true };
             server.Start();
+            return server;
+        }
+
+        [Fact]
+        public void LetterIsEmailedOverSmtpToTheMemberWithItsFieldsMerged()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            StringBuilder received = new StringBuilder();
+            Thread server = ServeSmtp(listener, received);
             try
             {
                 List<string> messages = EmailTheMember("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port);
@@ -232,6 +244,36 @@ namespace Tests
             {
                 listener.Stop();
             }
+        }
+
+        [Fact]
+        public void DeliverByEachMembersMethodRecordsTheEmailsSentAndNotTheFailures()
+        {
+            Database.Run("INSERT INTO NotificationDeliveryMethod (MemberID, TypeOfDelivery) VALUES (?, ?)", memberID, CSConstants.INVOICE_DELIVERY_SMTP);
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            Thread server = ServeSmtp(listener, new StringBuilder());
+            try
+            {
+                List<string> messages = EmailTheMember("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port, "buttonDeliverLetters_Click");
+                server.Join(5000);
+
+                Assert.Contains("There were 1 out of 1 Delivered", messages);
+                Assert.Equal(1, Convert.ToInt32(Database.Run("SELECT COUNT(*) FROM NotificationDelivery WHERE MemberID = ? AND LetterID = 77", memberID)));
+            }
+            finally
+            {
+                listener.Stop();
+            }
+
+            // Through Outlook, which is not here, every send fails; at the sixth the user goes on.
+            Database.Run("DELETE FROM NotificationDelivery WHERE MemberID = ?", memberID);
+            Database.Run("DELETE FROM EmailSettings WHERE FromAddress = 'club@example.com'");
+            List<string> failed = EmailTheMember(CSConstants.MSOutlook, 25, "buttonDeliverLetters_Click", 6);
+
+            Assert.Contains("Encountered too many errors, would you like to continue?", failed);
+            Assert.DoesNotContain("There were 1 out of 1 Delivered", failed);
+            Assert.Equal(0, Convert.ToInt32(Database.Run("SELECT COUNT(*) FROM NotificationDelivery WHERE MemberID = ?", memberID)));
         }
 
         [Fact]
