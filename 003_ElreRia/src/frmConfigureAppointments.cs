@@ -913,12 +913,11 @@ namespace ElreRia
 		private void btnDelete_Click(object sender, System.EventArgs e)
 		{
 			System.Text.StringBuilder sb = new System.Text.StringBuilder();
-			// This looks for scheduled bookings dated on or before today. The cancel update below
-			// targets bookings dated on or after today. Both queries use the same date value from
-			// CSUtilities.GetDate.
+			// This looks for scheduled bookings dated on or after today, the ones the cancel update
+			// below targets. Both queries use the same date value from CSUtilities.GetDate.
 			sb.Append("Select * from SessionScheduleAssigned WHERE SessionID = ");
 			sb.Append(_SessionID);
-			sb.Append(" AND SessionDate <= ");
+			sb.Append(" AND SessionDate >= ");
 			sb.Append(CSUtilities.GetDate(System.DateTime.Now));
 			sb.Append(" AND Status = ");
 			sb.Append((int)SessionStatus.Scheduled);

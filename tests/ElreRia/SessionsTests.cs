@@ -34,10 +34,10 @@ namespace Tests
         }
 
         /// <summary>
-        /// Answers the dialogs a job opens: a message box is read and closed, and each other modal
-        /// form is handed once to fill, posted so that the dialogs it opens are answered too.
+        /// Answers the dialogs a job opens: a message box is read and closed with the reply, and each
+        /// other modal form is handed once to fill, posted so that the dialogs it opens are answered too.
         /// </summary>
-        private static Timer Answer(List<string> messages, Action<Form> fill)
+        private static Timer Answer(List<string> messages, Action<Form> fill, DialogResult reply = DialogResult.OK)
         {
             List<Form> seen = new List<Form>();
             Timer answer = new Timer { Interval = 200 };
@@ -49,7 +49,7 @@ namespace Tests
                     if (text != null)
                     {
                         messages.Add((string)text.GetValue(form));
-                        form.DialogResult = DialogResult.OK;
+                        form.DialogResult = reply;
                     }
                     else if (!seen.Contains(form) && fill != null)
                     {
@@ -289,6 +289,36 @@ namespace Tests
             {
                 answer.Stop();
                 form.Close();
+                Delete(Last("ClassID", "Class"), lastSession);
+            }
+        }
+
+        [Fact]
+        public void DeletingAnAppointmentBookedOnlyAheadWarnsAndCancelsTheBookings()
+        {
+            Database.ConnectElreRia();
+            int lastSession = Last("SessionID", "Sessions");
+            Database.Run("INSERT INTO Sessions (SessionName, SessionType, Duration, TotalTime, Deleted) VALUES ('Sesstest Stretch', 0, 30, 30, 0)");
+            int sessionID = Last("SessionID", "Sessions");
+            Database.Run("INSERT INTO SessionScheduleAssigned (SessionID, MemberID, SessionDate, StartTime, EndTime, Status) VALUES (?, 1, ?, 90000, 93000, ?)",
+                sessionID, CSUtilities.GetDate(DateTime.Today.AddDays(7)), (int)SessionStatus.Scheduled);
+            List<string> messages = new List<string>();
+            Timer answer = Answer(messages, null, DialogResult.Yes);
+            frmConfigureAppointments form = new frmConfigureAppointments(sessionID);
+            try
+            {
+                form.Show();
+                Click(form, "btnDelete");
+
+                Assert.Equal(new[] { "There are members scheduled for this session, continue to delete?" }, messages);
+                Assert.Equal((int)SessionStatus.Deleted, Convert.ToInt32(Database.Run("SELECT Status FROM SessionScheduleAssigned WHERE SessionID = ?", sessionID)));
+                Assert.Equal(1, Convert.ToInt32(Database.Run("SELECT Deleted FROM Sessions WHERE SessionID = ?", sessionID)));
+            }
+            finally
+            {
+                answer.Stop();
+                form.Close();
+                Database.Run("DELETE FROM SessionScheduleAssigned WHERE SessionID = ?", sessionID);
                 Delete(Last("ClassID", "Class"), lastSession);
             }
         }
