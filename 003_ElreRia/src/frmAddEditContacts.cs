@@ -455,10 +455,11 @@ namespace ElreRia
 				sb.Append(name);              sb.Append("," + phone); sb.Append("," + phone2);
 				sb.Append("," + email);       sb.Append("," + m_SelectedVendorID);   sb.Append(")");
 				// The company stored is whichever one cbxCompany last reported.
-				CSUtilities.IssueNonQuery(sb.ToString());
-				
-				// add the new contact to the list
-				AddContactToList();
+				if(CSUtilities.IssueNonQuery(sb.ToString()) > 0)
+				{
+					// add the new contact to the list
+					AddContactToList();
+				}
 			}
 			else if(m_IsEditing)
 			{
