@@ -36,8 +36,8 @@ namespace ElreRia
         int ResolutionWidth = 0;
         int ResolutionHeight = 0;
         /// <summary>
-        /// Stays true until the constructor ends so selecting the saved camera while the list is
-        /// filled writes nothing back to Settings.
+        /// True while CaptureCamera fills the list (in the constructor and after a camera change),
+        /// so selecting the saved camera writes nothing back to Settings and opens no camera again.
         /// </summary>
         bool Initializing = true;
         string TempPicture = string.Empty;
@@ -285,7 +285,9 @@ namespace ElreRia
                 FinalFrame.SignalToStop();
                 FinalFrame.WaitForStop();
             }
+            Initializing = true;
             CaptureCamera();
+            Initializing = false;
         }
 
         private void btnCancel_Click(object sender, EventArgs e)
