@@ -478,6 +478,43 @@ namespace Tests
         }
 
         [Fact]
+        public void AchReportShowsNoReferenceForARequestWithoutACardTransaction()
+        {
+            Database.EnterProgramFolder();
+            foreach (string first in new[] { "Ann", "Bob" })
+            {
+                int id = Database.AddMember(first, "Achtest", false);
+                Database.Run("INSERT INTO BankInformation (MemberID, NameOnAccount) VALUES (?, ?)", id, first + " Achtest");
+                Database.Run("INSERT INTO EFTtransactions (MemberID, Amount, TransactionID) VALUES (?, 1500, ?)", id, 990020 + id);
+                Database.Run("INSERT INTO EftRequest (CurDate, EftID, Status) VALUES (20030213, (SELECT MAX(EftID) FROM EFTtransactions), 'C')");
+                if (first == "Ann")
+                    Database.Run("INSERT INTO CardTransaction (MemberID, TransactionID, TransactionType, AcquirerReference) VALUES (?, ?, 7, 'REF77')", id, 990020 + id);
+            }
+            try
+            {
+                using (new frmMain())
+                using (frmACHTransactions report = new frmACHTransactions())
+                {
+                    report.Show();
+                    ((DateTimePicker)Find(report, "dtpFromDate")).Value = new DateTime(2003, 2, 13);
+                    ((DateTimePicker)Find(report, "dtpToDate")).Value = new DateTime(2003, 2, 13);
+                    Click(report, "btnRunRefresh");
+                    ListViewItem[] rows = ((ListView)Find(report, "lstTransactions")).Items.Cast<ListViewItem>().ToArray();
+                    Assert.Equal(new[] { "Achtest, Ann", "Achtest, Bob" }, rows.Select(r => r.SubItems[1].Text));
+                    Assert.Equal(new[] { "REF77", "" }, rows.Select(r => r.SubItems[5].Text));
+                }
+            }
+            finally
+            {
+                Database.Run("DELETE FROM CardTransaction WHERE AcquirerReference = 'REF77'");
+                Database.Run("DELETE FROM EftRequest WHERE CurDate = 20030213");
+                Database.Run("DELETE FROM EFTtransactions WHERE MemberID IN (SELECT MemberID FROM Members WHERE LastName = 'Achtest')");
+                Database.Run("DELETE FROM BankInformation WHERE MemberID IN (SELECT MemberID FROM Members WHERE LastName = 'Achtest')");
+                DeleteMembers("Achtest");
+            }
+        }
+
+        [Fact]
         public void FiltersRefuseAnEndDateBeforeTheStartDate()
         {
             Database.EnterProgramFolder();

@@ -170,6 +170,7 @@ namespace ObdaVel
                         if (dsBank != null && dsBank.Tables[0].Rows.Count > 0)
                         {
                             nameOnAccount = dsBank.Tables[0].Rows[0]["NameOnAccount"].ToString();
+                            reference = string.Empty;
                             cardQuery.Remove(0, cardQuery.Length);
                             cardQuery.Append("Select * from CardTransaction Where MemberID = ");
                             // Card transactions are searched under the responsible member's ID,
