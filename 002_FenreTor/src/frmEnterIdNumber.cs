@@ -136,5 +136,19 @@ namespace FenreTor
             // Hidden, not closed, for the same reason as the reader path.
             this.Hide();
         }
+
+        /// <summary>
+        /// Manual cancel. The button's DialogResult of Cancel closes the prompt; the timer and the
+        /// hook are released here as on the other ways out.
+        /// </summary>
+        private void btnCancel_Click(object sender, EventArgs e)
+        {
+            _DisplayTimer.Stop();
+            if (gkh != null)
+            {
+                gkh.unhook();
+            }
+            gkh = null;
+        }
     }
 }

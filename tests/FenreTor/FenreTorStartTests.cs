@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using FenreTor;
 using Xunit;
@@ -43,6 +44,29 @@ namespace Tests
             {
                 typist.Dispose();
                 Database.Run("DELETE FROM Members WHERE MemberID = ?", memberID);
+            }
+        }
+
+        [Fact]
+        public void CancelWithTheExternalReaderReleasesTheKeypadAndStopsTheTimer()
+        {
+            int device = CSUtilities._CheckinDevice;
+            CSUtilities._CheckinDevice = 5; // external reader
+            try
+            {
+                using (frmEnterIdNumber prompt = new frmEnterIdNumber(10))
+                {
+                    prompt.Shown += delegate { ((Button)prompt.Controls.Find("btnCancel", true)[0]).PerformClick(); };
+                    Assert.Equal(DialogResult.Cancel, prompt.ShowDialog());
+                    prompt.gkh_KeyDown(null, new KeyEventArgs(Keys.NumPad7)); // a reader key after the prompt is gone
+                    Assert.Equal("", prompt.NumberEntered);
+                    Timer timer = (Timer)typeof(frmEnterIdNumber).GetField("_DisplayTimer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(prompt);
+                    Assert.False(timer.Enabled);
+                }
+            }
+            finally
+            {
+                CSUtilities._CheckinDevice = device;
             }
         }
     }
