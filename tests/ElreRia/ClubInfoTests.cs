@@ -236,6 +236,16 @@ namespace Tests
             Assert.Equal(key, Database.Run("SELECT RegistrationID FROM Settings WHERE ClubID = 1 AND StationID = 1"));
         }
 
+        /// <summary>A member with card "9" and its ID, filed as Add Member files a main member: their own responsible member.</summary>
+        private static int AddMainMember(string first)
+        {
+            Database.ConnectElreRia();
+            int member = Database.AddMember(first, "Clubtest", false);
+            Database.Run("UPDATE Members SET CardNumber = ? WHERE MemberID = ?", "9" + member, member);
+            Database.Run("INSERT INTO MemberDetails (MemberID, ResponsibleMemberID) VALUES (?, ?)", member, member);
+            return member;
+        }
+
         /// <summary>Chooses the member with the card given through the form's Search button and its search dialog.</summary>
         private static void ChooseMember(frmAddEditCheckins form, string card)
         {
@@ -258,11 +268,7 @@ namespace Tests
         [Fact]
         public void AddCheckinForAMainMemberWithoutAMembershipSaysSo()
         {
-            Database.ConnectElreRia();
-            int member = Database.AddMember("Nomem", "Clubtest", false);
-            Database.Run("UPDATE Members SET CardNumber = ? WHERE MemberID = ?", "9" + member, member);
-            // As Add Member files a main member: their own responsible member.
-            Database.Run("INSERT INTO MemberDetails (MemberID, ResponsibleMemberID) VALUES (?, ?)", member, member);
+            int member = AddMainMember("Nomem");
             try
             {
                 using (frmAddEditCheckins form = new frmAddEditCheckins())
@@ -285,10 +291,7 @@ namespace Tests
         [Fact]
         public void DeleteCheckinPressedAgainWithNothingSelectedDeletesNothing()
         {
-            Database.ConnectElreRia();
-            int member = Database.AddMember("Twovisits", "Clubtest", false);
-            Database.Run("UPDATE Members SET CardNumber = ? WHERE MemberID = ?", "9" + member, member);
-            Database.Run("INSERT INTO MemberDetails (MemberID, ResponsibleMemberID) VALUES (?, ?)", member, member);
+            int member = AddMainMember("Twovisits");
             Database.Run("INSERT INTO Checkin (MemberID, ClubID, DateIn, TimeIn, DateOut, TimeOut) VALUES (?, 1, 20240102, 90000, 20240102, 100000), (?, 1, 20240101, 90000, 20240101, 100000)", member, member);
             try
             {
