@@ -47,17 +47,17 @@ namespace ElreRia
 							isPM = true;
 						}
 						timeIn = CSUtilities.RemoveNonDigits(timeIn);
-						// Converts to a 24-hour HHMMSS number: "3:05:10 PM" becomes 30510, and
-						// adding 120000 gives 150510. Hours starting with "12" are left alone
-						// because 12 PM is already noon.
-						if(isPM && !timeIn.StartsWith("12"))
+						// Converts to a 24-hour HHMMSS number: the hour 12 counts as 0, so
+						// "12:05:10 AM" becomes 510, and PM adds 120000, so "3:05:10 PM" (30510)
+						// becomes 150510 and "12:05:10 PM" stays 120510.
+						// A text that holds no digits, or a value too large for an int, throws
+						// here, and the catch below leaves timeIn empty.
+						int tempTime = Convert.ToInt32(timeIn) % 120000;
+						if(isPM)
 						{
-							// A text that holds no digits, or a value too large for an int, throws
-							// here, and the catch below leaves timeIn empty.
-							int tempTime = Convert.ToInt32(timeIn);
 							tempTime += 120000;
-							timeIn = tempTime.ToString();
 						}
+						timeIn = tempTime.ToString();
 					}
 					catch(Exception){timeIn = string.Empty;}
 //	done with checking the time.

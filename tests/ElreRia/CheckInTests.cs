@@ -357,6 +357,20 @@ namespace Tests
             }
         }
 
+        [Theory]
+        [InlineData("132000")]
+        [InlineData("510")]
+        [InlineData("93015")]
+        [InlineData("120510")]
+        public void SelectingAListedCheckInTakesItsTimeBackInTwentyFourHours(string time)
+        {
+            // A guest entry lists its time as 1:20:00 PM, 12:05:10 AM and so on; selecting it reads that back.
+            _Screen.AddProspectToCheckedinList(_Member.ToString(), "0", time);
+            Find<ListView>(_Screen, "lstCheckedIn").Items.Cast<ListViewItem>().Single(i => i.SubItems[2].Text == "GUEST-" + time).Selected = true;
+
+            Assert.Equal(time, typeof(CheckInScreen).GetField("timeIn", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(_Screen));
+        }
+
         [Fact]
         public void CheckOutClosesTheVisitOnce()
         {
