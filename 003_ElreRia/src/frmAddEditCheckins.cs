@@ -579,7 +579,7 @@ namespace ElreRia
 					if(ds != null && ds.Tables[0].Rows.Count > 0)
 					{
 						sql.Remove(0,sql.Length);
-						sql.Append("Insert into MultiClubCheckin (CheckinID) Values(");
+						sql.Append("Insert into MultiClubCheckin (CheckinID,CurrentStatus,Description) Values(");
 						sql.Append(ds.Tables[0].Rows[0]["CheckinID"]);
 						sql.Append(",'P','PENDING')");
 						CSUtilities.IssueNonQuery(sql.ToString());

@@ -314,6 +314,34 @@ namespace Tests
             }
         }
 
+        [Fact]
+        public void AddCheckinInAMultiClubSetupFilesItForTheOtherClubs()
+        {
+            int member = AddMainMember("Multiclub");
+            Database.Run("INSERT INTO Memberships (MemberID) VALUES (?)", member);
+            CSGlobals.IsMultiClub = true;
+            try
+            {
+                using (frmAddEditCheckins form = new frmAddEditCheckins())
+                {
+                    form.Show();
+                    ChooseMember(form, "9" + member);
+                    Click(form, "btnAddCheckin");
+                }
+                int checkin = Convert.ToInt32(Database.Run("SELECT CheckinID FROM Checkin WHERE MemberID = ?", member));
+                Assert.Equal("P PENDING", Database.Run("SELECT CONCAT(CurrentStatus, ' ', Description) FROM MultiClubCheckin WHERE CheckinID = ?", checkin));
+            }
+            finally
+            {
+                CSGlobals.IsMultiClub = false;
+                Database.Run("DELETE FROM MultiClubCheckin WHERE CheckinID IN (SELECT CheckinID FROM Checkin WHERE MemberID = ?)", member);
+                Database.Run("DELETE FROM Checkin WHERE MemberID = ?", member);
+                Database.Run("DELETE FROM Memberships WHERE MemberID = ?", member);
+                Database.Run("DELETE FROM MemberDetails WHERE MemberID = ?", member);
+                Database.Run("DELETE FROM Members WHERE MemberID = ?", member);
+            }
+        }
+
         /// <summary>Runs the reconciliation for the date, choosing it in the report's dialog.</summary>
         private static rptCashDrawerReconciliation Reconcile(DateTime date, out bool found)
         {
