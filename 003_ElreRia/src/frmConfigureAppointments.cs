@@ -507,6 +507,34 @@ namespace ElreRia
                     System.Windows.Forms.MessageBox.Show("You must select at least one day for this appointment");
                     return;
                 }
+                // Each checked day's end must come after its start, with the hours counted as in
+                // the loop further down. This is checked before anything is written, so a refused
+                // save leaves the session and its availability rows as they were.
+                System.Windows.Forms.CheckBox[] dayChecks = { cbxSunday, cbxMonday, cbxTuesday, cbxWednesday, cbxThursday, cbxFriday, cbxSaturday };
+                System.Windows.Forms.ComboBox[,] dayTimes = {
+                    { cbxStartTimeHourSunday, cbxStartTimeMinutesSunday, cbxStartTimeAmPmSunday, cbxEndTimeHourSunday, cbxEndTimeMinutesSunday, cbxEndTimeAmPmSunday },
+                    { cbxStartTimeHourMonday, cbxStartTimeMinutesMonday, cbxStartTimeAmPmMonday, cbxEndTimeHourMonday, cbxEndTimeMinutesMonday, cbxEndTimeAmPmMonday },
+                    { cbxStartTimeHourTuesday, cbxStartTimeMinutesTuesday, cbxStartTimeAmPmTuesday, cbxEndTimeHourTuesday, cbxEndTimeMinutesTuesday, cbxEndTimeAmPmTuesday },
+                    { cbxStartTimeHourWednesday, cbxStartTimeMinutesWednesday, cbxStartTimeAmPmWednesday, cbxEndTimeHourWednesday, cbxEndTimeMinutesWednesday, cbxEndTimeAmPmWednesday },
+                    { cbxStartTimeHourThursday, cbxStartTimeMinutesThursday, cbxStartTimeAmPmThursday, cbxEndTimeHourThursday, cbxEndTimeMinutesThursday, cbxEndTimeAmPmThursday },
+                    { cbxStartTimeHourFriday, cbxStartTimeMinutesFriday, cbxStartTimeAmPmFriday, cbxEndTimeHourFriday, cbxEndTimeMinutesFriday, cbxEndTimeAmPmFriday },
+                    { cbxStartTimeHourSaturday, cbxStartTimeMinutesSaturday, cbxStartTimeAmPmSaturday, cbxEndTimeHourSaturday, cbxEndTimeMinutesSaturday, cbxEndTimeAmPmSaturday } };
+                for (int x = 0; x <= 6; x++)
+                {
+                    if (dayChecks[x].Checked == false)
+                        continue;
+                    // A start of 12 counts as hour 0 and PM adds 12; an end of 12 stays 12 and PM
+                    // adds 12 to the other hours.
+                    int startHours = (dayTimes[x, 0].SelectedIndex + 1) % 12 + (dayTimes[x, 2].SelectedIndex > 0 ? 12 : 0);
+                    int endHours = dayTimes[x, 3].SelectedIndex + 1;
+                    if (dayTimes[x, 5].SelectedIndex > 0 && endHours != 12)
+                        endHours += 12;
+                    if (endHours * 100 + dayTimes[x, 4].SelectedIndex * 5 <= startHours * 100 + dayTimes[x, 1].SelectedIndex * 5)
+                    {
+                        System.Windows.Forms.MessageBox.Show("The end time must be greater than the start time for " + ((System.DayOfWeek)x).ToString().ToUpperInvariant());
+                        return;
+                    }
+                }
                 _EmployeeStruct emp = (_EmployeeStruct)cbxEmployees.SelectedItem;
                 if (_SessionID == 0)
                 {
@@ -765,9 +793,8 @@ namespace ElreRia
                             endTimeSunday = endTime;
                             break;
                     }
-                    // This check runs after the session row has already been inserted or updated,
-                    // and in the edit case after SessionInfo was deleted. Returning here leaves
-                    // those database changes in place, with no new SessionInfo rows.
+                    // A day like this has already been refused by the check before the session
+                    // row was written, so the save does not return here.
                     if (endTime <= startTime)
                     {
                         string msg = "The end time must be greater than the start time for ";

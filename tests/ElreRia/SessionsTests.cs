@@ -283,7 +283,55 @@ namespace Tests
                 Click(form, "btnSaveAndExit");
 
                 Assert.Equal(new[] { refusal }, messages);
+                Assert.Equal(lastSession, Last("SessionID", "Sessions"));
                 Assert.Equal(0, Convert.ToInt32(Database.Run("SELECT COUNT(*) FROM SessionInfo WHERE SessionID > ?", lastSession)));
+            }
+            finally
+            {
+                answer.Stop();
+                form.Close();
+                Delete(Last("ClassID", "Class"), lastSession);
+            }
+        }
+
+        /// <summary>An appointment as a save files it: Monday 9 AM to 5 PM, Tuesday 10 AM to 3 PM and Tuesday's blocks, and a dated exception.</summary>
+        private static int AddAppointment()
+        {
+            int locationID = AddLocation();
+            Database.Run("INSERT INTO Sessions (SessionName, SessionType, LocationID, Duration, TotalTime, Deleted) VALUES ('Sesstest Sauna', 0, ?, 30, 30, 0)", locationID);
+            int sessionID = Last("SessionID", "Sessions");
+            Database.Run("INSERT INTO SessionInfo (SessionID, DayOfWeek, StartTime, EndTime) VALUES (?, 1, 90000, 170000), (?, 2, 100000, 150000)", sessionID, sessionID);
+            Database.Run("INSERT INTO SessionScheduleException (SessionID, ExceptionDate, DayOfWeek, StartTime, EndTime, Description) VALUES (?, 0, 2, 90000, 100000, 'Not Available'), (?, 0, 2, 150000, 170000, 'Not Available'), (?, 20300506, 1, 120000, 130000, 'Staff day')",
+                sessionID, sessionID, sessionID);
+            return sessionID;
+        }
+
+        private static string Hours(int sessionID)
+        {
+            return (string)Database.Run("SELECT GROUP_CONCAT(CONCAT(DayOfWeek, ' ', StartTime, '-', EndTime) ORDER BY DayOfWeek) FROM SessionInfo WHERE SessionID = ?", sessionID);
+        }
+
+        [Fact]
+        public void EditedAppointmentRefusedForADayEndingBeforeItStartsKeepsItsSessionAndHours()
+        {
+            Database.ConnectElreRia();
+            int lastSession = Last("SessionID", "Sessions");
+            int sessionID = AddAppointment();
+            List<string> messages = new List<string>();
+            Timer answer = Answer(messages, null);
+            frmConfigureAppointments form = new frmConfigureAppointments(sessionID);
+            try
+            {
+                form.Show();
+                Find(form, "txtAppointmentName").Text = "Sesstest Steam";
+                // Tuesday ends at 8 AM.
+                Set(form, "cbxEndTimeHourTuesday", "7");
+                Set(form, "cbxEndTimeAmPmTuesday", "0");
+                Click(form, "btnSaveAndExit");
+
+                Assert.Equal(new[] { "The end time must be greater than the start time for TUESDAY" }, messages);
+                Assert.Equal("Sesstest Sauna", Database.Run("SELECT SessionName FROM Sessions WHERE SessionID = ?", sessionID));
+                Assert.Equal("1 90000-170000,2 100000-150000", Hours(sessionID));
             }
             finally
             {
