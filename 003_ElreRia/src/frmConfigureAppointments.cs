@@ -803,10 +803,12 @@ namespace ElreRia
                         return;
                     }
                 }
-                // Any SessionInfo rows for this session are cleared before inserting one row per
-                // checked day, so each day appears at most once. On edit, the first delete has
-                // already run.
+                // Any SessionInfo rows and weekly "Not Available" blocks (ExceptionDate 0) for this
+                // session are cleared before inserting one row per checked day and its blocks, so
+                // each day and block appears at most once. Dated exceptions stay. On edit, the
+                // first SessionInfo delete has already run.
                 CSUtilities.IssueNonQuery("Delete From SessionInfo WHERE SessionID = " + _SessionID.ToString());
+                CSUtilities.IssueNonQuery("Delete From SessionScheduleException WHERE SessionID = ? AND ExceptionDate = 0", _SessionID);
                 System.Text.StringBuilder sb2 = new System.Text.StringBuilder();
 
                 // Each checked day gets its own availability row. Any gap between that day's
