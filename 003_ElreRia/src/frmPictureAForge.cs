@@ -225,11 +225,15 @@ namespace ElreRia
             string resolution = cbxResolution.Text;
             ParsePictureSize(resolution);
             // The device must be stopped before DesiredFrameSize is changed and restarted for it
-            // to take effect.
-            FinalFrame.SignalToStop();
-            FinalFrame.WaitForStop();
-            FinalFrame.DesiredFrameSize = new System.Drawing.Size(ResolutionWidth, ResolutionHeight);
-            FinalFrame.Start();
+            // to take effect. Without a camera, or after the preview was stopped, only the size is
+            // stored.
+            if ((object)FinalFrame != null)
+            {
+                FinalFrame.SignalToStop();
+                FinalFrame.WaitForStop();
+                FinalFrame.DesiredFrameSize = new System.Drawing.Size(ResolutionWidth, ResolutionHeight);
+                FinalFrame.Start();
+            }
 
             //setting default resolution or table in club
             StringBuilder command = new StringBuilder();

@@ -534,5 +534,27 @@ namespace Tests
                 File.Delete(snapshot);
             }
         }
+
+        [Fact]
+        public void TakePictureResolutionChosenWithoutACameraIsStoredForTheStation()
+        {
+            Member("Jo", "M9110");
+            object size = Database.Run("SELECT PictureSize FROM Settings WHERE StationID = ?", CSGlobals.StationID);
+            try
+            {
+                Show("M9110");
+                Click(screen, "cmdTakePicture_Click");
+                using (Form camera = Application.OpenForms.OfType<frmPictureAForge>().Single())
+                {
+                    Dialogs.Find<ComboBox>(camera, "cbxResolution").SelectedIndex = 1;
+                    Click(camera, "btnCancel_Click");
+                }
+                Assert.Equal("640,480", Database.Run("SELECT PictureSize FROM Settings WHERE StationID = ?", CSGlobals.StationID));
+            }
+            finally
+            {
+                Database.Run("UPDATE Settings SET PictureSize = ? WHERE StationID = ?", size, CSGlobals.StationID);
+            }
+        }
     }
 }
