@@ -171,8 +171,9 @@ namespace ElreRia
         void FinalFrame_NewFrame(object sender, NewFrameEventArgs eventArgs)
         {
             // The frame buffer belongs to the capture thread and is reused, so it is cloned before
-            // the control keeps it.
-            picPreview.Image = (Bitmap)eventArgs.Frame.Clone();
+            // the control keeps it; the control is set on its own thread.
+            Bitmap frame = (Bitmap)eventArgs.Frame.Clone();
+            if (picPreview.IsHandleCreated) picPreview.BeginInvoke((MethodInvoker)delegate { picPreview.Image = frame; });
         }
 
         private void btnClick_Click(object sender, EventArgs e)
