@@ -28,8 +28,8 @@ namespace Tests
 
         /// <summary>
         /// Answers the dialogs a report opens: the filters get the day given (all members, all
-        /// plans, all departments), a file dialog the file to save (or Cancel when none is given),
-        /// and message boxes are read and answered No.
+        /// plans, all departments), the club chooser its last club, a file dialog the file to save
+        /// (or Cancel when none is given), and message boxes are read and answered No.
         /// </summary>
         private static Timer Answer(DateTime day, List<string> messages, string saveAs)
         {
@@ -57,6 +57,12 @@ namespace Tests
                     }
                     else if (form is frmChooseMembershipPlan || form is frmChooseDepartment)
                         Click(form, "btnContinue");
+                    else if (form is ElreRia.ChooseClub)
+                    {
+                        ComboBox clubs = Find<ComboBox>(form, "cbxClubNames");
+                        clubs.SelectedIndex = clubs.Items.Count - 1;
+                        Click(form, "btnContinue");
+                    }
                     else if (saveAs == null)
                         form.Controls.OfType<Button>().First(b => b.Text == "Cancel").PerformClick();
                     else
@@ -511,6 +517,66 @@ namespace Tests
                 Database.Run("DELETE FROM EFTtransactions WHERE MemberID IN (SELECT MemberID FROM Members WHERE LastName = 'Achtest')");
                 Database.Run("DELETE FROM BankInformation WHERE MemberID IN (SELECT MemberID FROM Members WHERE LastName = 'Achtest')");
                 DeleteMembers("Achtest");
+            }
+        }
+
+        [Fact]
+        public void AchAndCardReportsOfAChosenClubListOnlyTheRequestsOfItsMembers()
+        {
+            Database.EnterProgramFolder();
+            Database.Run("INSERT INTO ClubInformation (ClubID, Name) VALUES (2, 'Club Two')");
+            foreach (string first in new[] { "Ann", "Bob" })
+            {
+                int id = Database.AddMember(first, "Clubtest", false);
+                Database.Run("UPDATE Members SET ClubID = ? WHERE MemberID = ?", first == "Ann" ? 1 : 2, id);
+                Database.Run("INSERT INTO BankInformation (MemberID, NameOnAccount) VALUES (?, ?)", id, first + " Clubtest");
+                Database.Run("INSERT INTO EFTtransactions (MemberID, Amount, TransactionID, TableToLinkTo) VALUES (?, 1500, ?, 8)", id, 990030 + id);
+                Database.Run("INSERT INTO EftRequest (CurDate, EftID, Status) VALUES (20030214, (SELECT MAX(EftID) FROM EFTtransactions), 'C')");
+                Database.Run("INSERT INTO CreditCardInfo (MemberID, NameOnCard) VALUES (?, ?)", id, first + " Clubtest");
+                Database.Run("INSERT INTO EFTtransactions (MemberID, Amount, TransactionID, TableToLinkTo, LinkedTableID) VALUES (?, 2500, ?, 7, (SELECT MAX(CreditCardInfoID) FROM CreditCardInfo))", id, 990040 + id);
+                Database.Run("INSERT INTO EftRequest (CurDate, EftID, Status) VALUES (20030216, (SELECT MAX(EftID) FROM EFTtransactions), 'C')");
+                Database.Run("INSERT INTO EFTtransactions (MemberID, Amount, TransactionID, TableToLinkTo, LinkedTableID, Status) VALUES (?, 700, ?, 7, (SELECT MAX(CreditCardInfoID) FROM CreditCardInfo), 'H')", id, 990050 + id);
+                Database.Run("INSERT INTO TransactionsDetails (MemberID, TransactionID, DateOfTransaction) VALUES (?, ?, 20030214)", id, 990050 + id);
+            }
+            List<string> messages = new List<string>();
+            Timer answer = Answer(DateTime.Today, messages, null);
+            try
+            {
+                using (new frmMain())
+                using (frmACHTransactions ach = new frmACHTransactions())
+                using (frmCreditCardTransactions cards = new frmCreditCardTransactions())
+                {
+                    CSGlobals.IsMultiClub = true;
+                    CSGlobals.HowManyClubs = 2;
+                    // The bank requests are on the 14th, the card requests on the 16th.
+                    foreach (Form report in new Form[] { ach, cards })
+                    {
+                        report.Show();
+                        ((DateTimePicker)Find(report, "dtpFromDate")).Value = new DateTime(2003, 2, report == ach ? 14 : 16);
+                        ((DateTimePicker)Find(report, "dtpToDate")).Value = new DateTime(2003, 2, report == ach ? 14 : 16);
+                        Click(report, "btnRunRefresh");
+                    }
+                    Func<Form, string[]> members = report => ((ListView)Find(report, "lstTransactions")).Items.Cast<ListViewItem>().Select(r => r.SubItems[1].Text).ToArray();
+                    Assert.Equal(new[] { "Clubtest, Bob" }, members(ach));
+                    Assert.Equal("15.00", Find(ach, "txtTotalApproved").Text);
+                    Assert.Equal(new[] { "Clubtest, Bob", "Clubtest, Bob" }, members(cards));
+                    Assert.Equal("25.00", Find(cards, "txtTotalApproved").Text);
+                    Assert.Equal("7.00", Find(cards, "txtTotalSaved").Text);
+                    Assert.Empty(messages);
+                }
+            }
+            finally
+            {
+                answer.Stop();
+                CSGlobals.IsMultiClub = false;
+                CSGlobals.HowManyClubs = 1;
+                Database.Run("DELETE FROM ClubInformation WHERE ClubID = 2");
+                Database.Run("DELETE FROM EftRequest WHERE CurDate IN (20030214, 20030216)");
+                Database.Run("DELETE FROM TransactionsDetails WHERE MemberID IN (SELECT MemberID FROM Members WHERE LastName = 'Clubtest')");
+                Database.Run("DELETE FROM EFTtransactions WHERE MemberID IN (SELECT MemberID FROM Members WHERE LastName = 'Clubtest')");
+                Database.Run("DELETE FROM CreditCardInfo WHERE MemberID IN (SELECT MemberID FROM Members WHERE LastName = 'Clubtest')");
+                Database.Run("DELETE FROM BankInformation WHERE MemberID IN (SELECT MemberID FROM Members WHERE LastName = 'Clubtest')");
+                DeleteMembers("Clubtest");
             }
         }
 

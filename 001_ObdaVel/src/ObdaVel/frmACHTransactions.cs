@@ -130,8 +130,10 @@ namespace ObdaVel
             query.Append(CSUtilities.GetDate(dtpFromDate.Value));
             query.Append(" AND CurDate <= ");
             query.Append(CSUtilities.GetDate(dtpToDate.Value));
+            // A chosen club keeps the requests of its members; 0 (All Clubs) keeps every request.
+            query.Append(" AND (? = 0 OR EftID IN (Select EFTTransactions.EftID from EFTTransactions INNER JOIN Members ON EFTTransactions.MemberID = Members.MemberID Where Members.ClubID = ?))");
             query.Append(" ORDER BY EftRequestID,Status");
-            bankDS = CSDatabase.GetDataSet("ach transactions", query.ToString());
+            bankDS = ElreRia.CSUtilities.GetDataSet("ach transactions", query.ToString(), this._SelectedClubID, this._SelectedClubID);
             // Only the first table of each DataSet is read. A null DataSet or an empty table is
             // treated as no rows.
             if (bankDS != null && bankDS.Tables[0].Rows.Count > 0)

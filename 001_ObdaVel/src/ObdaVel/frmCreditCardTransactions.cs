@@ -185,6 +185,8 @@ namespace ObdaVel
                 sb2.Append(CSUtilities.GetDate(dtpFromDate.Value));
                 sb2.Append(" AND CurDate <= ");
                 sb2.Append(CSUtilities.GetDate(dtpToDate.Value));
+                // A chosen club keeps the requests of its members; 0 (All Clubs) keeps every request.
+                sb2.Append(" AND (? = 0 OR EftID IN (Select EFTTransactions.EftID from EFTTransactions INNER JOIN Members ON EFTTransactions.MemberID = Members.MemberID Where Members.ClubID = ?))");
                 sb2.Append(" ORDER BY EftRequestID,Status");
 
                 SentTransactionIDList = new List<int>();
@@ -194,7 +196,7 @@ namespace ObdaVel
                 bool transactionFound = false;
                 bool savedTransactionFound = false;
 
-                getEFTRequestData = CSDatabase.GetDataSet("eft request", sb2.ToString());
+                getEFTRequestData = ElreRia.CSUtilities.GetDataSet("eft request", sb2.ToString(), _SelectedClubID, _SelectedClubID);
 
                 //
                 //  In this gigenormous Transaction table mess create a StringBuilder to hold card transactions used for voided an refunded cards
@@ -406,11 +408,12 @@ namespace ObdaVel
                 DataSet dsSavedTransactions = null;
 
                 sb.Remove(0, sb.Length);
-                // Held saved-card transactions. This query has no date filter, so it lists every
-                // held one whatever range was chosen.
+                // Held saved-card transactions of the chosen club's members. This query has no date
+                // filter, so it lists every held one whatever range was chosen.
                 sb.Append("select * from EftTransactions inner join CreditCardInfo on EftTransactions.LinkedTableID = CreditCardInfo.CreditCardInfoID Where TableToLinkTo = 7 AND Status = 'H'");
+                sb.Append(" AND (? = 0 OR EftTransactions.MemberID IN (Select MemberID from Members Where ClubID = ?))");
 
-                getTransactions = CSDatabase.GetDataSet("saved transactions", sb.ToString());
+                getTransactions = ElreRia.CSUtilities.GetDataSet("saved transactions", sb.ToString(), _SelectedClubID, _SelectedClubID);
                 if (getTransactions != null && getTransactions.Tables[0].Rows.Count > 0)
                 {
                     for (int l = 0; l < getTransactions.Tables[0].Rows.Count; l++)
