@@ -581,6 +581,40 @@ namespace Tests
         }
 
         [Fact]
+        public void AchExportKeepsANameOnAccountWithACommaInItsOwnColumn()
+        {
+            string work = Database.EnterProgramFolder();
+            string file = Path.Combine(work, "ach.csv");
+            int id = Database.AddMember("Cal", "Commatest", false);
+            Database.Run("INSERT INTO BankInformation (MemberID, NameOnAccount) VALUES (?, 'Commatest, Cal')", id);
+            Database.Run("INSERT INTO EFTtransactions (MemberID, Amount, TransactionID) VALUES (?, 1500, 990060)", id);
+            Database.Run("INSERT INTO EftRequest (CurDate, EftID, Status) VALUES (20030215, (SELECT MAX(EftID) FROM EFTtransactions), 'C')");
+            List<string> messages = new List<string>();
+            Timer answer = Answer(DateTime.Today, messages, file);
+            try
+            {
+                using (new frmMain())
+                using (frmACHTransactions report = new frmACHTransactions())
+                {
+                    report.Show();
+                    ((DateTimePicker)Find(report, "dtpFromDate")).Value = new DateTime(2003, 2, 15);
+                    ((DateTimePicker)Find(report, "dtpToDate")).Value = new DateTime(2003, 2, 15);
+                    Click(report, "btnRunRefresh");
+                    Click(report, "btnExport");
+                    Assert.Equal("2/15/2003,Commatest  Cal,15.00,Complete,Commatest  Cal,,990060", File.ReadAllLines(file)[1]);
+                }
+            }
+            finally
+            {
+                answer.Stop();
+                Database.Run("DELETE FROM EftRequest WHERE CurDate = 20030215");
+                Database.Run("DELETE FROM EFTtransactions WHERE MemberID = ?", id);
+                Database.Run("DELETE FROM BankInformation WHERE MemberID = ?", id);
+                DeleteMembers("Commatest");
+            }
+        }
+
+        [Fact]
         public void FiltersRefuseAnEndDateBeforeTheStartDate()
         {
             Database.EnterProgramFolder();

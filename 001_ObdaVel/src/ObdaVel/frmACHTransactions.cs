@@ -408,14 +408,14 @@ namespace ObdaVel
                             row.Append(this.lstTransactions.Items[loop].Text);
                             row.Append(",");
                             memberName = this.lstTransactions.Items[loop].SubItems[1].Text;
-                            // Commas in the member name become spaces so the row keeps exactly
-                            // seven fields.
+                            // Commas in the member name and the name on account become spaces so
+                            // the row keeps exactly seven fields.
                             memberName = memberName.Replace(",", " ");
 
                             row.Append(memberName + ",");
                             row.Append(this.lstTransactions.Items[loop].SubItems[2].Text + ",");
                             row.Append(this.lstTransactions.Items[loop].SubItems[3].Text + ",");
-                            row.Append(this.lstTransactions.Items[loop].SubItems[4].Text + ",");
+                            row.Append(this.lstTransactions.Items[loop].SubItems[4].Text.Replace(",", " ") + ",");
                             row.Append(this.lstTransactions.Items[loop].SubItems[5].Text + ",");
                             // The last field has no trailing comma, so each line has six
                             // separators, matching the header.
