@@ -615,6 +615,61 @@ namespace Tests
         }
 
         [Fact]
+        public void CustomTextPrintShowsTheCustomTextOfEachMember()
+        {
+            Database.EnterProgramFolder();
+            int id = Database.AddMember("Tina", "Printtest", false);
+            Database.Run("INSERT INTO MemberDetails (MemberID) VALUES (?)", id);
+            Database.Run("INSERT INTO IDTypes (Description) VALUES ('Printtest Locker')");
+            Database.Run("INSERT INTO MemberIdTypes (MemberID, IDType, Description) VALUES (?, (SELECT MAX(IDType) FROM IDTypes), 'L-42')", id);
+            string pdfs = Directory.CreateDirectory(Path.Combine(Environment.GetEnvironmentVariable("HOME"), "PDF")).FullName;
+            DateTime started = DateTime.Now.AddSeconds(-1);
+            try
+            {
+                using (new frmMain())
+                using (frmCustomText report = new frmCustomText())
+                {
+                    report.Show();
+                    Find<CheckBox>(report, "chbxMembersThatHave").Checked = true;
+                    Click(report, "btnRunReport");
+                    Click(report, "btnPrintReport");
+                }
+                // The default printer (the receipt printer stand-in) turns the page into a PDF.
+                string page = null;
+                for (int wait = 0; page == null && wait < 60; wait++, System.Threading.Thread.Sleep(1000))
+                    foreach (FileInfo pdf in new DirectoryInfo(pdfs).GetFiles("*.pdf").Where(f => f.LastWriteTime >= started))
+                    {
+                        string text = RunProgram("pdftotext", "-layout \"" + pdf.FullName + "\" -");
+                        if (text.Contains("Printtest, Tina"))
+                        {
+                            page = text;
+                            pdf.Delete();
+                        }
+                    }
+                Assert.NotNull(page);
+                Assert.Matches("Member's Name +Custom Text +Description", page);
+                Assert.Matches("Printtest, Tina \\(\\) +Printtest Locker +L-42", page);
+            }
+            finally
+            {
+                Database.Run("DELETE FROM MemberIdTypes WHERE MemberID = ?", id);
+                Database.Run("DELETE FROM IDTypes WHERE Description = 'Printtest Locker'");
+                Database.Run("DELETE FROM MemberDetails WHERE MemberID = ?", id);
+                DeleteMembers("Printtest");
+            }
+        }
+
+        private static string RunProgram(string program, string arguments)
+        {
+            using (System.Diagnostics.Process p = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(program, arguments) { UseShellExecute = false, RedirectStandardOutput = true }))
+            {
+                string output = p.StandardOutput.ReadToEnd();
+                p.WaitForExit();
+                return output;
+            }
+        }
+
+        [Fact]
         public void FiltersRefuseAnEndDateBeforeTheStartDate()
         {
             Database.EnterProgramFolder();

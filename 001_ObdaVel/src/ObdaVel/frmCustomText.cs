@@ -425,7 +425,7 @@ namespace ObdaVel
             homePhone = homePhone.PadRight(HOME_PHONE_LENGTH);
             dob = dob.PadRight(DOB_LENGTH);
 
-            string customTextHeader = memberName + description + membershipPlan + address
+            string customTextHeader = memberName + customText + description + membershipPlan + address
                 + expiration + memberSince + homePhone + dob;
             // The header line is passed to PrintEngine along with the rows added below.
             PrintEngine pe = new PrintEngine(customTextHeader, null);
@@ -450,7 +450,9 @@ namespace ObdaVel
                 if (membershipPlan.Length > MEMBERSHIP_PLAN_LENGTH) membershipPlan = membershipPlan.Substring(0, MEMBERSHIP_PLAN_LENGTH);
                 prtCustomText._MembershipPlan = membershipPlan.PadRight(MEMBERSHIP_PLAN_LENGTH);
                 if (description.Length > DESCRIPTION_LENGTH) description = description.Substring(0, DESCRIPTION_LENGTH);
-                prtCustomText._CustomDescription = description.PadRight(DESCRIPTION_LENGTH);
+                // prtCustomText has no field of its own for the custom text, so it prints in front
+                // of the description, as in the header.
+                prtCustomText._CustomDescription = customText.PadRight(CUSTOM_TEXT_LENGTH) + description.PadRight(DESCRIPTION_LENGTH);
                 if (address.Length > ADDRESS_LENGTH) address = address.Substring(0, ADDRESS_LENGTH);
                 prtCustomText._Address = address.PadRight(ADDRESS_LENGTH);
                 prtCustomText._Expiration = expiration.PadRight(EXPIRATION_LENGTH);
