@@ -213,7 +213,7 @@ namespace Tests
             }
         }
 
-        private static string Run(string program, string arguments)
+        internal static string Run(string program, string arguments)
         {
             using (Process p = Process.Start(new ProcessStartInfo(program, arguments) { UseShellExecute = false, RedirectStandardOutput = true }))
             {

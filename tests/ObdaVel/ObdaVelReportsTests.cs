@@ -639,7 +639,7 @@ namespace Tests
                 for (int wait = 0; page == null && wait < 60; wait++, System.Threading.Thread.Sleep(1000))
                     foreach (FileInfo pdf in new DirectoryInfo(pdfs).GetFiles("*.pdf").Where(f => f.LastWriteTime >= started))
                     {
-                        string text = RunProgram("pdftotext", "-layout \"" + pdf.FullName + "\" -");
+                        string text = MonoRuntimeTests.Run("pdftotext", "-layout \"" + pdf.FullName + "\" -");
                         if (text.Contains("Printtest, Tina"))
                         {
                             page = text;
@@ -656,16 +656,6 @@ namespace Tests
                 Database.Run("DELETE FROM IDTypes WHERE Description = 'Printtest Locker'");
                 Database.Run("DELETE FROM MemberDetails WHERE MemberID = ?", id);
                 DeleteMembers("Printtest");
-            }
-        }
-
-        private static string RunProgram(string program, string arguments)
-        {
-            using (System.Diagnostics.Process p = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(program, arguments) { UseShellExecute = false, RedirectStandardOutput = true }))
-            {
-                string output = p.StandardOutput.ReadToEnd();
-                p.WaitForExit();
-                return output;
             }
         }
 
