@@ -193,7 +193,7 @@ namespace ElreRia
                 sb.Append("ecom_payment_card_name="); sb.Append(_CustomerName); sb.Append("\r\n");
                 sb.Append("ecom_payment_card_number="); sb.Append(_CreditCardNumber); sb.Append("\r\n");
                 sb.Append("ecom_payment_card_expdate_month="); sb.Append(_ExpirationMonth); sb.Append("\r\n");
-                sb.Append("ecom_payment_card_expdate_year="); sb.Append(_ExpirationYear); sb.Append("\r\n");
+                sb.Append("ecom_payment_card_expdate_year="); sb.Append("20"); sb.Append(_ExpirationYear); sb.Append("\r\n");
                 
                 sb.Append("endofdata\r\n");
 

@@ -3,6 +3,7 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Xml;
+using AchGateway;
 using ElreRia;
 using OpenEdgeGateway;
 using TalroLix.Server;
@@ -63,6 +64,25 @@ namespace Tests
                 bool approved = eft.GetAchApproval(0, string.Empty);
                 CSErrorLog.CloseFile();
                 return new object[] { approved, eft.EftID };
+            }
+
+            /// <summary>
+            /// Charges or refunds $25.00 through the ACH gateway on a card whose expiry year is
+            /// kept in two digits, as the checkout hands it over.
+            /// </summary>
+            public void AchGatewayCard(bool refund)
+            {
+                CSProcessAchPayments gateway = new CSProcessAchPayments();
+                gateway.CreditCardAmount = "25.00";
+                gateway.CustomerName = "Ann Lee";
+                gateway.CreditCardType = "VISA";
+                gateway.CreditCardNumber = "4111111111111111";
+                gateway.ExpirationMonth = "12";
+                gateway.ExpirationYear = "30";
+                if (refund)
+                    gateway.ProcessCreditCardCredit();
+                else
+                    gateway.ProcessCreditCardCharge();
             }
 
             /// <summary>The NACHA run of the invoice screen, for one member, into the folder given; returns the file's lines.</summary>
@@ -264,6 +284,31 @@ namespace Tests
                 Database.Run("DELETE FROM CardTransaction WHERE MemberID = ?", MemberID);
                 Database.Run("DELETE FROM BankInformation WHERE MemberID = ?", MemberID);
                 Database.Run("DELETE FROM MerchantInfo WHERE ClubID = 1 AND Station = 1 AND StoreKey = 'MADEUPKEY'");
+            }
+        }
+
+        [Fact]
+        public void AchGatewayRefundSendsTheCardsExpiryYearAsTheChargeDoes()
+        {
+            string url = "http://127.0.0.1:" + FreePort() + "/";
+            AchGatewayStandIn gateway = new AchGatewayStandIn(url);
+            gateway.Start();
+            string config = Path.GetTempFileName();
+            File.WriteAllText(config, "<configuration><appSettings><add key=\"SendPmt.TestUrl\" value=\"" + url + "\" /><add key=\"SendPmt.LiveUrl\" value=\"" + url + "\" /></appSettings></configuration>");
+            AppDomain domain = AppDomain.CreateDomain("AchGateway", null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = config });
+            try
+            {
+                Checkout checkout = (Checkout)domain.CreateInstanceAndUnwrap(typeof(Checkout).Assembly.FullName, typeof(Checkout).FullName);
+                checkout.AchGatewayCard(false);
+                Assert.Contains("&ecom_payment_card_expdate_year=2030&", gateway.LastPost);
+                checkout.AchGatewayCard(true);
+                Assert.Contains("&ecom_payment_card_expdate_year=2030&", gateway.LastPost);
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+                gateway.Stop();
+                File.Delete(config);
             }
         }
 
