@@ -1292,20 +1292,21 @@ namespace ElreRia
         /// </summary>
         private void GetReferenceNumber()
         {
-            // Reserves an EFTtransactions row with all-zero placeholder values and status 'N'. It
-            // must exist before any processor call so the request log and the final UPDATE have an
-            // EftID to point at.
+            // Reserves an EFTtransactions row with zero placeholder values, status 'N' and a
+            // transaction number unique to this reservation. It must exist before any processor
+            // call so the request log and the final UPDATE have an EftID to point at.
+            string reservation = Guid.NewGuid().ToString("N");
             StringBuilder SQL = new StringBuilder("INSERT INTO EFTtransactions (MemberID,TransactionID,TableToLinkTo,LinkedTableID,Approved,ApprovalNumber,TransactionNumber,Status,Amount) ", 500);
-            SQL.Append(" VALUES(0,0,0,0,0,'0','0','N',0)");
-            CSUtilities.IssueNonQuery(SQL.ToString());
+            SQL.Append(" VALUES(0,0,0,0,0,'0',?,'N',0)");
+            CSUtilities.IssueNonQuery(SQL.ToString(), reservation);
             SQL.Remove(0, SQL.Length);
-            // Takes the highest EftID still in status 'N' as this transaction's id. The row
-            // inserted just above is one of those rows, and PostToEftRequest later moves its own
-            // row out of 'N' by writing the real status. If the query returns no row, m_EftID
-            // keeps its previous value, which is 0 on a new instance, so callers treat 0 as "no id
+            // Takes the row inserted just above by its transaction number, so a row another
+            // station reserves meanwhile is not taken. PostToEftRequest later writes the real
+            // status and transaction number. If the query returns no row, m_EftID keeps its
+            // previous value, which is 0 on a new instance, so callers treat 0 as "no id
             // reserved".
-            SQL.Append("SELECT MAX(EftID) FROM EFTtransactions WHERE Status = 'N'");
-            DataSet dbDataSet = CSUtilities.GetDataSet("refNum", SQL.ToString());
+            SQL.Append("SELECT EftID FROM EFTtransactions WHERE TransactionNumber = ?");
+            DataSet dbDataSet = CSUtilities.GetDataSet("refNum", SQL.ToString(), reservation);
             if ((dbDataSet != null) && (dbDataSet.Tables[0].Rows.Count >= 1))
             {
                 m_EftID = (int)dbDataSet.Tables[0].Rows[0][0];
