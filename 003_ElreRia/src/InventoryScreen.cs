@@ -2595,6 +2595,8 @@ namespace ElreRia
                     if (currentMemberDS != null && currentMemberDS.Tables[0].Rows.Count > 0)
                     {
                         txtCardNumber.Text = currentMemberDS.Tables[0].Rows[0]["CardNumber"].ToString();
+                        // FindMember would remove a member already found instead of searching.
+                        _MemberFound = false;
                         FindMember();
                     }
                 }
