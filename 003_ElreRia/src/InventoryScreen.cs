@@ -2881,6 +2881,7 @@ namespace ElreRia
                     if (verifyDR == DialogResult.Cancel)
                         return;
                     ClearGrid();
+                    itemsSoldList.Clear();
                 }
 
                 originalTransactionID = string.Empty;
@@ -3684,6 +3685,7 @@ namespace ElreRia
                 return;
             }
             ClearGrid();
+            itemsSoldList.Clear();
             btnCancelSale.Text = "Cancel Sale";
             _IsVoiding = false;
             frmGetSavedSale init;

@@ -312,6 +312,88 @@ namespace Tests
             Assert.Equal(0, Value("SELECT COUNT(*) FROM SavedGeneralLedger WHERE SavedIdentification = 'Saletest Locker 5'"));
         }
 
+        /// <summary>Finds the member by card number, as the clerk does before ringing up a sale.</summary>
+        private static void FindMember(InventoryScreen sales, string card)
+        {
+            Find<TextBox>(sales, "txtCardNumber").Text = card;
+            Click(sales, "btnFindMember");
+        }
+
+        [Fact]
+        public void SavedSaleRecalledOverAnotherSaleIsCheckedOutAloneForItsMember()
+        {
+            AddItem("SALETEST1", "Saletest Towel", 750, 10);
+            AddItem("SALETEST2", "Saletest Water", 425, 5);
+            Database.Run("INSERT INTO Members (FirstName, LastName, CardNumber) VALUES ('Cy', 'Saletest', 'ST9003')");
+            int member = Value("SELECT MemberID FROM Members WHERE CardNumber = 'ST9003'");
+            InventoryScreen sales = ShowSales();
+            FindMember(sales, "ST9003");
+            AddToSale(sales, "Saletest Towel");
+            Answering(() => Click(sales, "btnSaveSale"), f =>
+            {
+                if (!(f is frmSavedIdentifier))
+                    return false;
+                Find<TextBox>(f, "txtIdentifier").Text = "Saletest Locker 6";
+                f.DialogResult = DialogResult.OK;
+                return true;
+            });
+
+            // The member comes back, has water rung up, and the clerk recalls the saved sale.
+            FindMember(sales, "ST9003");
+            AddToSale(sales, "Saletest Water");
+            Answering(() => Click(sales, "btnGetSavedSale"), f =>
+            {
+                if (!(f is frmGetSavedSale))
+                    return false;
+                Find<ListView>(f, "lstSavedSales").Items.Cast<ListViewItem>().Single(i => i.Text == "Saletest Locker 6").Selected = true;
+                Click(f, "btnSelect");
+                return true;
+            });
+            Assert.Equal("7.50", Find<TextBox>(sales, "txtTotalSale").Text.TrimStart('$'));
+            Assert.Contains("(ST9003)", Find<TextBox>(sales, "txtMembersName").Text);
+            Answering(() => Click(sales, "btnCheckOut"), Pay("txtCash", "7.50"));
+
+            int sale = SaleTransaction();
+            Assert.Equal(1, Value("SELECT COUNT(*) FROM GeneralLedger WHERE TransactionID = ? AND TableToLinkTo = 5", sale));
+            Assert.Equal(member, Value("SELECT MemberID FROM GeneralLedger WHERE TransactionID = ? AND TableToLinkTo = 5", sale));
+        }
+
+        [Fact]
+        public void ReturnOfAPreviousSaleOverAnotherSaleRefundsThatSaleToItsMember()
+        {
+            AddItem("SALETEST1", "Saletest Towel", 750, 10);
+            AddItem("SALETEST2", "Saletest Water", 425, 5);
+            Database.Run("INSERT INTO Members (FirstName, LastName, CardNumber) VALUES ('Di', 'Saletest', 'ST9004')");
+            int member = Value("SELECT MemberID FROM Members WHERE CardNumber = 'ST9004'");
+            CSCurrentUser.GetInstance().Login("admin", "admin");
+            InventoryScreen sales = ShowSales();
+            FindMember(sales, "ST9004");
+            AddToSale(sales, "Saletest Towel");
+            Answering(() => Click(sales, "btnCheckOut"), Pay("txtCash", "7.50"));
+            int sale = SaleTransaction();
+
+            // The member comes back with the towel, has water rung up, and the clerk returns the sale.
+            FindMember(sales, "ST9004");
+            AddToSale(sales, "Saletest Water");
+            Answering(() => Click(sales, "btnReturns"), f =>
+            {
+                if (!(f is frmEnterTransactionID))
+                    return false;
+                Find<TextBox>(f, "txtTransactionID").Text = sale.ToString();
+                f.DialogResult = DialogResult.OK;
+                return true;
+            });
+            Assert.Contains(_Said, s => s.Contains("There are items on the sales screen!"));
+            Assert.Equal("7.50", Find<TextBox>(sales, "txtTotalSale").Text.Trim('$', '-', '(', ')'));
+            Assert.Contains("(ST9004)", Find<TextBox>(sales, "txtMembersName").Text);
+            Answering(() => Click(sales, "btnCheckOut"), Pay("txtCash", "7.50"));
+
+            int refund = SaleTransaction();
+            Assert.NotEqual(sale, refund);
+            Assert.Equal(1, Value("SELECT COUNT(*) FROM GeneralLedger WHERE TransactionID = ? AND TableToLinkTo = 5", refund));
+            Assert.Equal(member, Value("SELECT MemberID FROM GeneralLedger WHERE TransactionID = ? AND TableToLinkTo = 5", refund));
+        }
+
         [Fact]
         public void MembersSaleIsChargedToTheAccount()
         {
