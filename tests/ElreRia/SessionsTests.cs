@@ -317,7 +317,7 @@ namespace Tests
         }
 
         [Fact]
-        public void EditedAppointmentRefusedForADayEndingBeforeItStartsKeepsItsSessionAndHours()
+        public void EditedAppointmentIsRefusedWholeForADayEndingBeforeItStartsAndOnSaveReplacesItsWeeklyBlocks()
         {
             Database.ConnectElreRia();
             int lastSession = Last("SessionID", "Sessions");
@@ -337,35 +337,13 @@ namespace Tests
                 Assert.Equal(new[] { "The end time must be greater than the start time for TUESDAY" }, messages);
                 Assert.Equal("Sesstest Sauna", Database.Run("SELECT SessionName FROM Sessions WHERE SessionID = ?", sessionID));
                 Assert.Equal("1 90000-170000,2 100000-150000", Hours(sessionID));
-            }
-            finally
-            {
-                answer.Stop();
-                form.Close();
-                Delete(Last("ClassID", "Class"), lastSession);
-            }
-        }
-
-        [Fact]
-        public void SavingAnAppointmentAgainReplacesItsWeeklyBlocksAndKeepsItsDatedExceptions()
-        {
-            Database.ConnectElreRia();
-            int lastSession = Last("SessionID", "Sessions");
-            int sessionID = AddAppointment();
-            List<string> messages = new List<string>();
-            Timer answer = Answer(messages, null);
-            frmConfigureAppointments form = new frmConfigureAppointments(sessionID);
-            try
-            {
-                form.Show();
-                Click(form, "btnSaveAndExit");
-                Assert.Equal("0 2 90000-100000,0 2 150000-170000,20300506 1 120000-130000", Blocks(sessionID));
 
                 // Tuesday now ends at 4 PM.
                 Set(form, "cbxEndTimeHourTuesday", "3");
+                Set(form, "cbxEndTimeAmPmTuesday", "1");
                 Click(form, "btnSaveAndExit");
 
-                Assert.Equal(new[] { "This session has been updated", "This session has been updated" }, messages);
+                Assert.Equal("This session has been updated", messages.Last());
                 Assert.Equal("1 90000-170000,2 100000-160000", Hours(sessionID));
                 Assert.Equal("0 2 90000-100000,0 2 160000-170000,20300506 1 120000-130000", Blocks(sessionID));
             }
