@@ -2228,20 +2228,22 @@ namespace ElreRia  {
 						else
 						{
 							// When the member's bank data is missing, a placeholder
-							// EFTTransactions row with status 'N' is added first. Its EftID is
-							// then needed to log the failed request in EftRequest.
+							// EFTTransactions row with status 'N' and a transaction number unique
+							// to it is added first. Its EftID is then needed to log the failed
+							// request in EftRequest.
+							string reservation = Guid.NewGuid().ToString("N");
 							StringBuilder sbInsert = new StringBuilder();
 							sbInsert.Append("Insert INTO EFTTransactions (MemberID,TransactionID,TableToLinkTo,LinkedTableID,Approved,ApprovalNumber,TransactionNumber,Status,Amount)"); 
 							sbInsert.Append(" VALUES(");
 							sbInsert.Append(m_SelectedMemberID);
-							sbInsert.Append(",0,0,0,0,'0','0','N',0)");
-							CSUtilities.IssueNonQuery(sbInsert.ToString());
+							sbInsert.Append(",0,0,0,0,'0',?,'N',0)");
+							CSUtilities.IssueNonQuery(sbInsert.ToString(), reservation);
 							sbInsert.Remove(0,sbInsert.Length);
-							// The newest EftID with status 'N' is taken as the row just inserted.
-							// This holds only if no other status-'N' row is added in between.
-							sbInsert.Append("SELECT MAX(EftID) FROM EFTtransactions WHERE Status = 'N'");
+							// The row just inserted is found by its transaction number, so a row
+							// another station adds meanwhile is not taken.
+							sbInsert.Append("SELECT EftID FROM EFTtransactions WHERE TransactionNumber = ?");
 							int maxRef = 0;
-							DataSet ds2 = CSUtilities.GetDataSet("refNum",sbInsert.ToString());
+							DataSet ds2 = CSUtilities.GetDataSet("refNum",sbInsert.ToString(), reservation);
 							if(ds2 != null && ds2.Tables[0].Rows.Count >= 1)
 							{
 								maxRef = (int)ds2.Tables[0].Rows[0][0];
