@@ -286,25 +286,11 @@ namespace Tests
             InventoryScreen sales = ShowSales();
             AddToSale(sales, "Saletest Towel");
             AddToSale(sales, "Saletest Water");
-            Answering(() => Click(sales, "btnSaveSale"), f =>
-            {
-                if (!(f is frmSavedIdentifier))
-                    return false;
-                Find<TextBox>(f, "txtIdentifier").Text = "Saletest Locker 5";
-                f.DialogResult = DialogResult.OK;
-                return true;
-            });
+            SaveSale(sales, "Saletest Locker 5");
             Assert.Equal(1175, Value("SELECT SUM(TotalAmount) FROM SavedGeneralLedger WHERE SavedIdentification = 'Saletest Locker 5'"));
             Assert.Equal("0.00", Find<TextBox>(sales, "txtTotalSale").Text);
 
-            Answering(() => Click(sales, "btnGetSavedSale"), f =>
-            {
-                if (!(f is frmGetSavedSale))
-                    return false;
-                Find<ListView>(f, "lstSavedSales").Items.Cast<ListViewItem>().Single(i => i.Text == "Saletest Locker 5").Selected = true;
-                Click(f, "btnSelect");
-                return true;
-            });
+            RecallSavedSale(sales, "Saletest Locker 5");
             Assert.Equal("11.75", Find<TextBox>(sales, "txtTotalSale").Text.TrimStart('$'));
             Answering(() => Click(sales, "btnCheckOut"), Pay("txtCash", "11.75"));
 
@@ -319,6 +305,32 @@ namespace Tests
             Click(sales, "btnFindMember");
         }
 
+        /// <summary>Saves the sale on the screen under the name given.</summary>
+        private void SaveSale(InventoryScreen sales, string name)
+        {
+            Answering(() => Click(sales, "btnSaveSale"), f =>
+            {
+                if (!(f is frmSavedIdentifier))
+                    return false;
+                Find<TextBox>(f, "txtIdentifier").Text = name;
+                f.DialogResult = DialogResult.OK;
+                return true;
+            });
+        }
+
+        /// <summary>Recalls the sale saved under the name given onto the screen.</summary>
+        private void RecallSavedSale(InventoryScreen sales, string name)
+        {
+            Answering(() => Click(sales, "btnGetSavedSale"), f =>
+            {
+                if (!(f is frmGetSavedSale))
+                    return false;
+                Find<ListView>(f, "lstSavedSales").Items.Cast<ListViewItem>().Single(i => i.Text == name).Selected = true;
+                Click(f, "btnSelect");
+                return true;
+            });
+        }
+
         [Fact]
         public void SavedSaleRecalledOverAnotherSaleIsCheckedOutAloneForItsMember()
         {
@@ -329,26 +341,12 @@ namespace Tests
             InventoryScreen sales = ShowSales();
             FindMember(sales, "ST9003");
             AddToSale(sales, "Saletest Towel");
-            Answering(() => Click(sales, "btnSaveSale"), f =>
-            {
-                if (!(f is frmSavedIdentifier))
-                    return false;
-                Find<TextBox>(f, "txtIdentifier").Text = "Saletest Locker 6";
-                f.DialogResult = DialogResult.OK;
-                return true;
-            });
+            SaveSale(sales, "Saletest Locker 6");
 
             // The member comes back, has water rung up, and the clerk recalls the saved sale.
             FindMember(sales, "ST9003");
             AddToSale(sales, "Saletest Water");
-            Answering(() => Click(sales, "btnGetSavedSale"), f =>
-            {
-                if (!(f is frmGetSavedSale))
-                    return false;
-                Find<ListView>(f, "lstSavedSales").Items.Cast<ListViewItem>().Single(i => i.Text == "Saletest Locker 6").Selected = true;
-                Click(f, "btnSelect");
-                return true;
-            });
+            RecallSavedSale(sales, "Saletest Locker 6");
             Assert.Equal("7.50", Find<TextBox>(sales, "txtTotalSale").Text.TrimStart('$'));
             Assert.Contains("(ST9003)", Find<TextBox>(sales, "txtMembersName").Text);
             Answering(() => Click(sales, "btnCheckOut"), Pay("txtCash", "7.50"));
@@ -405,8 +403,7 @@ namespace Tests
             try
             {
                 InventoryScreen sales = ShowSales();
-                Find<TextBox>(sales, "txtCardNumber").Text = "ST9001";
-                Click(sales, "btnFindMember");
+                FindMember(sales, "ST9001");
                 AddToSale(sales, "Saletest Towel");
                 Answering(() => Click(sales, "btnCheckOut"), Pay("txtOnAccount", "7.50"));
             }
@@ -440,8 +437,7 @@ namespace Tests
             Database.Run("INSERT INTO Members (FirstName, LastName, CardNumber, Prospect) VALUES ('Bo', 'Saletest', 'ST9002', 0)");
             AddItem("SALETEST2", "Saletest Band", 500, 10); // the tree lists the plans only beside items
             InventoryScreen sales = ShowSalesWithAPlan();
-            Find<TextBox>(sales, "txtCardNumber").Text = "ST9002";
-            Click(sales, "btnFindMember");
+            FindMember(sales, "ST9002");
             Answering(() => AddToSale(sales, "Saletest Gold"), f =>
             {
                 if (!(f is frmChoosePaymentPlan))
