@@ -110,24 +110,41 @@ namespace Tests
         }
 
         /// <summary>
+        /// A Checkout in an application domain of its own whose .config holds the app settings
+        /// given; disposing unloads the domain and deletes the .config.
+        /// </summary>
+        sealed class CheckoutDomain : IDisposable
+        {
+            readonly string config = Path.GetTempFileName();
+            readonly AppDomain domain;
+            public readonly Checkout Checkout;
+
+            public CheckoutDomain(string settings)
+            {
+                File.WriteAllText(config, "<configuration><appSettings>" + settings + "</appSettings></configuration>");
+                domain = AppDomain.CreateDomain("Checkout", null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = config });
+                Checkout = (Checkout)domain.CreateInstanceAndUnwrap(typeof(Checkout).Assembly.FullName, typeof(Checkout).FullName);
+            }
+
+            public void Dispose()
+            {
+                AppDomain.Unload(domain);
+                File.Delete(config);
+            }
+        }
+
+        /// <summary>
         /// Saves the station's Merchant Info row for the processor, charges $25.00 and checks the
         /// decline and its EFT rows (status R, amount 2500); returns CSEft's result message.
         /// </summary>
         static string ChargeDeclined(string applicationID, string settings, string token, bool debitRefund = false)
         {
-            string config = Path.GetTempFileName();
-            File.WriteAllText(config, "<configuration><appSettings>" + settings + "</appSettings></configuration>");
             Database.Run("INSERT INTO MerchantInfo (ClubID, Station, EftType, ApplicationID, StoreID, StoreKey, Login1, PWD) VALUES (1, 1, 0, ?, '888000', 'MADEUPKEY', 'clerk', '')", applicationID);
-            AppDomain domain = AppDomain.CreateDomain("Checkout", null, new AppDomainSetup
-            {
-                ApplicationBase = AppDomain.CurrentDomain.BaseDirectory,
-                ConfigurationFile = config
-            });
+            CheckoutDomain domain = new CheckoutDomain(settings);
             int eftID = 0;
             try
             {
-                Checkout checkout = (Checkout)domain.CreateInstanceAndUnwrap(typeof(Checkout).Assembly.FullName, typeof(Checkout).FullName);
-                object[] result = checkout.Charge(token, debitRefund);
+                object[] result = domain.Checkout.Charge(token, debitRefund);
                 eftID = (int)result[1];
                 Assert.False((bool)result[0]);
                 Assert.False((bool)result[3]);
@@ -138,8 +155,7 @@ namespace Tests
             }
             finally
             {
-                AppDomain.Unload(domain);
-                File.Delete(config);
+                domain.Dispose();
                 Database.Run("DELETE FROM EftRequest WHERE EftID = ?", eftID);
                 Database.Run("DELETE FROM EFTtransactions WHERE EftID = ?", eftID);
                 Database.Run("DELETE FROM CardTransaction WHERE MemberID = ?", MemberID);
@@ -193,11 +209,10 @@ namespace Tests
             Database.Run("INSERT INTO MerchantInfo (ClubID, Station, EftType, ApplicationID, StoreID, StoreKey, Login1, PWD) VALUES (1, 1, 0, '71', '888000', 'MADEUPKEY', 'clerk', '')");
             Database.Run("INSERT INTO NachaInformation (ClubID, BankRequiresOffset, ClubAccountNumber, ClubBankName, ClubBusinessName, ClubIDNumber, ClubRoutingNumber, DestinationBankName, DestinationRoutingNumber) VALUES (1, 1, '55501234', 'First Bank', 'Test Club Inc', '1234567890', '011000015', 'Federal Reserve', '011000015')");
             Database.Run("INSERT INTO BankInformation (MemberID, AccountNumber, AccountType, Address, NameOnAccount, RoutingNumber, PrimaryBank) VALUES (?, '12345678', 'C', '1 Main St', 'Ann Lee', '021000021', 1)", MemberID);
-            AppDomain domain = AppDomain.CreateDomain("Nacha", null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory });
+            CheckoutDomain domain = new CheckoutDomain("");
             try
             {
-                Checkout checkout = (Checkout)domain.CreateInstanceAndUnwrap(typeof(Checkout).Assembly.FullName, typeof(Checkout).FullName);
-                string[] lines = checkout.NachaFile(folder);
+                string[] lines = domain.Checkout.NachaFile(folder);
 
                 // Header, batch header, the entry, the offset, batch control, file control and four
                 // lines of nines: one block of ten 94-character records.
@@ -207,7 +222,7 @@ namespace Tests
             }
             finally
             {
-                AppDomain.Unload(domain);
+                domain.Dispose();
                 Directory.Delete(folder, true);
                 Database.Run("DELETE FROM EftRequest WHERE EftID IN (SELECT EftID FROM EFTtransactions WHERE MemberID = ?)", MemberID);
                 Database.Run("DELETE FROM EFTtransactions WHERE MemberID = ?", MemberID);
@@ -250,17 +265,14 @@ namespace Tests
             string url = "http://127.0.0.1:" + FreePort() + "/servlets/TransNox_API_Server/";
             TsysStandIn tsys = new TsysStandIn(url);
             tsys.Start();
-            string config = Path.GetTempFileName();
-            File.WriteAllText(config, "<configuration><appSettings><add key=\"TSYS.Url\" value=\"" + url + "\" /></appSettings></configuration>");
             Database.Run("INSERT INTO MerchantInfo (ClubID, Station, EftType, ApplicationID, StoreID, StoreKey, Login1, PWD) VALUES (1, 1, 0, '33', '888000', 'MADEUPKEY', 'clerk', '')");
             Database.Run("INSERT INTO BankInformation (MemberID, AccountNumber, AccountType, Address, BankName, City, NameOnAccount, RoutingNumber, State, Zip, PrimaryBank) VALUES (?, '12345678', 'C', '1 Main St', 'A&B Bank', 'Springfield', 'Ann Lee', '021000021', 'IL', '62701', 1)", MemberID);
-            AppDomain domain = AppDomain.CreateDomain("Ach", null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = config });
+            CheckoutDomain domain = new CheckoutDomain("<add key=\"TSYS.Url\" value=\"" + url + "\" />");
             int eftID = 0;
             try
             {
-                Checkout checkout = (Checkout)domain.CreateInstanceAndUnwrap(typeof(Checkout).Assembly.FullName, typeof(Checkout).FullName);
                 Directory.SetCurrentDirectory(folder);
-                object[] result = checkout.AchDebit();
+                object[] result = domain.Checkout.AchDebit();
                 eftID = (int)result[1];
 
                 Assert.False((bool)result[0]);
@@ -276,9 +288,8 @@ namespace Tests
             {
                 Directory.SetCurrentDirectory(workingFolder);
                 Directory.Delete(folder, true);
-                AppDomain.Unload(domain);
+                domain.Dispose();
                 tsys.Stop();
-                File.Delete(config);
                 Database.Run("DELETE FROM EftRequest WHERE EftID = ?", eftID);
                 Database.Run("DELETE FROM EFTtransactions WHERE EftID = ?", eftID);
                 Database.Run("DELETE FROM CardTransaction WHERE MemberID = ?", MemberID);
@@ -293,22 +304,18 @@ namespace Tests
             string url = "http://127.0.0.1:" + FreePort() + "/";
             AchGatewayStandIn gateway = new AchGatewayStandIn(url);
             gateway.Start();
-            string config = Path.GetTempFileName();
-            File.WriteAllText(config, "<configuration><appSettings><add key=\"SendPmt.TestUrl\" value=\"" + url + "\" /><add key=\"SendPmt.LiveUrl\" value=\"" + url + "\" /></appSettings></configuration>");
-            AppDomain domain = AppDomain.CreateDomain("AchGateway", null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = config });
+            CheckoutDomain domain = new CheckoutDomain("<add key=\"SendPmt.TestUrl\" value=\"" + url + "\" /><add key=\"SendPmt.LiveUrl\" value=\"" + url + "\" />");
             try
             {
-                Checkout checkout = (Checkout)domain.CreateInstanceAndUnwrap(typeof(Checkout).Assembly.FullName, typeof(Checkout).FullName);
-                checkout.AchGatewayCard(false);
+                domain.Checkout.AchGatewayCard(false);
                 Assert.Contains("&ecom_payment_card_expdate_year=2030&", gateway.LastPost);
-                checkout.AchGatewayCard(true);
+                domain.Checkout.AchGatewayCard(true);
                 Assert.Contains("&ecom_payment_card_expdate_year=2030&", gateway.LastPost);
             }
             finally
             {
-                AppDomain.Unload(domain);
+                domain.Dispose();
                 gateway.Stop();
-                File.Delete(config);
             }
         }
 
