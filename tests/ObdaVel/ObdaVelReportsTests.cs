@@ -483,35 +483,49 @@ namespace Tests
             }
         }
 
-        [Fact]
-        public void AchReportShowsNoReferenceForARequestWithoutACardTransaction()
+        /// <summary>Shows the report and runs it for the one day given.</summary>
+        private static void RunFor(Form report, DateTime day)
         {
-            Database.EnterProgramFolder();
+            report.Show();
+            ((DateTimePicker)Find(report, "dtpFromDate")).Value = day;
+            ((DateTimePicker)Find(report, "dtpToDate")).Value = day;
+            Click(report, "btnRunRefresh");
+        }
+
+        [Fact]
+        public void AchReportShowsEachRequestsOwnReferenceAndExportsANameOnAccountWithACommaInItsOwnColumn()
+        {
+            string file = Path.Combine(Database.EnterProgramFolder(), "ach.csv");
+            int bob = 0;
             foreach (string first in new[] { "Ann", "Bob" })
             {
                 int id = Database.AddMember(first, "Achtest", false);
-                Database.Run("INSERT INTO BankInformation (MemberID, NameOnAccount) VALUES (?, ?)", id, first + " Achtest");
+                Database.Run("INSERT INTO BankInformation (MemberID, NameOnAccount) VALUES (?, ?)", id, first == "Ann" ? "Ann Achtest" : "Achtest, Bob");
                 Database.Run("INSERT INTO EFTtransactions (MemberID, Amount, TransactionID) VALUES (?, 1500, ?)", id, 990020 + id);
                 Database.Run("INSERT INTO EftRequest (CurDate, EftID, Status) VALUES (20030213, (SELECT MAX(EftID) FROM EFTtransactions), 'C')");
                 if (first == "Ann")
                     Database.Run("INSERT INTO CardTransaction (MemberID, TransactionID, TransactionType, AcquirerReference) VALUES (?, ?, 7, 'REF77')", id, 990020 + id);
+                else
+                    bob = id;
             }
+            Timer answer = Answer(DateTime.Today, new List<string>(), file);
             try
             {
                 using (new frmMain())
                 using (frmACHTransactions report = new frmACHTransactions())
                 {
-                    report.Show();
-                    ((DateTimePicker)Find(report, "dtpFromDate")).Value = new DateTime(2003, 2, 13);
-                    ((DateTimePicker)Find(report, "dtpToDate")).Value = new DateTime(2003, 2, 13);
-                    Click(report, "btnRunRefresh");
+                    RunFor(report, new DateTime(2003, 2, 13));
                     ListViewItem[] rows = ((ListView)Find(report, "lstTransactions")).Items.Cast<ListViewItem>().ToArray();
                     Assert.Equal(new[] { "Achtest, Ann", "Achtest, Bob" }, rows.Select(r => r.SubItems[1].Text));
                     Assert.Equal(new[] { "REF77", "" }, rows.Select(r => r.SubItems[5].Text));
+
+                    Click(report, "btnExport");
+                    Assert.Equal("2/13/2003,Achtest  Bob,15.00,Complete,Achtest  Bob,," + (990020 + bob), File.ReadAllLines(file)[2]);
                 }
             }
             finally
             {
+                answer.Stop();
                 Database.Run("DELETE FROM CardTransaction WHERE AcquirerReference = 'REF77'");
                 Database.Run("DELETE FROM EftRequest WHERE CurDate = 20030213");
                 Database.Run("DELETE FROM EFTtransactions WHERE MemberID IN (SELECT MemberID FROM Members WHERE LastName = 'Achtest')");
@@ -549,13 +563,8 @@ namespace Tests
                     CSGlobals.IsMultiClub = true;
                     CSGlobals.HowManyClubs = 2;
                     // The bank requests are on the 14th, the card requests on the 16th.
-                    foreach (Form report in new Form[] { ach, cards })
-                    {
-                        report.Show();
-                        ((DateTimePicker)Find(report, "dtpFromDate")).Value = new DateTime(2003, 2, report == ach ? 14 : 16);
-                        ((DateTimePicker)Find(report, "dtpToDate")).Value = new DateTime(2003, 2, report == ach ? 14 : 16);
-                        Click(report, "btnRunRefresh");
-                    }
+                    RunFor(ach, new DateTime(2003, 2, 14));
+                    RunFor(cards, new DateTime(2003, 2, 16));
                     Func<Form, string[]> members = report => ((ListView)Find(report, "lstTransactions")).Items.Cast<ListViewItem>().Select(r => r.SubItems[1].Text).ToArray();
                     Assert.Equal(new[] { "Clubtest, Bob" }, members(ach));
                     Assert.Equal("15.00", Find(ach, "txtTotalApproved").Text);
@@ -577,40 +586,6 @@ namespace Tests
                 Database.Run("DELETE FROM CreditCardInfo WHERE MemberID IN (SELECT MemberID FROM Members WHERE LastName = 'Clubtest')");
                 Database.Run("DELETE FROM BankInformation WHERE MemberID IN (SELECT MemberID FROM Members WHERE LastName = 'Clubtest')");
                 DeleteMembers("Clubtest");
-            }
-        }
-
-        [Fact]
-        public void AchExportKeepsANameOnAccountWithACommaInItsOwnColumn()
-        {
-            string work = Database.EnterProgramFolder();
-            string file = Path.Combine(work, "ach.csv");
-            int id = Database.AddMember("Cal", "Commatest", false);
-            Database.Run("INSERT INTO BankInformation (MemberID, NameOnAccount) VALUES (?, 'Commatest, Cal')", id);
-            Database.Run("INSERT INTO EFTtransactions (MemberID, Amount, TransactionID) VALUES (?, 1500, 990060)", id);
-            Database.Run("INSERT INTO EftRequest (CurDate, EftID, Status) VALUES (20030215, (SELECT MAX(EftID) FROM EFTtransactions), 'C')");
-            List<string> messages = new List<string>();
-            Timer answer = Answer(DateTime.Today, messages, file);
-            try
-            {
-                using (new frmMain())
-                using (frmACHTransactions report = new frmACHTransactions())
-                {
-                    report.Show();
-                    ((DateTimePicker)Find(report, "dtpFromDate")).Value = new DateTime(2003, 2, 15);
-                    ((DateTimePicker)Find(report, "dtpToDate")).Value = new DateTime(2003, 2, 15);
-                    Click(report, "btnRunRefresh");
-                    Click(report, "btnExport");
-                    Assert.Equal("2/15/2003,Commatest  Cal,15.00,Complete,Commatest  Cal,,990060", File.ReadAllLines(file)[1]);
-                }
-            }
-            finally
-            {
-                answer.Stop();
-                Database.Run("DELETE FROM EftRequest WHERE CurDate = 20030215");
-                Database.Run("DELETE FROM EFTtransactions WHERE MemberID = ?", id);
-                Database.Run("DELETE FROM BankInformation WHERE MemberID = ?", id);
-                DeleteMembers("Commatest");
             }
         }
 
