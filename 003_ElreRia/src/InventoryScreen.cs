@@ -1752,35 +1752,39 @@ namespace ElreRia
 
                     try
                     {
-                        int invoiceTotal = 0;
-                        sqlText.Remove(0, sqlText.Length);
-                        sqlText.Append("Select * from InvoiceDetails WHERE GeneralLedgerID = ");
-                        // currentGLID holds only the last ledger row from the loop above. Invoice
-                        // details are therefore looked up for that row alone.
-                        sqlText.Append(currentGLID);
-                        DataSet invoiceDS = CSUtilities.GetDataSet("invoice details void", sqlText.ToString());
-                        if (invoiceDS != null && invoiceDS.Tables[0].Rows.Count > 0)
+                        // Each ledger line charged on account has its own invoice detail, so
+                        // every line of the sale is taken off its invoice.
+                        for (int i = 0; i < generalLedgerDS.Tables[0].Rows.Count; i++)
                         {
-                            int invoiceID = (int)invoiceDS.Tables[0].Rows[0]["InvoiceID"];
-                            invoiceTotal = (int)invoiceDS.Tables[0].Rows[0]["Total"];
+                            currentGLID = generalLedgerDS.Tables[0].Rows[i]["GeneralLedgerID"].ToString();
+                            int invoiceTotal = 0;
                             sqlText.Remove(0, sqlText.Length);
-                            sqlText.Append("Delete from InvoiceDetails Where GeneralLedgerID = ");
+                            sqlText.Append("Select * from InvoiceDetails WHERE GeneralLedgerID = ");
                             sqlText.Append(currentGLID);
-                            CSUtilities.IssueNonQuery(sqlText.ToString());
-                            // The invoice's totals and remaining balance are reduced by the
-                            // removed detail's total.
-                            if (invoiceID != 0 && invoiceTotal != 0)
+                            DataSet invoiceDS = CSUtilities.GetDataSet("invoice details void", sqlText.ToString());
+                            if (invoiceDS != null && invoiceDS.Tables[0].Rows.Count > 0)
                             {
+                                int invoiceID = (int)invoiceDS.Tables[0].Rows[0]["InvoiceID"];
+                                invoiceTotal = (int)invoiceDS.Tables[0].Rows[0]["Total"];
                                 sqlText.Remove(0, sqlText.Length);
-                                sqlText.Append("Update Invoices Set Total = Total - ");
-                                sqlText.Append(invoiceTotal);
-                                sqlText.Append(",GrandTotal = GrandTotal - ");
-                                sqlText.Append(invoiceTotal);
-                                sqlText.Append(",RemainingBalance = RemainingBalance - ");
-                                sqlText.Append(invoiceTotal);
-                                sqlText.Append(" Where InvoiceID = ");
-                                sqlText.Append(invoiceID);
+                                sqlText.Append("Delete from InvoiceDetails Where GeneralLedgerID = ");
+                                sqlText.Append(currentGLID);
                                 CSUtilities.IssueNonQuery(sqlText.ToString());
+                                // The invoice's totals and remaining balance are reduced by the
+                                // removed detail's total.
+                                if (invoiceID != 0 && invoiceTotal != 0)
+                                {
+                                    sqlText.Remove(0, sqlText.Length);
+                                    sqlText.Append("Update Invoices Set Total = Total - ");
+                                    sqlText.Append(invoiceTotal);
+                                    sqlText.Append(",GrandTotal = GrandTotal - ");
+                                    sqlText.Append(invoiceTotal);
+                                    sqlText.Append(",RemainingBalance = RemainingBalance - ");
+                                    sqlText.Append(invoiceTotal);
+                                    sqlText.Append(" Where InvoiceID = ");
+                                    sqlText.Append(invoiceID);
+                                    CSUtilities.IssueNonQuery(sqlText.ToString());
+                                }
                             }
                         }
                     }
@@ -2878,8 +2882,10 @@ namespace ElreRia
                 {
                     frmCSMessageBox msg = new frmCSMessageBox("There are items on the sales screen! \nThese items will be removed and only the items from the original sale will be refunded. If you want to do a partial refund of a sale, click CANCEL and add the items to the sales screen",2);
                     DialogResult verifyDR = msg.ShowDialog();
+                    // Cancel keeps the items on the screen for a partial refund, as the message
+                    // says, so return mode starts without an original sale.
                     if (verifyDR == DialogResult.Cancel)
-                        return;
+                        goto ReturnMode;
                     ClearGrid();
                     itemsSoldList.Clear();
                 }
@@ -3147,6 +3153,7 @@ namespace ElreRia
             }
             // Every path that does not return early stays in return mode, so items added
             // afterwards are refunded at checkout.
+        ReturnMode:
             m_IsReturn = true;            
             GetTotalSale();
             txtQuantity.ReadOnly = true;

@@ -438,8 +438,8 @@ namespace ElreRia
 			query.Append(_MemberID);
 
 			DataSet membershipDS = CSUtilities.GetDataSet("membership info", query.ToString());
-			// If the member has no uncancelled membership, the memberships of the member's
-			// responsible member are used instead.
+			// If the member has no uncancelled membership, the uncancelled memberships of the
+			// member's responsible member are used instead.
 			if(membershipDS == null || membershipDS.Tables[0].Rows.Count <= 0)
 			{
 				query.Remove(0,query.Length);
@@ -453,7 +453,7 @@ namespace ElreRia
 					if(responsibleMemberID != this._MemberID)
 					{
 						query.Remove(0,query.Length);
-						query.Append("Select * from Memberships Where MemberID = ");
+						query.Append("Select * from Memberships WHERE DateCancelled = 0 AND MemberID = ");
 						query.Append(responsibleMemberID);
 						membershipDS = CSUtilities.GetDataSet("membership info sub", query.ToString());
 					}

@@ -1082,6 +1082,8 @@ namespace ElreRia
 							}
 
 							m_ReportDocument.PrintToPrinter(1, false, 0, 0);
+							m_ReportDocument.Dispose();
+							m_ReportDocument = null;
 						}
 
 						// The printed members and the members e-mailed reach this point and are
@@ -1460,6 +1462,11 @@ namespace ElreRia
                             splashScreen.Refresh();
                         }
                         return false;
+					}
+					finally
+					{
+						m_ReportDocument.Dispose();
+						m_ReportDocument = null;
 					}
 				}
 				return true;
@@ -2153,6 +2160,8 @@ namespace ElreRia
 							}
 							Thread.Sleep(2000);
 							m_ReportDocument.PrintToPrinter(1, false, 0, 0);
+							m_ReportDocument.Dispose();
+							m_ReportDocument = null;
 							InsertIntoTempMemberIDs();
 						}
 						InsertIntoNotificationDelivery();

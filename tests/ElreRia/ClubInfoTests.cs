@@ -266,25 +266,32 @@ namespace Tests
         }
 
         [Fact]
-        public void AddCheckinForAMainMemberWithoutAMembershipSaysSo()
+        public void AddCheckinForAMemberOrSubMemberWithoutAnUncancelledMembershipSaysSo()
         {
             int member = AddMainMember("Nomem");
+            Database.Run("INSERT INTO Memberships (MemberID, DateCancelled, Cancelled) VALUES (?, 20240101, 1)", member);
+            int subMember = AddMainMember("Nomemsub");
+            Database.Run("UPDATE MemberDetails SET ResponsibleMemberID = ? WHERE MemberID = ?", member, subMember);
             try
             {
                 using (frmAddEditCheckins form = new frmAddEditCheckins())
                 {
                     form.Show();
-                    ChooseMember(form, "9" + member);
-
-                    Assert.Equal(new[] { "There were no memberships found for this member, cancelling action" }, Click(form, "btnAddCheckin"));
+                    foreach (int chosen in new[] { member, subMember })
+                    {
+                        ChooseMember(form, "9" + chosen);
+                        Assert.Equal(new[] { "There were no memberships found for this member, cancelling action" }, Click(form, "btnAddCheckin"));
+                    }
                     Assert.True(form.Visible);
                 }
-                Assert.Equal(0, Convert.ToInt32(Database.Run("SELECT COUNT(*) FROM Checkin WHERE MemberID = ?", member)));
+                Assert.Equal(0, Convert.ToInt32(Database.Run("SELECT COUNT(*) FROM Checkin WHERE MemberID IN (?, ?)", member, subMember)));
             }
             finally
             {
-                Database.Run("DELETE FROM MemberDetails WHERE MemberID = ?", member);
-                Database.Run("DELETE FROM Members WHERE MemberID = ?", member);
+                Database.Run("DELETE FROM Checkin WHERE MemberID IN (?, ?)", member, subMember);
+                Database.Run("DELETE FROM Memberships WHERE MemberID = ?", member);
+                Database.Run("DELETE FROM MemberDetails WHERE MemberID IN (?, ?)", member, subMember);
+                Database.Run("DELETE FROM Members WHERE MemberID IN (?, ?)", member, subMember);
             }
         }
 

@@ -38,6 +38,7 @@ namespace Tests
             Database.Run("DELETE FROM InventoryActions WHERE InventoryItemID IN (SELECT ItemID FROM InventoryItems WHERE SKU LIKE 'SALETEST%')");
             Database.Run("DELETE FROM InventoryItems WHERE SKU LIKE 'SALETEST%'");
             Database.Run("DELETE FROM Memberships WHERE MemberID IN (SELECT MemberID FROM Members WHERE LastName = 'Saletest')");
+            Database.Run("DELETE FROM Invoices WHERE MemberID IN (SELECT MemberID FROM Members WHERE LastName = 'Saletest')");
             Database.Run("DELETE FROM Members WHERE LastName = 'Saletest'");
             Database.Run("DELETE FROM PaymentOptions WHERE LinkedTableID IN (SELECT PlanID FROM MembershipPlan WHERE Name LIKE 'Saletest%')");
             Database.Run("DELETE FROM MembershipPlan WHERE Name LIKE 'Saletest%'");
@@ -393,19 +394,43 @@ namespace Tests
         }
 
         [Fact]
-        public void MembersSaleIsChargedToTheAccount()
+        public void ReturnCancelledAtTheWarningAboutItemsOnScreenRefundsThoseItems()
+        {
+            int towel = AddItem("SALETEST1", "Saletest Towel", 750, 10);
+            CSCurrentUser.GetInstance().Login("admin", "admin");
+            InventoryScreen sales = ShowSales();
+            AddToSale(sales, "Saletest Towel");
+            Answering(() => Click(sales, "btnReturns"), f =>
+            {
+                if (!f.Controls.Cast<Control>().Any(c => c.Text.StartsWith("There are items on the sales screen!")))
+                    return false;
+                f.DialogResult = DialogResult.Cancel;
+                return true;
+            });
+            Assert.Equal("PROCESS REFUND", Find<Button>(sales, "btnCheckOut").Text);
+            Answering(() => Click(sales, "btnCheckOut"), Pay("txtCash", "7.50"));
+
+            Assert.Equal(-750, Value("SELECT TotalAmount FROM GeneralLedger WHERE TransactionID = ? AND TableToLinkTo = 5", SaleTransaction()));
+            Assert.Equal(11, Value("SELECT OnHand FROM InventoryItems WHERE ItemID = ?", towel));
+        }
+
+        [Fact]
+        public void MembersSaleIsChargedToTheAccountAndItsVoidTakesEveryLineOffTheBill()
         {
             AddItem("SALETEST1", "Saletest Towel", 750, 10);
+            AddItem("SALETEST2", "Saletest Water", 425, 5);
             Database.Run("INSERT INTO Members (FirstName, LastName, CardNumber) VALUES ('Ann', 'Saletest', 'ST9001')");
             int member = Value("SELECT MemberID FROM Members WHERE CardNumber = 'ST9001'");
             AccountingScreen accounting = CSGlobals.AccountingScreen;
             CSGlobals.AccountingScreen = new AccountingScreen();
+            InventoryScreen sales;
             try
             {
-                InventoryScreen sales = ShowSales();
+                sales = ShowSales();
                 FindMember(sales, "ST9001");
                 AddToSale(sales, "Saletest Towel");
-                Answering(() => Click(sales, "btnCheckOut"), Pay("txtOnAccount", "7.50"));
+                AddToSale(sales, "Saletest Water");
+                Answering(() => Click(sales, "btnCheckOut"), Pay("txtOnAccount", "11.75"));
             }
             finally
             {
@@ -413,9 +438,16 @@ namespace Tests
             }
 
             int sale = SaleTransaction();
-            Assert.Equal(750, Value("SELECT Total FROM InvoiceDetails WHERE MemberID = ? AND InvoiceID = 0", member));
-            Assert.Equal(750, Value("SELECT Amount FROM AccountsReceivable WHERE TransactionID = ? AND MemberID = ? AND PaymentMethodID = 4", sale, member));
-            Assert.Equal(750, Value("SELECT PaymentAmount FROM TransactionPayments WHERE TransactionID = ? AND PaymentMethodID = 4", sale));
+            Assert.Equal(1175, Value("SELECT SUM(Total) FROM InvoiceDetails WHERE MemberID = ? AND InvoiceID = 0", member));
+            Assert.Equal(1175, Value("SELECT SUM(Amount) FROM AccountsReceivable WHERE TransactionID = ? AND MemberID = ? AND PaymentMethodID = 4", sale, member));
+            Assert.Equal(1175, Value("SELECT PaymentAmount FROM TransactionPayments WHERE TransactionID = ? AND PaymentMethodID = 4", sale));
+
+            // Billing puts both lines on the member's invoice before the sale is voided.
+            Database.Run("INSERT INTO Invoices (MemberID, Total, GrandTotal, RemainingBalance) VALUES (?, 1175, 1175, 1175)", member);
+            Database.Run("UPDATE InvoiceDetails SET InvoiceID = (SELECT InvoiceID FROM Invoices WHERE MemberID = ?) WHERE MemberID = ?", member, member);
+            Answering(() => Click(sales, "btnCancelSale"), VoidAnswers(sale.ToString()));
+            Assert.Equal(0, Value("SELECT COUNT(*) FROM InvoiceDetails WHERE MemberID = ?", member));
+            Assert.Equal(0, Value("SELECT RemainingBalance FROM Invoices WHERE MemberID = ?", member));
         }
 
         /// <summary>
